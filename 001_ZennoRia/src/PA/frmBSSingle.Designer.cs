@@ -1,0 +1,1404 @@
+namespace ZennoRia.PA
+{
+    partial class frmBSSingle
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmBSSingle));
+            this.toolTips = new SYTAREX.UI.Popups.SuperTooltip(this.components);
+            this.valGateLength = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valGateStart = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valFocusLength = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valTransducerStartElement = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valRefractedAngle = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valApertureElements = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valNearFieldMin = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valUsedAperture = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valDBDrop = new SYTAREX.UI.Graphite.SpinCombo();
+            this.valBeamSweep = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valBeamSpread = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valAlphaAngle = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valRxStartElement = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valRxElements = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valRxAngle = new SYTAREX.UI.Graphite.SpinSlider();
+            this.grpAcquisition = new SYTAREX.UI.Graphite.GroupBox();
+            this.valFilter1 = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valFilter2 = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valFilterType = new SYTAREX.UI.Graphite.SpinCombo();
+            this.valPresentations = new SYTAREX.UI.Graphite.SpinMultiCombo();
+            this.valSizingCorrectionFactor = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valRotaryPosition = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valReflectorSize = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valUsage = new SYTAREX.UI.Graphite.SpinCombo();
+            this.valGateThreshold = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valGlobalGain = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valGain = new SYTAREX.UI.Graphite.SpinSlider();
+            this.plasticToolStrip1 = new SYTAREX.UI.Plastic.PlasticToolStrip();
+            this.cmdCollapseAcquisition = new System.Windows.Forms.ToolStripLabel();
+            this.lblAcquisition = new System.Windows.Forms.ToolStripLabel();
+            this.valWavelet = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valViewPlane = new SYTAREX.UI.Graphite.SpinCombo();
+            this.valRefractedAngleReadout = new SYTAREX.UI.Graphite.SpinSlider();
+            this.valGate2Length = new SYTAREX.UI.Graphite.SpinSlider();
+            this.grpAcquisition.SuspendLayout();
+            this.plasticToolStrip1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // _customBeamSelector
+            // 
+            this.toolTips.SetToolTipImage(this._customBeamSelector, null);
+            // 
+            // beamStyle
+            // 
+            this.beamStyle.Location = new System.Drawing.Point(0, 617);
+            this.beamStyle.Size = new System.Drawing.Size(569, 27);
+            this.beamStyle.TabIndex = 18;
+            this.toolTips.SetToolTipImage(this.beamStyle, null);
+            // 
+            // Preview
+            // 
+            this.Preview.Location = new System.Drawing.Point(4, 541);
+            this.Preview.Size = new System.Drawing.Size(560, 70);
+            this.Preview.TabIndex = 17;
+            this.toolTips.SetToolTipImage(this.Preview, null);
+            // 
+            // valCrop
+            // 
+            this.valCrop.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valCrop.Size = new System.Drawing.Size(563, 15);
+            this.toolTips.SetToolTipImage(this.valCrop, null);
+            // 
+            // toolTips
+            // 
+            this.toolTips.InitialDelay = 1000;
+            this.toolTips.ShowDelay = 10000;
+            // 
+            // valGateLength
+            // 
+            this.valGateLength.AllowMouseScrollWheel = true;
+            this.valGateLength.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valGateLength.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valGateLength.CaptionWidth = 100;
+            this.valGateLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valGateLength.FillVisible = true;
+            this.valGateLength.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.valGateLength.Format = "0.00";
+            this.valGateLength.Glyph = null;
+            this.valGateLength.HardMax = 1E+07F;
+            this.valGateLength.HardMin = -1E+07F;
+            this.valGateLength.HideDisabledText = false;
+            this.valGateLength.Increment = 1F;
+            this.valGateLength.Key = null;
+            this.valGateLength.Location = new System.Drawing.Point(3, 149);
+            this.valGateLength.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valGateLength.Max = 89F;
+            this.valGateLength.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valGateLength.Min = 0F;
+            this.valGateLength.MinimumSize = new System.Drawing.Size(30, 15);
+            this.valGateLength.Name = "valGateLength";
+            this.valGateLength.OverrideMax = true;
+            this.valGateLength.ScaleValue = 45F;
+            this.valGateLength.ShowDisabledValue = true;
+            this.valGateLength.Size = new System.Drawing.Size(563, 15);
+            this.valGateLength.TabIndex = 6;
+            this.valGateLength.Text = "$1590 Gate Length";
+            this.valGateLength.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valGateLength, null);
+            this.valGateLength.UnitLabel = "mm";
+            this.valGateLength.UnitMode = SYTAREX.UI.UnitModes.Length;
+            this.valGateLength.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGateLength.UnitWidth = 30;
+            this.valGateLength.Value = 45F;
+            this.valGateLength.ValueCM = 4.5F;
+            this.valGateLength.ValueDM = 0.45F;
+            this.valGateLength.ValueFT = 0.1476378F;
+            this.valGateLength.ValueIN = 1.771654F;
+            this.valGateLength.ValueM = 0.045F;
+            this.valGateLength.ValueMM = 45F;
+            this.valGateLength.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valGateStart
+            // 
+            this.valGateStart.AllowMouseScrollWheel = true;
+            this.valGateStart.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valGateStart.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valGateStart.CaptionWidth = 100;
+            this.valGateStart.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valGateStart.FillVisible = true;
+            this.valGateStart.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.valGateStart.Format = "0.00";
+            this.valGateStart.Glyph = null;
+            this.valGateStart.HardMax = 1E+07F;
+            this.valGateStart.HardMin = -1E+07F;
+            this.valGateStart.HideDisabledText = false;
+            this.valGateStart.Increment = 1F;
+            this.valGateStart.Key = null;
+            this.valGateStart.Location = new System.Drawing.Point(3, 130);
+            this.valGateStart.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valGateStart.Max = 89F;
+            this.valGateStart.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valGateStart.Min = 0F;
+            this.valGateStart.MinimumSize = new System.Drawing.Size(30, 15);
+            this.valGateStart.Name = "valGateStart";
+            this.valGateStart.OverrideMax = true;
+            this.valGateStart.ScaleValue = 45F;
+            this.valGateStart.ShowDisabledValue = true;
+            this.valGateStart.Size = new System.Drawing.Size(563, 15);
+            this.valGateStart.TabIndex = 5;
+            this.valGateStart.Text = "$1589 Gate Start";
+            this.valGateStart.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valGateStart, null);
+            this.valGateStart.UnitLabel = "mm";
+            this.valGateStart.UnitMode = SYTAREX.UI.UnitModes.Length;
+            this.valGateStart.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGateStart.UnitWidth = 30;
+            this.valGateStart.Value = 45F;
+            this.valGateStart.ValueCM = 4.5F;
+            this.valGateStart.ValueDM = 0.45F;
+            this.valGateStart.ValueFT = 0.1476378F;
+            this.valGateStart.ValueIN = 1.771654F;
+            this.valGateStart.ValueM = 0.045F;
+            this.valGateStart.ValueMM = 45F;
+            this.valGateStart.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valFocusLength
+            // 
+            this.valFocusLength.AllowMouseScrollWheel = true;
+            this.valFocusLength.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valFocusLength.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valFocusLength.CaptionWidth = 100;
+            this.valFocusLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valFocusLength.FillVisible = true;
+            this.valFocusLength.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.valFocusLength.Format = "0.00";
+            this.valFocusLength.Glyph = null;
+            this.valFocusLength.HardMax = 1E+07F;
+            this.valFocusLength.HardMin = -1E+07F;
+            this.valFocusLength.HideDisabledText = true;
+            this.valFocusLength.Increment = 1F;
+            this.valFocusLength.Key = null;
+            this.valFocusLength.Location = new System.Drawing.Point(3, 111);
+            this.valFocusLength.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valFocusLength.Max = 89F;
+            this.valFocusLength.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valFocusLength.Min = 0F;
+            this.valFocusLength.MinimumSize = new System.Drawing.Size(30, 15);
+            this.valFocusLength.Name = "valFocusLength";
+            this.valFocusLength.OverrideMax = true;
+            this.valFocusLength.ScaleValue = 45F;
+            this.valFocusLength.ShowDisabledValue = true;
+            this.valFocusLength.Size = new System.Drawing.Size(563, 15);
+            this.valFocusLength.TabIndex = 4;
+            this.valFocusLength.Text = "$1588 Focus Length";
+            this.valFocusLength.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valFocusLength, null);
+            this.valFocusLength.UnitLabel = "mm";
+            this.valFocusLength.UnitMode = SYTAREX.UI.UnitModes.Length;
+            this.valFocusLength.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valFocusLength.UnitWidth = 30;
+            this.valFocusLength.Value = 45F;
+            this.valFocusLength.ValueCM = 4.5F;
+            this.valFocusLength.ValueDM = 0.45F;
+            this.valFocusLength.ValueFT = 0.1476378F;
+            this.valFocusLength.ValueIN = 1.771654F;
+            this.valFocusLength.ValueM = 0.045F;
+            this.valFocusLength.ValueMM = 45F;
+            this.valFocusLength.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valTransducerStartElement
+            // 
+            this.valTransducerStartElement.AllowMouseScrollWheel = true;
+            this.valTransducerStartElement.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valTransducerStartElement.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valTransducerStartElement.CaptionWidth = 100;
+            this.valTransducerStartElement.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valTransducerStartElement.FillVisible = true;
+            this.valTransducerStartElement.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.valTransducerStartElement.Format = "0";
+            this.valTransducerStartElement.Glyph = null;
+            this.valTransducerStartElement.HardMax = 1E+07F;
+            this.valTransducerStartElement.HardMin = -1E+07F;
+            this.valTransducerStartElement.HideDisabledText = false;
+            this.valTransducerStartElement.Increment = 1F;
+            this.valTransducerStartElement.Key = null;
+            this.valTransducerStartElement.Location = new System.Drawing.Point(3, 54);
+            this.valTransducerStartElement.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valTransducerStartElement.Max = 255F;
+            this.valTransducerStartElement.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valTransducerStartElement.Min = 1F;
+            this.valTransducerStartElement.MinimumSize = new System.Drawing.Size(30, 15);
+            this.valTransducerStartElement.Name = "valTransducerStartElement";
+            this.valTransducerStartElement.OverrideMax = false;
+            this.valTransducerStartElement.ScaleValue = 1F;
+            this.valTransducerStartElement.ShowDisabledValue = true;
+            this.valTransducerStartElement.Size = new System.Drawing.Size(563, 15);
+            this.valTransducerStartElement.TabIndex = 1;
+            this.valTransducerStartElement.Text = "$1076 Start Element";
+            this.valTransducerStartElement.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valTransducerStartElement, null);
+            this.valTransducerStartElement.UnitLabel = "";
+            this.valTransducerStartElement.UnitMode = SYTAREX.UI.UnitModes.Count;
+            this.valTransducerStartElement.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valTransducerStartElement.UnitWidth = 30;
+            this.valTransducerStartElement.Value = 1F;
+            this.valTransducerStartElement.ValueCM = 0.1F;
+            this.valTransducerStartElement.ValueDM = 0.01F;
+            this.valTransducerStartElement.ValueFT = 0.00328084F;
+            this.valTransducerStartElement.ValueIN = 0.0393701F;
+            this.valTransducerStartElement.ValueM = 0.001F;
+            this.valTransducerStartElement.ValueMM = 1F;
+            this.valTransducerStartElement.Changed += new System.EventHandler(this.UpdateDrawing);
+            this.valTransducerStartElement.Validate += new SYTAREX.UI.Graphite.SpinSlider.ChangeVaidationHandler(this.ValidateParameters);
+            // 
+            // valRefractedAngle
+            // 
+            this.valRefractedAngle.AllowMouseScrollWheel = true;
+            this.valRefractedAngle.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valRefractedAngle.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valRefractedAngle.CaptionWidth = 100;
+            this.valRefractedAngle.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valRefractedAngle.FillVisible = true;
+            this.valRefractedAngle.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.valRefractedAngle.Format = "0.00";
+            this.valRefractedAngle.Glyph = null;
+            this.valRefractedAngle.HardMax = 89F;
+            this.valRefractedAngle.HardMin = -89F;
+            this.valRefractedAngle.HideDisabledText = false;
+            this.valRefractedAngle.Increment = 1F;
+            this.valRefractedAngle.Key = null;
+            this.valRefractedAngle.Location = new System.Drawing.Point(3, 92);
+            this.valRefractedAngle.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valRefractedAngle.Max = 89F;
+            this.valRefractedAngle.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valRefractedAngle.Min = 0F;
+            this.valRefractedAngle.MinimumSize = new System.Drawing.Size(30, 15);
+            this.valRefractedAngle.Name = "valRefractedAngle";
+            this.valRefractedAngle.OverrideMax = true;
+            this.valRefractedAngle.ScaleValue = 0F;
+            this.valRefractedAngle.ShowDisabledValue = true;
+            this.valRefractedAngle.Size = new System.Drawing.Size(563, 15);
+            this.valRefractedAngle.TabIndex = 3;
+            this.valRefractedAngle.Text = "$1079 Refracted Angle";
+            this.valRefractedAngle.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valRefractedAngle, null);
+            this.valRefractedAngle.UnitLabel = "°";
+            this.valRefractedAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
+            this.valRefractedAngle.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRefractedAngle.UnitWidth = 30;
+            this.valRefractedAngle.Value = 0F;
+            this.valRefractedAngle.ValueCM = 0F;
+            this.valRefractedAngle.ValueDM = 0F;
+            this.valRefractedAngle.ValueFT = 0F;
+            this.valRefractedAngle.ValueIN = 0F;
+            this.valRefractedAngle.ValueM = 0F;
+            this.valRefractedAngle.ValueMM = 0F;
+            this.valRefractedAngle.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valApertureElements
+            // 
+            this.valApertureElements.AllowMouseScrollWheel = true;
+            this.valApertureElements.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valApertureElements.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valApertureElements.CaptionWidth = 100;
+            this.valApertureElements.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valApertureElements.FillVisible = true;
+            this.valApertureElements.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.valApertureElements.Format = "0";
+            this.valApertureElements.Glyph = null;
+            this.valApertureElements.HardMax = 1E+07F;
+            this.valApertureElements.HardMin = -1E+07F;
+            this.valApertureElements.HideDisabledText = false;
+            this.valApertureElements.Increment = 1F;
+            this.valApertureElements.Key = null;
+            this.valApertureElements.Location = new System.Drawing.Point(3, 73);
+            this.valApertureElements.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valApertureElements.Max = 255F;
+            this.valApertureElements.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valApertureElements.Min = 1F;
+            this.valApertureElements.MinimumSize = new System.Drawing.Size(30, 15);
+            this.valApertureElements.Name = "valApertureElements";
+            this.valApertureElements.OverrideMax = false;
+            this.valApertureElements.ScaleValue = 32F;
+            this.valApertureElements.ShowDisabledValue = true;
+            this.valApertureElements.Size = new System.Drawing.Size(563, 15);
+            this.valApertureElements.TabIndex = 2;
+            this.valApertureElements.Text = "$1077 Aperture Elements";
+            this.valApertureElements.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valApertureElements, null);
+            this.valApertureElements.UnitLabel = "";
+            this.valApertureElements.UnitMode = SYTAREX.UI.UnitModes.Count;
+            this.valApertureElements.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valApertureElements.UnitWidth = 30;
+            this.valApertureElements.Value = 32F;
+            this.valApertureElements.ValueCM = 3.2F;
+            this.valApertureElements.ValueDM = 0.32F;
+            this.valApertureElements.ValueFT = 0.1049869F;
+            this.valApertureElements.ValueIN = 1.259843F;
+            this.valApertureElements.ValueM = 0.032F;
+            this.valApertureElements.ValueMM = 32F;
+            this.valApertureElements.Changed += new System.EventHandler(this.UpdateDrawing);
+            this.valApertureElements.Validate += new SYTAREX.UI.Graphite.SpinSlider.ChangeVaidationHandler(this.ValidateParameters);
+            // 
+            // valNearFieldMin
+            // 
+            this.valNearFieldMin.AllowMouseScrollWheel = true;
+            this.valNearFieldMin.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valNearFieldMin.CaptionWidth = 100;
+            this.valNearFieldMin.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.ReadOnly;
+            this.valNearFieldMin.FillVisible = true;
+            this.valNearFieldMin.Format = "0.00";
+            this.valNearFieldMin.Glyph = null;
+            this.valNearFieldMin.HardMax = 1E+07F;
+            this.valNearFieldMin.HardMin = -1E+07F;
+            this.valNearFieldMin.HideDisabledText = false;
+            this.valNearFieldMin.Increment = 1F;
+            this.valNearFieldMin.Key = null;
+            this.valNearFieldMin.Location = new System.Drawing.Point(3, 225);
+            this.valNearFieldMin.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valNearFieldMin.Max = 100F;
+            this.valNearFieldMin.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valNearFieldMin.Min = 0F;
+            this.valNearFieldMin.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valNearFieldMin.Name = "valNearFieldMin";
+            this.valNearFieldMin.OverrideMax = true;
+            this.valNearFieldMin.ScaleValue = 0F;
+            this.valNearFieldMin.ShowDisabledValue = true;
+            this.valNearFieldMin.Size = new System.Drawing.Size(209, 15);
+            this.valNearFieldMin.TabIndex = 8;
+            this.valNearFieldMin.Text = "$1266 Near Field";
+            this.valNearFieldMin.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valNearFieldMin, null);
+            this.valNearFieldMin.UnitLabel = "mm";
+            this.valNearFieldMin.UnitMode = SYTAREX.UI.UnitModes.Length;
+            this.valNearFieldMin.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valNearFieldMin.UnitWidth = 45;
+            this.valNearFieldMin.Value = 0F;
+            this.valNearFieldMin.ValueCM = 0F;
+            this.valNearFieldMin.ValueDM = 0F;
+            this.valNearFieldMin.ValueFT = 0F;
+            this.valNearFieldMin.ValueIN = 0F;
+            this.valNearFieldMin.ValueM = 0F;
+            this.valNearFieldMin.ValueMM = 0F;
+            // 
+            // valUsedAperture
+            // 
+            this.valUsedAperture.AllowMouseScrollWheel = true;
+            this.valUsedAperture.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valUsedAperture.CaptionWidth = 100;
+            this.valUsedAperture.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.ReadOnly;
+            this.valUsedAperture.FillVisible = true;
+            this.valUsedAperture.Format = "0.00";
+            this.valUsedAperture.Glyph = null;
+            this.valUsedAperture.HardMax = 1E+07F;
+            this.valUsedAperture.HardMin = -1E+07F;
+            this.valUsedAperture.HideDisabledText = false;
+            this.valUsedAperture.Increment = 1F;
+            this.valUsedAperture.Key = null;
+            this.valUsedAperture.Location = new System.Drawing.Point(3, 244);
+            this.valUsedAperture.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valUsedAperture.Max = 100F;
+            this.valUsedAperture.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valUsedAperture.Min = 0F;
+            this.valUsedAperture.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valUsedAperture.Name = "valUsedAperture";
+            this.valUsedAperture.OverrideMax = true;
+            this.valUsedAperture.ScaleValue = 0F;
+            this.valUsedAperture.ShowDisabledValue = true;
+            this.valUsedAperture.Size = new System.Drawing.Size(209, 15);
+            this.valUsedAperture.TabIndex = 9;
+            this.valUsedAperture.Text = "$1080 Used Aperture";
+            this.valUsedAperture.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valUsedAperture, null);
+            this.valUsedAperture.UnitLabel = "mm";
+            this.valUsedAperture.UnitMode = SYTAREX.UI.UnitModes.Length;
+            this.valUsedAperture.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valUsedAperture.UnitWidth = 45;
+            this.valUsedAperture.Value = 0F;
+            this.valUsedAperture.ValueCM = 0F;
+            this.valUsedAperture.ValueDM = 0F;
+            this.valUsedAperture.ValueFT = 0F;
+            this.valUsedAperture.ValueIN = 0F;
+            this.valUsedAperture.ValueM = 0F;
+            this.valUsedAperture.ValueMM = 0F;
+            // 
+            // valDBDrop
+            // 
+            this.valDBDrop.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.valDBDrop.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+            this.valDBDrop.Location = new System.Drawing.Point(365, 226);
+            this.valDBDrop.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valDBDrop.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valDBDrop.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valDBDrop.Name = "valDBDrop";
+            this.valDBDrop.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
+            this.valDBDrop.ShowUnits = true;
+            this.valDBDrop.Size = new System.Drawing.Size(203, 15);
+            this.valDBDrop.SpinWidth = 62;
+            this.valDBDrop.TabIndex = 12;
+            this.valDBDrop.Text = "$1264 DBDrop";
+            this.valDBDrop.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolTips.SetToolTipImage(this.valDBDrop, null);
+            this.valDBDrop.UnitWidth = 31;
+            this.valDBDrop.Value = "";
+            this.valDBDrop.ValueTag = "";
+            this.valDBDrop.ValueTextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // valBeamSweep
+            // 
+            this.valBeamSweep.AllowMouseScrollWheel = true;
+            this.valBeamSweep.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.valBeamSweep.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valBeamSweep.CaptionWidth = 100;
+            this.valBeamSweep.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.ReadOnly;
+            this.valBeamSweep.FillVisible = true;
+            this.valBeamSweep.Format = "0.00";
+            this.valBeamSweep.Glyph = null;
+            this.valBeamSweep.HardMax = 1E+07F;
+            this.valBeamSweep.HardMin = -1E+07F;
+            this.valBeamSweep.HideDisabledText = false;
+            this.valBeamSweep.Increment = 1F;
+            this.valBeamSweep.Key = null;
+            this.valBeamSweep.Location = new System.Drawing.Point(365, 245);
+            this.valBeamSweep.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valBeamSweep.Max = 100F;
+            this.valBeamSweep.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valBeamSweep.Min = -2F;
+            this.valBeamSweep.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valBeamSweep.Name = "valBeamSweep";
+            this.valBeamSweep.OverrideMax = true;
+            this.valBeamSweep.ScaleValue = -2F;
+            this.valBeamSweep.ShowDisabledValue = true;
+            this.valBeamSweep.Size = new System.Drawing.Size(203, 15);
+            this.valBeamSweep.TabIndex = 13;
+            this.valBeamSweep.Text = "$1082 Beam Sweep";
+            this.valBeamSweep.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valBeamSweep, null);
+            this.valBeamSweep.UnitLabel = "°";
+            this.valBeamSweep.UnitMode = SYTAREX.UI.UnitModes.Angle;
+            this.valBeamSweep.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valBeamSweep.UnitWidth = 32;
+            this.valBeamSweep.Value = -2F;
+            this.valBeamSweep.ValueCM = -0.2F;
+            this.valBeamSweep.ValueDM = -0.02F;
+            this.valBeamSweep.ValueFT = -0.00656168F;
+            this.valBeamSweep.ValueIN = -0.0787402F;
+            this.valBeamSweep.ValueM = -0.002F;
+            this.valBeamSweep.ValueMM = -2F;
+            // 
+            // valBeamSpread
+            // 
+            this.valBeamSpread.AllowMouseScrollWheel = true;
+            this.valBeamSpread.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.valBeamSpread.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valBeamSpread.CaptionWidth = 100;
+            this.valBeamSpread.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.ReadOnly;
+            this.valBeamSpread.FillVisible = true;
+            this.valBeamSpread.Format = "0.00";
+            this.valBeamSpread.Glyph = null;
+            this.valBeamSpread.HardMax = 1E+07F;
+            this.valBeamSpread.HardMin = -1E+07F;
+            this.valBeamSpread.HideDisabledText = false;
+            this.valBeamSpread.Increment = 1F;
+            this.valBeamSpread.Key = null;
+            this.valBeamSpread.Location = new System.Drawing.Point(365, 264);
+            this.valBeamSpread.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valBeamSpread.Max = 100F;
+            this.valBeamSpread.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valBeamSpread.Min = -2F;
+            this.valBeamSpread.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valBeamSpread.Name = "valBeamSpread";
+            this.valBeamSpread.OverrideMax = true;
+            this.valBeamSpread.ScaleValue = -2F;
+            this.valBeamSpread.ShowDisabledValue = true;
+            this.valBeamSpread.Size = new System.Drawing.Size(203, 15);
+            this.valBeamSpread.TabIndex = 14;
+            this.valBeamSpread.Text = "$1212 Beam Spread";
+            this.valBeamSpread.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valBeamSpread, null);
+            this.valBeamSpread.UnitLabel = "°";
+            this.valBeamSpread.UnitMode = SYTAREX.UI.UnitModes.Angle;
+            this.valBeamSpread.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valBeamSpread.UnitWidth = 32;
+            this.valBeamSpread.Value = -2F;
+            this.valBeamSpread.ValueCM = -0.2F;
+            this.valBeamSpread.ValueDM = -0.02F;
+            this.valBeamSpread.ValueFT = -0.00656168F;
+            this.valBeamSpread.ValueIN = -0.0787402F;
+            this.valBeamSpread.ValueM = -0.002F;
+            this.valBeamSpread.ValueMM = -2F;
+            // 
+            // valAlphaAngle
+            // 
+            this.valAlphaAngle.AllowMouseScrollWheel = true;
+            this.valAlphaAngle.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.valAlphaAngle.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valAlphaAngle.CaptionWidth = 100;
+            this.valAlphaAngle.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.ReadOnly;
+            this.valAlphaAngle.FillVisible = true;
+            this.valAlphaAngle.Format = "0.00";
+            this.valAlphaAngle.Glyph = null;
+            this.valAlphaAngle.HardMax = 1E+07F;
+            this.valAlphaAngle.HardMin = -1E+07F;
+            this.valAlphaAngle.HideDisabledText = false;
+            this.valAlphaAngle.Increment = 1F;
+            this.valAlphaAngle.Key = null;
+            this.valAlphaAngle.Location = new System.Drawing.Point(365, 283);
+            this.valAlphaAngle.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valAlphaAngle.Max = 100F;
+            this.valAlphaAngle.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valAlphaAngle.Min = 0F;
+            this.valAlphaAngle.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valAlphaAngle.Name = "valAlphaAngle";
+            this.valAlphaAngle.OverrideMax = true;
+            this.valAlphaAngle.ScaleValue = 1F;
+            this.valAlphaAngle.ShowDisabledValue = true;
+            this.valAlphaAngle.Size = new System.Drawing.Size(203, 15);
+            this.valAlphaAngle.TabIndex = 15;
+            this.valAlphaAngle.Text = "$1081 Alpha Angle";
+            this.valAlphaAngle.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valAlphaAngle, null);
+            this.valAlphaAngle.UnitLabel = "°";
+            this.valAlphaAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
+            this.valAlphaAngle.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valAlphaAngle.UnitWidth = 32;
+            this.valAlphaAngle.Value = 1F;
+            this.valAlphaAngle.ValueCM = 0.1F;
+            this.valAlphaAngle.ValueDM = 0.01F;
+            this.valAlphaAngle.ValueFT = 0.00328084F;
+            this.valAlphaAngle.ValueIN = 0.0393701F;
+            this.valAlphaAngle.ValueM = 0.001F;
+            this.valAlphaAngle.ValueMM = 1F;
+            // 
+            // valRxStartElement
+            // 
+            this.valRxStartElement.AllowMouseScrollWheel = true;
+            this.valRxStartElement.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valRxStartElement.CaptionWidth = 100;
+            this.valRxStartElement.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.ReadOnly;
+            this.valRxStartElement.FillVisible = true;
+            this.valRxStartElement.Format = "0";
+            this.valRxStartElement.Glyph = null;
+            this.valRxStartElement.HardMax = 1E+07F;
+            this.valRxStartElement.HardMin = -1E+07F;
+            this.valRxStartElement.HideDisabledText = true;
+            this.valRxStartElement.Increment = 1F;
+            this.valRxStartElement.Key = null;
+            this.valRxStartElement.Location = new System.Drawing.Point(3, 263);
+            this.valRxStartElement.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valRxStartElement.Max = 100F;
+            this.valRxStartElement.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valRxStartElement.Min = 0F;
+            this.valRxStartElement.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valRxStartElement.Name = "valRxStartElement";
+            this.valRxStartElement.OverrideMax = true;
+            this.valRxStartElement.ScaleValue = 0F;
+            this.valRxStartElement.ShowDisabledValue = true;
+            this.valRxStartElement.Size = new System.Drawing.Size(209, 15);
+            this.valRxStartElement.TabIndex = 10;
+            this.valRxStartElement.Text = "$1658 Rx Start Element";
+            this.valRxStartElement.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valRxStartElement, null);
+            this.valRxStartElement.UnitLabel = "";
+            this.valRxStartElement.UnitMode = SYTAREX.UI.UnitModes.Count;
+            this.valRxStartElement.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRxStartElement.UnitWidth = 45;
+            this.valRxStartElement.Value = 0F;
+            this.valRxStartElement.ValueCM = 0F;
+            this.valRxStartElement.ValueDM = 0F;
+            this.valRxStartElement.ValueFT = 0F;
+            this.valRxStartElement.ValueIN = 0F;
+            this.valRxStartElement.ValueM = 0F;
+            this.valRxStartElement.ValueMM = 0F;
+            // 
+            // valRxElements
+            // 
+            this.valRxElements.AllowMouseScrollWheel = true;
+            this.valRxElements.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valRxElements.CaptionWidth = 100;
+            this.valRxElements.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.ReadOnly;
+            this.valRxElements.FillVisible = true;
+            this.valRxElements.Format = "0";
+            this.valRxElements.Glyph = null;
+            this.valRxElements.HardMax = 1E+07F;
+            this.valRxElements.HardMin = -1E+07F;
+            this.valRxElements.HideDisabledText = true;
+            this.valRxElements.Increment = 1F;
+            this.valRxElements.Key = null;
+            this.valRxElements.Location = new System.Drawing.Point(3, 282);
+            this.valRxElements.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valRxElements.Max = 100F;
+            this.valRxElements.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valRxElements.Min = 0F;
+            this.valRxElements.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valRxElements.Name = "valRxElements";
+            this.valRxElements.OverrideMax = true;
+            this.valRxElements.ScaleValue = 0F;
+            this.valRxElements.ShowDisabledValue = true;
+            this.valRxElements.Size = new System.Drawing.Size(209, 15);
+            this.valRxElements.TabIndex = 11;
+            this.valRxElements.Text = "$1587 Rx Elements";
+            this.valRxElements.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valRxElements, null);
+            this.valRxElements.UnitLabel = "";
+            this.valRxElements.UnitMode = SYTAREX.UI.UnitModes.Count;
+            this.valRxElements.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRxElements.UnitWidth = 45;
+            this.valRxElements.Value = 0F;
+            this.valRxElements.ValueCM = 0F;
+            this.valRxElements.ValueDM = 0F;
+            this.valRxElements.ValueFT = 0F;
+            this.valRxElements.ValueIN = 0F;
+            this.valRxElements.ValueM = 0F;
+            this.valRxElements.ValueMM = 0F;
+            // 
+            // valRxAngle
+            // 
+            this.valRxAngle.AllowMouseScrollWheel = true;
+            this.valRxAngle.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.valRxAngle.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valRxAngle.CaptionWidth = 100;
+            this.valRxAngle.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.ReadOnly;
+            this.valRxAngle.FillVisible = true;
+            this.valRxAngle.Format = "0.00";
+            this.valRxAngle.Glyph = null;
+            this.valRxAngle.HardMax = 1E+07F;
+            this.valRxAngle.HardMin = -1E+07F;
+            this.valRxAngle.HideDisabledText = true;
+            this.valRxAngle.Increment = 1F;
+            this.valRxAngle.Key = null;
+            this.valRxAngle.Location = new System.Drawing.Point(365, 302);
+            this.valRxAngle.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valRxAngle.Max = 100F;
+            this.valRxAngle.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valRxAngle.Min = 0F;
+            this.valRxAngle.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valRxAngle.Name = "valRxAngle";
+            this.valRxAngle.OverrideMax = true;
+            this.valRxAngle.ScaleValue = 1F;
+            this.valRxAngle.ShowDisabledValue = true;
+            this.valRxAngle.Size = new System.Drawing.Size(203, 15);
+            this.valRxAngle.TabIndex = 16;
+            this.valRxAngle.Text = "$1586 Rx Angle";
+            this.valRxAngle.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valRxAngle, null);
+            this.valRxAngle.UnitLabel = "°";
+            this.valRxAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
+            this.valRxAngle.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRxAngle.UnitWidth = 32;
+            this.valRxAngle.Value = 1F;
+            this.valRxAngle.ValueCM = 0.1F;
+            this.valRxAngle.ValueDM = 0.01F;
+            this.valRxAngle.ValueFT = 0.00328084F;
+            this.valRxAngle.ValueIN = 0.0393701F;
+            this.valRxAngle.ValueM = 0.001F;
+            this.valRxAngle.ValueMM = 1F;
+            // 
+            // grpAcquisition
+            // 
+            this.grpAcquisition.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.grpAcquisition.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.grpAcquisition.BarHeight = 29;
+            this.grpAcquisition.Caption = "";
+            this.grpAcquisition.ClientColor = System.Drawing.SystemColors.Control;
+            this.grpAcquisition.Collapsed = false;
+            this.grpAcquisition.Controls.Add(this.valFilter1);
+            this.grpAcquisition.Controls.Add(this.valFilter2);
+            this.grpAcquisition.Controls.Add(this.valFilterType);
+            this.grpAcquisition.Controls.Add(this.valPresentations);
+            this.grpAcquisition.Controls.Add(this.valSizingCorrectionFactor);
+            this.grpAcquisition.Controls.Add(this.valRotaryPosition);
+            this.grpAcquisition.Controls.Add(this.valReflectorSize);
+            this.grpAcquisition.Controls.Add(this.valUsage);
+            this.grpAcquisition.Controls.Add(this.valGateThreshold);
+            this.grpAcquisition.Controls.Add(this.valGlobalGain);
+            this.grpAcquisition.Controls.Add(this.valGain);
+            this.grpAcquisition.Controls.Add(this.plasticToolStrip1);
+            this.grpAcquisition.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.All;
+            this.grpAcquisition.Glyph = null;
+            this.grpAcquisition.Location = new System.Drawing.Point(0, 322);
+            this.grpAcquisition.Name = "grpAcquisition";
+            this.grpAcquisition.Size = new System.Drawing.Size(572, 209);
+            this.grpAcquisition.Style = SYTAREX.UI.Graphite.GroupBoxStyles.Plastic;
+            this.grpAcquisition.TabIndex = 19;
+            this.toolTips.SetToolTipImage(this.grpAcquisition, null);
+            // 
+            // valFilter1
+            // 
+            this.valFilter1.AllowMouseScrollWheel = true;
+            this.valFilter1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.valFilter1.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valFilter1.CaptionWidth = 100;
+            this.valFilter1.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.SpinOnly;
+            this.valFilter1.FillVisible = true;
+            this.valFilter1.Format = "0.00";
+            this.valFilter1.Glyph = null;
+            this.valFilter1.HardMax = 1E+07F;
+            this.valFilter1.HardMin = 0.1F;
+            this.valFilter1.HideDisabledText = false;
+            this.valFilter1.Increment = 0.1F;
+            this.valFilter1.Key = null;
+            this.valFilter1.Location = new System.Drawing.Point(473, 149);
+            this.valFilter1.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valFilter1.Max = 100F;
+            this.valFilter1.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valFilter1.Min = 0.1F;
+            this.valFilter1.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valFilter1.Name = "valFilter1";
+            this.valFilter1.OverrideMax = true;
+            this.valFilter1.ScaleValue = 0.1F;
+            this.valFilter1.ShowDisabledValue = true;
+            this.valFilter1.Size = new System.Drawing.Size(95, 15);
+            this.valFilter1.TabIndex = 39;
+            this.valFilter1.Text = null;
+            this.valFilter1.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valFilter1, null);
+            this.valFilter1.UnitLabel = "MHz";
+            this.valFilter1.UnitMode = SYTAREX.UI.UnitModes.Frequency;
+            this.valFilter1.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valFilter1.UnitWidth = 30;
+            this.valFilter1.Value = 0.1F;
+            this.valFilter1.ValueCM = 0.01F;
+            this.valFilter1.ValueDM = 0.001F;
+            this.valFilter1.ValueFT = 0.000328084F;
+            this.valFilter1.ValueIN = 0.00393701F;
+            this.valFilter1.ValueM = 0.0001F;
+            this.valFilter1.ValueMM = 0.1F;
+            this.valFilter1.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valFilter2
+            // 
+            this.valFilter2.AllowMouseScrollWheel = true;
+            this.valFilter2.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.valFilter2.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valFilter2.CaptionWidth = 100;
+            this.valFilter2.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.SpinOnly;
+            this.valFilter2.FillVisible = true;
+            this.valFilter2.Format = "0.00";
+            this.valFilter2.Glyph = null;
+            this.valFilter2.HardMax = 1E+07F;
+            this.valFilter2.HardMin = 0.1F;
+            this.valFilter2.HideDisabledText = false;
+            this.valFilter2.Increment = 0.1F;
+            this.valFilter2.Key = null;
+            this.valFilter2.Location = new System.Drawing.Point(361, 149);
+            this.valFilter2.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valFilter2.Max = 100F;
+            this.valFilter2.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valFilter2.Min = 0.1F;
+            this.valFilter2.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valFilter2.Name = "valFilter2";
+            this.valFilter2.OverrideMax = true;
+            this.valFilter2.ScaleValue = 0.1F;
+            this.valFilter2.ShowDisabledValue = true;
+            this.valFilter2.Size = new System.Drawing.Size(109, 15);
+            this.valFilter2.TabIndex = 38;
+            this.valFilter2.Text = null;
+            this.valFilter2.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valFilter2, null);
+            this.valFilter2.UnitLabel = "MHz   to";
+            this.valFilter2.UnitMode = SYTAREX.UI.UnitModes.Custom;
+            this.valFilter2.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valFilter2.UnitWidth = 45;
+            this.valFilter2.Value = 0.1F;
+            this.valFilter2.ValueCM = 0.01F;
+            this.valFilter2.ValueDM = 0.001F;
+            this.valFilter2.ValueFT = 0.000328084F;
+            this.valFilter2.ValueIN = 0.00393701F;
+            this.valFilter2.ValueM = 0.0001F;
+            this.valFilter2.ValueMM = 0.1F;
+            this.valFilter2.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valFilterType
+            // 
+            this.valFilterType.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+            this.valFilterType.Location = new System.Drawing.Point(5, 149);
+            this.valFilterType.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valFilterType.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valFilterType.MinimumSize = new System.Drawing.Size(100, 15);
+            this.valFilterType.Name = "valFilterType";
+            this.valFilterType.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
+            this.valFilterType.ShowUnits = false;
+            this.valFilterType.Size = new System.Drawing.Size(210, 15);
+            this.valFilterType.SpinWidth = 106;
+            this.valFilterType.TabIndex = 37;
+            this.valFilterType.Text = "$2109 Filter";
+            this.valFilterType.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolTips.SetToolTipImage(this.valFilterType, null);
+            this.valFilterType.UnitWidth = 5;
+            this.valFilterType.Value = "";
+            this.valFilterType.ValueTag = "";
+            this.valFilterType.ValueTextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.valFilterType.Changed += new System.EventHandler(this.valFilterType_Changed);
+            // 
+            // valPresentations
+            // 
+            this.valPresentations.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valPresentations.DisplayMode = SYTAREX.UI.Graphite.SpinMultiCombo.SpinMultiComboDisplayModes.Normal;
+            this.valPresentations.Location = new System.Drawing.Point(5, 187);
+            this.valPresentations.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valPresentations.MinimumSize = new System.Drawing.Size(100, 15);
+            this.valPresentations.Name = "valPresentations";
+            this.valPresentations.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
+            this.valPresentations.ShowUnits = true;
+            this.valPresentations.Size = new System.Drawing.Size(478, 15);
+            this.valPresentations.SpinWidth = 345;
+            this.valPresentations.TabIndex = 10;
+            this.valPresentations.Text = "$2025 Presentations";
+            this.valPresentations.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolTips.SetToolTipImage(this.valPresentations, null);
+            this.valPresentations.UnitWidth = 29;
+            this.valPresentations.Value = "";
+            this.valPresentations.Values = ((System.Collections.Generic.List<string>)(resources.GetObject("valPresentations.Values")));
+            this.valPresentations.ValueTag = "";
+            this.valPresentations.ValueTags = ((System.Collections.Generic.List<object>)(resources.GetObject("valPresentations.ValueTags")));
+            this.valPresentations.ValueTextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.valPresentations.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valSizingCorrectionFactor
+            // 
+            this.valSizingCorrectionFactor.AllowMouseScrollWheel = true;
+            this.valSizingCorrectionFactor.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valSizingCorrectionFactor.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valSizingCorrectionFactor.CaptionWidth = 100;
+            this.valSizingCorrectionFactor.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valSizingCorrectionFactor.FillVisible = true;
+            this.valSizingCorrectionFactor.Format = "0.00";
+            this.valSizingCorrectionFactor.Glyph = null;
+            this.valSizingCorrectionFactor.HardMax = 1E+07F;
+            this.valSizingCorrectionFactor.HardMin = -1E+07F;
+            this.valSizingCorrectionFactor.HideDisabledText = false;
+            this.valSizingCorrectionFactor.Increment = 1F;
+            this.valSizingCorrectionFactor.Key = null;
+            this.valSizingCorrectionFactor.Location = new System.Drawing.Point(5, 111);
+            this.valSizingCorrectionFactor.Max = 100F;
+            this.valSizingCorrectionFactor.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valSizingCorrectionFactor.Min = 0F;
+            this.valSizingCorrectionFactor.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valSizingCorrectionFactor.Name = "valSizingCorrectionFactor";
+            this.valSizingCorrectionFactor.OverrideMax = true;
+            this.valSizingCorrectionFactor.ScaleValue = 0F;
+            this.valSizingCorrectionFactor.ShowDisabledValue = true;
+            this.valSizingCorrectionFactor.Size = new System.Drawing.Size(563, 15);
+            this.valSizingCorrectionFactor.TabIndex = 9;
+            this.valSizingCorrectionFactor.Text = "$1757 Sizing Correction";
+            this.valSizingCorrectionFactor.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valSizingCorrectionFactor, null);
+            this.valSizingCorrectionFactor.UnitLabel = "mm";
+            this.valSizingCorrectionFactor.UnitMode = SYTAREX.UI.UnitModes.Length;
+            this.valSizingCorrectionFactor.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valSizingCorrectionFactor.UnitWidth = 30;
+            this.valSizingCorrectionFactor.Value = 0F;
+            this.valSizingCorrectionFactor.ValueCM = 0F;
+            this.valSizingCorrectionFactor.ValueDM = 0F;
+            this.valSizingCorrectionFactor.ValueFT = 0F;
+            this.valSizingCorrectionFactor.ValueIN = 0F;
+            this.valSizingCorrectionFactor.ValueM = 0F;
+            this.valSizingCorrectionFactor.ValueMM = 0F;
+            this.valSizingCorrectionFactor.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valRotaryPosition
+            // 
+            this.valRotaryPosition.AllowMouseScrollWheel = true;
+            this.valRotaryPosition.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valRotaryPosition.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valRotaryPosition.CaptionWidth = 100;
+            this.valRotaryPosition.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valRotaryPosition.FillVisible = true;
+            this.valRotaryPosition.Format = "0.00";
+            this.valRotaryPosition.Glyph = null;
+            this.valRotaryPosition.HardMax = 1E+07F;
+            this.valRotaryPosition.HardMin = -1E+07F;
+            this.valRotaryPosition.HideDisabledText = false;
+            this.valRotaryPosition.Increment = 1F;
+            this.valRotaryPosition.Key = null;
+            this.valRotaryPosition.Location = new System.Drawing.Point(5, 130);
+            this.valRotaryPosition.Max = 100F;
+            this.valRotaryPosition.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valRotaryPosition.Min = 0F;
+            this.valRotaryPosition.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valRotaryPosition.Name = "valRotaryPosition";
+            this.valRotaryPosition.OverrideMax = true;
+            this.valRotaryPosition.ScaleValue = 0F;
+            this.valRotaryPosition.ShowDisabledValue = true;
+            this.valRotaryPosition.Size = new System.Drawing.Size(563, 15);
+            this.valRotaryPosition.TabIndex = 8;
+            this.valRotaryPosition.Text = "$1755 Rotary Position";
+            this.valRotaryPosition.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valRotaryPosition, null);
+            this.valRotaryPosition.UnitLabel = "mm";
+            this.valRotaryPosition.UnitMode = SYTAREX.UI.UnitModes.Length;
+            this.valRotaryPosition.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRotaryPosition.UnitWidth = 30;
+            this.valRotaryPosition.Value = 0F;
+            this.valRotaryPosition.ValueCM = 0F;
+            this.valRotaryPosition.ValueDM = 0F;
+            this.valRotaryPosition.ValueFT = 0F;
+            this.valRotaryPosition.ValueIN = 0F;
+            this.valRotaryPosition.ValueM = 0F;
+            this.valRotaryPosition.ValueMM = 0F;
+            this.valRotaryPosition.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valReflectorSize
+            // 
+            this.valReflectorSize.AllowMouseScrollWheel = true;
+            this.valReflectorSize.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valReflectorSize.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valReflectorSize.CaptionWidth = 100;
+            this.valReflectorSize.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valReflectorSize.FillVisible = true;
+            this.valReflectorSize.Format = "0.00";
+            this.valReflectorSize.Glyph = null;
+            this.valReflectorSize.HardMax = 1E+07F;
+            this.valReflectorSize.HardMin = -1E+07F;
+            this.valReflectorSize.HideDisabledText = false;
+            this.valReflectorSize.Increment = 1F;
+            this.valReflectorSize.Key = null;
+            this.valReflectorSize.Location = new System.Drawing.Point(5, 92);
+            this.valReflectorSize.Max = 100F;
+            this.valReflectorSize.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valReflectorSize.Min = 0F;
+            this.valReflectorSize.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valReflectorSize.Name = "valReflectorSize";
+            this.valReflectorSize.OverrideMax = true;
+            this.valReflectorSize.ScaleValue = 0F;
+            this.valReflectorSize.ShowDisabledValue = true;
+            this.valReflectorSize.Size = new System.Drawing.Size(563, 15);
+            this.valReflectorSize.TabIndex = 7;
+            this.valReflectorSize.Text = "$1756 Reflector Size";
+            this.valReflectorSize.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valReflectorSize, null);
+            this.valReflectorSize.UnitLabel = "mm";
+            this.valReflectorSize.UnitMode = SYTAREX.UI.UnitModes.Length;
+            this.valReflectorSize.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valReflectorSize.UnitWidth = 30;
+            this.valReflectorSize.Value = 0F;
+            this.valReflectorSize.ValueCM = 0F;
+            this.valReflectorSize.ValueDM = 0F;
+            this.valReflectorSize.ValueFT = 0F;
+            this.valReflectorSize.ValueIN = 0F;
+            this.valReflectorSize.ValueM = 0F;
+            this.valReflectorSize.ValueMM = 0F;
+            this.valReflectorSize.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valUsage
+            // 
+            this.valUsage.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valUsage.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+            this.valUsage.Location = new System.Drawing.Point(5, 168);
+            this.valUsage.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valUsage.MinimumSize = new System.Drawing.Size(100, 15);
+            this.valUsage.Name = "valUsage";
+            this.valUsage.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
+            this.valUsage.ShowUnits = true;
+            this.valUsage.Size = new System.Drawing.Size(478, 15);
+            this.valUsage.SpinWidth = 345;
+            this.valUsage.TabIndex = 6;
+            this.valUsage.Text = "$1585 Usage";
+            this.valUsage.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolTips.SetToolTipImage(this.valUsage, null);
+            this.valUsage.UnitWidth = 29;
+            this.valUsage.Value = "";
+            this.valUsage.ValueTag = "";
+            this.valUsage.ValueTextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.valUsage.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valGateThreshold
+            // 
+            this.valGateThreshold.AllowMouseScrollWheel = true;
+            this.valGateThreshold.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valGateThreshold.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valGateThreshold.CaptionWidth = 100;
+            this.valGateThreshold.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valGateThreshold.FillVisible = true;
+            this.valGateThreshold.Format = "0.00";
+            this.valGateThreshold.Glyph = null;
+            this.valGateThreshold.HardMax = 1E+07F;
+            this.valGateThreshold.HardMin = -1E+07F;
+            this.valGateThreshold.HideDisabledText = false;
+            this.valGateThreshold.Increment = 1F;
+            this.valGateThreshold.Key = null;
+            this.valGateThreshold.Location = new System.Drawing.Point(5, 73);
+            this.valGateThreshold.Max = 100F;
+            this.valGateThreshold.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valGateThreshold.Min = 0F;
+            this.valGateThreshold.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valGateThreshold.Name = "valGateThreshold";
+            this.valGateThreshold.OverrideMax = true;
+            this.valGateThreshold.ScaleValue = 0F;
+            this.valGateThreshold.ShowDisabledValue = true;
+            this.valGateThreshold.Size = new System.Drawing.Size(563, 15);
+            this.valGateThreshold.TabIndex = 4;
+            this.valGateThreshold.Text = "$1753 Gate Threshold";
+            this.valGateThreshold.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valGateThreshold, null);
+            this.valGateThreshold.UnitLabel = "%";
+            this.valGateThreshold.UnitMode = SYTAREX.UI.UnitModes.Percent;
+            this.valGateThreshold.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGateThreshold.UnitWidth = 30;
+            this.valGateThreshold.Value = 0F;
+            this.valGateThreshold.ValueCM = 0F;
+            this.valGateThreshold.ValueDM = 0F;
+            this.valGateThreshold.ValueFT = 0F;
+            this.valGateThreshold.ValueIN = 0F;
+            this.valGateThreshold.ValueM = 0F;
+            this.valGateThreshold.ValueMM = 0F;
+            this.valGateThreshold.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valGlobalGain
+            // 
+            this.valGlobalGain.AllowMouseScrollWheel = true;
+            this.valGlobalGain.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valGlobalGain.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valGlobalGain.CaptionWidth = 100;
+            this.valGlobalGain.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valGlobalGain.FillVisible = true;
+            this.valGlobalGain.Format = "0.0";
+            this.valGlobalGain.Glyph = null;
+            this.valGlobalGain.HardMax = 1E+07F;
+            this.valGlobalGain.HardMin = -1E+07F;
+            this.valGlobalGain.HideDisabledText = false;
+            this.valGlobalGain.Increment = 1F;
+            this.valGlobalGain.Key = null;
+            this.valGlobalGain.Location = new System.Drawing.Point(5, 54);
+            this.valGlobalGain.Max = 100F;
+            this.valGlobalGain.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valGlobalGain.Min = 0F;
+            this.valGlobalGain.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valGlobalGain.Name = "valGlobalGain";
+            this.valGlobalGain.OverrideMax = true;
+            this.valGlobalGain.ScaleValue = 0F;
+            this.valGlobalGain.ShowDisabledValue = true;
+            this.valGlobalGain.Size = new System.Drawing.Size(563, 15);
+            this.valGlobalGain.TabIndex = 3;
+            this.valGlobalGain.Text = "$1752 Global Gain";
+            this.valGlobalGain.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valGlobalGain, null);
+            this.valGlobalGain.UnitLabel = "dB";
+            this.valGlobalGain.UnitMode = SYTAREX.UI.UnitModes.Custom;
+            this.valGlobalGain.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGlobalGain.UnitWidth = 30;
+            this.valGlobalGain.Value = 0F;
+            this.valGlobalGain.ValueCM = 0F;
+            this.valGlobalGain.ValueDM = 0F;
+            this.valGlobalGain.ValueFT = 0F;
+            this.valGlobalGain.ValueIN = 0F;
+            this.valGlobalGain.ValueM = 0F;
+            this.valGlobalGain.ValueMM = 0F;
+            this.valGlobalGain.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valGain
+            // 
+            this.valGain.AllowMouseScrollWheel = true;
+            this.valGain.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valGain.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valGain.CaptionWidth = 100;
+            this.valGain.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valGain.FillVisible = true;
+            this.valGain.Format = "0.0";
+            this.valGain.Glyph = null;
+            this.valGain.HardMax = 1E+07F;
+            this.valGain.HardMin = -1E+07F;
+            this.valGain.HideDisabledText = false;
+            this.valGain.Increment = 1F;
+            this.valGain.Key = null;
+            this.valGain.Location = new System.Drawing.Point(5, 35);
+            this.valGain.Max = 100F;
+            this.valGain.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valGain.Min = 0F;
+            this.valGain.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valGain.Name = "valGain";
+            this.valGain.OverrideMax = true;
+            this.valGain.ScaleValue = 0F;
+            this.valGain.ShowDisabledValue = true;
+            this.valGain.Size = new System.Drawing.Size(563, 15);
+            this.valGain.TabIndex = 2;
+            this.valGain.Text = "$1751 Gain";
+            this.valGain.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valGain, null);
+            this.valGain.UnitLabel = "dB";
+            this.valGain.UnitMode = SYTAREX.UI.UnitModes.Custom;
+            this.valGain.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGain.UnitWidth = 30;
+            this.valGain.Value = 0F;
+            this.valGain.ValueCM = 0F;
+            this.valGain.ValueDM = 0F;
+            this.valGain.ValueFT = 0F;
+            this.valGain.ValueIN = 0F;
+            this.valGain.ValueM = 0F;
+            this.valGain.ValueMM = 0F;
+            this.valGain.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // plasticToolStrip1
+            // 
+            this.plasticToolStrip1.AutoSize = false;
+            this.plasticToolStrip1.BackColor = System.Drawing.Color.Transparent;
+            this.plasticToolStrip1.ClickThrough = true;
+            this.plasticToolStrip1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.plasticToolStrip1.GripMargin = new System.Windows.Forms.Padding(0, 0, 2, 0);
+            this.plasticToolStrip1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.plasticToolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.cmdCollapseAcquisition,
+            this.lblAcquisition});
+            this.plasticToolStrip1.Location = new System.Drawing.Point(0, 0);
+            this.plasticToolStrip1.Name = "plasticToolStrip1";
+            this.plasticToolStrip1.OfficeRendererStyle = SYTAREX.UI.Plastic.OfficeRendererStyles.Office2007;
+            this.plasticToolStrip1.OverrideBackground = false;
+            this.plasticToolStrip1.Padding = new System.Windows.Forms.Padding(3, 3, 3, 2);
+            this.plasticToolStrip1.ShowButtonAlways = true;
+            this.plasticToolStrip1.ShowDropButtonAlways = false;
+            this.plasticToolStrip1.Size = new System.Drawing.Size(572, 30);
+            this.plasticToolStrip1.SuppressHighlighting = false;
+            this.plasticToolStrip1.TabIndex = 1;
+            this.plasticToolStrip1.Text = "plasticToolStrip2";
+            this.toolTips.SetToolTipImage(this.plasticToolStrip1, null);
+            // 
+            // cmdCollapseAcquisition
+            // 
+            this.cmdCollapseAcquisition.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.cmdCollapseAcquisition.Image = global::ZennoRia.Properties.Resources.GroupExpanded;
+            this.cmdCollapseAcquisition.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.cmdCollapseAcquisition.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.cmdCollapseAcquisition.Name = "cmdCollapseAcquisition";
+            this.cmdCollapseAcquisition.Size = new System.Drawing.Size(18, 22);
+            this.cmdCollapseAcquisition.Text = "toolStripButton1";
+            this.toolTips.SetToolTipImage(this.cmdCollapseAcquisition, null);
+            this.cmdCollapseAcquisition.Click += new System.EventHandler(this.cmdCollapseAcquisition_Click);
+            // 
+            // lblAcquisition
+            // 
+            this.lblAcquisition.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblAcquisition.Image = global::ZennoRia.Properties.Resources.AScan;
+            this.lblAcquisition.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.lblAcquisition.Name = "lblAcquisition";
+            this.lblAcquisition.Size = new System.Drawing.Size(123, 22);
+            this.lblAcquisition.Text = "$2110 Acquisition";
+            this.toolTips.SetToolTipImage(this.lblAcquisition, null);
+            // 
+            // valWavelet
+            // 
+            this.valWavelet.AllowMouseScrollWheel = true;
+            this.valWavelet.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valWavelet.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valWavelet.CaptionWidth = 100;
+            this.valWavelet.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valWavelet.FillVisible = true;
+            this.valWavelet.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.valWavelet.Format = "0.00";
+            this.valWavelet.Glyph = null;
+            this.valWavelet.HardMax = 1E+07F;
+            this.valWavelet.HardMin = 0F;
+            this.valWavelet.HideDisabledText = false;
+            this.valWavelet.Increment = 1F;
+            this.valWavelet.Key = null;
+            this.valWavelet.Location = new System.Drawing.Point(3, 187);
+            this.valWavelet.Max = 50F;
+            this.valWavelet.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valWavelet.Min = 0F;
+            this.valWavelet.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valWavelet.Name = "valWavelet";
+            this.valWavelet.OverrideMax = true;
+            this.valWavelet.ScaleValue = 0F;
+            this.valWavelet.ShowDisabledValue = true;
+            this.valWavelet.Size = new System.Drawing.Size(563, 15);
+            this.valWavelet.TabIndex = 136;
+            this.valWavelet.Text = "$2164 Wavelet";
+            this.valWavelet.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valWavelet, null);
+            this.valWavelet.UnitLabel = "µs";
+            this.valWavelet.UnitMode = SYTAREX.UI.UnitModes.Time;
+            this.valWavelet.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valWavelet.UnitWidth = 30;
+            this.valWavelet.Value = 0F;
+            this.valWavelet.ValueCM = 0F;
+            this.valWavelet.ValueDM = 0F;
+            this.valWavelet.ValueFT = 0F;
+            this.valWavelet.ValueIN = 0F;
+            this.valWavelet.ValueM = 0F;
+            this.valWavelet.ValueMM = 0F;
+            this.valWavelet.Changed += new System.EventHandler(this.valWavelet_Changed);
+            // 
+            // valViewPlane
+            // 
+            this.valViewPlane.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+            this.valViewPlane.Location = new System.Drawing.Point(3, 205);
+            this.valViewPlane.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valViewPlane.MinimumSize = new System.Drawing.Size(100, 15);
+            this.valViewPlane.Name = "valViewPlane";
+            this.valViewPlane.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
+            this.valViewPlane.ShowUnits = true;
+            this.valViewPlane.Size = new System.Drawing.Size(238, 15);
+            this.valViewPlane.SpinWidth = 90;
+            this.valViewPlane.TabIndex = 137;
+            this.valViewPlane.Text = "$2240 View Plane";
+            this.valViewPlane.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.toolTips.SetToolTipImage(this.valViewPlane, null);
+            this.valViewPlane.UnitWidth = 45;
+            this.valViewPlane.Value = "";
+            this.valViewPlane.ValueTag = "";
+            this.valViewPlane.ValueTextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.valViewPlane.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // valRefractedAngleReadout
+            // 
+            this.valRefractedAngleReadout.AllowMouseScrollWheel = true;
+            this.valRefractedAngleReadout.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.valRefractedAngleReadout.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valRefractedAngleReadout.CaptionWidth = 100;
+            this.valRefractedAngleReadout.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.ReadOnly;
+            this.valRefractedAngleReadout.FillVisible = true;
+            this.valRefractedAngleReadout.Format = "0.00";
+            this.valRefractedAngleReadout.Glyph = null;
+            this.valRefractedAngleReadout.HardMax = 1E+07F;
+            this.valRefractedAngleReadout.HardMin = -1E+07F;
+            this.valRefractedAngleReadout.HideDisabledText = true;
+            this.valRefractedAngleReadout.Increment = 1F;
+            this.valRefractedAngleReadout.Key = null;
+            this.valRefractedAngleReadout.Location = new System.Drawing.Point(3, 301);
+            this.valRefractedAngleReadout.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valRefractedAngleReadout.Max = 100F;
+            this.valRefractedAngleReadout.MaximumSize = new System.Drawing.Size(99100, 15);
+            this.valRefractedAngleReadout.Min = 0F;
+            this.valRefractedAngleReadout.MinimumSize = new System.Drawing.Size(80, 15);
+            this.valRefractedAngleReadout.Name = "valRefractedAngleReadout";
+            this.valRefractedAngleReadout.OverrideMax = true;
+            this.valRefractedAngleReadout.ScaleValue = 1F;
+            this.valRefractedAngleReadout.ShowDisabledValue = true;
+            this.valRefractedAngleReadout.Size = new System.Drawing.Size(196, 15);
+            this.valRefractedAngleReadout.TabIndex = 138;
+            this.valRefractedAngleReadout.Text = "$2241 Refracted Angle";
+            this.valRefractedAngleReadout.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valRefractedAngleReadout, null);
+            this.valRefractedAngleReadout.UnitLabel = "°";
+            this.valRefractedAngleReadout.UnitMode = SYTAREX.UI.UnitModes.Angle;
+            this.valRefractedAngleReadout.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRefractedAngleReadout.UnitWidth = 32;
+            this.valRefractedAngleReadout.Value = 1F;
+            this.valRefractedAngleReadout.ValueCM = 0.1F;
+            this.valRefractedAngleReadout.ValueDM = 0.01F;
+            this.valRefractedAngleReadout.ValueFT = 0.00328084F;
+            this.valRefractedAngleReadout.ValueIN = 0.0393701F;
+            this.valRefractedAngleReadout.ValueM = 0.001F;
+            this.valRefractedAngleReadout.ValueMM = 1F;
+            // 
+            // valGate2Length
+            // 
+            this.valGate2Length.AllowMouseScrollWheel = true;
+            this.valGate2Length.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.valGate2Length.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Left;
+            this.valGate2Length.CaptionWidth = 100;
+            this.valGate2Length.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Slider;
+            this.valGate2Length.FillVisible = true;
+            this.valGate2Length.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.valGate2Length.Format = "0.00";
+            this.valGate2Length.Glyph = null;
+            this.valGate2Length.HardMax = 1E+07F;
+            this.valGate2Length.HardMin = -1E+07F;
+            this.valGate2Length.HideDisabledText = false;
+            this.valGate2Length.Increment = 1F;
+            this.valGate2Length.Key = null;
+            this.valGate2Length.Location = new System.Drawing.Point(3, 168);
+            this.valGate2Length.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
+            this.valGate2Length.Max = 89F;
+            this.valGate2Length.MaximumSize = new System.Drawing.Size(9999, 15);
+            this.valGate2Length.Min = 0F;
+            this.valGate2Length.MinimumSize = new System.Drawing.Size(30, 15);
+            this.valGate2Length.Name = "valGate2Length";
+            this.valGate2Length.OverrideMax = true;
+            this.valGate2Length.ScaleValue = 45F;
+            this.valGate2Length.ShowDisabledValue = true;
+            this.valGate2Length.Size = new System.Drawing.Size(563, 15);
+            this.valGate2Length.TabIndex = 139;
+            this.valGate2Length.Text = "$2312 Gate 2 Length";
+            this.valGate2Length.TicSpace = 0F;
+            this.toolTips.SetToolTipImage(this.valGate2Length, null);
+            this.valGate2Length.UnitLabel = "mm";
+            this.valGate2Length.UnitMode = SYTAREX.UI.UnitModes.Length;
+            this.valGate2Length.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGate2Length.UnitWidth = 30;
+            this.valGate2Length.Value = 45F;
+            this.valGate2Length.ValueCM = 4.5F;
+            this.valGate2Length.ValueDM = 0.45F;
+            this.valGate2Length.ValueFT = 0.1476378F;
+            this.valGate2Length.ValueIN = 1.771654F;
+            this.valGate2Length.ValueM = 0.045F;
+            this.valGate2Length.ValueMM = 45F;
+            this.valGate2Length.Changed += new System.EventHandler(this.UpdateDrawing);
+            // 
+            // frmBSSingle
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.BackColor = System.Drawing.Color.FromArgb(239, 239, 239);
+            this.ClientSize = new System.Drawing.Size(569, 644);
+            this.Controls.Add(this.valGate2Length);
+            this.Controls.Add(this.valRefractedAngleReadout);
+            this.Controls.Add(this.valViewPlane);
+            this.Controls.Add(this.valWavelet);
+            this.Controls.Add(this.grpAcquisition);
+            this.Controls.Add(this.valRxAngle);
+            this.Controls.Add(this.valAlphaAngle);
+            this.Controls.Add(this.valRxStartElement);
+            this.Controls.Add(this.valRxElements);
+            this.Controls.Add(this.valBeamSpread);
+            this.Controls.Add(this.valBeamSweep);
+            this.Controls.Add(this.valDBDrop);
+            this.Controls.Add(this.valUsedAperture);
+            this.Controls.Add(this.valNearFieldMin);
+            this.Controls.Add(this.valGateLength);
+            this.Controls.Add(this.valGateStart);
+            this.Controls.Add(this.valFocusLength);
+            this.Controls.Add(this.valTransducerStartElement);
+            this.Controls.Add(this.valRefractedAngle);
+            this.Controls.Add(this.valApertureElements);
+            this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.theHelpProvider.SetHelpKeyword(this, "PA%20Beamset%20Configuration.html");
+            this.theHelpProvider.SetHelpNavigator(this, System.Windows.Forms.HelpNavigator.Topic);
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "frmBSSingle";
+            this.theHelpProvider.SetShowHelp(this, true);
+            this.Text = "$1608 Single Beam Beamset Configuration";
+            this.toolTips.SetToolTipImage(this, null);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmBSLinear_FormClosing);
+            this.Load += new System.EventHandler(this.frmBSLinear_Load);
+            this.Controls.SetChildIndex(this.valCrop, 0);
+            this.Controls.SetChildIndex(this.valApertureElements, 0);
+            this.Controls.SetChildIndex(this.valRefractedAngle, 0);
+            this.Controls.SetChildIndex(this.valTransducerStartElement, 0);
+            this.Controls.SetChildIndex(this.beamStyle, 0);
+            this.Controls.SetChildIndex(this.valFocusLength, 0);
+            this.Controls.SetChildIndex(this.valGateStart, 0);
+            this.Controls.SetChildIndex(this.valGateLength, 0);
+            this.Controls.SetChildIndex(this.Preview, 0);
+            this.Controls.SetChildIndex(this.valNearFieldMin, 0);
+            this.Controls.SetChildIndex(this.valUsedAperture, 0);
+            this.Controls.SetChildIndex(this.valDBDrop, 0);
+            this.Controls.SetChildIndex(this.valBeamSweep, 0);
+            this.Controls.SetChildIndex(this.valBeamSpread, 0);
+            this.Controls.SetChildIndex(this.valRxElements, 0);
+            this.Controls.SetChildIndex(this.valRxStartElement, 0);
+            this.Controls.SetChildIndex(this.valAlphaAngle, 0);
+            this.Controls.SetChildIndex(this.valRxAngle, 0);
+            this.Controls.SetChildIndex(this.grpAcquisition, 0);
+            this.Controls.SetChildIndex(this.valWavelet, 0);
+            this.Controls.SetChildIndex(this.valViewPlane, 0);
+            this.Controls.SetChildIndex(this.valRefractedAngleReadout, 0);
+            this.Controls.SetChildIndex(this.valGate2Length, 0);
+            this.grpAcquisition.ResumeLayout(false);
+            this.plasticToolStrip1.ResumeLayout(false);
+            this.plasticToolStrip1.PerformLayout();
+            this.ResumeLayout(false);
+        }
+    }
+}

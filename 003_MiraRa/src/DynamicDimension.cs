@@ -1,0 +1,32 @@
+using System.Drawing;
+
+namespace MiraRa
+{
+    /// <summary>
+    /// Dimension ends marked WorldCoordinates take Start and End on each draw; other ends keep
+    /// whatever the shared dimension already holds.
+    /// </summary>
+    public class DynamicDimension
+    {
+        public DymanicDimensionPointProjections StartProjection;
+        public DymanicDimensionPointProjections EndProjection;
+
+        public virtual void Draw(RenderSurface Surface, System.Drawing.Graphics dc)
+        {
+            if(StartProjection == DymanicDimensionPointProjections.WorldCoordinates)
+                _dimLinear.Start = Start;
+            if (EndProjection == DymanicDimensionPointProjections.WorldCoordinates)
+                _dimLinear.End = End;
+            _dimLinear.Draw(Surface, dc);
+        }
+
+        public ralrovoPoint Start = ralrovoPoint.EmptyPoint;
+        public ralrovoPoint End = ralrovoPoint.EmptyPoint;
+
+        /// <summary>
+        /// Static, so every DynamicDimension draws through one shared dimension and they overwrite
+        /// each other's ends.
+        /// </summary>
+        public static ralrovoDimension _dimLinear = new ralrovoDimension();
+    }
+}

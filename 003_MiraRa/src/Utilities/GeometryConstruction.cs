@@ -1,0 +1,13 @@
+namespace MiraRa.Utilities
+{
+    /// <summary>
+    /// Holds no state or members.
+    /// </summary>
+    internal class GeometryConstruction
+    {
+
+        public GeometryConstruction()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Web.Services.Protocols;
+
+namespace SYTAREX.Services
+{
+    class HTMLSoapClient : SoapHttpClientProtocol
+    {
+        public HTMLSoapClient()
+        {
+        }
+    }
+}
