@@ -410,7 +410,7 @@ namespace MiraRa
         /// <param name="acc">Left-biased binary function to recursively describe how to build a value for a particular subtree</param>
         /// <param name="curr"></param>
         /// <param name="includeStartNode"></param>
-        public void WalkTree<T>(Func<BeamNode, T, T> acc, T curr, bool includeStartNode = true)
+        public void WalkTree<T>(Func<BeamNode, T, T> acc, T curr, bool includeStartNode = false)
         {
             // The search never succeeds, so the whole subtree is visited.
             this.SearchWalkTree((_, __, ___) => false, acc, curr, includeStartNode);
@@ -434,7 +434,7 @@ namespace MiraRa
             Func<BeamNode, T, T, bool> search,
             Func<BeamNode, T, T> acc,
             T curr,
-            bool includeStartNode = true)
+            bool includeStartNode = false)
         {
             // With includeStartNode false, the start node's value is not applied and the node is
             // not searched; its children are still visited.
@@ -443,9 +443,9 @@ namespace MiraRa
                 return true;
             foreach (var child in ChildNodes)
             {
-                // Children are always called with includeStartNode left at true, and each child
+                // Children are always called with includeStartNode true, and each child
                 // starts from this node's value, so siblings do not build on each other.
-                if (child.SearchWalkTree(search, acc, @new))
+                if (child.SearchWalkTree(search, acc, @new, true))
                     return true;
             }
 
