@@ -315,7 +315,7 @@ namespace SYTAREX
         /// <summary>
         /// Converts a string to a date.
         /// </summary>
-        public static Date ToDate(this string Source)
+        public static Services.Date ToDate(this string Source)
         {
             return Services.SafeDataCaster.ToDate(Source);
         }
@@ -457,6 +457,14 @@ namespace SYTAREX
         public static bool IsEmpty(this List<string> list)
         {
             return list.Count == 0;
+        }
+
+        /// <summary>
+        /// Adds the value only when the list does not hold it yet (ordinal comparison).
+        /// </summary>
+        public static void AddUnique(this List<string> list, string value)
+        {
+            if (!list.Contains(value)) list.Add(value);
         }
 
         public static string Join(this List<string> list, string seperator = ",")

@@ -1,4 +1,3 @@
-using sytarexPdf.Util;
 using SYTAREX.Services;
 using System;
 using System.Data;

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Reflection;
-using SYTAREX.UI.Forms.ClientControls;
 
 namespace SYTAREX.Services
 {
