@@ -7,9 +7,11 @@ namespace Microsoft.Office.Interop.Outlook
     /// <summary>
     /// Local COM declarations of the Outlook application and mail item (the rest of this stand-in
     /// is in OL_Parse.cs). `new Application()` creates Outlook.Application through COM; where
-    /// Outlook or COM is missing, that throws, which OutlookHelper shows to the user.
+    /// Outlook or COM is missing (as under Mono, which has no ole32), that throws inside the
+    /// caller's try, and OutlookHelper shows the message to the user. Calls go through IDispatch
+    /// by DispId, so only the members used need declaring.
     /// </summary>
-    [ComImport, Guid("00063001-0000-0000-C000-000000000046"), CoClass(typeof(ApplicationClass))]
+    [ComImport, Guid("00063001-0000-0000-C000-000000000046"), CoClass(typeof(ApplicationClass)), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Application
     {
         [return: MarshalAs(UnmanagedType.IDispatch)]
