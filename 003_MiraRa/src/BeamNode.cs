@@ -93,7 +93,7 @@ namespace MiraRa
             {
                 return Parent == null
                     ? new[] {this}
-                    : MoreLinq.MoreEnumerable.Concat(this, Parent.ParentChainInclusive);
+                    : MoreLinq.MoreEnumerable.Prepend(Parent.ParentChainInclusive, this);
             }
         }
 

@@ -6,6 +6,7 @@ using System.Linq;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
 using NDTLib;
+using NDTLib.TransmissionReflectionCoefficients;
 
 namespace MiraRa
 {

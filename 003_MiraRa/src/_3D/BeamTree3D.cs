@@ -4,6 +4,7 @@ using System.Linq;
 using devDept.Geometry;
 using MiraRa._3D.RayTracing;
 using NDTLib;
+using NDTLib.TransmissionReflectionCoefficients;
 
 namespace MiraRa._3D
 {
