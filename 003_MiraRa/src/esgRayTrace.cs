@@ -13,7 +13,6 @@ using System.Runtime.CompilerServices;
 using Prim = MathUtils.Geometry.Primitives;
 using static MathUtils.Angles;
 using System.Collections.Immutable;
-using devDept.LinearAlgebra;
 using System.Diagnostics.CodeAnalysis;
 using MiraRa._3D;
 using MoreLinq;
@@ -557,7 +556,7 @@ namespace MiraRa
 
             var results = intersections.Select(x => (dst: x.IntersectPoint.Distance(Beam.StartPoint), isect: x)).ToArray();
 
-            var min = results.MinBy(x => x.dst);
+            var min = results.MinBy(x => x.dst).First();
             // All hits within THRESHOLD_INTERSECT of the nearest one are gathered. More than one
             // such hit marks a shared intersection, which ModifyStack handles as a swap.
             var asdf = results.Where(x => x.dst - min.dst < THRESHOLD_INTERSECT).ToArray();
@@ -670,7 +669,7 @@ namespace MiraRa
                     .Where(p => p.Point.IsValid && p.Point.Distance(beamSegment.StartPoint) > BUFFER).ToList();
 
                 if (intersects.Count == 0) return false;
-                var closest = intersects.MinBy(p => p.Point.Distance(beamSegment.StartPoint));
+                var closest = intersects.MinBy(p => p.Point.Distance(beamSegment.StartPoint)).First();
 
                 IntersectPoint = closest.Point.ToEsgPoint();
                 // The tangent is built as the left perpendicular of the reflection normal, 1000
@@ -950,8 +949,8 @@ namespace MiraRa
 
             lineIntersection = lineIntersection.Normalized();
 
-            esgLine intersectClockwise = new esgLine(ptIntersection.Project(5, lineIntersection.Angle - 90, devDept.Geometry.PointTypes.Vertex),
-                                                   ptIntersection.Project(5, lineIntersection.Angle + 90, devDept.Geometry.PointTypes.Vertex));
+            esgLine intersectClockwise = new esgLine(ptIntersection.Project(5, lineIntersection.Angle - 90, PointTypes.Vertex),
+                                                   ptIntersection.Project(5, lineIntersection.Angle + 90, PointTypes.Vertex));
 
             double relativeAngle;
             if (intersectClockwise.Start.Distance(ref lineBeam.Start) < intersectClockwise.End.Distance(ref lineBeam.Start))
@@ -972,8 +971,8 @@ namespace MiraRa
             lineIntersection = lineIntersection.Normalized();
 
             esgLine intersectClockwise = new esgLine(
-                ptIntersection.Project(5, lineIntersection.Angle - 90, devDept.Geometry.PointTypes.Vertex),
-                ptIntersection.Project(5, lineIntersection.Angle + 90, devDept.Geometry.PointTypes.Vertex));
+                ptIntersection.Project(5, lineIntersection.Angle - 90, PointTypes.Vertex),
+                ptIntersection.Project(5, lineIntersection.Angle + 90, PointTypes.Vertex));
 
             double relativeAngle;
             // The side of the surface the beam comes from decides the sign of the incident angle.
@@ -993,8 +992,8 @@ namespace MiraRa
             esgPoint beamOrigin = lineBeam.Start;
 
             // Determines which direction the normal is currently along
-            esgLine normalOnRight = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle + 90, devDept.Geometry.PointTypes.Vertex));
-            esgLine normalOnLeft = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle - 90, devDept.Geometry.PointTypes.Vertex));
+            esgLine normalOnRight = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle + 90, PointTypes.Vertex));
+            esgLine normalOnLeft = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle - 90, PointTypes.Vertex));
 
             esgLine toBeUsedNormal;
 
@@ -1022,8 +1021,8 @@ namespace MiraRa
             esgPoint beamOrigin = lineBeam.Start;
 
             // Determines which direction the normal is currently along
-            esgLine normalOnRight = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle + 90, devDept.Geometry.PointTypes.Vertex));
-            esgLine normalOnLeft = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle - 90, devDept.Geometry.PointTypes.Vertex));
+            esgLine normalOnRight = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle + 90, PointTypes.Vertex));
+            esgLine normalOnLeft = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle - 90, PointTypes.Vertex));
 
             esgLine toBeUsedNormal;
 
@@ -1064,7 +1063,7 @@ namespace MiraRa
 
         public esgLine Beam(esgPoint Start, double Angle)
         {
-            return new esgLine(Start, Start.Project(BEAM_LENGTH, Angle), devDept.Geometry.PointTypes.Vertex);
+            return new esgLine(Start, Start.Project(BEAM_LENGTH, Angle), PointTypes.Vertex);
         }
 
         #endregion stack

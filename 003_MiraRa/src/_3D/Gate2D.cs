@@ -1,6 +1,5 @@
 namespace MiraRa._3D
 {
-    using MiraRa._3D.PieceBoundaries.Probes;
     using MathUtils;
     using System.Collections.Generic;
     using System.Linq;

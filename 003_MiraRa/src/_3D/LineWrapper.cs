@@ -5,6 +5,7 @@ using MiraRa._3D.RayTracing;
 using MathUtils;
 
 using devDept.Geometry;
+using NDTLib;
 namespace MiraRa._3D
 {
     /// <summary>

@@ -6,6 +6,7 @@ using MathUtils;
 using static MiraRa._3D.QuadricSurface;
 
 using devDept.Geometry;
+using NDTLib;
 using MoreLinq;
 
 namespace MiraRa._3D
@@ -98,7 +99,7 @@ namespace MiraRa._3D
         {
             // Picks the nearest of at most two hits. With no hits, the result comes from MinBy on
             // an empty sequence.
-            return RayIntersect_NormalRays(ray).MinBy(n => n.NormalRay.Point.DistanceTo(ray.Point));
+            return RayIntersect_NormalRays(ray).MinBy(n => n.NormalRay.Point.DistanceTo(ray.Point)).First();
         }
 
         public IEnumerable<RayIntersectResult> RayIntersect_NormalRays(ImmutableRay3D ray)

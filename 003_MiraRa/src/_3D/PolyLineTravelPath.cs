@@ -118,7 +118,7 @@ namespace MiraRa._3D
 
             // Interior vertices start1+1..start2 lie between the cut points, and segment
             // velocities start1..start2-1 match the new segments.
-            var newPoints = p1.Concat(_points.GetRange(start1 + 1, start2 - start1))
+            var newPoints = Enumerable.Prepend(_points.GetRange(start1 + 1, start2 - start1), p1)
                 .With(p2);
             var newVelocities = _velocities.GetRange(start1, start2 - start1);
             return new PolyLineTravelPath(newPoints, newVelocities);

@@ -9,9 +9,7 @@ using MathUtils.Geometry;
 using NDTLib;
 using SYTAREX.Services.Extensions;
 using static SYTAREX.Services.Extensions.DictionaryExtensions;
-using MiraRa.Algorithm.NDT3D;
 using MiraRa.Utilities;
-using SYTAREX.Utils;
 
 namespace MiraRa._3D.RayTracing
 {
@@ -177,7 +175,7 @@ namespace MiraRa._3D.RayTracing
 
 			esgPoint origin = ray.Point.ToEsgPointXZ();
 			esgPoint end = ray.Direction.ToEsgPointXZ();
-			var line = new esgLine(origin, origin.Project(LONG_LINE_LENGTH, end.AngleWithXAxis, PointTypes.Vertex), geomCat: GeometryCategories.None);
+			var line = new esgLine(origin, origin.Project(LONG_LINE_LENGTH, end.AngleWithXAxis, PointTypes.Vertex), Category: GeometryCategories.None);
 
 			var intersects = intersectRay.Invoke(origin, end.AngleWithXAxis);
 			foreach (var intersect in intersects)
@@ -207,9 +205,9 @@ namespace MiraRa._3D.RayTracing
 						var esgRay = new esgRay2D(intersect.Item1.Point, entryAngle);
 
 						double dot = esgRay.ToRay3DXZ(p.Y).Direction.Dot(r.Direction);
-						// A normal along the entry direction is reported as Away, an opposed one
-						// as Positive, and a perpendicular one as Unknown.
-						var surfNormDir = dot == 0 ? SurfaceNormalDirection.Unknown : dot > 0 ? SurfaceNormalDirection.Away : SurfaceNormalDirection.Positive;
+						// A ray along the entry direction is entering (Outward, as RayTracer3D
+						// reads it), an opposed one leaving (Inward), a perpendicular one Unknown.
+						var surfNormDir = dot == 0 ? SurfaceNormalDirection.Unknown : dot > 0 ? SurfaceNormalDirection.Outward : SurfaceNormalDirection.Inward;
 						yield return new RayIntersectResult(r, t, resultEsgForMaterial, surfNormDir);
 					}
 					else

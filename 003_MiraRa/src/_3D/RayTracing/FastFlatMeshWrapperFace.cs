@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MiraRa.Algorithm.NDT3D;
 using MathUtils;
 using MathUtils.Geometry;
 using NDTLib;
 using devDept.Geometry;
 using devDept.Eyeshot.Entities;
-using MathUtils.Units;
 using MiraRa.Utilities;
 
 namespace MiraRa._3D.RayTracing
@@ -68,7 +66,7 @@ namespace MiraRa._3D.RayTracing
 				// Flips the plane normal to face against the incoming ray, so the normal ray
 				// always points back toward the ray's side.
 				ImmutableRay3D normalRay = ray.Direction.Dot(_planeVector) > 0 ? new ImmutableRay3D(intersect, _planeVector.Reversed()) : new ImmutableRay3D(intersect, _planeVector.Clone() as Vector3D);
-				return new[] { new RayIntersectResult(normalRay, ray.Point.DistanceTo(normalRay.Point), UnderlyingEsg, rayTraceSurfNormDir: SurfaceNormalDirection.Unknown) };
+				return new[] { new RayIntersectResult(normalRay, ray.Point.DistanceTo(normalRay.Point), UnderlyingEsg, direction: SurfaceNormalDirection.Unknown) };
 			}
 			return Enumerable.Empty<RayIntersectResult>();
 		}

@@ -1,4 +1,3 @@
-using MiraRa._3D._Refactoring;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
 using MathUtils;

@@ -3,7 +3,6 @@ using devDept.Eyeshot.Entities;
 using devDept.Geometry;
 using SYTAREX.Services.Extensions;
 using MathUtils;
-using MathUtils.DataStructures;
 using NDTLib;
 using System.Collections.Generic;
 using System.Linq;

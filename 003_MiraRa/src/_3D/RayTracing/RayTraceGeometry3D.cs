@@ -5,7 +5,6 @@ using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
 using System.Linq;
-using MathUtils.DataStructures;
 using NDTLib;
 using System.Collections.Immutable;
 using System.Drawing.Imaging;

@@ -1,7 +1,6 @@
 using MathUtils;
 using SYTAREX.Services;
 using System;
-using MathUtils.Vectors;
 using devDept.Geometry;
 using MiraRa.Controls;
 

@@ -11,13 +11,11 @@ using System.Collections.Generic;
 using System.Linq;
 using devDept.Geometry;
 using System.Collections.Immutable;
-using MathUtils.Vectors;
 using System.Windows.Forms;
 using SYTAREX.UI;
 using MiraRa.Controls;
 
 
-using MathUtils.Matricies;
 
 
 
@@ -303,7 +301,7 @@ namespace MiraRa._3D.RayTracing
 
             // Lazy, because the containment test over all geometry is needed only by some of the
             // branches below.
-            var nextRefractGeometries = new Lazy<HashSet<IRayTraceable>>(() => { return pm.Beam.Scene.Geometry.Where(g => g.HasVolume && g.ContainsPoint(nudgePointAfter)).ToHashSet(); });
+            var nextRefractGeometries = new Lazy<HashSet<IRayTraceable>>(() => { return new HashSet<IRayTraceable>(pm.Beam.Scene.Geometry.Where(g => g.HasVolume && g.ContainsPoint(nudgePointAfter))); });
             
 
             // An outward normal means the beam is entering the hit geometry, so that body becomes
@@ -318,7 +316,7 @@ namespace MiraRa._3D.RayTracing
                 {
                 // Several volumes can overlap past an inward hit; the highest RaytracePriority
                 // wins.
-                nextRefractGeometry = nextRefractGeometries.Value.MaxBy(g => g.RaytracePriority);
+                nextRefractGeometry = nextRefractGeometries.Value.MaxBy(g => g.RaytracePriority).First();
             }
             else if (hitGeom == null)
             {
@@ -334,7 +332,7 @@ namespace MiraRa._3D.RayTracing
                 var array = nextRefractGeometries.Value.Where(g => g != hitGeom).ToArray();
                 if (array.Any())
                 {
-                    nextRefractGeometry = array.MaxBy(g=>g.RaytracePriority);
+                    nextRefractGeometry = array.MaxBy(g=>g.RaytracePriority).First();
                 }
                 else
                 {
@@ -490,7 +488,7 @@ namespace MiraRa._3D.RayTracing
 
             var winners = vals.Where(kv => kv.Value <= maxDst).ToList();
             var highestPriority = winners.Max(c => c.Key.geom.RaytracePriority);
-            var best = winners.Where(c => c.Key.geom.RaytracePriority == highestPriority).ToList().MinBy(c => c.Value)
+            var best = winners.Where(c => c.Key.geom.RaytracePriority == highestPriority).ToList().MinBy(c => c.Value).First()
                 .Key;
 
 

@@ -1,4 +1,3 @@
-using MiraRa.Algorithm;
 using System;
 using System.Collections.Generic;
 using System.Linq;
