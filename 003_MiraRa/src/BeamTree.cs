@@ -38,6 +38,11 @@ namespace MiraRa
         public double NearField;
 
         /// <summary>
+        /// The measurements of this tree as its beamset reads them.
+        /// </summary>
+        public IBeamTreeProperties BeamTreeProperties;
+
+        /// <summary>
         /// Pen for compression segments after the first one; LineStyle draws the others.
         /// </summary>
         public Pen LineStyle2 = new Pen(Color.Black) { DashStyle = DashStyle.Dash };
@@ -72,6 +77,66 @@ namespace MiraRa
         public BeamTree(esgPoint start)
         {
             RootNode = new BeamNode(null, null, start);
+        }
+
+        /// <summary>
+        /// A copy with its own nodes and pens, so the copy can be cropped and styled apart.
+        /// </summary>
+        public new BeamTree Clone()
+        {
+            var copy = new BeamTree(RootNode.Point);
+            copy.Copy(this);
+            copy.LineStyle = (Pen)LineStyle.Clone();
+            copy.LineStyle2 = (Pen)LineStyle2.Clone();
+            copy.RootNode = CloneNode(RootNode, null);
+            copy.CorrectionUsed = CorrectionUsed;
+            copy.sourceBeamTree3dBuilderResult = sourceBeamTree3dBuilderResult;
+            copy.NearField = NearField;
+            copy.BeamTreeProperties = BeamTreeProperties;
+            copy.MaxAmplitude = MaxAmplitude;
+            copy.IgnoreFirstBeam = IgnoreFirstBeam;
+            copy.ShowTOFLabel = ShowTOFLabel;
+            copy.CustomBeamColors = CustomBeamColors;
+            copy.CustomBeamVisibility = CustomBeamVisibility;
+            copy._colorList = _colorList;
+            copy._ghosted = _ghosted;
+            copy.FocusColor = FocusColor;
+            copy.NearFieldColor = NearFieldColor;
+            return copy;
+        }
+
+        private static BeamNode CloneNode(BeamNode node, BeamNode parent)
+        {
+            if (node == null) return null;
+            var copy = new BeamNode(parent, node.GetBeamNodeDescriptor(), node.Point)
+            {
+                SoundMode = node.SoundMode,
+                StartPoint = node.StartPoint,
+                Geometry = node.Geometry,
+                Reflector = node.Reflector,
+                IntersectRefLine = node.IntersectRefLine,
+                StartIntersectRefLine = node.StartIntersectRefLine,
+                SolidObjectRefractInteraction = node.SolidObjectRefractInteraction,
+                Annotation = node.Annotation,
+                IsInfinite = node.IsInfinite,
+                Length = node.Length,
+                Velocity = node.Velocity,
+                ReflectionCoefficient = node.ReflectionCoefficient,
+                AngleIntersect = node.AngleIntersect,
+                IncomingBeamIsStraightLine = node.IncomingBeamIsStraightLine,
+                IncomingBeamStartWorldAngle = node.IncomingBeamStartWorldAngle,
+                IncomingBeamStartVelocity = node.IncomingBeamStartVelocity,
+                IncomingBeamEndWorldAngle = node.IncomingBeamEndWorldAngle,
+                IncomingBeamEndVelocity = node.IncomingBeamEndVelocity,
+                IncomingBeamTravelTime = node.IncomingBeamTravelTime,
+                NonStraightTravelPath = node.NonStraightTravelPath,
+                TravelTimeIfNotStraightLine = node.TravelTimeIfNotStraightLine,
+            };
+            copy.ReflectCompressNode = CloneNode(node.ReflectCompressNode, copy);
+            copy.ReflectShearNode = CloneNode(node.ReflectShearNode, copy);
+            copy.RefractCompressNode = CloneNode(node.RefractCompressNode, copy);
+            copy.RefractShearNode = CloneNode(node.RefractShearNode, copy);
+            return copy;
         }
 
         #region Nodes

@@ -281,7 +281,7 @@ namespace MiraRa
         /// <summary>
         /// The text is built on the default plane, then moved into the frame.
         /// </summary>
-        public static Text CreateText_cfXY(CoordinateFrame cf, string text, double height, Text.alignmentType alignment = Text.alignmentType.MiddleCenter)
+        public static Text CreateText_cfXY(this CoordinateFrame cf, string text, double height, Text.alignmentType alignment = Text.alignmentType.MiddleCenter)
         {
             Text ret = new Text(new Plane(), text, height, alignment);
             Transformation align = cf.AlignFromOrigin();

@@ -104,6 +104,17 @@ namespace MiraRa._3D
             return path;
         }
 
+        /// <summary>
+        /// The path of a tree traced to hold one path: the first child at every node.
+        /// </summary>
+        public BeamNodePath3D GetBeamNodePathFromTreeWithSinglePath()
+        {
+            var path = new BeamNodePath3D(this);
+            for (var node = RootNode; node != null; node = node.ChildNodes.FirstOrDefault())
+                path.Add(node);
+            return path;
+        }
+
         internal static bool ModeFits(VelocityModes velocityMode, SoundModes soundMode)
         {
             if (velocityMode == VelocityModes.Shear) return soundMode == SoundModes.Shear;

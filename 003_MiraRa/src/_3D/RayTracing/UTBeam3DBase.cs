@@ -19,6 +19,11 @@ namespace MiraRa._3D.RayTracing
         public RayTraceOptions Options { get; }
         public IRayTraceable InitialTravelGeometry { get; }
 
+        /// <summary>
+        /// The angle (degrees) of the beam as launched, from straight down (-Z) towards +X.
+        /// </summary>
+        public double BeamAngle => System.Math.Atan2(Ray.Direction.X, -Ray.Direction.Z) * 180 / System.Math.PI;
+
         public UTBeam3DBase(
             ImmutableRay3D Ray,
             VVector3D SourceNormal,
