@@ -161,11 +161,8 @@ namespace devDept.Eyeshot.Entities
     {
         private Point3D[] _pts;
 
-        public LinearPath(Point3D[] points) { _pts = points; }
+        public LinearPath(params Point3D[] points) { _pts = points; }
         public LinearPath(IList<Point3D> points) { _pts = points.ToArray(); }
-        /// <summary>Closed rectangle in the XY plane with its lower-left corner at (x, y).</summary>
-        public LinearPath(double x, double y, double width, double height)
-            : this(new[] { new Point3D(x, y, 0), new Point3D(x + width, y, 0), new Point3D(x + width, y + height, 0), new Point3D(x, y + height, 0), new Point3D(x, y, 0) }) { }
 
         public override Point3D[] Vertices { get => _pts; set => _pts = value; }
         public override Interval Domain => new Interval(0, _pts.Length - 1);

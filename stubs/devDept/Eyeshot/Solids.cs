@@ -81,7 +81,7 @@ namespace devDept.Eyeshot.Entities
         public Edge[] Edges { get; }
         public Face[] Faces { get; }
 
-        public Solid3D(Vertex[] vertices, Edge[] edges, Face[] faces)
+        public Solid3D(Point3D[] vertices, Edge[] edges, Face[] faces)
         {
             Vertices = vertices;
             Edges = edges;

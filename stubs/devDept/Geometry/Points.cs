@@ -43,15 +43,14 @@ namespace devDept.Geometry
         public static Vector2D operator /(Vector2D a, double s) => new Vector2D(a.X / s, a.Y / s);
     }
 
-    public class Point3D
+    /// <summary>A 3-D point; it is also a Point2D (its X and Y).</summary>
+    public class Point3D : Point2D
     {
-        public double X { get; set; }
-        public double Y { get; set; }
         public double Z { get; set; }
 
         public Point3D() { }
-        public Point3D(double x, double y) { X = x; Y = y; }
-        public Point3D(double x, double y, double z) { X = x; Y = y; Z = z; }
+        public Point3D(double x, double y) : base(x, y) { }
+        public Point3D(double x, double y, double z) : base(x, y) { Z = z; }
 
         /// <summary>A new point at 0,0,0 on every call (callers may change it).</summary>
         public static Point3D Origin => new Point3D(0, 0, 0);
@@ -62,7 +61,10 @@ namespace devDept.Geometry
             return Math.Sqrt(dx * dx + dy * dy + dz * dz);
         }
 
-        public virtual object Clone() => new Point3D(X, Y, Z);
+        /// <summary>Signed distance from the plane (positive on its normal's side).</summary>
+        public double DistanceTo(Plane plane) => plane.DistanceTo(this);
+
+        public override object Clone() => new Point3D(X, Y, Z);
 
         /// <summary>Moves this point by the transformation (rotation, scale and translation).</summary>
         public virtual void TransformBy(Transformation t)
@@ -78,7 +80,7 @@ namespace devDept.Geometry
 
         public bool IsValid() => !(double.IsNaN(X) || double.IsNaN(Y) || double.IsNaN(Z) || double.IsInfinity(X) || double.IsInfinity(Y) || double.IsInfinity(Z));
 
-        public double[] ToArray() => new[] { X, Y, Z };
+        public new double[] ToArray() => new[] { X, Y, Z };
 
         public static Point3D operator +(Point3D a, Point3D b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Point3D operator +(Point3D a, Vector3D b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
@@ -88,8 +90,6 @@ namespace devDept.Geometry
         public static Point3D operator *(Point3D a, double s) => new Point3D(a.X * s, a.Y * s, a.Z * s);
         public static Point3D operator *(double s, Point3D a) => new Point3D(a.X * s, a.Y * s, a.Z * s);
         public static Point3D operator /(Point3D a, double s) => new Point3D(a.X / s, a.Y / s, a.Z / s);
-
-        public static explicit operator Point2D(Point3D p) => new Point2D(p.X, p.Y);
 
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}", X, Y, Z);
     }
@@ -101,6 +101,14 @@ namespace devDept.Geometry
         public Vector3D(double x, double y, double z) : base(x, y, z) { }
         /// <summary>The vector from one point to another.</summary>
         public Vector3D(Point3D from, Point3D to) : base(to.X - from.X, to.Y - from.Y, to.Z - from.Z) { }
+
+        /// <summary>The unit normal of the triangle p1, p2, p3 (right-handed: (p2 - p1) x (p3 - p1)).</summary>
+        public Vector3D(Point3D p1, Point3D p2, Point3D p3)
+        {
+            var n = Cross(new Vector3D(p1, p2), new Vector3D(p1, p3));
+            n.Normalize();
+            X = n.X; Y = n.Y; Z = n.Z;
+        }
 
         public static Vector3D AxisX => new Vector3D(1, 0, 0);
         public static Vector3D AxisY => new Vector3D(0, 1, 0);
@@ -148,7 +156,7 @@ namespace devDept.Geometry
         public static double Dot(Vector3D a, Vector3D b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
         public static Vector3D Cross(Vector3D a, Vector3D b) =>
             new Vector3D(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
-        public static Vector3D Subtract(Vector3D a, Vector3D b) => new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+        public static Vector3D Subtract(Point3D a, Point3D b) => new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 
         /// <summary>The angle between two vectors, in radians (0..PI).</summary>
         public static double AngleBetween(Vector3D a, Vector3D b)
@@ -195,6 +203,8 @@ namespace devDept.Geometry
 
         public Point4D() { }
         public Point4D(double x, double y, double z, double w) { X = x; Y = y; Z = z; W = w; }
+
+        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}", X, Y, Z, W);
     }
 
     public class Quaternion
@@ -211,7 +221,4 @@ namespace devDept.Geometry
 
     /// <summary>Declared so that `using static devDept.Geometry.MathExtensions` resolves; no member is called.</summary>
     public static class MathExtensions { }
-
-    /// <summary>Declared so that the alias `Rectangle = devDept.Geometry.Rectangle` resolves; never used.</summary>
-    public class Rectangle { }
 }
