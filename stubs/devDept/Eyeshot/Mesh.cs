@@ -195,7 +195,12 @@ namespace devDept.Eyeshot.Entities
                 if (MeshBuilder.RayTriangle(segment.P0, dir, pts[tr.V1], pts[tr.V2], pts[tr.V3], out double s) && s >= 0 && s <= 1)
                     hits.Add(new TriangleHit(i, segment.PointAt(s), s * dir.Length));
             }
-            return hits.OrderBy(h => h.Distance).ToArray();
+            // a crossing on an edge shared by two triangles counts once
+            var sorted = hits.OrderBy(h => h.Distance).ToList();
+            var res = new List<TriangleHit>();
+            foreach (var h in sorted)
+                if (!res.Any(o => o.Distance > h.Distance - 1e-9 && o.IntersectionPoint.DistanceTo(h.IntersectionPoint) <= 1e-9)) res.Add(h);
+            return res.ToArray();
         }
 
         /// <summary>The curves where the plane X*x + Y*y + Z*z + D = 0 cuts the mesh, as polylines.</summary>
@@ -276,14 +281,14 @@ namespace devDept.Eyeshot.Entities
         public static List<IndexTriangle> Triangulate(IList<Point3D> pts, Vector3D normal)
         {
             var res = new List<IndexTriangle>();
-            if (pts.Count < 3 || normal.Length == 0) return res;
-            var frame = new Plane(pts[0], normal);
+            var own = Newell(pts);
+            if (pts.Count < 3 || own.Length == 0) return res;
+            // clip ears in the frame of the polygon's own normal, where it runs counter-clockwise
+            var frame = new Plane(pts[0], own);
             var uv = pts.Select(p => frame.Project(p)).ToList();
             var idx = Enumerable.Range(0, pts.Count).ToList();
             double Cross(Point2D a, Point2D b, Point2D c) => (b.X - a.X) * (c.Y - a.Y) - (b.Y - a.Y) * (c.X - a.X);
-            // counter-clockwise in the frame of its own Newell normal
-            int guard = 0;
-            while (idx.Count > 3 && guard++ < 10 * pts.Count * pts.Count)
+            while (idx.Count > 3)
             {
                 bool clipped = false;
                 for (int i = 0; i < idx.Count; i++)
@@ -307,6 +312,8 @@ namespace devDept.Eyeshot.Entities
                 if (!clipped) break;
             }
             if (idx.Count == 3) res.Add(new IndexTriangle(idx[0], idx[1], idx[2]));
+            if (Vector3D.Dot(own, normal) < 0)
+                res = res.Select(t => new IndexTriangle(t.V1, t.V3, t.V2)).ToList();
             return res;
         }
 
