@@ -1,6 +1,6 @@
 // Stand-in for the devDept CAD library (devDept.Eyeshot viewport control and its settings), written from the callers.
 // The control keeps the entities, layers, viewports and settings the project gives it, and keeps the
-// camera view and zoom the callers ask for; it draws no 3-D scene (a plain background only).
+// view the callers ask for; it draws no 3-D scene (a plain background only).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -260,11 +260,6 @@ namespace devDept.Eyeshot
         public bool ShowLoad { get; set; }
         public BorderSettings ViewportBorder { get; set; }
         public actionType ActionMode { get; set; }
-        /// <summary>Accumulated zoom factor of ZoomIn/ZoomOut (percent steps); ZoomFit resets it.</summary>
-        public double ZoomFactor { get; private set; } = 1;
-        /// <summary>The entities the last ZoomFit was asked to frame.</summary>
-        public IList<Entity> FitEntities { get; private set; }
-
         private Viewport Active => Viewports.Count > 0 ? Viewports[0] : throw new InvalidOperationException("The viewport layout has no viewport.");
 
         public displayType DisplayMode { get => Active.DisplayMode; set { Active.DisplayMode = value; Invalidate(); } }
@@ -284,10 +279,11 @@ namespace devDept.Eyeshot
 
         public void SetView(viewType view) { Active.View = view; Invalidate(); }
 
-        public void ZoomFit() { FitEntities = Entities; ZoomFactor = 1; Invalidate(); }
-        public void ZoomFit(IList<Entity> entities) { FitEntities = entities; ZoomFactor = 1; Invalidate(); }
-        public void ZoomIn(int percent) { ZoomFactor *= 1 + percent / 100.0; Invalidate(); }
-        public void ZoomOut(int percent) { ZoomFactor /= 1 + percent / 100.0; Invalidate(); }
+        // Nothing is drawn, so zooming only repaints the background.
+        public void ZoomFit() => Invalidate();
+        public void ZoomFit(IList<Entity> entities) => Invalidate();
+        public void ZoomIn(int percent) => Invalidate();
+        public void ZoomOut(int percent) => Invalidate();
 
         public void DoWork(WorkUnit work) => work.DoWork();
 

@@ -31,7 +31,6 @@ namespace devDept.Geometry
 
         public static Plane XY => new Plane(Point3D.Origin, Vector3D.AxisX, Vector3D.AxisY);
         public static Plane ZX => new Plane(Point3D.Origin, Vector3D.AxisZ, Vector3D.AxisX);
-        public static Plane YZ => new Plane(Point3D.Origin, Vector3D.AxisY, Vector3D.AxisZ);
 
         /// <summary>The XY plane.</summary>
         public Plane() : this(Point3D.Origin, Vector3D.AxisX, Vector3D.AxisY) { }
@@ -122,8 +121,6 @@ namespace devDept.Geometry
 
         public Segment3D(Point3D p0, Point3D p1) { P0 = p0; P1 = p1; }
 
-        public double Length => P0.DistanceTo(P1);
-
         /// <summary>The point at parameter t (0 at P0, 1 at P1).</summary>
         public Point3D PointAt(double t) => new Point3D(P0.X + t * (P1.X - P0.X), P0.Y + t * (P1.Y - P0.Y), P0.Z + t * (P1.Z - P0.Z));
 
@@ -149,8 +146,6 @@ namespace devDept.Geometry
         public Point2D P1 { get; set; }
 
         public Segment2D(Point2D p0, Point2D p1) { P0 = p0; P1 = p1; }
-
-        public double Length => P0.DistanceTo(P1);
     }
 
     /// <summary>A parameter range [t0, t1].</summary>
@@ -163,6 +158,5 @@ namespace devDept.Geometry
 
         public double Min => Math.Min(t0, t1);
         public double Max => Math.Max(t0, t1);
-        public double Length => t1 - t0;
     }
 }

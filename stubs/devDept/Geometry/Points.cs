@@ -27,20 +27,9 @@ namespace devDept.Geometry
 
     public class Vector2D : Point2D
     {
-        public Vector2D() { }
         public Vector2D(double x, double y) : base(x, y) { }
-        public Vector2D(Point2D from, Point2D to) : base(to.X - from.X, to.Y - from.Y) { }
 
-        public double Length => Math.Sqrt(X * X + Y * Y);
-        public bool Normalize() { double l = Length; if (l == 0) return false; X /= l; Y /= l; return true; }
         public override object Clone() => new Vector2D(X, Y);
-
-        public static Vector2D operator +(Vector2D a, Vector2D b) => new Vector2D(a.X + b.X, a.Y + b.Y);
-        public static Vector2D operator -(Vector2D a, Vector2D b) => new Vector2D(a.X - b.X, a.Y - b.Y);
-        public static Vector2D operator -(Vector2D a) => new Vector2D(-a.X, -a.Y);
-        public static Vector2D operator *(Vector2D a, double s) => new Vector2D(a.X * s, a.Y * s);
-        public static Vector2D operator *(double s, Vector2D a) => new Vector2D(a.X * s, a.Y * s);
-        public static Vector2D operator /(Vector2D a, double s) => new Vector2D(a.X / s, a.Y / s);
     }
 
     /// <summary>A 3-D point; it is also a Point2D (its X and Y).</summary>
@@ -80,15 +69,11 @@ namespace devDept.Geometry
 
         public bool IsValid() => !(double.IsNaN(X) || double.IsNaN(Y) || double.IsNaN(Z) || double.IsInfinity(X) || double.IsInfinity(Y) || double.IsInfinity(Z));
 
-        public new double[] ToArray() => new[] { X, Y, Z };
-
         public static Point3D operator +(Point3D a, Point3D b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Point3D operator +(Point3D a, Vector3D b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3D operator -(Point3D a, Point3D b) => new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Point3D operator -(Point3D a, Vector3D b) => new Point3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Point3D operator -(Point3D a) => new Point3D(-a.X, -a.Y, -a.Z);
-        public static Point3D operator *(Point3D a, double s) => new Point3D(a.X * s, a.Y * s, a.Z * s);
-        public static Point3D operator *(double s, Point3D a) => new Point3D(a.X * s, a.Y * s, a.Z * s);
         public static Point3D operator /(Point3D a, double s) => new Point3D(a.X / s, a.Y / s, a.Z / s);
 
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}", X, Y, Z);
@@ -201,7 +186,6 @@ namespace devDept.Geometry
         public double Z { get; set; }
         public double W { get; set; }
 
-        public Point4D() { }
         public Point4D(double x, double y, double z, double w) { X = x; Y = y; Z = z; W = w; }
 
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}", X, Y, Z, W);
@@ -216,7 +200,6 @@ namespace devDept.Geometry
     public static class Utility
     {
         public static double DegToRad(double degrees) => degrees * Math.PI / 180.0;
-        public static double RadToDeg(double radians) => radians * 180.0 / Math.PI;
     }
 
     /// <summary>Declared so that `using static devDept.Geometry.MathExtensions` resolves; no member is called.</summary>

@@ -8,7 +8,7 @@ namespace devDept.Geometry
     {
         public double[,] Matrix { get; protected set; }
 
-        public Transformation() { Matrix = IdentityMatrix(); }
+        protected Transformation() { Matrix = IdentityMatrix(); }
 
         /// <summary>Takes a copy of a 4x4 matrix [row, col].</summary>
         public Transformation(double[,] matrix)
@@ -168,8 +168,6 @@ namespace devDept.Geometry
         {
             Matrix[0, 0] = sx; Matrix[1, 1] = sy; Matrix[2, 2] = sz;
         }
-
-        public Scale(double factor) : this(factor, factor, factor) { }
     }
 
     public class Mirror : Transformation
