@@ -207,13 +207,11 @@ namespace devDept.Eyeshot.Entities
         protected Plane _plane;
         protected double _radius, _a0, _a1;
 
-        protected Arc() { }
-
         /// <summary>Arc in the XY plane around a center.</summary>
         public Arc(Point3D center, double radius, double startAngle, double endAngle)
             : this(new Plane(center, Vector3D.AxisX, Vector3D.AxisY), center, radius, startAngle, endAngle) { }
 
-        public Arc(Plane plane, Point3D center, double radius, double startAngle, double endAngle)
+        internal Arc(Plane plane, Point3D center, double radius, double startAngle, double endAngle)
         {
             _plane = new Plane(center, plane.AxisX, plane.AxisY);
             _radius = radius; _a0 = startAngle; _a1 = endAngle;
@@ -300,7 +298,7 @@ namespace devDept.Eyeshot.Entities
     public class Circle : Arc
     {
         public Circle(Point3D center, double radius) : base(center, radius, 0, 2 * Math.PI) { }
-        public Circle(Plane plane, Point3D center, double radius) : base(plane, center, radius, 0, 2 * Math.PI) { }
+        internal Circle(Plane plane, Point3D center, double radius) : base(plane, center, radius, 0, 2 * Math.PI) { }
 
         public override bool IsClosed => true;
     }
@@ -311,7 +309,7 @@ namespace devDept.Eyeshot.Entities
         protected Plane _plane;
         protected double _rx, _ry, _a0, _a1;
 
-        public EllipticalArc(Plane plane, Point3D center, double radiusX, double radiusY, double startAngle, double endAngle)
+        internal EllipticalArc(Plane plane, Point3D center, double radiusX, double radiusY, double startAngle, double endAngle)
         {
             _plane = new Plane(center, plane.AxisX, plane.AxisY);
             _rx = radiusX; _ry = radiusY; _a0 = startAngle; _a1 = endAngle;
@@ -387,7 +385,7 @@ namespace devDept.Eyeshot.Entities
 
         public CompositeCurve() { }
         public CompositeCurve(params ICurve[] curves) { CurveList.AddRange(curves); }
-        public CompositeCurve(IEnumerable<ICurve> curves) { CurveList.AddRange(curves); }
+        internal CompositeCurve(IEnumerable<ICurve> curves) { CurveList.AddRange(curves); }
 
         public override Interval Domain => new Interval(0, CurveList.Count);
 

@@ -67,7 +67,6 @@ namespace devDept.Eyeshot.Entities
         Interval Domain { get; }
         double Length();
         Point3D PointAt(double t);
-        Vector3D TangentAt(double t);
         bool ClosestPointTo(Point3D p, out double t);
         bool IsPlanar(double tolerance, out Plane plane);
         bool IsLinear(double tolerance, out Segment3D segment);

@@ -186,7 +186,9 @@ namespace devDept.Eyeshot.Entities
         /// <summary>Every triangle the segment crosses (mesh moved by the transformation first), nearest first.</summary>
         public TriangleHit[] FindClosestTriangle(Transformation transform, Segment3D segment)
         {
-            var pts = Vertices.Select(v => transform.Apply(v)).ToArray();
+            var m = transform.Matrix;
+            bool identity = Enumerable.Range(0, 16).All(i => m[i / 4, i % 4] == (i / 4 == i % 4 ? 1 : 0));
+            var pts = identity ? Vertices : Vertices.Select(v => transform.Apply(v)).ToArray();
             var dir = new Vector3D(segment.P0, segment.P1);
             var hits = new List<TriangleHit>();
             for (int i = 0; i < Triangles.Length; i++)
