@@ -29,7 +29,8 @@ namespace devDept.Eyeshot.Entities
         public virtual void TransformBy(Transformation t)
         {
             if (Vertices == null) return;
-            foreach (var v in Vertices) v.TransformBy(t);
+            // a point object listed more than once (shared by triangles) moves once
+            foreach (var v in Vertices.Distinct()) v.TransformBy(t);
         }
 
         public void Translate(double dx, double dy, double dz) => TransformBy(new Translation(dx, dy, dz));

@@ -124,7 +124,7 @@ namespace devDept.Eyeshot
         public Grid(Point3D min, Point3D max, double step, Plane plane, Color majorLineColor, Color minorLineColor, Color borderColor,
             bool autoSize, bool autoStep, bool alwaysBehind, bool fill, int minNumberOfCells, int maxNumberOfCells, int majorLinesEvery, Color fillColor, Color backgroundColor)
         {
-            Min = min; Max = max; Step = step; Plane = plane; Visible = false;
+            Min = min; Max = max; Step = step; Plane = plane;
         }
     }
 
