@@ -48,8 +48,8 @@ namespace devDept.Geometry
                 }
         }
 
-        /// <summary>Replaces this matrix with its inverse (Gauss-Jordan with partial pivoting).</summary>
-        public void Invert()
+        /// <summary>Replaces this matrix with its inverse (Gauss-Jordan with partial pivoting); false, and unchanged, when it has none.</summary>
+        public bool Invert()
         {
             var a = new double[4, 8];
             for (int r = 0; r < 4; r++)
@@ -62,7 +62,7 @@ namespace devDept.Geometry
                 int piv = col;
                 for (int r = col + 1; r < 4; r++)
                     if (Math.Abs(a[r, col]) > Math.Abs(a[piv, col])) piv = r;
-                if (a[piv, col] == 0) throw new InvalidOperationException("The transformation matrix is singular and has no inverse.");
+                if (Math.Abs(a[piv, col]) < 1e-300) return false;
                 if (piv != col)
                     for (int c = 0; c < 8; c++) { double t = a[col, c]; a[col, c] = a[piv, c]; a[piv, c] = t; }
                 double d = a[col, col];
@@ -77,6 +77,7 @@ namespace devDept.Geometry
             }
             for (int r = 0; r < 4; r++)
                 for (int c = 0; c < 4; c++) Matrix[r, c] = a[r, 4 + c];
+            return true;
         }
 
         /// <summary>The transformed copy of a point (a Vector3D is turned without translation).</summary>
