@@ -99,8 +99,10 @@ namespace devDept.Eyeshot.Entities
             var dir = new Vector3D(segment.P0, segment.P1);
             double len = dir.Length;
             if (len == 0) return false;
+            // rounding of the vertices is allowed for even with a zero tolerance
+            double tol = Math.Max(tolerance, 1e-9 * len);
             foreach (var q in pts)
-                if (Vector3D.Cross(dir, new Vector3D(segment.P0, q)).Length / len > tolerance) return false;
+                if (Vector3D.Cross(dir, new Vector3D(segment.P0, q)).Length / len > tol) return false;
             return true;
         }
 

@@ -229,7 +229,7 @@ namespace devDept.Eyeshot.Entities
                 }
                 if (cut.Count == 2 && cut[0].DistanceTo(cut[1]) > 0) segments.Add((cut[0], cut[1]));
             }
-            return MeshBuilder.Chain(segments).Select(c => (ICurve)new LinearPath(c.ToArray())).ToArray();
+            return MeshBuilder.Chain(segments).Select(c => (ICurve)new LinearPath(MeshBuilder.DropStraightVertices(c).ToArray())).ToArray();
         }
         #endregion
 
@@ -368,6 +368,22 @@ namespace devDept.Eyeshot.Entities
                 }
                 res.Add(chain);
             }
+            return res;
+        }
+
+        /// <summary>Drops inner vertices that lie on the straight line through their neighbours (triangle edges crossed along a flat face).</summary>
+        public static List<Point3D> DropStraightVertices(List<Point3D> chain)
+        {
+            var res = new List<Point3D> { chain[0] };
+            for (int i = 1; i < chain.Count - 1; i++)
+            {
+                var a = res[res.Count - 1];
+                var u = new Vector3D(a, chain[i]); var w = new Vector3D(a, chain[i + 1]);
+                double wl = w.Length;
+                bool straight = wl > 0 && Vector3D.Dot(u, w) > 0 && Vector3D.Cross(u, w).Length / wl <= 1e-9 * Math.Max(1, wl);
+                if (!straight) res.Add(chain[i]);
+            }
+            res.Add(chain[chain.Count - 1]);
             return res;
         }
 
