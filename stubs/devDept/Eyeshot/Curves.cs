@@ -34,13 +34,18 @@ namespace devDept.Eyeshot.Entities
         public virtual bool IsClosed => StartPoint.DistanceTo(EndPoint) <= 1e-9;
 
         /// <summary>Points along the curve, first and last included.</summary>
-        internal virtual Point3D[] Tessellate()
+        internal virtual Point3D[] Tessellate() => Sample(DefaultSamples);
+
+        protected Point3D[] Sample(int segments)
         {
             var d = Domain;
-            var pts = new Point3D[DefaultSamples + 1];
-            for (int i = 0; i <= DefaultSamples; i++) pts[i] = PointAt(d.t0 + (d.t1 - d.t0) * i / DefaultSamples);
+            var pts = new Point3D[segments + 1];
+            for (int i = 0; i <= segments; i++) pts[i] = PointAt(d.t0 + (d.t1 - d.t0) * i / segments);
             return pts;
         }
+
+        /// <summary>Segments for an angular sweep: 256 to the full turn.</summary>
+        protected static int AngularSegments(double sweep) => Math.Max(2, (int)Math.Ceiling(Math.Abs(sweep) / (2 * Math.PI) * DefaultSamples - 1e-9));
 
         public override Point3D[] Vertices { get => Tessellate(); set { } }
 
@@ -256,6 +261,7 @@ namespace devDept.Eyeshot.Entities
         public double Radius => _radius;
         public Point3D MidPoint => PointAt((_a0 + _a1) / 2);
         public override Interval Domain => new Interval(_a0, _a1);
+        internal override Point3D[] Tessellate() => Sample(AngularSegments(_a1 - _a0));
 
         public override Point3D PointAt(double t) => _plane.PointAt(_radius * Math.Cos(t), _radius * Math.Sin(t));
 
@@ -320,6 +326,7 @@ namespace devDept.Eyeshot.Entities
 
         public Point3D Center => _plane.Origin;
         public override Interval Domain => new Interval(_a0, _a1);
+        internal override Point3D[] Tessellate() => Sample(AngularSegments(_a1 - _a0));
         public override Point3D PointAt(double t) => _plane.PointAt(_rx * Math.Cos(t), _ry * Math.Sin(t));
 
         public override Vector3D TangentAt(double t)
