@@ -1,7 +1,7 @@
 namespace MiraRa
 {
     /// <summary>
-    /// How a surface treats a ray that hits it: whether a reflected and a refracted ray go on.
+    /// Whether a surface reflects and refracts the rays that hit it.
     /// </summary>
     public interface IMaterialInterationProperties
     {
