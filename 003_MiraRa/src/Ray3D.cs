@@ -97,7 +97,7 @@ namespace MiraRa
         /// </summary>
         public Point3D ClosestPointTo(Point3D p)
         {
-            double d = (p - Point).ToVector().Dot(Direction);
+            double d = Vector3D.Dot(p - Point, Direction);
             return Point + d * Direction;
         } 
 

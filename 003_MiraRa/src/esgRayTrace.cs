@@ -864,7 +864,7 @@ namespace MiraRa
                     .ToArray();
 
                 if (nurbsIntersects.Length == 0) return false;
-                IntersectPoint = nurbsIntersects.MinBy(v => v.dst).p.point;
+                IntersectPoint = nurbsIntersects.MinBy(v => v.dst).First().p.point;
                 // The NURBS tangent line is centred on the hit point, along the curve's tangent
                 // there.
                 IntersectLine = esgLine.FromCenterPoint(IntersectPoint, openNURBSCurve.TangentAngleAtPoint_deg(IntersectPoint), 1000);
@@ -1063,7 +1063,7 @@ namespace MiraRa
 
         public esgLine Beam(esgPoint Start, double Angle)
         {
-            return new esgLine(Start, Start.Project(BEAM_LENGTH, Angle), PointTypes.Vertex);
+            return new esgLine(Start, Start.Project(BEAM_LENGTH, Angle));
         }
 
         #endregion stack

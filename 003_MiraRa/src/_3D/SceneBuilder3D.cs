@@ -5,7 +5,6 @@ using MathNet.Numerics;
 using MathUtils;
 using MathUtils.Geometry;
 using MathUtils.Geometry.Primitives;
-using MiraRa._3D.MimsPaths;
 using MiraRa._3D.RayTracing;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
@@ -280,7 +279,7 @@ namespace MiraRa._3D {
 					// The X range of the line bounds the face along the axis.
 					var xform = CylindricalMeshFace.CircleTransformByTopPoint(distanceToRevovleOrigin, Vector3D.AxisY, Vector3D.AxisZ, closestPoint);
 
-					return new CylindricalMeshFace(extruded, line, xform, null, new Tuple<double, double>(minX, maxX));
+					return new CylindricalMeshFace(extruded, line, xform, null, new[] { new Tuple<double, double>(minX, maxX) });
 				} else if (Vector3D.AreOrthogonal(dir, RevolveVector)) {
 					return new MeshWrapperFace(LoadGraphic(line), line);
 				} else {
@@ -505,7 +504,7 @@ namespace MiraRa._3D {
 
 			// If either cap cannot be built as a planar polygon, a solid sweep converted to a mesh
 			// is returned instead, and the swept mesh is thrown away.
-			if (MiraRaExtensions3D.FromPlanarPolygon(firstmesh, poly.Vertices, isClosed: true) == false || MiraRaExtensions3D.FromPlanarPolygon(otherend, pms, isClosed: true) == false) {
+			if (MiraRaExtensions3D.FromPlanarPolygon(firstmesh, poly.Vertices) == false || MiraRaExtensions3D.FromPlanarPolygon(otherend, pms) == false) {
 				// this can happen if a polygon has a hole in it and the poly we are extruding must be flattened
 				return curve.SweepAsSolid(rail, 0.001, sweepMethodType.RotationMinimizing).ConvertToMesh();
 			}

@@ -46,7 +46,7 @@ namespace MiraRa._3D.RayTracing
 		/// </summary>
 		private readonly bool useIntersectRayResultEsgForInterationHack;
 
-		public CommonEsgWrapper(SceneBuilder3D builder, IEnumerable<Mesh> meshes, Func<esgPoint, double, IEnumerable<ValueTuple<esgRay2D, double, esgGraphic>>> intersectRay, bool isClosed, bool? isClockwiseIfClosed, double y1, double y2, esgGraphic baseEsg, Func<esgPoint, bool> canRefractAtPoint, bool useIntersectRayResultEsgForInterationHack)
+		public CommonEsgWrapper(SceneBuilder3D builder, IEnumerable<Mesh> meshes, Func<esgPoint, double, IEnumerable<ValueTuple<esgRay2D, double, esgGraphic>>> intersectRay, bool isClosed, bool? isClockwiseIfClosed, double y1, double y2, esgGraphic baseEsg, Func<esgPoint, bool> canRefractAtPoint = null, bool useIntersectRayResultEsgForInterationHack = false)
 		{
 			this.baseEsg = baseEsg;
 			curve = baseEsg.GetCurve2D();
@@ -67,7 +67,7 @@ namespace MiraRa._3D.RayTracing
 		/// Unlike the other constructor this leaves curve unset, so ContainsPoint falls back to
 		/// baseEsg.ContainsPoint.
 		/// </summary>
-		public CommonEsgWrapper(SceneBuilder3D builder, Mesh mesh, Func<esgPoint, double, IEnumerable<ValueTuple<esgRay2D, double, esgGraphic>>> intersectRay, bool isClosed, bool? isClockwiseIfClosed, double y1, double y2, esgGraphic baseEsg, Func<esgPoint, bool> canRefractAtPoint, bool useIntersectRayResultEsgForInterationHack)
+		public CommonEsgWrapper(SceneBuilder3D builder, Mesh mesh, Func<esgPoint, double, IEnumerable<ValueTuple<esgRay2D, double, esgGraphic>>> intersectRay, bool isClosed, bool? isClockwiseIfClosed, double y1, double y2, esgGraphic baseEsg, Func<esgPoint, bool> canRefractAtPoint = null, bool useIntersectRayResultEsgForInterationHack = false)
 		{
 			this.baseEsg = baseEsg;
 			this.meshes = new List<Mesh> { mesh };
@@ -256,9 +256,9 @@ namespace MiraRa._3D.RayTracing
 
 		public static CommonEsgWrapper BuildFrom(SceneBuilder3D builder, esgCircle c, Func<esgPoint, bool> canRefractAtPoint = null)
 		{
-			// Coarse 50-degree tessellation affects only the display mesh; intersections use the
+			// The 50-segment tessellation affects only the display mesh; intersections use the
 			// exact circle polygon.
-			return CommonEsgWrapper.BuildFrom(builder, builder.LoadGraphic(c, degreeStep: 50), c, c.ToCompositePolygon(), canRefractAtPoint);
+			return CommonEsgWrapper.BuildFrom(builder, builder.LoadGraphic(c, segments: 50), c, c.ToCompositePolygon(), canRefractAtPoint);
 		}
 
 		public static CommonEsgWrapper BuildFrom(SceneBuilder3D builder, esgPolygon pg, Func<esgPoint, bool> canRefractAtPoint = null)
