@@ -191,7 +191,7 @@ namespace MiraRa.Utilities
             {
                 // The derivatives use an unsigned angle, so the side of p fixes the sign of the
                 // turn.
-                if (l0p.PointOnSide(p) == SideOfPoint.Left)
+                if (l0p.PointOnSide(p) == LineSides.Left)
                 {
                     di = -di;
                 }
