@@ -27,10 +27,9 @@ namespace MiraRa
         public BeamCorrection CorrectionUsed;
 
         /// <summary>
-        /// How this tree was made from a 3-D tree (a BeamTree3D.BeamTree2DBuilderResult); null for a
-        /// tree traced in 2-D.
+        /// How this tree was made from a 3-D tree; null for a tree traced in 2-D.
         /// </summary>
-        public object sourceBeamTree3dBuilderResult;
+        public BeamTree3D.BeamTree2DBuilderResult sourceBeamTree3dBuilderResult;
 
         /// <summary>
         /// The near-field length (mm along the beam) found for this beam.
@@ -297,10 +296,11 @@ namespace MiraRa
         #region Cropping
 
         /// <summary>
-        /// Cuts the beam short as <paramref name="cropType"/> says: after cropValue skips (the
-        /// segments the 3-D tracer keeps for that many skips), after a path length (mm) or a time
-        /// of flight (µs) from the source or from where the beam leaves the wedge, at a depth (mm)
-        /// below that point, or where the signal has dropped below cropValue percent.
+        /// Cuts the beam short as <paramref name="cropType"/> says: after cropValue skips (legs in
+        /// the piece, each a half skip, counted after the wedge segment when there is one, as
+        /// esgRayTrace counts its segments), after a path length (mm) or a time of flight (µs) from
+        /// the source or from where the beam leaves the wedge, at a depth (mm) below that point, or
+        /// where the signal has dropped below cropValue percent.
         /// </summary>
         public void CropBeam(IBeamTreeProviderContext context, BeamCropTypes cropType, float cropValue)
         {
@@ -308,7 +308,8 @@ namespace MiraRa
             switch (cropType)
             {
                 case BeamCropTypes.Skips:
-                    foreach (var node in AllNodes().Where(nd => Depth(nd) == (int)cropValue + 1).ToList())
+                    var keepDepth = (int)cropValue + (WedgeExitNode == RootNode ? 0 : 1);
+                    foreach (var node in AllNodes().Where(nd => Depth(nd) == keepDepth).ToList())
                         node.ClearChildren();
                     break;
                 case BeamCropTypes.Distance:

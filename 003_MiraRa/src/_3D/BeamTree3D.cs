@@ -134,10 +134,11 @@ namespace MiraRa._3D
         #region Cropping
 
         /// <summary>
-        /// Cuts the beam short as <paramref name="cropType"/> says: after cropValue skips (the
-        /// segments the tracer keeps for that many skips), after a path length (mm) or a time of
-        /// flight (µs) from the source or from where the beam leaves the wedge, at a depth (mm) below
-        /// that point, or where the signal has dropped below cropValue percent.
+        /// Cuts the beam short as <paramref name="cropType"/> says: after cropValue skips (legs in
+        /// the piece, each a half skip, counted after the wedge segment when there is one), after a
+        /// path length (mm) or a time of flight (µs) from the source or from where the beam leaves
+        /// the wedge, at a depth (mm) below that point, or where the signal has dropped below
+        /// cropValue percent.
         /// </summary>
         public void CropBeam(IBeamTreeProviderContext context, BeamCropTypes cropType, float cropValue)
         {
@@ -145,7 +146,8 @@ namespace MiraRa._3D
             switch (cropType)
             {
                 case BeamCropTypes.Skips:
-                    foreach (var node in NodesAtDepth((int)cropValue + 1).ToList())
+                    var keepDepth = (int)cropValue + (WedgeExitNode == RootNode ? 0 : 1);
+                    foreach (var node in NodesAtDepth(keepDepth).ToList())
                         node.ClearChildren();
                     break;
                 case BeamCropTypes.Distance:
