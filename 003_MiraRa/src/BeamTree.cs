@@ -231,8 +231,9 @@ namespace MiraRa
 
         /// <summary>
         /// The path a beamset of this velocity mode follows: the first segment, then at each node
-        /// the child in the beamset's mode, the refracted one before the reflected one (the beam
-        /// goes on through a boundary it can cross, and bounces off one it cannot).
+        /// the child in the beamset's mode, the reflected one before the refracted one: the beam
+        /// skips between the walls of the piece, and crosses a boundary (the wedge into the piece)
+        /// only where it is not reflected.
         /// </summary>
         public BeamNodePath GetBeamNodePathFromBeamset(VelocityModes velocityMode)
         {
@@ -247,7 +248,7 @@ namespace MiraRa
                     continue;
                 }
                 var fitting = node.ChildNodes.Where(c => BeamTree3D.ModeFits(velocityMode, c.SoundMode)).ToList();
-                node = fitting.FirstOrDefault(c => c.GetBeamNodeDescriptor()?.ReflectRefract == ReflectRefract.Refract)
+                node = fitting.FirstOrDefault(c => c.GetBeamNodeDescriptor()?.ReflectRefract == ReflectRefract.Reflect)
                        ?? fitting.FirstOrDefault();
             }
             return path;

@@ -89,8 +89,9 @@ namespace MiraRa._3D
 
         /// <summary>
         /// The path a beamset of this velocity mode follows: from the root, at each node the child
-        /// in the beamset's mode, the refracted one before the reflected one (the beam goes on
-        /// through a boundary it can cross, and bounces off one it cannot).
+        /// in the beamset's mode, the reflected one before the refracted one: the beam skips
+        /// between the walls of the piece, and crosses a boundary (the wedge into the piece) only
+        /// where it is not reflected.
         /// </summary>
         public BeamNodePath3D GetBeamNodePathFromBeamset(VelocityModes velocityMode)
         {
@@ -125,7 +126,7 @@ namespace MiraRa._3D
         private static BeamNode3D NextOnBeamsetPath(BeamNode3D node, VelocityModes velocityMode)
         {
             var fitting = node.ChildNodes.Where(c => ModeFits(velocityMode, c.Incoming.SoundMode)).ToList();
-            return fitting.FirstOrDefault(c => c.GetBeamNodeDescriptor()?.ReflectRefract == ReflectRefract.Refract)
+            return fitting.FirstOrDefault(c => c.GetBeamNodeDescriptor()?.ReflectRefract == ReflectRefract.Reflect)
                    ?? fitting.FirstOrDefault();
         }
 
