@@ -693,8 +693,9 @@ namespace MiraRa.Utilities
             var yG = dval_dy1 + dvalbl_dy2 + dvalbr_dy2 + dvalbr_dy1;
 
             // .. gradient in world space.
-            PointD gg = new PointD(0, 1);
-            gg.Transform(this._transToCartesian);
+            double ggX = 0, ggY = 1;
+            MatExtensions.TransformXY(this._transToCartesian, ref ggX, ref ggY);
+            PointD gg = new PointD(ggX, ggY);
 
             PointD p = new PointD();
             p.X = xG;
