@@ -330,11 +330,18 @@ namespace MiraRa._3D
         }
 
         /// <summary>
-        /// The 2-D view, in the XZ plane of <paramref name="frame"/>, of the rays as they go on
-        /// from each hit: one child per node (the first traced), so every incidence gives one ray.
+        /// The 2-D view, in the XZ plane of <paramref name="frame"/>, of the ray as it goes on from
+        /// each hit in its own wave mode: one child per node (the reflected before the refracted),
+        /// so every incidence gives one ray.
         /// </summary>
         public BeamTree ToSingleIncidenceBeamTree(CoordinateFrame frame) =>
-            BuildBeamTree2D(Project2D.GetProject2D(frame), frame, nd => nd.ChildNodes.Take(1));
+            BuildBeamTree2D(Project2D.GetProject2D(frame), frame, nd =>
+            {
+                var next = nd == RootNode
+                    ? nd.ChildNodes.FirstOrDefault()
+                    : NextOnBeamsetPath(nd, nd.Incoming.SoundMode == SoundModes.Compression ? VelocityModes.Compression : VelocityModes.Shear);
+                return next == null ? Enumerable.Empty<BeamNode3D>() : new[] { next };
+            });
 
         private BeamTree BuildBeamTree2D(Project2D project, CoordinateFrame frame, Func<BeamNode3D, IEnumerable<BeamNode3D>> children)
         {
