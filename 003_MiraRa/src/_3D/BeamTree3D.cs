@@ -88,8 +88,8 @@ namespace MiraRa._3D
         }
 
         /// <summary>
-        /// The path a beamset of this velocity mode follows: from the root, at each node the child
-        /// in the beamset's mode, the reflected one before the refracted one: the beam skips
+        /// The path a beamset of this velocity mode follows: the first segment, then at each node the
+        /// child in the beamset's mode, the reflected one before the refracted one: the beam skips
         /// between the walls of the piece, and crosses a boundary (the wedge into the piece) only
         /// where it is not reflected.
         /// </summary>
@@ -100,7 +100,8 @@ namespace MiraRa._3D
             while (node != null)
             {
                 path.Add(node);
-                node = NextOnBeamsetPath(node, velocityMode);
+                // The first segment (in the probe or wedge) is taken whatever its mode.
+                node = node == RootNode ? node.ChildNodes.FirstOrDefault() : NextOnBeamsetPath(node, velocityMode);
             }
             return path;
         }
