@@ -449,7 +449,7 @@ namespace MiraRa._3D {
 				// circumference is about 62.83, so a depth of 15.71 becomes 90 degrees.
 				var degreesOfRevolve = originalZ / circumference * 360;
 
-				var xform = new Rotation(degreesOfRevolve.Radians(), RevolveVector, RevolveOrigin);
+				var xform = new Rotation(Angles.Radians(degreesOfRevolve), RevolveVector, RevolveOrigin);
 
 				ent.TransformBy(xform);
 			} else {
@@ -550,7 +550,7 @@ namespace MiraRa._3D {
 					// arc-length rule. The mesh is first moved back by its extrude middle so the
 					// rotation is applied to a sweep centred on zero depth.
 					var rotatebydegree = translate / circumference * 360;
-					mesh.Rotate(rotatebydegree.Radians(), RevolveVector, RevolveOrigin);
+					mesh.Rotate(Angles.Radians(rotatebydegree), RevolveVector, RevolveOrigin);
 				} else {
 					double a, r;
 
@@ -558,11 +558,11 @@ namespace MiraRa._3D {
 					// degree revolve runs from -45 to +45 degrees. Otherwise the start and span
 					// come from ExtrudeZ and ExtrudeDepth, turned into angles by arc length.
 					if (double.IsNaN(grf.ExtrudeZ) || grf.ExtrudeDepth == 0) {
-						r = RevolveAngleDegrees.Radians();
+						r = Angles.Radians(RevolveAngleDegrees);
 						a = -r / 2;
 					} else {
-						a = (grf.ExtrudeZ / circumference * 360).Radians();
-						r = (grf.ExtrudeDepth / circumference * 360).Radians();
+						a = Angles.Radians(grf.ExtrudeZ / circumference * 360);
+						r = Angles.Radians(grf.ExtrudeDepth / circumference * 360);
 					}
 
 					mesh = curve.RevolveAsMesh(a, r, RevolveVector, RevolveOrigin, revolveAsMeshSlices, DEFAULTCHORDALERR, DefaultMeshNature);
@@ -912,7 +912,7 @@ namespace MiraRa._3D {
 
 				// Under revolve, the tree's start depth is taken out and given back as a rotation
 				// round the revolve axis, matching how extrusions are placed.
-				var xform = new Rotation((start / circumference * 360).Radians(), RevolveVector, RevolveOrigin);
+				var xform = new Rotation(Angles.Radians(start / circumference * 360), RevolveVector, RevolveOrigin);
 				var xform2 = new Translation(0, - start, 0);
 
 				return xform * xform2;
