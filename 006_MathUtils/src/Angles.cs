@@ -4,7 +4,6 @@ using System.Collections.Immutable;
 using SYTAREX.Services.Extensions;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using static SYTAREX.Services.Extensions.VariousExtensions;
 using static MathUtils.Extensions;
 
 namespace MathUtils {

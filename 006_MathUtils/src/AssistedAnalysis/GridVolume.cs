@@ -12,8 +12,6 @@ using System.Runtime.CompilerServices;
 
 using MathUtils;
 using static MathUtils.Extensions;
-using static SYTAREX.Services.Extensions.VariousExtensions;
-using static SYTAREX.Services.Extensions.ImmutableExtensions;
 
 namespace AssistedAnalysis {
 	/// <summary>

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace MathUtils
+{
+	/// <summary>
+	/// Axis-aligned 3D box between MinCorner and MaxCorner.
+	/// </summary>
+	public partial class BoundingBox3D
+	{
+		public VPoint3D MinCorner { get; }
+		public VPoint3D MaxCorner { get; }
+
+		/// <summary>
+		/// Corners in any order: each axis is sorted into min and max.
+		/// </summary>
+		public BoundingBox3D(double x1, double y1, double z1, double x2, double y2, double z2)
+		{
+			MinCorner = new VPoint3D(Math.Min(x1, x2), Math.Min(y1, y2), Math.Min(z1, z2));
+			MaxCorner = new VPoint3D(Math.Max(x1, x2), Math.Max(y1, y2), Math.Max(z1, z2));
+		}
+
+		public BoundingBox3D(VPoint3D p1, VPoint3D p2) : this(p1.X, p1.Y, p1.Z, p2.X, p2.Y, p2.Z) { }
+
+		/// <summary>
+		/// The XY box extruded over the range of <paramref name="zValues"/>.
+		/// </summary>
+		public BoundingBox3D(BoundingBox2D xy, IEnumerable<double> zValues)
+			: this(xy.X1, xy.Y1, zValues.Min(), xy.X2, xy.Y2, zValues.Max())
+		{ }
+
+		/// <summary>
+		/// The empty box: min corner at +infinity and max corner at -infinity, so it holds no point.
+		/// </summary>
+		public static readonly BoundingBox3D Empty = new BoundingBox3D(
+			new VPoint3D(double.PositiveInfinity, double.PositiveInfinity, double.PositiveInfinity),
+			new VPoint3D(double.NegativeInfinity, double.NegativeInfinity, double.NegativeInfinity), true);
+
+		private BoundingBox3D(VPoint3D min, VPoint3D max, bool unsorted)
+		{
+			MinCorner = min;
+			MaxCorner = max;
+		}
+
+		public double LengthX => MaxCorner.X - MinCorner.X;
+		public double LengthY => MaxCorner.Y - MinCorner.Y;
+		public double LengthZ => MaxCorner.Z - MinCorner.Z;
+
+		public VPoint3D Center => new VPoint3D((MinCorner.X + MaxCorner.X) / 2, (MinCorner.Y + MaxCorner.Y) / 2, (MinCorner.Z + MaxCorner.Z) / 2);
+
+		public (double, double) RangeX => (MinCorner.X, MaxCorner.X);
+		public (double, double) RangeY => (MinCorner.Y, MaxCorner.Y);
+		public (double, double) RangeZ => (MinCorner.Z, MaxCorner.Z);
+
+		public BoundingBox2D GetBoundingBoxXY() => new BoundingBox2D(MinCorner.X, MinCorner.Y, MaxCorner.X, MaxCorner.Y);
+		public BoundingBox2D GetBoundingBoxXZ() => new BoundingBox2D(MinCorner.X, MinCorner.Z, MaxCorner.X, MaxCorner.Z);
+
+		public bool Contains(VPoint3D p) =>
+			p.X >= MinCorner.X && p.X <= MaxCorner.X && p.Y >= MinCorner.Y && p.Y <= MaxCorner.Y && p.Z >= MinCorner.Z && p.Z <= MaxCorner.Z;
+
+		public override string ToString() => $"({MinCorner})-({MaxCorner})";
+	}
+}
