@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MathUtils.Geometry;
 using MathUtils.Geometry.Primitives;
 
 namespace MathUtils
@@ -51,6 +52,13 @@ namespace MathUtils
 		/// </summary>
 		public BoundingBox2D(IEnumerable<BoundingBox2D> boxes)
 			: this(boxes.SelectMany(b => new[] { b.MinCorner, b.MaxCorner }))
+		{ }
+
+		/// <summary>
+		/// Smallest box holding the bounding box of every curve.
+		/// </summary>
+		public BoundingBox2D(IEnumerable<ICurve2D> curves)
+			: this(curves.Select(c => c.BoundingBox))
 		{ }
 
 		public double LengthX => X2 - X1;

@@ -30,6 +30,10 @@ namespace MathUtils
 			: this(xy.X1, xy.Y1, zValues.Min(), xy.X2, xy.Y2, zValues.Max())
 		{ }
 
+		public BoundingBox3D(BoundingBox2D xy, double z1, double z2)
+			: this(xy.X1, xy.Y1, z1, xy.X2, xy.Y2, z2)
+		{ }
+
 		/// <summary>
 		/// The empty box: min corner at +infinity and max corner at -infinity, so it holds no point.
 		/// </summary>

@@ -66,6 +66,10 @@ namespace MathUtils
 
 		public static VPoint2D operator +(VPoint2D p, VVector2D v) => new VPoint2D(p.X + v.X, p.Y + v.Y);
 		public static VPoint2D operator +(VVector2D v, VPoint2D p) => new VPoint2D(p.X + v.X, p.Y + v.Y);
+		/// <summary>
+		/// Adds the coordinates, as for a point shifted by an offset given as a point.
+		/// </summary>
+		public static VPoint2D operator +(VPoint2D a, VPoint2D b) => new VPoint2D(a.X + b.X, a.Y + b.Y);
 		public static VPoint2D operator -(VPoint2D p, VVector2D v) => new VPoint2D(p.X - v.X, p.Y - v.Y);
 		public static VVector2D operator -(VPoint2D a, VPoint2D b) => new VVector2D(a.X - b.X, a.Y - b.Y);
 	}

@@ -1,7 +1,6 @@
 using AssistedAnalysis;
 using MathUtils;
 using MathUtils.Geometry;
-using MathUtils.Measures;
 using NDTLib.Imaging;
 using System;
 using System.Collections.Generic;

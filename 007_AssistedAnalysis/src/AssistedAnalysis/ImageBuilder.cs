@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using System.Linq;
 using MathUtils;
 using MathUtils.Geometry.Primitives;
-using SYTAREX.Conversion;
 
 namespace AssistedAnalysis
 {

@@ -116,9 +116,10 @@ namespace NDTLib.TransmissionReflectionCoefficients
 				tmp[2] = solution[2].MagnitudeSquared () * (d_m2 * cp_m2 * Complex.Cos (refrctd_the_l)) / (d_m1 * cp_m1 * Complex.Cos (angleOfIncidence_rad));
 				tmp[3] = solution[3].MagnitudeSquared () * (d_m2 * cs_m2 * Complex.Cos (refrctd_the_t)) / (d_m1 * cp_m1 * Complex.Cos (angleOfIncidence_rad));
 
-				// The solution indices map to the fields as follows: [1]→TransmittedLongitudinal,
-				// [3]→TransmittedShear, [0]→ReflectedLongitudinal, [2]→ReflectedShear. Only the
-				// real part is kept.
+				// The solution holds [0] reflected compression, [1] reflected shear, [2]
+				// transmitted compression, [3] transmitted shear, passed in the constructor's order
+				// (ReflectShear, TransmitShear, ReflectCompress, TransmitCompress). Only the real
+				// part is kept.
 				TRCoefficients TRLong = new TRCoefficients (solution[1].Real, solution[3].Real, solution[0].Real, solution[2].Real);
 				TRCoefficients TRLongPower = new TRCoefficients (tmp[1].Real, tmp[3].Real, tmp[0].Real, tmp[2].Real);
 
