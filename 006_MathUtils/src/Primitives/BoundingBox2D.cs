@@ -63,7 +63,6 @@ namespace MathUtils
 
 		public double LengthX => X2 - X1;
 		public double LengthY => Y2 - Y1;
-		public double Width => LengthX;
 		public double Height => LengthY;
 
 		public VPoint2D MinCorner => new VPoint2D(X1, Y1);
@@ -80,8 +79,6 @@ namespace MathUtils
 			var hy = LengthY * factor / 2;
 			return new BoundingBox2D(c.X - hx, c.Y - hy, c.X + hx, c.Y + hy);
 		}
-
-		public bool Contains(VPoint2D p) => p.X >= X1 && p.X <= X2 && p.Y >= Y1 && p.Y <= Y2;
 
 		public bool CompletelyContains(BoundingBox2D other) =>
 			other.X1 >= X1 && other.X2 <= X2 && other.Y1 >= Y1 && other.Y2 <= Y2;
@@ -104,7 +101,6 @@ namespace MathUtils
 			return new List<LineSegment2D> { new LineSegment2D(a, b), new LineSegment2D(b, c), new LineSegment2D(c, d), new LineSegment2D(d, a) };
 		}
 
-		public static BoundingBox2D operator *(BoundingBox2D box, double s) => new BoundingBox2D(box.X1 * s, box.Y1 * s, box.X2 * s, box.Y2 * s);
 		public static BoundingBox2D operator /(BoundingBox2D box, double s) => new BoundingBox2D(box.X1 / s, box.Y1 / s, box.X2 / s, box.Y2 / s);
 
 		public override string ToString() => $"({X1},{Y1})-({X2},{Y2})";

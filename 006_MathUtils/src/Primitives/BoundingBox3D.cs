@@ -47,21 +47,16 @@ namespace MathUtils
 			MaxCorner = max;
 		}
 
-		public double LengthX => MaxCorner.X - MinCorner.X;
-		public double LengthY => MaxCorner.Y - MinCorner.Y;
-		public double LengthZ => MaxCorner.Z - MinCorner.Z;
-
 		public VPoint3D Center => new VPoint3D((MinCorner.X + MaxCorner.X) / 2, (MinCorner.Y + MaxCorner.Y) / 2, (MinCorner.Z + MaxCorner.Z) / 2);
 
-		public (double, double) RangeX => (MinCorner.X, MaxCorner.X);
-		public (double, double) RangeY => (MinCorner.Y, MaxCorner.Y);
 		public (double, double) RangeZ => (MinCorner.Z, MaxCorner.Z);
 
 		public BoundingBox2D GetBoundingBoxXY() => new BoundingBox2D(MinCorner.X, MinCorner.Y, MaxCorner.X, MaxCorner.Y);
-		public BoundingBox2D GetBoundingBoxXZ() => new BoundingBox2D(MinCorner.X, MinCorner.Z, MaxCorner.X, MaxCorner.Z);
 
-		public bool Contains(VPoint3D p) =>
-			p.X >= MinCorner.X && p.X <= MaxCorner.X && p.Y >= MinCorner.Y && p.Y <= MaxCorner.Y && p.Z >= MinCorner.Z && p.Z <= MaxCorner.Z;
+		/// <summary>
+		/// The box seen along Z (its XY box).
+		/// </summary>
+		public BoundingBox2D GetBoundingBox2D() => GetBoundingBoxXY();
 
 		public override string ToString() => $"({MinCorner})-({MaxCorner})";
 	}

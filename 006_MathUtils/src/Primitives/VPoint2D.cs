@@ -23,13 +23,11 @@ namespace MathUtils
 
 		public bool IsValid => !double.IsNaN(X) && !double.IsNaN(Y);
 
-		public double Distance(VPoint2D p) => Math.Sqrt(DistanceSquared(p));
-
-		public double DistanceSquared(VPoint2D p)
+		public double Distance(VPoint2D p)
 		{
 			var dx = p.X - X;
 			var dy = p.Y - Y;
-			return dx * dx + dy * dy;
+			return Math.Sqrt(dx * dx + dy * dy);
 		}
 
 		public VVector2D ToVector() => new VVector2D(X, Y);

@@ -19,7 +19,6 @@ namespace MathUtils
 
 		public static readonly VVector2D XHat = new VVector2D(1, 0);
 		public static readonly VVector2D YHat = new VVector2D(0, 1);
-		public static readonly VVector2D Zero = new VVector2D(0, 0);
 		public static readonly VVector2D Invalid = new VVector2D(double.NaN, double.NaN);
 
 		public bool IsValid => !double.IsNaN(X) && !double.IsNaN(Y);

@@ -26,9 +26,9 @@ namespace ThirdPartyMatrix
 			set { mat[iRow, iCol] = value; }
 		}
 
-		public bool IsSquare() => rows == cols;
+		bool IsSquare() => rows == cols;
 
-		public static Matrix IdentityMatrix(int iRows, int iCols)
+		static Matrix IdentityMatrix(int iRows, int iCols)
 		{
 			var m = new Matrix(iRows, iCols);
 			for (int i = 0; i < Math.Min(iRows, iCols); i++) m[i, i] = 1;
@@ -48,25 +48,6 @@ namespace ThirdPartyMatrix
 				}
 			return r;
 		}
-
-		public static Matrix operator *(double n, Matrix m)
-		{
-			var r = new Matrix(m.rows, m.cols);
-			for (int i = 0; i < m.rows; i++)
-				for (int j = 0; j < m.cols; j++) r.mat[i, j] = n * m.mat[i, j];
-			return r;
-		}
-
-		public static Matrix operator +(Matrix m1, Matrix m2)
-		{
-			if (m1.rows != m2.rows || m1.cols != m2.cols) throw new MException("Matrices must have the same dimensions!");
-			var r = new Matrix(m1.rows, m1.cols);
-			for (int i = 0; i < r.rows; i++)
-				for (int j = 0; j < r.cols; j++) r.mat[i, j] = m1.mat[i, j] + m2.mat[i, j];
-			return r;
-		}
-
-		public static Matrix operator -(Matrix m1, Matrix m2) => m1 + (-1 * m2);
 
 		/// <summary>
 		/// Solves this * X = rhs for X (rhs may hold several columns); this matrix is unchanged.
@@ -118,24 +99,5 @@ namespace ThirdPartyMatrix
 		/// A new matrix holding the inverse; throws MException when singular.
 		/// </summary>
 		public Matrix Invert() => SolveWith(IdentityMatrix(rows, rows));
-
-		public Matrix Transpose()
-		{
-			var t = new Matrix(cols, rows);
-			for (int i = 0; i < rows; i++)
-				for (int j = 0; j < cols; j++) t.mat[j, i] = mat[i, j];
-			return t;
-		}
-
-		public override string ToString()
-		{
-			var s = new System.Text.StringBuilder();
-			for (int i = 0; i < rows; i++)
-			{
-				for (int j = 0; j < cols; j++) s.Append(mat[i, j]).Append(j + 1 < cols ? " " : "");
-				s.AppendLine();
-			}
-			return s.ToString();
-		}
 	}
 }
