@@ -132,8 +132,8 @@ namespace AssistedAnalysis {
 		/// </summary>
 		public VPoint2I WorldToPixel2D(double x, double y) {
 			// This is a linear scan over every column; on a tie MinBy keeps the lower index.
-			int xIndex = XIndices.MinBy(i => Math.Abs(x - XPositions[i]));
-			int yIndex = YIndices.MinBy(i => Math.Abs(y - YPositions[i]));
+			int xIndex = XIndices.MinBy(i => Math.Abs(x - XPositions[i])).First();
+			int yIndex = YIndices.MinBy(i => Math.Abs(y - YPositions[i])).First();
 			return new VPoint2I(xIndex, yIndex);
 		}
 		/// <summary>
@@ -152,8 +152,8 @@ namespace AssistedAnalysis {
 		/// Convert a 3D world position to the closest pixel 3D position.
 		/// </summary>
 		public Point3I WorldToPixel3D(double x, double y, double z) {
-			int xIndex = XIndices.MinBy(i => Math.Abs(x - XPositions[i]));
-			int yIndex = YIndices.MinBy(i => Math.Abs(y - YPositions[i]));
+			int xIndex = XIndices.MinBy(i => Math.Abs(x - XPositions[i])).First();
+			int yIndex = YIndices.MinBy(i => Math.Abs(y - YPositions[i])).First();
 			int zIndex = WorldToPixel_Z(z, true);
 			return new Point3I(xIndex, yIndex, zIndex);
 		}

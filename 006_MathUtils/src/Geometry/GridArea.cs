@@ -121,20 +121,20 @@ namespace MathUtils.Geometry
         {
             // Linear scan per call; a point outside the grid snaps to the nearest edge index
             // instead of failing. An empty grid throws.
-            var closestXindex = XIndices.MinBy(i => Math.Abs(x - XPositions[i]));
-            var closestYindex = YIndices.MinBy(i => Math.Abs(y - YPositions[i]));
+            var closestXindex = XIndices.MinBy(i => Math.Abs(x - XPositions[i])).First();
+            var closestYindex = YIndices.MinBy(i => Math.Abs(y - YPositions[i])).First();
             return new VPoint2I(closestXindex, closestYindex);
         }
 
         public int WorldToPixel_X(double x)
         {
-            var closestXindex = XIndices.MinBy(i => Math.Abs(x - XPositions[i]));
+            var closestXindex = XIndices.MinBy(i => Math.Abs(x - XPositions[i])).First();
             return closestXindex;
         }
 
         public int WorldToPixel_Y(double y)
         {
-            var closestYindex = YIndices.MinBy(i => Math.Abs(y - YPositions[i]));
+            var closestYindex = YIndices.MinBy(i => Math.Abs(y - YPositions[i])).First();
             return closestYindex;
         }
 

@@ -81,7 +81,7 @@ namespace MathUtils.Geometry
             // Majority vote over the rays: the most frequent crossing count decides, and an odd
             // count means inside. Example: counts {1, 1, 3, 2, 1} give a mode of 1, so the point
             // is inside. When counts tie, MaxBy picks whichever group it meets first.
-            if (inclusiveAverages.GroupBy(x => x).MaxBy(group => group.Count()).Key % 2 == 0)
+            if (inclusiveAverages.GroupBy(x => x).MaxBy(group => group.Count()).First().Key % 2 == 0)
                 return false;
             else
                 return true;

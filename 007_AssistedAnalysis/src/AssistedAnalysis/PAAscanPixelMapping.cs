@@ -349,7 +349,7 @@ namespace AssistedAnalysis
       // from.
       var closestPoints = ValidBeamsIndices.Select(index => new { index, closestPoint= Beams[index].OriginRay_mm.ClosestPointTo( p ) }).Where(v=>Beams[v.index].IsValid).ToList();
 
-      var c = closestPoints.MinBy(v => v.closestPoint.Distance(p));
+      var c = closestPoints.MinBy(v => v.closestPoint.Distance(p)).First();
       var b = Beams[c.index];
       var gateDist = b.GateRay_mm.Point.Distance( c.closestPoint );
 

@@ -110,7 +110,7 @@ namespace MathUtils.Geometry.Primitives
         {
             // Nearest segment by distance to its own closest point. On ties MinBy may yield
             // several matches, and only one is taken.
-            return Segments.Select((seg, i) => { var closestPoint = seg.ClosestPointTo(p); return (seg, i, closestPoint, closestPoint.Distance(p)); }).MinBy(x => x.Item4);
+            return Segments.Select((seg, i) => { var closestPoint = seg.ClosestPointTo(p); return (seg, i, closestPoint, closestPoint.Distance(p)); }).MinBy(x => x.Item4).First();
         }
 
         public CompositePolyline2D Transformed(Transformation2D xform)
