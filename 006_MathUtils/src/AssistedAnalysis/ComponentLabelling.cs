@@ -368,7 +368,7 @@ namespace AssistedAnalysis
                 // usedSeed marks the cells of the current component only. It is cleared at the
                 // end, so the flood fill cannot leave the component.
                 foreach (var pt in all) usedSeed[pt.pt.X, pt.pt.Y, pt.pt.Z] = true;
-                var indexLookup = Range(all.Length).ToDictionary(i => all[i].pt, i => i);
+                var indexLookup = EnumerableExtensions.Range(all.Length).ToDictionary(i => all[i].pt, i => i);
 
                 bool isLocalMax(Point3I p)
                 {
@@ -387,9 +387,9 @@ namespace AssistedAnalysis
                 while (true)
                 {
                     var startInd = !onlyLocalMax ?
-                                   Range(all.Length).Where(i => label[i] == 0).MaxByOrDefault(i => all[i].val, -1)
+                                   EnumerableExtensions.Range(all.Length).Where(i => label[i] == 0).MaxByOrDefault(i => all[i].val, -1)
                                    :
-                                   Range(all.Length).Where(i => label[i] == 0 && isLocalMax(all[i].pt)).MaxByOrDefault(i => all[i].val, -1);
+                                   EnumerableExtensions.Range(all.Length).Where(i => label[i] == 0 && isLocalMax(all[i].pt)).MaxByOrDefault(i => all[i].val, -1);
 
                     if (startInd < 0 || all[startInd].val < thresholds.SeedThreshold) break;
 
@@ -440,7 +440,7 @@ namespace AssistedAnalysis
                             }
                         }
 
-                        var allFoundInds = Range(all.Length).Where(i => label[i] == currLabel).Select(i => di(all[i].pt)).ToArray();
+                        var allFoundInds = EnumerableExtensions.Range(all.Length).Where(i => label[i] == currLabel).Select(i => di(all[i].pt)).ToArray();
 
                         var nextComp = new LabelledComponent(currLabel, di(all[startInd].pt), allFoundInds, foundValues.ToArray());
                         yield return nextComp;

@@ -164,8 +164,8 @@ namespace AssistedAnalysis {
 			// Sorted_FindClosest relies on XPositions rising with index, which the constructor
 			// guarantees for a positive spacing.
 			var closest = XIndices.Sorted_FindClosest(x, i => XPositions[i]);
-			int under = closest.under, over = closest.over;
-			double dunder = closest.underPos, dover = closest.overPos;
+			int under = closest.Item1, over = closest.Item2;
+			double dunder = closest.Item3, dover = closest.Item4;
 			// On an exact tie between the two neighbours the upper index is returned.
 			if(Math.Abs(dunder - x) < Math.Abs(dover - x)){
 				return under;
@@ -177,8 +177,8 @@ namespace AssistedAnalysis {
 		/// </summary>
 		public int WorldToPixel_Y(double y){
 			var closest = YIndices.Sorted_FindClosest(y, i => YPositions[i]);
-			int under = closest.under, over = closest.over;
-			double dunder = closest.underPos, dover = closest.overPos;
+			int under = closest.Item1, over = closest.Item2;
+			double dunder = closest.Item3, dover = closest.Item4;
 			if(Math.Abs(dunder - y) < Math.Abs(dover - y)){
 				return under;
 			}
@@ -235,8 +235,8 @@ namespace AssistedAnalysis {
 		/// </summary>
 		private static int FindFirstPos(ImmutableArray<int> indices, ImmutableArray<double> positions, double position){
 			var c = indices.Sorted_FindClosest(position, i => positions[i]);
-			int under = c.under, over = c.over;
-			double underpos = c.underPos, overpos = c.overPos;
+			int under = c.Item1, over = c.Item2;
+			double underpos = c.Item3, overpos = c.Item4;
 			// A position before the first sample yields under; one past the last sample yields -1.
 			if(underpos < position){
 				if(overpos < position)
@@ -251,8 +251,8 @@ namespace AssistedAnalysis {
 		/// </summary>
 		private static int FindLastPos(ImmutableArray<int> indices, ImmutableArray<double> positions, double position){
 			var c = indices.Sorted_FindClosest(position, i => positions[i]);
-			int under = c.under, over = c.over;
-			double underpos = c.underPos, overpos = c.overPos;
+			int under = c.Item1, over = c.Item2;
+			double underpos = c.Item3, overpos = c.Item4;
 			// A position past the last sample yields over; one before the first sample yields -1.
 			if(overpos > position){
 				if(underpos > position)

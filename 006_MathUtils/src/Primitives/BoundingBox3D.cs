@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MathUtils.Geometry.Primitives;
 
 namespace MathUtils
 {
@@ -47,6 +48,10 @@ namespace MathUtils
 			MaxCorner = max;
 		}
 
+		public double LengthX => MaxCorner.X - MinCorner.X;
+		public double LengthY => MaxCorner.Y - MinCorner.Y;
+		public double LengthZ => MaxCorner.Z - MinCorner.Z;
+
 		public VPoint3D Center => new VPoint3D((MinCorner.X + MaxCorner.X) / 2, (MinCorner.Y + MaxCorner.Y) / 2, (MinCorner.Z + MaxCorner.Z) / 2);
 
 		public (double, double) RangeZ => (MinCorner.Z, MaxCorner.Z);
@@ -57,6 +62,27 @@ namespace MathUtils
 		/// The box seen along Z (its XY box).
 		/// </summary>
 		public BoundingBox2D GetBoundingBox2D() => GetBoundingBoxXY();
+
+		double Min(int axis) => axis == 0 ? MinCorner.X : axis == 1 ? MinCorner.Y : MinCorner.Z;
+		double Max(int axis) => axis == 0 ? MaxCorner.X : axis == 1 ? MaxCorner.Y : MaxCorner.Z;
+
+		/// <summary>
+		/// The rectangle over two axes of the box (0 = X, 1 = Y, 2 = Z), e.g. (0, 1) for XY.
+		/// </summary>
+		public Region2D GetRect((int dim1, int dim2) dims) => new Region2D(Min(dims.dim1), Min(dims.dim2), Max(dims.dim1), Max(dims.dim2));
+
+		/// <summary>
+		/// The same box with its extent along <paramref name="axis"/> set to
+		/// <paramref name="length"/>; the min corner stays where it is.
+		/// </summary>
+		public BoundingBox3D WithLength(PlaneRegion axis, double length)
+		{
+			var min = MinCorner;
+			return new BoundingBox3D(min.X, min.Y, min.Z,
+				axis == PlaneRegion.X ? min.X + length : MaxCorner.X,
+				axis == PlaneRegion.Y ? min.Y + length : MaxCorner.Y,
+				axis == PlaneRegion.Z ? min.Z + length : MaxCorner.Z);
+		}
 
 		public override string ToString() => $"({MinCorner})-({MaxCorner})";
 	}

@@ -68,6 +68,7 @@ namespace MathUtils
 		/// Adds the coordinates, as for a point shifted by an offset given as a point.
 		/// </summary>
 		public static VPoint2D operator +(VPoint2D a, VPoint2D b) => new VPoint2D(a.X + b.X, a.Y + b.Y);
+		public static VPoint2D operator /(VPoint2D p, double s) => new VPoint2D(p.X / s, p.Y / s);
 		public static VPoint2D operator -(VPoint2D p, VVector2D v) => new VPoint2D(p.X - v.X, p.Y - v.Y);
 		public static VVector2D operator -(VPoint2D a, VPoint2D b) => new VVector2D(a.X - b.X, a.Y - b.Y);
 	}

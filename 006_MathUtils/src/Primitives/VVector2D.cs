@@ -50,6 +50,11 @@ namespace MathUtils
 		/// </summary>
 		public Angle Angle => Angle.FromRadians(Math.Atan2(Y, X));
 
+		/// <summary>
+		/// Distance between the tips of the two vectors, as positions.
+		/// </summary>
+		public double Distance(VVector2D v) => (this - v).Length;
+
 		public double Dot(VVector2D v) => X * v.X + Y * v.Y;
 		public static double Dot(VVector2D a, VVector2D b) => a.X * b.X + a.Y * b.Y;
 

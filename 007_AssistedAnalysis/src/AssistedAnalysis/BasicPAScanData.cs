@@ -265,7 +265,7 @@ namespace AssistedAnalysis
 
             double smplRes = beam.SampleResolution_s / scale;
             int numSamples = (int)Math.Ceiling(beam.SampleCount * scale);
-            return beam.With(Delay_us: smplRes, NumSamples: numSamples);
+            return beam.With(SampleResolution_s: smplRes, SampleCount: numSamples);
         }
 
         public static Func<float[], float[]> ResampleBeamData(PAScanBeam2D beam, double samplingFrequency_hz)

@@ -137,7 +137,7 @@ namespace AssistedAnalysis
                     if (lines.Any(l => rLines.Any(rl =>
                     {
                         VPoint2D intersection = default;
-                        return MathUtils.Geometry.Intersect2D.LineSegment_LineSegment(rl, l, ref intersection, 1e-05);
+                        return MathUtils.Geometry.Intersect2D.LineSegment_LineSegment(rl, l, out intersection, 1e-05);
                     })))
                     {
                         return true;
@@ -181,7 +181,7 @@ namespace AssistedAnalysis
                 if (lines2.Any(l => rLines.Any(rl =>
                 {
                     VPoint2D intersection = default;
-                    return MathUtils.Geometry.Intersect2D.LineSegment_LineSegment(l, rl, ref intersection, 1e-05);
+                    return MathUtils.Geometry.Intersect2D.LineSegment_LineSegment(l, rl, out intersection, 1e-05);
                 })))
                 {
                     return true;

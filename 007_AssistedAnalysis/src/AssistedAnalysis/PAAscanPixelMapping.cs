@@ -229,7 +229,7 @@ namespace AssistedAnalysis
       // Two beams that are consecutive in valid order are neighbours when their angles differ by
       // less than 3 degrees after wrapping to plus or minus 180. Each pair is stored in both
       // directions so that lookups do not depend on order.
-      var areNeighbouring = ValidBeamsIndices.ConsecutivePairs(false).Where(pair =>
+      var areNeighbouring = Enumerable.ToHashSet(ValidBeamsIndices.ConsecutivePairs(false).Where(pair =>
       {
         var refAngle = Angle.FromDegrees(Beams[pair.Item1].Angle_deg);
         var deltaAngle = Angle.FromDegrees(Beams[pair.Item2].Angle_deg) - refAngle;
@@ -237,7 +237,7 @@ namespace AssistedAnalysis
         if (Math.Abs(deltaAngle.Degrees) < 3)
           return true;
         return false;
-      }).SelectMany(pair=> new[] { (pair.Item1, pair.Item2), (pair.Item2, pair.Item1)}).ToHashSet();
+      }).SelectMany(pair=> new[] { (pair.Item1, pair.Item2), (pair.Item2, pair.Item1)}));
 
 
       // A beam's neighbours can only be the beams directly before or after it by index, so gaps

@@ -135,7 +135,7 @@ namespace AssistedAnalysis
                 foreach (var offset in _imageRegInt.Distinct())
                 {
                     var p2d = new Point2D(offset.X * grid.XSpacing, offset.Y * grid.YSpacing);
-                    _beamsByRegistration[offset] = this.Beams.Select(b => (b.With(originRay: new VRay2D(b.Origin_mm + p2d.ToVPoint2D(), b.OriginRay_mm.Direction)))).ToArray();
+                    _beamsByRegistration[offset] = this.Beams.Select(b => (b.With(OriginRay_mm: new VRay2D(b.Origin_mm + p2d.ToVPoint2D(), b.OriginRay_mm.Direction)))).ToArray();
                 }
             }
 
@@ -186,7 +186,7 @@ namespace AssistedAnalysis
                     foreach (var offset in _imageRegInt.Distinct())
                     {
                         var p2d = new Point2D(offset.X * gridXResolution_mm, offset.Y * gridYResolution_mm);
-                        _beamsByRegistration[offset] = this.Beams.Select(b => (b.With(originRay: new VRay2D(b.Origin_mm + p2d.ToVPoint2D(), b.OriginRay_mm.Direction)))).ToArray();
+                        _beamsByRegistration[offset] = this.Beams.Select(b => (b.With(OriginRay_mm: new VRay2D(b.Origin_mm + p2d.ToVPoint2D(), b.OriginRay_mm.Direction)))).ToArray();
                     }
                 }
                 else
@@ -268,7 +268,7 @@ namespace AssistedAnalysis
 
             var closestInfo = PixelMapping.GetClosestIndices(point2D.ToVPoint2DXY());
             var ascanIndex = closestInfo.beamIndex;
-            var sampleIndex = closestInfo.sampleIndex;
+            var sampleIndex = closestInfo.beamSampleIndex;
             var beam = Beams[ascanIndex];
             sampleIndex = Math.Min(sampleIndex, beam.SampleCount - 1);
             sampleIndex = Math.Max(sampleIndex, 0);
@@ -411,7 +411,7 @@ namespace AssistedAnalysis
 
             List<Polygon2D> regionPolys = null;
             if (polygons != null && polygons.Any())
-                regionPolys = polygons.Select(pg => new Polygon2D(pg.Points.ToArray())).ToList();
+                regionPolys = polygons.Select(pg => new Polygon2D(pg.Points.ToImmutableArray())).ToList();
 
             var dataPoints = 0;
             var importantDataPoints = 0;

@@ -74,7 +74,7 @@ namespace AssistedAnalysis
         {
             // Beams carry their own velocity, so both the beams and the scan-level value are
             // updated together.
-            ImmutableArray<PAScanBeam2D> newBeams = Beams.Select(b => b.With(MaterialVelocity_m_s: newVelocity_m_s)).ToImmutableArray();
+            ImmutableArray<PAScanBeam2D> newBeams = Beams.Select(b => b.With(Velocity_m_s: newVelocity_m_s)).ToImmutableArray();
             return With(Beams: newBeams, MaterialVelocity_m_s: newVelocity_m_s);
         }
 
@@ -95,7 +95,7 @@ namespace AssistedAnalysis
         {
             ImmutableArray<PAScanBeam2D> newBeams = Beams.Select(b => b.Mirrored()).ToImmutableArray();
             // Mirroring swaps left and right skew; no skew stays as it is.
-            BeamSkews newSkew = BeamSkew == BeamSkews.NoBeamSkew ? BeamSkews.NoBeamSkew : (BeamSkew == BeamSkews.Skew90_Left ? BeamSkews.Skew90_Right : BeamSkews.Skew90_Left);
+            BeamSkews newSkew = BeamSkew == BeamSkews.Unknown ? BeamSkews.Unknown : (BeamSkew == BeamSkews.Skew90_Left ? BeamSkews.Skew270_Right : BeamSkews.Skew90_Left);
             return With(Beams: newBeams, BeamSkew: newSkew);
         }
 
@@ -106,7 +106,7 @@ namespace AssistedAnalysis
             // transform leave it alone.
             if (xform.ContainsHFlip())
             {
-                skew = BeamSkew == BeamSkews.NoBeamSkew ? BeamSkews.NoBeamSkew : (BeamSkew == BeamSkews.Skew90_Left ? BeamSkews.Skew90_Right : BeamSkews.Skew90_Left);
+                skew = BeamSkew == BeamSkews.Unknown ? BeamSkews.Unknown : (BeamSkew == BeamSkews.Skew90_Left ? BeamSkews.Skew270_Right : BeamSkews.Skew90_Left);
             }
             return With(Beams: Beams.Select(b => b.Transformed(xform)).ToImmutableArray(), BeamSkew: skew);
         }

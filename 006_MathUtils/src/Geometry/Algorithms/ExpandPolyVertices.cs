@@ -99,7 +99,7 @@ namespace MathUtils.Geometry.Algorithms
 
 
             return new Polyline2D(
-                    new (int, VVector2D)[] { (0, normalStart) }.Concat(middle).Append((n - 1, normalEnd))
+                    new (int, VVector2D)[] { (0, normalStart) }.Concat(middle).Concat(new[] { (n - 1, normalEnd) })
                         .Select(iv => poly.Points[iv.Item1] - iv.Item2 * offsetRightPositive)
                         .ToImmutableArray()
                 );

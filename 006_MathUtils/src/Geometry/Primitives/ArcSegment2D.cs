@@ -152,7 +152,7 @@ namespace MathUtils.Geometry.Primitives {
             var baseline = SweepIsClockwise ?
                 new VRay2D(StartPoint, EndPoint) : new VRay2D(EndPoint, StartPoint);
             var pl = baseline.PointOnLeftOrRightSide(p);
-            if (pl == PointLeftRight.Left || pl == PointLeftRight.On) return true;
+            if (pl == PointLeftRight.Left || pl == PointLeftRight.OnLine) return true;
             else return false;
         }
 

@@ -194,7 +194,7 @@ namespace MathUtils.Geometry.Primitives
             // gives Points 0, 1 and 4.
             if (maxPoints <= Points.Length)
             {
-                return Points.Take(maxPoints - 1).Append(Points.Last());
+                return Points.Take(maxPoints - 1).Concat(new[] { Points.Last() });
             }
             var numArc = IsArcPoint.Count(isarc => isarc);
             var numRemaining = maxPoints - Points.Length;
@@ -208,7 +208,7 @@ namespace MathUtils.Geometry.Primitives
                 seg => seg is ArcSegment2D arcSeg
                     ? arcSeg.ApproximatePolyline(arcSeg.Length / (perCurve - 1), perCurve).SkipLast()
                     : new[] { ((LineSegment2D)seg).StartPoint })
-                    .Append(Points.Last());
+                    .Concat(new[] { Points.Last() });
         }
     }
 }
