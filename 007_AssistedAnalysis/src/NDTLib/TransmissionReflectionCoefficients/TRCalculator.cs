@@ -135,7 +135,7 @@ namespace NDTLib.TransmissionReflectionCoefficients
 					{ Complex.Sin(refrctd_the_l), Complex.Cos(angleOfIncidence_rad), -Complex.Sin(refrctd_the_s), Complex.Cos(refrctd_the_t)},
 					{ Complex.Cos(refrctd_the_l), -Complex.Sin(angleOfIncidence_rad), Complex.Cos(refrctd_the_s), Complex.Sin(refrctd_the_t)},
 					{ D4*Complex.Sin(2*refrctd_the_l), Complex.Cos(2*angleOfIncidence_rad), D8*Complex.Sin(2*refrctd_the_s), -D7*Complex.Cos(2*refrctd_the_t)},
-					{ D1*Complex.Cos(2*refrctd_the_l), -Complex.Sin(2*angleOfIncidence_rad), -D9*Complex.Cos(2*refrctd_the_t), -D7*Complex.Sin (2*refrctd_the_t)} };
+					{ D1*Complex.Cos(2*angleOfIncidence_rad), -Complex.Sin(2*angleOfIncidence_rad), -D9*Complex.Cos(2*refrctd_the_t), -D7*Complex.Sin (2*refrctd_the_t)} };
 
 				Complex[] values2 = new Complex[] { Complex.Cos(angleOfIncidence_rad), Complex.Sin(angleOfIncidence_rad), -Complex.Cos(2 * angleOfIncidence_rad), -Complex.Sin(2 * angleOfIncidence_rad) };
 
