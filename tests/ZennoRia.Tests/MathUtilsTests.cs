@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MathUtils;
+using MathUtils.Geometry;
+using MathUtils.Geometry.Primitives;
+using NDTLib;
+using NDTLib.TransmissionReflectionCoefficients;
 using ThirdPartyMatrix;
 using Xunit;
 
@@ -48,6 +53,154 @@ namespace ZennoRia.Tests
             Assert.Equal(0.0, new LeastSquaresResult(pts, 2).MSE(), 8);
             pts[2] = new PointD(pts[2].X, pts[2].Y + 1);
             Assert.True(new LeastSquaresResult(pts, 2).MSE() > 0.01);
+        }
+
+        // Beams are placed in world space by chains of 2-D transforms (probe -> wedge -> world)
+        // and mapped back by their inverses: the right-hand transform acts first, vectors ignore
+        // the translation, an inverse undoes the chain, and a transform built from three point
+        // pairs maps every other point the same way. Focus points saved in workspaces must read
+        // back as written.
+        [Fact]
+        public void TransformChainsInvertAndPointsRoundTrip()
+        {
+            var t = Transformation2D.Translation(10, 0) * Transformation2D.Rotation_deg(90);
+            var p = new VPoint2D(1, 0).Transformed(t);
+            Assert.Equal(10.0, p.X, 5);
+            Assert.Equal(1.0, p.Y, 5);
+            var v = new VVector2D(1, 0).Transformed(t);
+            Assert.Equal(0.0, v.X, 5);
+            Assert.Equal(1.0, v.Y, 5);
+            Assert.Equal(90.0, t.GetTransformedAngle(0), 4);
+
+            var back = p.Transformed(t.Inverse());
+            Assert.Equal(1.0, back.X, 4);
+            Assert.Equal(0.0, back.Y, 4);
+            var c = new VPoint2D(10, 0).Transformed(Transformation2D.Rotation_deg(90, new VPoint2D(10, 0)));
+            Assert.Equal(10.0, c.X, 4);
+            Assert.Equal(0.0, c.Y, 4);
+
+            var fit = Transformation2D.BuildMatrixFromTransformActions(
+                0, 0, 1, 0, 0, 1,
+                10, 0, 10, 1, 9, 0);
+            var q = new VPoint2D(2, 3);
+            Assert.Equal(q.Transformed(t).X, q.Transformed(fit).X, 6);
+            Assert.Equal(q.Transformed(t).Y, q.Transformed(fit).Y, 6);
+
+            var saved = new VPoint2D(-1.25, 1.0 / 3);
+            var read = VPoint2D.Origin;
+            Assert.True(VPoint2D.TryParse(saved.ToString(), ref read));
+            Assert.Equal(saved, read);
+            Assert.False(VPoint2D.TryParse("1;2", ref read));
+            Assert.False(VPoint2D.TryParse("", ref read));
+            Assert.Equal(saved, read);
+            Assert.False(VPoint2D.Invalid.IsValid);
+        }
+
+        // Imaging regions, OnScale search regions and scan grids are sized from bounding boxes:
+        // the box of points spans their extremes whatever their order, unions hold every part,
+        // Expanded scales about the centre, and the 3-D box of a beam fan over a scan keeps its
+        // slice at the scan start when given depth.
+        [Fact]
+        public void BoundingBoxesOfPointsBoxesAndScans()
+        {
+            var box = new BoundingBox2D(new[] { new VPoint2D(3, -1), new VPoint2D(-2, 4), new VPoint2D(0, 0) });
+            Assert.Equal(new VPoint2D(-2, -1), box.MinCorner);
+            Assert.Equal(new VPoint2D(3, 4), box.MaxCorner);
+            Assert.Equal(new VPoint2D(0.5, 1.5), box.Center);
+            var big = box.Expanded(2);
+            Assert.Equal(-4.5, big.X1, 10);
+            Assert.Equal(5.5, big.X2, 10);
+            Assert.Equal(10.0, big.LengthY, 10);
+            Assert.True(big.CompletelyContains(box));
+            Assert.False(box.CompletelyContains(big));
+            Assert.Throws<ArgumentException>(() => new BoundingBox2D(Enumerable.Empty<VPoint2D>()));
+
+            var other = new BoundingBox2D(3, 4, 6, 5);
+            Assert.True(box.Intersects(other));
+            Assert.False(box.Intersects(new BoundingBox2D(3.1, 0, 6, 1)));
+            var union = new BoundingBox2D(new[] { box, other });
+            Assert.Equal(-2.0, union.X1);
+            Assert.Equal(6.0, union.X2);
+            Assert.Equal(5.0, union.Y2);
+            var inMetres = box / 1000;
+            Assert.Equal(0.003, inMetres.X2, 12);
+            var segments = new BoundingBox2D(new[] { new LineSegment2D(new VPoint2D(0, 0), new VPoint2D(2, -1)) });
+            Assert.Equal(-1.0, segments.Y1);
+
+            var scan = new BoundingBox3D(box, new[] { 5.0, 2.0, 8.0 });
+            Assert.Equal(2.0, scan.MinCorner.Z);
+            Assert.Equal(8.0, scan.MaxCorner.Z);
+            Assert.Equal(box.MaxCorner, scan.GetBoundingBoxXY().MaxCorner);
+            Assert.True(scan.GetRect((0, 2)).ContainsPoint(3, 8));
+            Assert.False(scan.GetRect((0, 2)).ContainsPoint(3, 8.5));
+            var flat = new BoundingBox3D(box, 7, 7).WithLength(PlaneRegion.Z, 1);
+            Assert.Equal(7.0, flat.MinCorner.Z);
+            Assert.Equal(1.0, flat.LengthZ);
+        }
+
+        // Beam rays rest on these rules: directions are unit length, the nearest point of a ray
+        // never lies behind its start, left and right follow the z cross product, the angle
+        // between two beams is unsigned, and segment crossings are found only where both
+        // segments reach.
+        [Fact]
+        public void RaysVectorsAndSegmentCrossings()
+        {
+            var ray = new VRay2D(new VPoint2D(1, 1), new VVector2D(3, 4));
+            Assert.Equal(1.0, ray.Direction.Length, 12);
+            Assert.Equal(new VPoint2D(1, 1), ray.ClosestPointTo(new VPoint2D(-5, -5)));
+            var onRay = ray.PointAtDistance(5);
+            Assert.Equal(4.0, onRay.X, 12);
+            Assert.Equal(5.0, onRay.Y, 12);
+            Assert.True(ray.IsPointOnCurve(onRay));
+            Assert.False(ray.IsPointOnCurve(new VPoint2D(-2, -3)));
+            Assert.Equal(PointLeftRight.Left, ray.PointOnLeftOrRightSide(new VPoint2D(0, 3)));
+            Assert.Equal(PointLeftRight.Right, ray.PointOnLeftOrRightSide(new VPoint2D(3, 0)));
+
+            var x = VVector2D.XHat;
+            Assert.Equal(VVector2D.YHat, x.Left);
+            Assert.Equal(-VVector2D.YHat, x.Right);
+            Assert.Equal(1.0, VVector2D.CrossProductZ(x, VVector2D.YHat));
+            Assert.Equal(90.0, VVector2D.AngleBetween(new VVector2D(0, -1), new VVector2D(2, 0)).Degrees, 10);
+            Assert.Equal(90.0, VVector2D.AngleBetween(new VVector2D(2, 0), new VVector2D(0, -1)).Degrees, 10);
+            Assert.Equal(135.0, new VVector2D(-1, 1).Angle.Degrees, 10);
+            Assert.Equal(-x, x.ReversedRelativeTo(new VVector2D(-1, 0.5)));
+            Assert.Equal(x, x.ReversedRelativeTo(new VVector2D(1, 5)));
+            var u = VVector2D.UnitVectorAtAngle(Angle.FromDegrees(30));
+            Assert.Equal(Math.Sqrt(3) / 2, u.X, 12);
+
+            var a = new LineSegment2D(new VPoint2D(0, 0), new VPoint2D(2, 2));
+            var b = new LineSegment2D(new VPoint2D(0, 2), new VPoint2D(2, 0));
+            Assert.True(Intersect2D.LineSegment_LineSegment(a, b, out VPoint2D hit));
+            Assert.Equal(1.0, hit.X, 8);
+            Assert.Equal(1.0, hit.Y, 8);
+            var shortB = new LineSegment2D(new VPoint2D(0, 2), new VPoint2D(0.5, 1.5));
+            Assert.False(Intersect2D.LineSegment_LineSegment(a, shortB, out _));
+        }
+
+        // The A-scan amplitude of each beam leg is the transmission/reflection coefficient at the
+        // interface. At normal incidence no mode conversion happens and the compression
+        // reflection is (Z2 - Z1) / (Z2 + Z1); at any angle, for compression or shear incidence,
+        // the four energy ratios add up to one.
+        [Fact]
+        public void TransmissionReflectionCoefficientsConserveEnergy()
+        {
+            var m1 = new NDTMaterial("wedge", 2.7f, 1.1f, 1.2f, 0f, MaterialStates.Solid);
+            var m2 = new NDTMaterial("steel", 5.9f, 3.2f, 7.8f, 0f, MaterialStates.Solid);
+            double z1 = 2.7 * 1.2, z2 = 5.9 * 7.8;
+            var (amplitude, energy) = TRCalculator.Calculate(true, 0, m1, m2);
+            Assert.Equal((z2 - z1) / (z2 + z1), amplitude.ReflectCompress, 5);
+            Assert.Equal(((z2 - z1) / (z2 + z1)) * ((z2 - z1) / (z2 + z1)), energy.ReflectCompress, 5);
+            Assert.Equal(4 * z1 * z2 / ((z1 + z2) * (z1 + z2)), energy.TransmitCompress, 5);
+            Assert.Equal(0.0, energy.ReflectShear, 6);
+            Assert.Equal(0.0, energy.TransmitShear, 6);
+            Assert.Equal(1.0, energy.ReflectCompress + energy.TransmitCompress, 5);
+
+            foreach (var incidentCompression in new[] { true, false })
+                foreach (var degrees in new[] { 10.0, 20.0, 40.0 })
+                {
+                    var e = TRCalculator.Calculate(incidentCompression, degrees, m1, m2).Item2;
+                    Assert.Equal(1.0, e.ReflectCompress + e.ReflectShear + e.TransmitCompress + e.TransmitShear, 5);
+                }
         }
 
         class DoubleTolerance : IEqualityComparer<double>

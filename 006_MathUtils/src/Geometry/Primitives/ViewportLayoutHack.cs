@@ -1,7 +1,5 @@
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
-using devDept.Eyeshot.Labels;
-using devDept.Eyeshot.Rendering;
 using devDept.Eyeshot.Translators;
 using devDept.Geometry;
 using devDept.Graphics;
