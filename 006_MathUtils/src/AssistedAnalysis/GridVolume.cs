@@ -325,6 +325,10 @@ namespace AssistedAnalysis {
 			throw new ArgumentException();
 		}
 		/// <summary>
+		/// The XY box (dimensions 0 and 1), the plane of the beams.
+		/// </summary>
+		public BoundingBox2D GetBoundingBox2D() => GetBoundingBox2D((0, 1));
+		/// <summary>
 		/// Returns a BoundingBox2D for a given set of 2 dimensions.
 		/// </summary>
 		public BoundingBox2D GetBoundingBox2D((int dim1, int dim2) dims){

@@ -71,6 +71,8 @@ namespace MathUtils
 		/// </summary>
 		public Region2D GetRect((int dim1, int dim2) dims) => new Region2D(Min(dims.dim1), Min(dims.dim2), Max(dims.dim1), Max(dims.dim2));
 
+		public Region2D RectXY() => GetRect((0, 1));
+
 		/// <summary>
 		/// The same box with its extent along <paramref name="axis"/> set to
 		/// <paramref name="length"/>; the min corner stays where it is.
