@@ -58,7 +58,7 @@ namespace AssistedAnalysis
         {
         }
 
-        public PAScanBeam2D(VPoint2D Origin_mm, double Angle_deg, double GateStart_s, double SampleResolution_s, int SampleCount, string Identifier, double Delay, double Velocity_m_s, ScanGain Gain)
+        public PAScanBeam2D(VPoint2D Origin_mm, double Angle_deg, double GateStart_s, double SampleResolution_s, int SampleCount, string Identifier, double Delay, double Velocity_m_s, ScanGain Gain = null)
         {
             this.Origin_mm = Origin_mm;
             this.Angle_deg = Angle_deg;
@@ -72,7 +72,7 @@ namespace AssistedAnalysis
             SetRay();
         }
 
-        public PAScanBeam2D(VRay2D ray, double GateStart_s, double SampleResolution_s, int SampleCount, string Identifier, double Delay, double Velocity_m_s, ScanGain Gain)
+        public PAScanBeam2D(VRay2D ray, double GateStart_s, double SampleResolution_s, int SampleCount, string Identifier, double Delay, double Velocity_m_s, ScanGain Gain = null)
         {
             this.Origin_mm = ray.Point;
 
