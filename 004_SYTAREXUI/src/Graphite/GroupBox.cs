@@ -413,7 +413,7 @@ namespace SYTAREX.UI.Graphite
                     // inside the client area.
                     _rcTop.Width--; _rcTop.Height--;
 
-                    GraphicsPath _pathRounded = GraphicsHelper.GetRoundedRect(_rcTop, 3);
+                    GraphicsPath _pathRounded = GraphicsExtenders.GetRoundedRect(_rcTop, 3);
                     g.FillPath(new SolidBrush(mclrBackground), _pathRounded);
                     // With an empty caption only the rounded fill is drawn: no caption bar, no
                     // inner highlight and no outline.
@@ -461,13 +461,13 @@ namespace SYTAREX.UI.Graphite
                         _rcTop.Inflate(-1, -1);
                         // The highlight is drawn before the outline so that the one-pixel gray
                         // outline stays on top of the 3-pixel light gray stroke.
-                        _pathRounded = GraphicsHelper.GetRoundedRect(_rcTop, 3);
+                        _pathRounded = GraphicsExtenders.GetRoundedRect(_rcTop, 3);
                         g.DrawPath(new Pen(Color.LightGray, 3), _pathRounded);
 
                         //final outline
                         _rcTop = ClientRectangle;
                         _rcTop.Width--; _rcTop.Height--;
-                        _pathRounded = GraphicsHelper.GetRoundedRect(_rcTop, 3);
+                        _pathRounded = GraphicsExtenders.GetRoundedRect(_rcTop, 3);
                         g.DrawPath(Pens.Gray, _pathRounded);
                     }
                 }

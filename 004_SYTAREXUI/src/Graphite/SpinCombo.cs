@@ -75,9 +75,9 @@ namespace SYTAREX.UI.Graphite
             Rectangle r = RectSpinner;
             // Caption fills from x = 3 up to PAD pixels before the spinner box.
             Rectangle textRect = new Rectangle(3, 0, r.Left - PAD - 3, r.Height);
-            using (var stringFormat = GraphicsHelper.FormatFromContentAlignment(_textAlign))
+            using (var stringFormat = g.FormatFromContentAlignment(_textAlign))
             {
-                using (var stringFormatValue = GraphicsHelper.FormatFromContentAlignment(_valueTextAlign))
+                using (var stringFormatValue = g.FormatFromContentAlignment(_valueTextAlign))
                 {
                     if (_captionAlignment == CaptionAlignments.Left)
                     {

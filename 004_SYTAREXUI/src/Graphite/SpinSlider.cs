@@ -1,6 +1,4 @@
 using System;
-using sytarexUtilities.Math;
-using sytarexUtilities.Graphing;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -156,8 +154,6 @@ namespace SYTAREX.UI.Graphite
             }
         }
 
-        public enum SpinComboDisplayModes { Edit, Readout }
-
         public bool ShowUnits
         {
             get
@@ -214,8 +210,8 @@ namespace SYTAREX.UI.Graphite
 
            // The caption rectangle starts 3 pixels in and spans the full width of the control.
            Rectangle _rcTop = new Rectangle(3, 0, Width, Height);
-            using (StringFormat _sf = GraphicsHelper.FormatFromContentAlignment(_TextAlign))
-            using (StringFormat _sfValue = GraphicsHelper.FormatFromContentAlignment(_ValueTextAlign))
+            using (StringFormat _sf = g.FormatFromContentAlignment(_TextAlign))
+            using (StringFormat _sfValue = g.FormatFromContentAlignment(_ValueTextAlign))
             {
                 // CaptionAlignment replaces the horizontal part of TextAlign. Only its vertical
                 // part remains in effect.

@@ -14,12 +14,6 @@ namespace SYTAREX.UI.Plastic
     [ToolboxBitmap(@"P:\SYTAREX\Library\UI\Plastic\CustomButton\CustomButton.toolbox.png")]
     public class CustomButton : Control
     {
-        public enum ToolButtonType
-        {
-            Normal,
-            Toggle
-        }
-
         /// <summary>
         /// Shown only when the pointer is outside the control, because hover and press take
         /// precedence.

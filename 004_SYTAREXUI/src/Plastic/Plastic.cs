@@ -90,7 +90,7 @@ namespace SYTAREX.UI.Plastic
 		internal void Paint(BlockList Parent, Graphics g, int OffsetY)
 		{
 			Rectangle rectangle = BlockOnScreen(OffsetY);
-			GraphicsPath roundedRect = GraphicsHelper.GetRoundedRect(rectangle, 2f);
+			GraphicsPath roundedRect = GraphicsExtenders.GetRoundedRect(rectangle, 2f);
 			if (_IsSelected)
 			{
 				// One pixel is added to width and height because the border path gives one back.
