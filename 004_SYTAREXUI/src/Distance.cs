@@ -540,7 +540,7 @@ namespace SYTAREX.UI
                 return string.Format(("{0:0.###" + DecPointString + "}m"), this.Meters);
 
             }
-            else if (UnitSystem == UnitsSystems.English)
+            else if (UnitSystem == UnitsSystems.Imperial)
             {
                 // Under one foot (304.8 mm) the value shows in inches. Under one mile it shows as
                 // feet and inches, and otherwise in miles.

@@ -111,14 +111,14 @@ namespace SYTAREX.UI
             return s;
         }
 
-        public string SmartFormat(Services.UnitsSystems UnitSystem)
+        public string SmartFormat(SYTAREX.Services.UnitsSystems UnitSystem)
         {
             string s = string.Empty;
-            if (UnitSystem == Services.UnitsSystems.English)
+            if (UnitSystem == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 s = string.Format("{0:0.##}psi", psi);
             }
-            else if (UnitSystem == Services.UnitsSystems.Metric)
+            else if (UnitSystem == SYTAREX.Services.UnitsSystems.Metric)
             {
                 s = string.Format("{0:0.##}Pa", Pa);
             }

@@ -127,15 +127,15 @@ namespace SYTAREX.UI
             return displayFormat;
         }
 
-        public string SmartFormat(Services.UnitsSystems unitSystem)
+        public string SmartFormat(SYTAREX.Services.UnitsSystems unitSystem)
         {
             string s = string.Empty;
             switch (unitSystem)
             {
-                case Services.UnitsSystems.Metric:
+                case SYTAREX.Services.UnitsSystems.Metric:
                     s = string.Format("{0:0.##}°C", celcius);
                     break;
-                case Services.UnitsSystems.English:
+                case SYTAREX.Services.UnitsSystems.Imperial:
                     s = string.Format("{0:0.##}°F", Fahrenheit);
                     break;
             }

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SYTAREX.UI.Graphite.Native;
 using SYTAREX.UI.Plastic;
 
 namespace SYTAREX.UI

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SYTAREX.UI.Services.Utilities;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI;
 

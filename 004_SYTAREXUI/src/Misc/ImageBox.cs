@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using SYTAREX.UI.Services.Utilities;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI;
 

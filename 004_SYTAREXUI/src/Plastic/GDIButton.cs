@@ -1,4 +1,3 @@
-using COMMON.Types.Android;
 using System;
 using System.Drawing;
 using System.Drawing.Design;

@@ -134,7 +134,7 @@ namespace SYTAREX.UI.Popups
             ShowTooltip();
         }
 
-        public void AddItem(string Caption, float Value, UnitModes Units, UnitsSystems System = UnitsSystems.Default, Bitmap Image = null, int extraDecimals = 0)
+        public void AddItem(string Caption, float Value, UnitModes Units, UnitsSystems System = UnitsSystems.UseStatic, Bitmap Image = null, int extraDecimals = 0)
         {
             _contentInfoTip?.AddItem(Caption, Value, Units, System, Image, extraDecimals);
         }

@@ -70,7 +70,7 @@ namespace SYTAREX.UI.Popups
 			    {
 			        // The Fahrenheit branch returns before the scale factor is used. Temperature
 			        // is an offset conversion, not a plain ratio.
-			        if (System == UnitsSystems.Imperial || (System == UnitsSystems.Both && StaticLocalization.UnitSystem == UnitsSystems.Imperial))
+			        if (System == UnitsSystems.Imperial || (System == UnitsSystems.UseStatic && StaticLocalization.UnitSystem == UnitsSystems.Imperial))
 			        {
 			            return Value * 1.8f + 32;
 			        }
@@ -81,7 +81,7 @@ namespace SYTAREX.UI.Popups
 				//special case for use in  Fahrenheit
 				if (Units == UnitModes.Temperature)
 				{
-					if (System == UnitsSystems.Imperial || (System == UnitsSystems.Both && StaticLocalization.UnitSystem == UnitsSystems.Imperial))
+					if (System == UnitsSystems.Imperial || (System == UnitsSystems.UseStatic && StaticLocalization.UnitSystem == UnitsSystems.Imperial))
 					{
 						Value = (value - 32) * (5f / 9f);
 						return;

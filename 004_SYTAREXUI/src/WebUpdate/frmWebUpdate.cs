@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using SYTAREX.Services;
 using System.Drawing;
-using SYTAREX.Services.XSDBase.SYTAREX;
 
 namespace SYTAREX.UI.WebUpdate
 {

@@ -7,7 +7,6 @@ using System.Drawing;
 using SYTAREX.Services;
 using static SYTAREX.Services.Utility;
 using SYTAREX.UI.Dialogs;
-using SYTAREX.Services.XSDBase.SYTAREX;
 
 namespace SYTAREX.UI.WebUpdate
 {

@@ -8,7 +8,6 @@ using System.Text;
 using SYTAREX.Services;
 using System.IO;
 using SYTAREX.UI.Dialogs;
-using SYTAREX.Services.XSDBase.SYTAREX;
 using static SYTAREX.Services.Utility;
 
 namespace SYTAREX.UI.WebUpdate

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Style;
-using SYTAREX.UI.Style.StyleColor;
+using static SYTAREX.UI.Style.StyleColor;
 
 namespace SYTAREX.UI.Plastic.Renderer
 {
