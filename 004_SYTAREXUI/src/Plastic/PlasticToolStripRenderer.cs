@@ -71,7 +71,8 @@ namespace SYTAREX.UI.Plastic
         {
             var options = Options(e.ToolStrip);
             bool isChecked = e.Item is ToolStripButton && ((ToolStripButton)e.Item).Checked;
-            if (!PaintItemFace(e, isChecked, options != null && options.ShowButtonAlways))
+            bool always = (options != null && options.ShowButtonAlways) || (e.Item is ToolStripButtonEx && ((ToolStripButtonEx)e.Item).ShowButtonAlways);
+            if (!PaintItemFace(e, isChecked, always))
             {
                 base.OnRenderButtonBackground(e);
             }
@@ -80,7 +81,8 @@ namespace SYTAREX.UI.Plastic
         protected override void OnRenderDropDownButtonBackground(ToolStripItemRenderEventArgs e)
         {
             var options = Options(e.ToolStrip);
-            if (!PaintItemFace(e, false, options != null && options.ShowDropButtonAlways))
+            bool always = (options != null && options.ShowDropButtonAlways) || (e.Item is ToolStripDropDownButtonExt && ((ToolStripDropDownButtonExt)e.Item).ShowButtonAlways) || (e.Item is ToolStripDropDownButtonEx && ((ToolStripDropDownButtonEx)e.Item).ShowButtonAlways);
+            if (!PaintItemFace(e, false, always))
             {
                 base.OnRenderDropDownButtonBackground(e);
             }

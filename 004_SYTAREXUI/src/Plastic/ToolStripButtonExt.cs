@@ -3,11 +3,21 @@ using System.Windows.Forms;
 namespace SYTAREX.UI.Plastic
 {
     /// <summary>
-    /// ShowButtonAlways is only stored here; nothing in this class reads it.
+    /// ShowButtonAlways is read by PlasticToolStripRenderer, which then draws the button face
+    /// even while the pointer is away.
     /// </summary>
-    public class ToolStripButtonExt : ToolStripButton
+    public class ToolStripButtonEx : ToolStripButton
     {
         bool showButtonAlways;
+
+        /// <summary>
+        /// The bound value of a check button: its Checked state.
+        /// </summary>
+        public bool Value
+        {
+            get { return Checked; }
+            set { Checked = value; }
+        }
         
         public bool ShowButtonAlways
         {

@@ -12,7 +12,7 @@ namespace SYTAREX.UI.Plastic.Gallery
 	/// A menu-strip button whose drop-down is a gallery; it can show the chosen item on its face.
 	/// </summary>
 	[ToolStripItemDesignerAvailability(ToolStripItemDesignerAvailability.MenuStrip)]
-	public class GalleryDropDownButton : SYTAREX.UI.Plastic.ToolStripCustomItems.ToolStripDropDownButtonEx
+	public class GalleryDropDownButton : SYTAREX.UI.Plastic.ToolStripDropDownButtonEx
 	{
 		public event ItemClickedHandler ItemClicked;
 		

@@ -5,7 +5,7 @@ using SYTAREX.UI.Popups;
 using SYTAREX.UI.Style;
 using static SYTAREX.UI.Style.StyleColor;
 
-namespace SYTAREX.UI.Plastic.Renderer
+namespace SYTAREX.UI.Plastic
 {
     /// <summary>
     /// The drop-down is a palette popup. Edits are previewed, and only committed values survive
