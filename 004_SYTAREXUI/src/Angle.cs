@@ -27,6 +27,21 @@ namespace SYTAREX.UI {
             this.isNan = false;
         }
 
+        public static Angle FromDegrees(decimal degrees) {
+            return new Angle(degrees);
+        }
+
+        /// <summary>
+        /// The angle in degrees; setting it normalises to 0 up to 360 and clears NaN.
+        /// </summary>
+        public decimal Degrees {
+            get { return this.degrees; }
+            set {
+                this.degrees = FixDegrees(value);
+                this.isNan = false;
+            }
+        }
+
         public static Angle FromRadians(decimal radians) {
             // The factor is 180/π, so 1 radian gives about 57.2958°.
             var degrees = 57.2957795130823m * radians;
@@ -311,11 +326,11 @@ namespace SYTAREX.UI {
 
             // "11' 22\""
             if (text.Contains("'") && text.Contains("\"")) {
-                text.ParseKey(ref minuetsString, ref secondsString, "'", true);
+                text.ParseKey(out minuetsString, out secondsString, "'", true);
             }
 
             else if (text.Contains(" ")) {
-                text.ParseKey(ref minuetsString, ref secondsString, " ", true);
+                text.ParseKey(out minuetsString, out secondsString, " ", true);
             }
 
             // "11'"
@@ -326,7 +341,7 @@ namespace SYTAREX.UI {
 
             // "11:22"
             else if (text.Contains(":")) {
-                text.ParseKey(ref minuetsString, ref secondsString, ":", true);
+                text.ParseKey(out minuetsString, out secondsString, ":", true);
             }
 
             else {
@@ -367,7 +382,7 @@ namespace SYTAREX.UI {
             var minuetesString = String.Empty;
             result = Angle.AsNaN();
 
-            value.ParseKey(ref hoursString, ref minuetesString, ":", true);
+            value.ParseKey(out hoursString, out minuetesString, ":", true);
             if (string.IsNullOrEmpty(minuetesString) && string.IsNullOrEmpty(hoursString)) {
                 retVal = false;
             }

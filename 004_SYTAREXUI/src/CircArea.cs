@@ -150,7 +150,7 @@ namespace SYTAREX.UI
             {
                 // End is the center plus half the width's sweep, which depends on the current
                 // Diameter.
-                return Angle.FromDegrees(this.circCenter.Degrees + this.CircWidthSweep / 2, this.diameter);
+                return Angle.FromDegrees(this.circCenter.Degrees + this.CircWidthSweep / 2);
             }
             set
             {
@@ -160,14 +160,14 @@ namespace SYTAREX.UI
                 var startAngle = this.CircAngleStart;
                 var sweep = Angle.DegreesSweepClockwise(startAngle, value);
                 this.circCenter = Angle.FromDegrees(startAngle.Degrees + sweep / 2);
-                this.circWidth = new Distance((decimal)Angle.ArcLengthFromDegrees(sweep, this.diameter));
+                this.circWidth = new Distance((decimal)Angle.DegreesToArcLength(sweep, this.diameter));
             }
         }
         public Angle CircAngleStart
         {
             get
             {
-                return Angle.FromDegrees(this.circCenter.Degrees - this.CircWidthSweep / 2, this.diameter);
+                return Angle.FromDegrees(this.circCenter.Degrees - this.CircWidthSweep / 2);
             }
             set
             {
@@ -196,7 +196,7 @@ namespace SYTAREX.UI
         {
             get
             {
-                return Angle.ArcLengthFromDegrees((decimal)this.CircAngleStart, this.Diameter);
+                return Angle.DegreesToArcLength((decimal)this.CircAngleStart, this.Diameter);
             }
             set
             {
@@ -210,7 +210,7 @@ namespace SYTAREX.UI
         {
             get
             {
-                return Angle.ArcLengthFromDegrees((decimal)this.CircAngleCenter, this.Diameter);
+                return Angle.DegreesToArcLength((decimal)this.CircAngleCenter, this.Diameter);
             }
             set
             {
@@ -225,7 +225,7 @@ namespace SYTAREX.UI
         {
             get
             {
-                return Angle.ArcLengthFromDegrees((decimal)this.CircAngleEnd, this.Diameter);
+                return Angle.DegreesToArcLength((decimal)this.CircAngleEnd, this.Diameter);
             }
             set
             {

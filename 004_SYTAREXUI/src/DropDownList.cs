@@ -153,7 +153,7 @@ namespace SYTAREX.UI
             // reflected. Height is half the screen working area minus this control: a 1040 px area
             // gives 520 - 22 = 498.
             int iWidth = Width;
-            int iScreenHeight = this.GetControlScreen().WorkingArea.Height;
+            int iScreenHeight = sytarexScreen.GetControlScreen(this).WorkingArea.Height;
 
             int iHeight = iScreenHeight / 2 - this.Height;
 

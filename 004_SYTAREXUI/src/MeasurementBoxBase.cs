@@ -97,7 +97,7 @@ namespace SYTAREX.UI
                      .ObserveOn(SynchronizationContext.Current) //this will be the UI context
                      .Subscribe((somethingHappened) =>
                      {
-                         this.ValueChanged?.Invoke((somethingHappened).Sender, somethingHappened.EventArgs);
+                         this.ValueChanged?.Invoke((somethingHappened).Sender, (EventArgs)somethingHappened.EventArgs);
                      });
         }
 

@@ -41,7 +41,7 @@ namespace SYTAREX.UI.Misc
               !string.IsNullOrEmpty(_hint)
             )
             {
-                using (System.Drawing.Graphics gfx = this.CreatlandaNo())
+                using (System.Drawing.Graphics gfx = this.CreateGraphics())
                 using (StringFormat fmt = new StringFormat())
                 {
                     // Paint your hint here.

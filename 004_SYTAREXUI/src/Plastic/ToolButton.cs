@@ -319,6 +319,14 @@ namespace SYTAREX.UI.Plastic
 
         #endregion
 
+        /// <summary>
+        /// Places the button right after another one in a row, on the same line.
+        /// </summary>
+        public void Position(ToolButton previous)
+        {
+            Location = new Point(previous.Right + Math.Max(previous.Margin.Right, Margin.Left), previous.Top);
+        }
+
         #region Layout and paint
 
         private bool ArrowVisible

@@ -50,18 +50,18 @@ namespace SYTAREX.UI.Plastic
                 if (Pressed)
                     ControlRenderHelper.DrawCombo(e.Graphics, e.ClipRectangle, Color.Orange,
                         StandardColors.ComboBorderMouseOver, Image, Text,
-                        new Font(Font, FontStyle.Bold), drawImage: true);
+                        new Font(Font, FontStyle.Bold));
                 else if (Selected)
                     ControlRenderHelper.DrawCombo(e.Graphics, e.ClipRectangle, StandardColors.ComboFillMouseOver,
                         StandardColors.ComboBorderMouseOver, Image, Text,
-                        new Font(Font, FontStyle.Bold), drawImage: true);
+                        new Font(Font, FontStyle.Bold));
                 else
                     ControlRenderHelper.DrawCombo(e.Graphics, e.ClipRectangle, Color.WhiteSmoke,
-                       Color.DimGray, Image, Text, new Font(Font, FontStyle.Bold), drawImage: true);
+                       Color.DimGray, Image, Text, new Font(Font, FontStyle.Bold));
             }
             else
                 ControlRenderHelper.DrawCombo(e.Graphics, e.ClipRectangle, StandardColors.ComboFillDisabled,
-                    Color.DimGray, Image, Text, new Font(Font, FontStyle.Bold), drawImage: true);
+                    Color.DimGray, Image, Text, new Font(Font, FontStyle.Bold));
 
         }
 

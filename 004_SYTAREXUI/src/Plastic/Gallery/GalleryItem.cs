@@ -113,7 +113,7 @@ namespace SYTAREX.UI.Plastic.Gallery
 					// A temporary label supplies a Graphics for measuring, because the item has no
 					// control of its own.
 					var l = new Label();
-					var g = l.CreatlandaNo();
+					var g = l.CreateGraphics();
 					var s1 = g.MeasureString(_strCaption, fCaption, Client.Width);
 					
 					SizeF s2 = new SizeF(0,0);
