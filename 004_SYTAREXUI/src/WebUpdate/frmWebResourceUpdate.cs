@@ -94,7 +94,7 @@ namespace SYTAREX.UI.WebUpdate
             webChangeLog.Visible = false;
             progress.Visible = true;
 
-            Services.Utility.DoPaintEvents();
+            SYTAREX.Services.Utility.DoPaintEvents();
 
             try
             {

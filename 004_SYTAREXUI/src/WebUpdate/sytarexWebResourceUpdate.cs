@@ -21,7 +21,7 @@ namespace SYTAREX.UI.WebUpdate
         public string XMLUpdateURL = "";
         public string SetupParameters = "";
         public string UpdateDownloadAttribute = "URL";
-        public UpdateCompareLevel VersionCompare = UpdateCompareLevel.MajorMinor;
+        public UpdateCompareLevel VersionCompare = UpdateCompareLevel.Minor;
         public string RelativeExtractPath = "";
         public string DisplayName = "";
         public bool AutoDownload;

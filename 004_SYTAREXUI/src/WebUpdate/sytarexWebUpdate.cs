@@ -20,7 +20,7 @@ namespace SYTAREX.UI.WebUpdate
         public string XMLUpdateURL = "";
         public string SetupParameters = "";
         public string UpdateDownloadAttribute = "URL";
-        public UpdateCompareLevel VersionCompare = UpdateCompareLevel.MajorMinor;
+        public UpdateCompareLevel VersionCompare = UpdateCompareLevel.Minor;
 
         public sytarexWebUpdate(string ProductName, string ProductVersion,
             string XMLUpdateURL, string SetupParameters, UpdateCompareLevel VersionCompare)
