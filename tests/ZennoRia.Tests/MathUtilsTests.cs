@@ -177,6 +177,26 @@ namespace ZennoRia.Tests
             Assert.False(Intersect2D.LineSegment_LineSegment(a, shortB, out _));
         }
 
+        // Points on elliptical pieces are addressed by distance along the curve: the length to a
+        // point and the point at a length must agree, a quarter turn is a quarter of the
+        // perimeter, and half the perimeter reaches the opposite end of the major axis.
+        [Fact]
+        public void EllipseLengthAndPointAgree()
+        {
+            var ellipse = new Ellipse2D(new Rectangle2D(VPoint2D.Origin, VVector2D.XHat, 4, 2));
+            var start = ellipse.PointAtLength(0);
+            Assert.Equal(4.0, start.X, 6);
+            Assert.Equal(1.0, start.Y, 6);
+            Assert.Equal(ellipse.Length / 4, ellipse.DistanceFromStart(new VPoint2D(2, 2)), 3);
+            var half = ellipse.PointAtLength(ellipse.Length / 2);
+            Assert.Equal(0.0, half.X, 3);
+            Assert.Equal(1.0, half.Y, 3);
+            var p = ellipse.PointAt(1.0);
+            var back = ellipse.PointAtLength(ellipse.DistanceFromStart(p));
+            Assert.Equal(p.X, back.X, 4);
+            Assert.Equal(p.Y, back.Y, 4);
+        }
+
         // The A-scan amplitude of each beam leg is the transmission/reflection coefficient at the
         // interface. At normal incidence no mode conversion happens and the compression
         // reflection is (Z2 - Z1) / (Z2 + Z1); at any angle, for compression or shear incidence,
