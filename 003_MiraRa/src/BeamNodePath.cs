@@ -113,7 +113,7 @@ namespace MiraRa
             segment = calcSegment(segment);
             if (this[segment+1].SoundMode == SoundModes.Compression)
             {
-                return VelocityModes.Longitudinal;
+                return VelocityModes.Compression;
             }
             if (this[segment + 1].SoundMode == SoundModes.Shear)
             {

@@ -10,11 +10,5 @@ namespace MiraRa._3D
         HalfPath = 1,
         Depth = 2,
         Projection = 3,
-
-        NoFocus = FocusNone,
-        FocusTypeNone = FocusNone,
-        FocusTypeHalfPath = HalfPath,
-        FocusTypeDepth = Depth,
-        FocusTypeProjection = Projection,
     }
 }

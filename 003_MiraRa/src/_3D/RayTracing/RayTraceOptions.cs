@@ -47,7 +47,7 @@ namespace MiraRa._3D.RayTracing
 				{
 					return soundMode == SoundModes.Shear && reflectRefract == ReflectRefract.Refract;
 				}
-				else if (velocityMode == VelocityModes.Compress)
+				else if (velocityMode == VelocityModes.Compression)
 				{
 					return soundMode == SoundModes.Compression && reflectRefract == ReflectRefract.Refract;
 				}
@@ -93,7 +93,7 @@ namespace MiraRa._3D.RayTracing
 				}
 				else if (soundMode == SoundModes.Compression)
 				{
-					return velocityMode == VelocityModes.Compress || velocityMode == VelocityModes.Both || velocityMode == VelocityModes.Custom;
+					return velocityMode == VelocityModes.Compression || velocityMode == VelocityModes.Both || velocityMode == VelocityModes.Custom;
 				}
 			}
 			return false;
@@ -134,7 +134,7 @@ namespace MiraRa._3D.RayTracing
 			}
 			else if (soundMode == SoundModes.Compression)
 			{
-				return velocityMode == VelocityModes.Compress || velocityMode == VelocityModes.Both || velocityMode == VelocityModes.Custom;
+				return velocityMode == VelocityModes.Compression || velocityMode == VelocityModes.Both || velocityMode == VelocityModes.Custom;
 			}
 			return false;
 		};
