@@ -247,7 +247,6 @@ namespace ZennoRia
         bool Loaded = false;
 
         //blacklisting stuff
-        enum HASPBlacklistState { Locked, Unlocked, NotChecked };
         HASPBlacklistState _blacklistState = HASPBlacklistState.NotChecked;
         string _haspBlacklistMessage = "";
 

@@ -39,7 +39,7 @@ namespace ZennoRia
 {
     namespace PublicAPI
     {
-        public interface IBeamTool
+        public partial interface IBeamTool
         {
             System.Collections.Generic.IEnumerable<ZennoRia.UTObjects.Base3D.ITransducerFace3D> TransducerFaces3D { get; }
         }

@@ -346,6 +346,5 @@ namespace ZennoRia.AScan
         private System.Windows.Forms.Label label1;
         private SYTAREX.UI.Plastic.ToolButton cmdMoreInfo;
         private SYTAREX.UI.Plastic.PlasticToolStrip parallelBeamToolStrip;
-        private System.ComponentModel.IContainer components = null;
     }
 }

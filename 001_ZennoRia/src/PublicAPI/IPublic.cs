@@ -12,7 +12,7 @@ namespace ZennoRia.PublicAPI {
     /// Interface used to embed the application as a control. LoadAsControl takes the installation
     /// path.
     /// </summary>
-    public interface IBeamTool {
+    public partial interface IBeamTool {
         void LoadAsControl(string beamToolPath);
         IBeamToolOptions BeamToolOptions { get; }
         IWorkspace Workspace { get; }
