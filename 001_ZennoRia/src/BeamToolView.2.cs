@@ -11,15 +11,9 @@ using System.Xml;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
-using OnScale.Solver.FastSolver;
 using MiraRa;
-using MiraRa.Utilities.KXL3;
-using TelmeTra.CADInterface;
 using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.UTInstrument;
-using ZennoRia.UTObjects.Instrument;
 using ZennoRia.Misc_Forms;
-using ZennoRia.MiscRendering;
 using System.Runtime.InteropServices;
 using sytarexSoftLicense;
 

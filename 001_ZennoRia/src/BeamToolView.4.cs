@@ -1,22 +1,14 @@
-using ZennoRia.Modules.Documenting;
 using ZennoRia.PublicAPI;
 using ZennoRia.PA;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Base;
-using ZennoRia.UTObjects.Base.Temporary;
 using ZennoRia;
 using MiraRa;
 using ValriVik;
 using TelmeTra;
 using SYTAREX;
-using SYTAREX.Geometry.Meshes;
-using SYTAREX.Geometry.Meshes.Services;
-using SYTAREX.Geometry.Meshes.Services.Tesselators;
-using SYTAREX.Geometry.Shapes;
-using SYTAREX.Geometry.Shapes.Services;
 using MathUtils;
 using SYTAREX.UI.Plastic;
-using Utils;
 using SYTAREX.Services.sytarexRegistry;
 using SYTAREX.Services;
 using OneOf;
@@ -27,8 +19,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Forms;
-using SYTAREX.RepChk.Tasks1;
-using ZennoRia.Tasks.RepCheck;
 
 namespace ZennoRia
 {

@@ -1,39 +1,21 @@
 using ZennoRia.Controls;
-using ZennoRia.Core;
 using ZennoRia.Defects;
-using ZennoRia.EditingForms;
 using ZennoRia.Modules.Visualizations;
-using ZennoRia.Probes;
 using ZennoRia.PublicAPI;
 using ZennoRia.RegressionTesting;
-using ZennoRia.Setup.Controls;
-using ZennoRia.StandardPieces;
-using ZennoRia.UserData;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Base;
-using ZennoRia.UTObjects.Elements;
 using ValriVik;
 using MiraRa;
 using MiraRa._3D;
-using MiraRa.Facets;
-using hp;
 using SYTAREX;
 using SYTAREX.Services;
 using SYTAREX.UI;
-using SYTAREX.UI.Drawing;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Plastic.Gallery;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;
-using SYTAREX.UI.ToastNotifs;
 using Newtonsoft.Json;
-using NDT;
-using NDT.Graphs;
-using NDT.InlineDocumentation;
-using NDT.Nodes;
-using NDT.OnScale;
-using NDT.PiecePort;
-using NDTDataAccess;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -45,7 +27,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using static SYTAREX.UI.Services.StaticLocalization;
-using static NDT.Supplementals.HelperAPI;
 
 namespace ZennoRia
 {

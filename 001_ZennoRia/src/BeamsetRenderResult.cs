@@ -5,19 +5,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.Immutable;
 using MathNet.Numerics.Optimization;
-using MathUtils.Intervals;
 using MiraRa._3D;
-using MiraRa._2D;
 using OneOf;
 using System.IO.Compression;
 using MathUtils.Geometry;
 using MathUtils;
 using MathNet.Numerics.Statistics;
 using MathNet.Numerics.Interpolation;
-using MathUtils.Rasters;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
-using NDTDataAccess;
 using System.Threading.Tasks;
 
 namespace ZennoRia

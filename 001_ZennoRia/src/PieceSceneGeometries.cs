@@ -6,10 +6,8 @@ using System.IO.Compression;
 using System.Linq;
 using MiraRa;
 using MiraRa._3D;
-using MiraRa._3D.BoxesAndTrees;
 using MiraRa._3D.RayTracing;
 using MathUtils.Geometry;
-using NDTDataAccess;
 using NDTLib;
 
 namespace ZennoRia

@@ -4,7 +4,6 @@ using ZennoRia.Reporting;
 using ZennoRia.UTObjects.Base;
 using MiraRa;
 using SYTAREX.UI;
-using SYTAREX.UI.Interfaces;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;

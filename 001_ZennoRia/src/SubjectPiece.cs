@@ -15,10 +15,7 @@ using ZennoRia.UTObjects.Weld.Regions;
 using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
-using MiraRa.Forms;
-using MiraRa.PathSolvingProblems;
 using SYTAREX.Services;
-using SYTAREX.Services.Privilege;
 
 namespace ZennoRia
 {

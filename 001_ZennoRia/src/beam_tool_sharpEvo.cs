@@ -32,7 +32,6 @@ using devDept.Eyeshot.Entities;
 using ESDocManager = ZennoRia.UTObjects.Document;
 using SYTAREX.UI.Dialogs;
 using SYTAREX.UI.Services;
-using NDT;
 using Newtonsoft.Json;
 
 namespace ZennoRia

@@ -1,5 +1,4 @@
 using SYTAREX.UI;
-using ZennoRia.Models;
 using ZennoRia.Properties;
 using System;
 using System.ComponentModel;
@@ -9,8 +8,6 @@ using System.Windows.Forms;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Services;
-using NDT;
-using NDT.Geometry;
 
 namespace ZennoRia
 {

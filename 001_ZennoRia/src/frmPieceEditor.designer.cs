@@ -4,7 +4,6 @@ using System.Data.SQLite;
 using SYTAREX.UI;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Graphite;
-using SYTAREX.UI.StatusStrips;
 
 namespace ZennoRia
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
 using System.Text.RegularExpressions;
-using NDTDataAccess;
 using MiraRa;
 using System.Xml;
 using ZennoRia.Reporting;

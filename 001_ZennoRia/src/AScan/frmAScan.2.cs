@@ -2,24 +2,13 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using ZennoRia;
-using GlobalDefs;
 using TelmeTra;
 using MiraRa;
 using MathUtils;
-using ZennoRia.Materials;
-using MathUtils.Collections;
-using ZennoRia.Modules.Formula;
-using NDT;
-using ZennoRia.Utilities;
 
 using MoreLinq;
 using ZennoRia.Modules.AScan;
-using Materials;
 using OneOf;
-using ZennoRia.Modules.Simulation;
-using ZennoRia.UserIntracting;
-using TelmeTra.AScanChart;
-using TelmeTra.Items;
 using static ZennoRia.Modules.AScan.NDTDataValuesPublic;
 
 namespace ZennoRia.AScan

@@ -1,24 +1,14 @@
 using ZennoRia.Modules.AScan;
 using ZennoRia.Modules.FocalLaw;
-using ZennoRia.Modules.TimeData;
-using ZennoRia.ParallelExtensions;
 using ZennoRia.PA;
 using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.Analysis;
-using ZennoRia.UTObjects.Robot;
 using MiraRa;
 using MiraRa.Controls;
-using MiraRa.Controls.Graph;
 using MiraRa.Utilities;
-using MiraRa.Utilities.NotificationDisplays;
-using ESNDTFileHandler;
-using ESServices;
 using TelmeTra;
-using TelmeTra.Impulse;
 using MathNet.Numerics.Statistics;
 using MathUtils;
 using MoreLinq;
-using NDTDataAccess;
 using OneOf;
 using OneOf.Types;
 using System;
@@ -26,7 +16,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
-using static ZennoRia.Services.Services.BeamToolServices;
 
 namespace ZennoRia.AScan
 {

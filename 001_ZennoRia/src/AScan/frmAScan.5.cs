@@ -5,8 +5,6 @@ namespace ZennoRia.AScan
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using ZennoRia.AScanDisplay;
-    using ECA;
     using ZennoRia;
     using ZennoRia.AScan;
     using ZennoRia.Properties;
@@ -15,7 +13,6 @@ namespace ZennoRia.AScan
     using SYTAREX.UI;
     using SYTAREX.UI.Graphite;
     using SYTAREX.UI.Plastic;
-    using mtus;
     using SYTAREX.UI.Popups;
 
     public partial class frmAScan : System.Windows.Forms.Form

@@ -1,10 +1,7 @@
-using ZennoRia.LookupTables;
 using ZennoRia.Modules.AScan;
 using MiraRa.Utilities;
 using TelmeTra;
 using SYTAREX;
-using SYTAREX.Graphics;
-using SYTAREX.Main.Events;
 using SYTAREX.Services;
 using SYTAREX.UI.Services;
 using System;

@@ -1,12 +1,9 @@
 using MiraRa;
 using SYTAREX.Services;
-using SYTAREX.Services.Serialization.Attributes;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Xml;
-using SYTAREX.BeamTool.UI.Services;
-using SYTAREX.BeamTool.Utils;
 using MathUtils;
 using System.Linq;
 using ZennoRia.UTObjects.Base;

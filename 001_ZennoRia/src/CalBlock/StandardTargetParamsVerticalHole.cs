@@ -2,7 +2,6 @@ using System;
 
 using SYTAREX.UI;
 using SYTAREX.UI.Popups;
-using SYTAREX.UI.ButtonMenu;
 using SYTAREX.UI.Services;
 
 using System.ComponentModel;

@@ -1,6 +1,5 @@
 using MiraRa;
 using ZennoRia.Controls;
-using ZennoRia.BeamSim;
 using System.Xml;
 using System.Drawing.Drawing2D;
 using SYTAREX.Services;

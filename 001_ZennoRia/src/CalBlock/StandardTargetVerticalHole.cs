@@ -4,8 +4,6 @@ using ZennoRia.Controls;
 using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
-using MiraRa.Extensions;
-using NDTDataAccess.Beam;
 using System.Xml;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;

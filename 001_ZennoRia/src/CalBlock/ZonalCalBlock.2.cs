@@ -1,5 +1,3 @@
-using ZennoRia.Data;
-using ZennoRia.UI.UserControls.CalibrationView;
 using TelmeTra;
 using NDTLib;
 using System;

@@ -5,11 +5,6 @@ using System.Drawing.Design;
 using System.IO;
 using System.Linq;
 
-using ZennoRia.Solids;
-using ZennoRia.Settings.ZonalCompConfigurations;
-using ZennoRia.Utility;
-using ZennoRia.UTObjects.Timebase;
-using ZennoRia.UTObjects.PulserReceivers;
 using ZennoRia.UTObjects.Weld;
 
 using MiraRa;

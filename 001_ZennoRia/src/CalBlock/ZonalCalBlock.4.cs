@@ -8,10 +8,8 @@ using ZennoRia.UTObjects.Weld;
 
 using ZennoRia.CalBlock;
 
-using ParallelExtensionsExtras.Tools;
 
 using MiraRa;
-using SYTAREX.UTObjects.Targets;
 namespace ZennoRia.CalBlock
 {      
     public partial class ZonalCalBlock

@@ -1,5 +1,4 @@
 using MiraRa;
-using ESTargets;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -9,9 +9,6 @@ using devDept.Graphics;
 using devDept.Eyeshot.Entities;
 
 
-using ClusterTool.Service;
-using ZennoRia.Service;
-using ZennoRia.Field;
 
 using SYTAREX.Services;
 using MiraRa;

@@ -1,22 +1,12 @@
 using ZennoRia;
-using ZennoRia.RBDocument;
-using ZennoRia.Settings;
-using ZennoRia.ViewPort;
-using ZennoRia.ViewPort.CalBlockDraw;
 
 using MiraRa;
-using MiraRa.Entities;
-using MiraRa.Materials;
-using MiraRa.PrimitivesKernel;
-using MiraRa.UI;
 
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using MiraRa.LogicalEntities;
-using MiraRa.Math3D;
 
 
 namespace ZennoRia.CalBlock

@@ -1,5 +1,4 @@
 using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.RenderableObjects.Targets;
 using ZennoRia.UTObjects.Weld;
 using ZennoRia.Reporting;
 using MiraRa;

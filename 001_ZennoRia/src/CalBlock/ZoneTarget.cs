@@ -1,5 +1,4 @@
 using MiraRa;
-using MiraRa.Primitives;
 using SYTAREX.Services;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using ZennoRia.CalBlock.Generation;
 using System.Collections.Generic;
 
 namespace ZennoRia.CalBlock

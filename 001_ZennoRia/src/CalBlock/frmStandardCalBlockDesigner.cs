@@ -11,7 +11,6 @@ using ZennoRia.Properties;
 using SYTAREX.Services;
 using System.Xml;
 using SYTAREX.UI.Dialogs;
-using ZennoRia.Calibration;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;

@@ -3,36 +3,22 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ZennoRia.CalBlock.Layers;
-using ZennoRia.CalBlock.Targets;
 using ZennoRia.Properties;
-using ZennoRia.Services;
-using ZennoRia.Services.MiscExtNS;
 using ZennoRia.UTObjects.Piece;
 using ZennoRia.UTObjects.Weld;
 using ValriVik;
 using MiraRa;
 using MiraRa._3D;
-using MiraRa.Color;
 using SYTAREX.Services;
-using SYTAREX.Services.Registry;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
-using SYTAREX.UI.UCDataGridView;
 using System.Drawing.Printing;
-using ZennoRia.UTObjects.Transducer;
 using static ZennoRia.CalBlock.ZonalCalBlockHematiteSerializer;
 using ZennoRia.UTObjects;
 using MathUtils;
 using SYTAREX.UI;
-using SYTAREX.UI.Graphite.TemplateForm;
 using Microsoft.Win32;
-using ZennoRia.UTObjects.Transducer.ElementGroup;
-using SYTAREX.UI.Graphite.ToolWindows;
 using OneOf;
-using ZennoRia.Controller;
-using ZennoRia.Controller.Lists;
-using SYTAREX.UI.Graphite.MDISpace;
 
 namespace ZennoRia.CalBlock
 {

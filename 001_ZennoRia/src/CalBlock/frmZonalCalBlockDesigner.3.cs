@@ -13,18 +13,9 @@ using System.Windows.Forms;
 using ZennoRia.Modules.CalBlock.Auto;
 
 using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.CalBlocks;
 
 using MiraRa;
-using ZennoRia.Services;
-using ZennoRia.Services.Modules.CalBlock;
-using ZennoRia.Calibration;
-using ZennoRia.Services.Services.CalBlock;
-using ZennoRia.Services.Services.Shared;
-using ZennoRia.UTObjects.CalBlocks.Zonal;
 
-using SYTAREX.UI.ValriVik;
-using ZennoRia.Timing;
 using System.Collections.Concurrent;
 #endregion
 

@@ -4,10 +4,7 @@ using System.Linq;
 using Microsoft.Office.Interop.Excel;
 
 using MiraRa;
-using MiraRa.Viewport3D;
-using MiraRa.VpControls;
 using MathUtils;
-using MathUtils.Vectors;
 using MoreLinq;
 using Newtonsoft.Json;
 using Settings = ZennoRia.Properties.Settings;

@@ -6,7 +6,6 @@ using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Objects.CSG;
 using devDept.Geometry;
 using ZennoRia.CalBlock;
-using TelmeTra.Objects.InspectionPlan;
 
 namespace ZennoRia.CalBlock
 {

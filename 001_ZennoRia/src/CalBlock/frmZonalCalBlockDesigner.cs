@@ -17,7 +17,6 @@ namespace ZennoRia.CalBlock
     using SYTAREX.UI;
 
     using Newtonsoft.Json;
-    using Modules.CalBlock.Zonal;
 
     /// <summary>
     /// Cal Block editor

@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using static SYTAREX.UI.Extenders.TreeViewExtender;
 
 namespace ZennoRia.Controls
 {

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using SYTAREX.Services;
 using SYTAREX.UI;
-using SYTAREX.UI.Base;
 using SYTAREX.UI.Popups;
 
 namespace ZennoRia.Controls

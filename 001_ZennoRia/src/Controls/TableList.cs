@@ -4,7 +4,6 @@ using System.Data.SQLite;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SYTAREX.UI.Base;
 using SYTAREX.UI.Graphite;
 
 namespace ZennoRia.Controls

@@ -8,8 +8,6 @@ using MiraRa.Utilities;
 using MathUtils;
 using MathUtils.Geometry;
 using MathUtils.Geometry.Primitives;
-using MiscellaneousUtilities;
-using Utilities;
 
 namespace ZennoRia.PA
 {

@@ -10,15 +10,12 @@ using SYTAREX.Services;
 using System.Xml;
 using devDept.Geometry;
 using ZennoRia.Modules.FocalLaw;
-using ZennoRia.UTObjects.PA;
 using ZennoRia.UTObjects.Base3D;
 using ZennoRia.UTObjects.PhasedArray3D;
-using ZennoRia.UTObjects.UTBeam3D;
 using MiraRa.Utilities;
 using MoreLinq;
 using System;
 using System.Drawing;
-using static ZennoRia.UTObjects.PA.PAReceiveModes;
 
 namespace ZennoRia.PA
 {

@@ -1,5 +1,4 @@
 using System.Xml;
-using ZennoRia.Services;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Weld;
 using SYTAREX.UI.Services;

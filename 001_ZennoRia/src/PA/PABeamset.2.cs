@@ -17,7 +17,6 @@ using System.Linq;
 using MiraRa._3D;
 using ZennoRia.UTObjects.PhasedArray;
 using ZennoRia.UTObjects.PhasedArray3D;
-using ZennoRia.Modules.FocalLaw.PA3D;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
 using MathNet.Numerics;
 using devDept.Graphics;

@@ -6,7 +6,6 @@ using ZennoRia.Modules.FocalLaw;
 using MiraRa;
 using MiraRa._3D;
 using ZennoRia;
-using ZennoRia.Modules.RenderProcessing;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Base;
 using ZennoRia.UTObjects.PhasedArray3D;

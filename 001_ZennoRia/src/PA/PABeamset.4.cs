@@ -8,13 +8,11 @@ using System.Xml;
 using ZennoRia.Modules.Visualizations;
 using System.Linq;
 using static MiraRa.Curve3D;
-using ZennoRia.Instruments;
 using MiraRa;
 using ZennoRia.UTObjects.Base;
 using MiraRa._3D;
 using SYTAREX.Services;
 using MiraRa.Utilities;
-using SYTAREX.Library;
 
 namespace ZennoRia.PA
 {

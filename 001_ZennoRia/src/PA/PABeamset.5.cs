@@ -7,36 +7,19 @@ using ZennoRia.UTObjects.PhasedArray;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
 
 using MiraRa;
-using MiraRa.CustomBeamTree;
 using MathUtils;
 
 using SYTAREX;
-using SYTAREX.Data;
-using SYTAREX.DrawingLicensing.LicenseControl;
-using SYTAREX.Scripting;
 using SYTAREX.Services;
-using SYTAREX.Services.Model;
-using SYTAREX.Services.Client;
-using SYTAREX.Services.Client.SOAP;
 using SYTAREX.UI;
-using SYTAREX.UI.Configuration;
-using SYTAREX.Utilities;
-using SYTAREX.Utilities.Distance;
-using SYTAREX.Utilities.Distance.TagPath;
-using SYTAREX.Utilities.Render;
-using SYTAREX.Utilities.UrlSchemes;
 using System.Collections;
 using System.Drawing;
-using MiraRa._3D.BeamTree3D;
 using ZennoRia.Modules.FocalLaw;
 using ZennoRia.UTObjects.PhasedArray3D;
 using MoreLinq;
 using MiraRa._3D.RayTracing;
 using MiraRa._3D;
 using ZennoRia.Modules.AScan;
-using ZennoRia.UTObjects.PhasedArray.WaveVisualization;
-using ZennoRia.Modules.WaveVisualization;
-using ZennoRia.UTObjects.PhasedArray.PressureMap;
 
 namespace ZennoRia.PA
 {

@@ -1,11 +1,7 @@
 using AssistedAnalysis;
 using ZennoRia.Modules.AScan;
 using ZennoRia.Modules.FocalLaw;
-using ZennoRia.Modules.FormTie;
 using ZennoRia.Modules.NDTDataImport;
-using ZennoRia.Modules.PhaseCalculation;
-using ZennoRia.PA.HelperObjects;
-using ZennoRia.PA.LUTs;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.PhasedArray;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
@@ -13,16 +9,12 @@ using ZennoRia.UTObjects.PhasedArray3D;
 using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
-using MiraRa.Menus;
-using MiraRa.PathResolver;
-using MiraRa.RayTracing.VPI;
 using MiraRa.Utilities;
 using SYTAREX;
 using MathNet.Numerics.LinearAlgebra;
 using MathUtils;
 using MathUtils.Geometry.Primitives;
 using MoreLinq;
-using NDTLib.Extensions;
 using NDTLib.TransmissionReflectionCoefficients;
 using Newtonsoft.Json;
 using System;
@@ -30,9 +22,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static ZennoRia.Modules.FormTie.FormTieHelper;
 using _C = ZennoRia.PA.PABeam;
-using _LLUT = ZennoRia.PA.LUTs.PALawCalculator.LLUTParameters;
 using _T = ZennoRia.UTObjects.PABeamsetRenderResult;
 
 

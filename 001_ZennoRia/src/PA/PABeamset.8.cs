@@ -6,14 +6,10 @@ using MiraRa.Utilities;
 using MathUtils;
 using MathUtils.Geometry;
 using MathUtils.Geometry.Primitives;
-using MiscellaneousUtilities;
 using MoreLinq;
 using Newtonsoft.Json;
 using OneOf;
 using OneOf.Types;
-using Utilities;
-using Twh57Misc;
-using IDL = IndexedTransducerDatabase.TransducerController;
 
 namespace ZennoRia.PA
 {

@@ -9,7 +9,6 @@ using System.Xml;
 using ZennoRia.Properties;
 using System.Linq;
 using ZennoRia.UTObjects.Base;
-using ZennoRia.UTObjects.PA;
 
 namespace ZennoRia.PA
 {

@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Xml;
 using System.Collections.Concurrent;
 using System.Runtime;
-using ZennoRia.Modules.OpenGl;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -14,7 +14,6 @@ using ZennoRia.Modules.FocalLaw;
 using MiraRa;
 using SYTAREX.Services;
 
-using WinFormEssentials;
 using System.Xml;
 using ZennoRia.UTObjects.Base;
 using ZoneSides = ZennoRia.UTObjects.Weld.WeldZone.ZoneSides;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
-using ZennoRia.Modules.Helpers;
 using ZennoRia.UTObjects.PhasedArray;
 using ZennoRia.UTObjects.Weld;
 using MiraRa;

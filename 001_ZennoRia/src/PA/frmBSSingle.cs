@@ -11,7 +11,6 @@ using ZennoRia.UTObjects;
 using MiraRa;
 using ZennoRia.UTObjects.PhasedArray;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
-using SYTAREX.WaveAnalyzers;
 using ZennoRia.UTObjects.PhasedArray3D;
 
 

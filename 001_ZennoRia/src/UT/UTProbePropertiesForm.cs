@@ -1,11 +1,7 @@
 namespace ZennoRia.UT
 {
     using ZennoRia.AScan;
-    using ZennoRia.pa;
-    using ZennoRia.UT.TFM;
-    using ZennoRia.UTObjects.Results;
     using ZennoRia.UTObjects.Traditional;
-    using ZennoRia.Views;
     using MiraRa;
     using SYTAREX.Services;
     using SYTAREX.UI;
@@ -16,7 +12,6 @@ namespace ZennoRia.UT
     using System.Drawing;
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
-    using ZennoRia.Commands;
 
     public class UTProbePropertiesForm : UTBaseProbePropertiesForm
     {

@@ -6,27 +6,21 @@ using System.Drawing;
 using ZennoRia.UTObjects;
 using System.Windows.Forms;
 using ZennoRia;
-using ZennoRia.WinForms;
 using System.Collections.Immutable;
 using MiraRa;
-using ZennoRia.Utility;
 using TelmeTra;
 using ZennoRia.UTObjects.PhasedArray3D;
 using MathUtils;
 using ZennoRia.PA;
 using MiraRa._3D.RayTracing;
 using devDept.Graphics;
-using MiraRa.ViewportOverlay;
 using devDept.Graphics.Objects;
 using System.Security.Principal;
 using System.Windows;
 using MiraRa._3D;
-using ZennoRia.Exporters.PDF;
-using ZennoRia.Exporters.PDF.PageBuilders;
 using devDept.Geometry;
 using ZennoRia.Modules.FocalLaw;
 using static MiraRa._3D.KolkmanSortAlgo;
-using Utility;
 using MathNet.Numerics.Integration;
 
 namespace ZennoRia.UTObjects

@@ -11,10 +11,8 @@ using MathNet.Numerics;
 using ZennoRia.UTObjects.Base;
 using MathNet.Numerics.LinearAlgebra.Double;
 using MathUtils;
-using ZennoRia.Nodes;
 using SYTAREX.Services;
 using SYTAREX.UI.Popups;
-using ZennoRia.UTObjects.Dimensions;
 
 namespace ZennoRia.UTObjects
 {

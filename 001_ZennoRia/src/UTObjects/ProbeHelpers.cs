@@ -1,10 +1,8 @@
 using System;
 using MiraRa._3D;
-using MiraRa._3D.SModel;
 using devDept.Geometry;
 using MathUtils;
 using MiraRa;
-using MiraRa.Extensions;
 using static MiraRa._3D.IntersectionTypes;
 using ZennoRia.UTObjects.Base3D;
 using MathUtils.Geometry.Primitives;

@@ -6,17 +6,13 @@ using devDept.Geometry;
 using System.Windows;
 using System.Drawing;
 using MiraRa._3D;
-using MiraRa._3D.SModel;
 using MathUtils;
 using MiraRa;
-using MiraRa.Extensions;
 using static System.Math;
 using static MiraRa._3D.IntersectionTypes;
-using TraceStrongTypes;
 using MiraRa._3D.RayTracing;
 using ZennoRia.UTObjects.Base3D;
 using ZennoRia.UTObjects.PhasedArray3D;
-using MathUtils.GridWorks;
 using System.Collections.Immutable;
 using MathNet.Numerics.Providers.LinearAlgebra.Mkl;
 

@@ -1,21 +1,7 @@
 using ZennoRia.UTObjects.Base3D;
-using ZennoRia.UTObjects.Local.FMC_FSH;
 using ZennoRia.UTObjects.Traditional;
 using MiraRa;
-using MiraRa.Shapes;
-using MiraRa.Surfaces;
-using MiraRa._2D;
 using MiraRa._3D;
-using ESSecurity;
-using ESTube;
-using ESTube.Applications;
-using ESTube.ASME;
-using ESTube.Interfaces;
-using ESTube.ReportUtilities;
-using ESTube.ReportUtilities.Calibration;
-using ESUtilities;
-using ESViewers;
-using ESViewers.FlawViewer3D;
 using System.Collections.Generic;
 using static MiraRa.BeamTree;
 

@@ -1,5 +1,4 @@
 using ZennoRia.UTObjects.Traditional;
-using ESTube.Interfaces;
 using System.Linq;
 
 namespace ZennoRia.UTObjects

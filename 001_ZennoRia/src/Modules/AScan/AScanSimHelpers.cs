@@ -17,14 +17,12 @@ using MiraRa._3D.RayTracing;
 using MiraRa.Utilities;
 using SYTAREX.Services;
 using SYTAREX.Services.Extensions;
-using SYTAREXServices.View._3D.Renders;
 using MathUtils;
 using MathUtils.Geometry;
 using MoreLinq;
 using NDTLib;
 using NDTLib.Imaging;
 using static ZennoRia.ESBConstants;
-using ES3DVisualizer;
 
 namespace ZennoRia.Modules.AScan
 {

@@ -1,7 +1,5 @@
 using Accord.Math;
 using MiraRa;
-using MiraRa.Core;
-using MiraRa.Utility;
 using MathNet.Numerics.LinearAlgebra.Double;
 using System;
 using System.Collections.Generic;

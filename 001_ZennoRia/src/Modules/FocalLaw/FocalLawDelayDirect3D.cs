@@ -6,7 +6,6 @@ using ZennoRia.UTObjects.PhasedArray3D;
 using ZennoRia.UTObjects.Base3D;
 using ZennoRia.PA;
 using ZennoRia.UTObjects;
-using ZennoRia.Utility;
 
 using MiraRa._3D;
 

@@ -8,12 +8,10 @@ using System.Drawing;
 using MiraRa._3D.RayTracing;
 using System.Collections.Generic;
 using Accord.Math.Optimization;
-using NDTLib.Math.RayProjection;
 using MiraRa._3D;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using MoreLinq;
-using sValueHelpers2;
 using System.Runtime.CompilerServices;
 
 namespace ZennoRia.Modules.FocalLaw

@@ -3,7 +3,6 @@ using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.PhasedArray;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
 using ZennoRia.UTObjects.PhasedArray3D;
-using ZennoRia.Utilities;
 using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;

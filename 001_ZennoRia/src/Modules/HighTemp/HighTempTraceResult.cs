@@ -1,6 +1,5 @@
 using MiraRa;
 using MiraRa._3D;
-using MiraRa._3D.Drawable;
 using MathUtils;
 using System;
 using System.Collections.Generic;

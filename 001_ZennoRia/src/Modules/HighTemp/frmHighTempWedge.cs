@@ -1,11 +1,7 @@
 using ZennoRia.Misc_Forms;
 using ZennoRia.PA;
-using ZennoRia.Utilities;
 using MiraRa;
-using MiraRa.Drawing;
 using MiraRa.Geometry;
-using MiraRa.Geometry.Callout;
-using MiraRa.Geometry.Callouts;
 using TelmeTra;
 using TelmeTra.Palette;
 using SYTAREX.Services;

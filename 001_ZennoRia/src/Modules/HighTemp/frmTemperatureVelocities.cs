@@ -8,7 +8,6 @@ using SYTAREX.UI.Services;
 
 using StaticLocalization = SYTAREX.UI.Services.StaticLocalization;
 using SpinSlider = SYTAREX.UI.Graphite.SpinSlider;
-using Template = ZennoRia.Templates.Template;
 
 namespace ZennoRia.Modules.HighTemp
 {

@@ -2,7 +2,6 @@ using AssistedAnalysis;
 using ZennoRia.PA;
 using ZennoRia.Properties;
 using SYTAREX.UI.Plastic;
-using SYTAREX.UI.WinForms;
 using SYTAREX.UI;
 using MoreLinq.Extensions;
 using OneOf;

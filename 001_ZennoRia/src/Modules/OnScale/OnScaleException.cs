@@ -1,5 +1,4 @@
 using System;
-using ZennoRia.Modules.OnScale.Structures;
 using Newtonsoft.Json.Linq;
 
 namespace ZennoRia.Modules.OnScale

@@ -2,19 +2,16 @@ using ZennoRia.Modules;
 using ZennoRia.Modules.FocalLaw;
 using ZennoRia.PA;
 using ZennoRia.Properties;
-using ZennoRia.UI.Windows;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Base;
 using MiraRa;
 using MiraRa.Utilities;
 using ValriVik;
-using ValriVik.Renderables;
 using MoreLinq;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using ZennoRia.Modules.BoundaryWarping;
 using Polygon = System.Collections.Generic.List<MiraRa.esgPoint>;
 
 namespace ZennoRia.Modules.Visualizations

@@ -1,7 +1,6 @@
 using MiraRa;
 using MiraRa.Utilities;
 using TelmeTra;
-using SYTAREX.UI.Display;
 using MathNet.Numerics;
 using MathNet.Numerics.Distributions;
 using MathUtils;

@@ -1,7 +1,5 @@
-using ZennoRia.UTObjects.Base.Attributes;
 using SYTAREX.Services.Extensions;
 using MoreLinq;
-using NDTLib.Base;
 using System;
 
 namespace ZennoRia.UTObjects.Base

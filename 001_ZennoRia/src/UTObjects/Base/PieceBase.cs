@@ -1,10 +1,7 @@
 using MiraRa._3D.RayTracing;
 using MiraRa;
-using SYTAREX.UI.SceneViewBase;
 using MiraRa._3D;
 using System.Collections.Immutable;
-using ZennoRia.UTObjects.Base.Sim;
-using NDTLib.Base;
 using System.Collections.Generic;
 using SYTAREX.Services.Extensions;
 

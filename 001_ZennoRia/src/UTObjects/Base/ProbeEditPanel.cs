@@ -1,7 +1,4 @@
 using ZennoRia.TOFD;
-using ZennoRia.UTCommon;
-using ZennoRia.UTDrawing;
-using ZennoRia.UTFiles;
 using ZennoRia.UTObjects;
 using SYTAREX.Services;
 using SYTAREX.UI;

@@ -8,7 +8,6 @@ using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI;
 using SYTAREX.UI.Services;
-using ZennoRia.NDT.Dialogs;
 using devDept.Serialization;
 using devDept.Geometry;
 using devDept.Eyeshot.Labels;

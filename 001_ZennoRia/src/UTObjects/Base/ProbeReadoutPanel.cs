@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using SYTAREX.UI.Graphite;
-using SYTAREX.UI.Panes;
 
 using SYTAREX.UI.Popups;
 

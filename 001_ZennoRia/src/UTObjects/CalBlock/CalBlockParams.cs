@@ -2,16 +2,13 @@ using ZennoRia.Controls;
 using SYTAREX.Graphic;
 using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
-using SYTAREX.UI.GraphiteNeutral;
 using SYTAREX.UI.Services;
-using SYTAREX.UI.UIServices;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ZennoRia.CalBlock;
-using ZennoRia.Graphic;
 using ZennoRia.Properties;
 using static SYTAREX.UI.Graphite.SpinSlider;
 

@@ -1,5 +1,4 @@
 using ZennoRia.PA;
-using ZennoRia.Settings;
 using ZennoRia.UTObjects;
 using System.Drawing;
 using System.Windows.Forms;

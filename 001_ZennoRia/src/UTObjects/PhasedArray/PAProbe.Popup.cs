@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using SYTAREX.UI.Stock;
 using SYTAREX.UI.Plastic.Gallery;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;

@@ -9,7 +9,6 @@ using SYTAREX.Services;
 using SYTAREX.UI;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Plastic.Gallery;
-using SYTAREX.UI.Plastic.Tools;
 using ZennoRia.UTObjects.Base;
 
 namespace ZennoRia.UTObjects.PhasedArray

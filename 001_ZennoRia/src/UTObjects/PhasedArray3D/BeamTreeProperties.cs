@@ -1,4 +1,3 @@
-using static BeamToolTheDLL.Utilities;
 using MiraRa;
 using MiraRa._3D;
 using System.Linq;

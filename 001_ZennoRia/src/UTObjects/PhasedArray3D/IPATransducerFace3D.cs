@@ -9,8 +9,6 @@ using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
 using ZennoRia.UTObjects.PhasedArray;
-using ZennoRia.Serializable.PhasedArray3D;
-using ZennoRia.UTObjects.PhasedArray3D.RayTracing;
 
 namespace ZennoRia.UTObjects.PhasedArray3D
 {

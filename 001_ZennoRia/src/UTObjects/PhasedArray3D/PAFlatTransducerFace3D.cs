@@ -1,7 +1,5 @@
-using ZennoRia.Base;
 using ZennoRia.PA;
 using ZennoRia.UTObjects.Base3D;
-using ZennoRia.UTObjects.Entities;
 using MiraRa;
 using MiraRa._3D;
 using SYTAREX.Services;

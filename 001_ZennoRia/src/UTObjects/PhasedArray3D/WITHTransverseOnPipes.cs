@@ -4,17 +4,11 @@ using devDept.Geometry;
 using MiraRa;
 using ZennoRia;
 using ZennoRia.PA;
-using ZennoRia.PA.GateExpressions;
-using ZennoRia.Project;
 using ZennoRia.UTObjects.Base;
-using ZennoRia.Utility;
-using ESGraphics.Standard;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
-using ESNDT.Properties;
 using TelmeTra;
 using MathUtils;
-using MathUtils.Boolean;
 using MoreLinq;
 
 namespace ZennoRia.UTObjects.PhasedArray3D

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
-using ZennoRia.Data;
-using ZennoRia.UTObjects.Configurations;
 using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;

@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZennoRia.UTObjects.Base;
-using ZennoRia.UTObjects.Pulser_Receiver;
-using SYTAREX.Graphics;
 using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Plastic;

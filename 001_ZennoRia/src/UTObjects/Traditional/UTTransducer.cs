@@ -1,8 +1,4 @@
-using ZennoRia.Database;
-using ZennoRia.UTObjects.Traditional.Wedges;
 using MiraRa;
-using MiraRa.Primitives;
-using SYTAREX.Controls;
 using SYTAREX.Services;
 using System.Drawing;
 using System.Xml;

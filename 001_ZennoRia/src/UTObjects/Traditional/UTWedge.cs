@@ -1,4 +1,3 @@
-using ZennoRia.UTObjects.Curved;
 using MiraRa;
 using SYTAREX.Services;
 using MathUtils;
@@ -8,8 +7,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Xml;
-using UTObjects.Curved;
-using UTObjects.Weld;
 
 namespace ZennoRia.UTObjects.Traditional
 {

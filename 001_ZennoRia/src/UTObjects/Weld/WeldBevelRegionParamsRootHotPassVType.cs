@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using ZennoRia.Services;
 using ZennoRia.UTObjects.Weld.Regions;
 
 using SYTAREX.UI.Graphite;

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ZennoRia.Services;
 using ZennoRia.UTObjects.Weld.Regions;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;

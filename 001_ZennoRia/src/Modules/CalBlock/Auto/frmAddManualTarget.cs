@@ -9,7 +9,6 @@ using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Popups;
-using SYTAREX.UI.Popups.Windows;
 using SYTAREX.UI.Services;
 
 using Button = SYTAREX.UI.Plastic.ToolButton;

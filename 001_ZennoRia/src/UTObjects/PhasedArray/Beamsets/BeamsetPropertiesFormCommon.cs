@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using SYTAREX.License;
 using SYTAREX.Services;
 using SYTAREX.UI;
 using SYTAREX.UI.Misc;
@@ -14,7 +13,6 @@ using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;
 
 using ZennoRia.PA;
-using ZennoRia.PA.interfaces;
 using ZennoRia.Properties;
 
 using MiraRa;

@@ -1,5 +1,4 @@
 using MiraRa;
-using NDTLib.Geometry;
 using System.Drawing;
 using SYTAREX.Services;
 using System.Xml;
