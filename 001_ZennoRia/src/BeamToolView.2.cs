@@ -91,7 +91,7 @@ namespace ZennoRia
 			ProbeList.BroadcastUpdateReadoutUnits();
 
 			CadSurface.ScaleMode = Controller.Options.DrawingScaleUnits();
-			if (CadSurface.ScaleMode == MiraRa.ScaleUnits.mm)
+			if (CadSurface.ScaleMode == SYTAREX.Services.UnitsSystems.Metric)
 				lblUnit.Image = Properties.Resources.unit_mm;
 			else
 				lblUnit.Image = Properties.Resources.unit_in;

@@ -1086,7 +1086,7 @@ namespace ZennoRia
             this.CadSurface.Name = "CadSurface";
             this.CadSurface.Pad = 20;
             this.CadSurface.RetainTool = false;
-            this.CadSurface.ScaleMode = MiraRa.ScaleUnits.Metric;
+            this.CadSurface.ScaleMode = SYTAREX.Services.UnitsSystems.Metric;
             this.CadSurface.SelectionBox = true;
             this.CadSurface.ShowAlignmentMarker = false;
             this.CadSurface.ShowAnnotations = true;

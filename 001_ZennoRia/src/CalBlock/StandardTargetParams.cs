@@ -108,7 +108,7 @@ namespace ZennoRia.CalBlock
 			this.TargetFace.ShowMiddle = false;
 			this.TargetFace.Size = new System.Drawing.Size(63, 24);
 			this.TargetFace.TabIndex = 5;
-			this.TargetFace.TargetFace = ZennoRia.CalBlock.CalTargetFaces.Front;
+			this.TargetFace.TargetFace = ZennoRia.CalTargetFaces.Front;
 			this.TargetFace.Text = "targetFacePicker1";
 			this.tips.SetToolTipImage(this.TargetFace, null);
 			this.TargetFace.Changed += new ZennoRia.SimpleEventHandler(this.TargetFace_Changed);

@@ -258,7 +258,7 @@ namespace ZennoRia.CalBlock
         {
             // Only direct GroupBox children of the panel are refreshed. The block parameters lie
             // outside the panel.
-            foreach (GroupBox gb in panel.Controls.OfType<GroupBox>())
+            foreach (SYTAREX.UI.Graphite.GroupBox gb in panel.Controls.OfType<SYTAREX.UI.Graphite.GroupBox>())
             {
                 gb.UpdateReadouts();
             }
@@ -707,7 +707,7 @@ namespace ZennoRia.CalBlock
             // 
             // bsTargets
             // 
-            this.bsTargets.DataSource = typeof(ZennoRia.ZoneTarget);
+            this.bsTargets.DataSource = typeof(ZennoRia.CalBlock.ZoneTarget);
             // 
             // frmStandardCalBlockDesigner
             // 

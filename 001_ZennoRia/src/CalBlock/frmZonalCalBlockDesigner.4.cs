@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 using MiraRa;
 using MathUtils;

@@ -34,7 +34,7 @@ namespace ZennoRia.CalBlock
         /// Entity model
         /// </summary>
         private ESViewport viewport3D;
-        private SceneBuilder3D sceneBuilder3D;
+        private MiraRa._3D.SceneBuilder3D sceneBuilder3D;
 
         /// <summary>
         /// Set to true only while CopyModelToView is pushing model values into the controls, and

@@ -125,7 +125,7 @@ namespace ZennoRia.PA
         public ITaskWrapper<IFocalLawDelays3D> RXDelays { get; }
         public TransducerPositionIndex[] CatchElements;
         public string CatchProbeId;
-        public CatchResult[] CatchBeamsResults3D;
+        public UTBeam3D.CatchResult[] CatchBeamsResults3D;
         public Lazy<BeamTree3D> BeamSpreadBeam1;
         public Lazy<BeamTree3D> BeamSpreadBeam2;
     }

@@ -159,7 +159,7 @@ namespace ZennoRia.PA
         public override BeamsetRenderResult RenderToLayer2(BeamCorrection correction, Modules.FocalLaw.FocalLawFinderSettings finderSettings, int Alpha = 255)
         {
             esgLayer layer = new esgLayer("");
-            var inserts = new System.Collections.Generic.Dictionary<System.Threading.Tasks.Task<esgGraphic>, PA.GraphicInsertionRule>();
+            var inserts = new System.Collections.Generic.Dictionary<System.Threading.Tasks.Task<esgGraphic>, GraphicInsertionRule>();
 
             GenericRenderToLayer2MultiBeamset(layer, correction, finderSettings, Alpha, i =>
             {

@@ -21,7 +21,7 @@ namespace ZennoRia.Reporting
 		public static string BuildObjectTable(object SourceObject)
 		{
 			Type Type = SourceObject.GetType();
-			var Table = new SYTAREX.UI.sytarexHTML();
+			var Table = new sytarexHTML();
 			Table.H3(Type.Name);
 			Table.Table();
 

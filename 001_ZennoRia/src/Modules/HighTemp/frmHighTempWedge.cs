@@ -1321,7 +1321,7 @@ namespace ZennoRia.Modules.HighTemp
             this.drawing.Name = "drawing";
             this.drawing.OrthoTolerance = 45F;
             this.drawing.RetainTool = false;
-            this.drawing.ScaleMode = MiraRa.ScaleUnits.Millimeters;
+            this.drawing.ScaleMode = SYTAREX.Services.UnitsSystems.Metric;
             this.drawing.SelectionBox = true;
             this.drawing.ShowAlignmentMarker = false;
             this.drawing.ShowAnnotations = true;

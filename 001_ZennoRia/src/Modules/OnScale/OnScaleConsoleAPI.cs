@@ -389,4 +389,9 @@ namespace ZennoRia.Modules.OnScale
 
     }
 
+    /// <summary>
+    /// Commands sent to the OnScale console over the pipe; each goes by its name (ToString), so the
+    /// names must match the console's command names.
+    /// </summary>
+    public enum APICommands { SetAPIPortal, logUserIn, getJobDetails, uploadFile, uploadInputFile, downloadFile, getAllJobDetails, getSimulationFileList, getAccountList, submitNewJob, generateNewJobID, getUsersFileList, getJobFileList }
 }

@@ -1185,7 +1185,7 @@ namespace ZennoRia.Modules.WedgeDesigner
             this.drawing.Name = "drawing";
             this.drawing.OrthoTolerance = 45F;
             this.drawing.RetainTool = false;
-            this.drawing.ScaleMode = MiraRa.ScaleUnits.Millimeters;
+            this.drawing.ScaleMode = SYTAREX.Services.UnitsSystems.Metric;
             this.drawing.SelectionBox = false;
             this.drawing.ShowAlignmentMarker = false;
             this.drawing.ShowAnnotations = true;

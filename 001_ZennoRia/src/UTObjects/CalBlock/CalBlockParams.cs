@@ -478,7 +478,7 @@ namespace ZennoRia.UTObjects.CalBlock
             this.valWidth.CaptionWidth = 120;
             this.valWidth.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.SpinOnly;
             this.valWidth.Factor = 0.5F;
-            this.valWidth.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+            this.valWidth.FactorMode = ZennoRia.FactorModes.Absolute;
             this.valWidth.FillVisible = true;
             this.valWidth.Format = "0.00";
             this.valWidth.HardMax = 10000000F;
@@ -523,7 +523,7 @@ namespace ZennoRia.UTObjects.CalBlock
             this.valLength.CaptionWidth = 120;
             this.valLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.SpinOnly;
             this.valLength.Factor = 0.5F;
-            this.valLength.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+            this.valLength.FactorMode = ZennoRia.FactorModes.Absolute;
             this.valLength.FillVisible = true;
             this.valLength.Format = "0.00";
             this.valLength.HardMax = 10000000F;

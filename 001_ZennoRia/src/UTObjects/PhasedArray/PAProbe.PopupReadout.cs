@@ -68,11 +68,11 @@ namespace ZennoRia.UTObjects.PhasedArray
 			}
 		}
 
-		public PAProbe Probe
+		public PA.PAProbe Probe
 		{
 			get
 			{
-				return (PAProbe)_probe;
+				return (PA.PAProbe)_probe;
 			}
 		}
 

@@ -464,19 +464,19 @@ namespace ZennoRia.UTObjects.Piece
             var pieclandaNo = new PieclandaNo(this.backgroundLayer.ToImmutableList(), DrawGraphics.ToImmutableList(), ForegroundLayer.ToImmutableList());
             var overlayLayer = PieclandaNo.Empty.With(null, null, OverlayLayer.ToImmutableList());
 
-            IOpenCurve2D pathArc = drawProps.IsFullCircle ? null : new ArcSegment2D(Helpers.ToVPoint2D(Arc.arcODLeft_rl.End), new VPoint2D(0d, 0d), Helpers.ToVPoint2D(Arc.arcODRight_rl.Start));
+            IOpenCurve2D pathArc = drawProps.IsFullCircle ? null : new ArcSegment2D(MiraRa.Utilities.Helpers.ToVPoint2D(Arc.arcODLeft_rl.End), new VPoint2D(0d, 0d), MiraRa.Utilities.Helpers.ToVPoint2D(Arc.arcODRight_rl.Start));
             var pathPoly = drawProps.IsFullCircle ? null : Arc.PiecePolygonNoCaps;
             IOpenCurve2D apath = null;
             if (drawProps.UseClad == true)
             {
                 // The inner path's middle point is the ID top with the center at the origin. Its Y
                 // is -ODRadius + IDRadius, so the arc origin matches the OD path at (0,0).
-                apath = drawProps.IsFullCircle ? null : new ArcSegment2D(Helpers.ToVPoint2D(Arc.CladRightOuter_rl.Start), new VPoint2D(0d, 0d - drawProps.ODRadius + drawProps.IDRadius), Helpers.ToVPoint2D(Arc.CladLeftOuter_rl.End));
+                apath = drawProps.IsFullCircle ? null : new ArcSegment2D(MiraRa.Utilities.Helpers.ToVPoint2D(Arc.CladRightOuter_rl.Start), new VPoint2D(0d, 0d - drawProps.ODRadius + drawProps.IDRadius), MiraRa.Utilities.Helpers.ToVPoint2D(Arc.CladLeftOuter_rl.End));
                 pathPoly = drawProps.IsFullCircle ? null : Arc.PiecePolygonNoCapsNoClad;
             }
             else
             {
-                apath = drawProps.IsFullCircle ? null : new ArcSegment2D(Helpers.ToVPoint2D(Arc.arcIDRight_rl.Start), new VPoint2D(0d, 0d - drawProps.ODRadius + drawProps.IDRadius), Helpers.ToVPoint2D(Arc.arcIDLeft_rl.End));
+                apath = drawProps.IsFullCircle ? null : new ArcSegment2D(MiraRa.Utilities.Helpers.ToVPoint2D(Arc.arcIDRight_rl.Start), new VPoint2D(0d, 0d - drawProps.ODRadius + drawProps.IDRadius), MiraRa.Utilities.Helpers.ToVPoint2D(Arc.arcIDLeft_rl.End));
             }
             var pathPolyComp = pathPoly?.GetCompositePolygon2D();
             var geo = new PieceGeometry2D(piece.Material, pathArc, apath, pathPolyComp, pathPoly);

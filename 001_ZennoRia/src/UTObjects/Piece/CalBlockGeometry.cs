@@ -27,7 +27,7 @@ namespace ZennoRia.UTObjects.Piece
 
         private RayTraceScene3D RayTraceScene3D { get; }
 
-        private SceneBuilder3D Builder { get; }
+        private MiraRa._3D.SceneBuilder3D Builder { get; }
 
         public PieceSceneGeometries Scene { get; }
 

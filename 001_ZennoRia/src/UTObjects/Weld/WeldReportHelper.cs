@@ -381,7 +381,7 @@ namespace ZennoRia.UTObjects.Weld
                 sb.AppendFormat("<td class='row'>{0}</td>", zone.Name);
                 sb.AppendFormat("<td class='row'>{0}°</td>", zone.AngleLabel);
                 string unit = "mm";
-                if (Controller.Options.PreferedUnits() == SYTAREX.Services.ValueScaleUnit.IN)
+                if (Controller.Options.PreferedUnits() == ValueScaleUnit.IN)
                     unit = "\"";
                 sb.AppendFormat("<td class='row'>{0}{1}</td>", zone.LengthLabel, unit);
                 sb.AppendFormat("<td class='row'>{0}{1}</td>", zone.HeightLabel, unit);

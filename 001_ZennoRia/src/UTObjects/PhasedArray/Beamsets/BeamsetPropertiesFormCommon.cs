@@ -958,7 +958,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             this.toolTips = new SYTAREX.UI.Popups.SuperTooltip(this.components);
             this.valCrop = new SYTAREX.UI.Graphite.SpinSlider();
             this.Preview = new ZennoRia.Controls.ElementUsageRenderer();
-            this.beamStyle = new ZennoRia.UTObjects.PhasedArray.Beamsets.BeamStyle();
+            this.beamStyle = new ZennoRia.BeamStyle();
             this.theHelpProvider = new System.Windows.Forms.HelpProvider();
             this.toolbar.SuspendLayout();
             this.SuspendLayout();
@@ -1657,7 +1657,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             this.beamStyle.Location = new System.Drawing.Point(0, 426);
             this.beamStyle.Name = "beamStyle";
             this.beamStyle.Plastic = false;
-            this.beamStyle.RenderStyle = ZennoRia.UTObjects.PhasedArray.Beamsets.BeamRenderStyle.SolidBeam;
+            this.beamStyle.RenderStyle = ZennoRia.BeamRenderStyle.SolidBeam;
             this.beamStyle.ShowSeperator = false;
             this.beamStyle.Size = new System.Drawing.Size(778, 27);
             this.beamStyle.TabIndex = 2;
