@@ -25,7 +25,7 @@ using Vector2 = System.Numerics.Vector2;
 
 namespace ZennoRia.PA
 {
-    public abstract partial class PABeamset : IBeamTreeProviderContext
+    public abstract partial class PABeamset : UTObjects.BeamsetBase, IBeamTreeProviderContext
     {
         public int RenderIDCounter = 0;
         PABeamsetRenderResult _lastRenderResult = null;

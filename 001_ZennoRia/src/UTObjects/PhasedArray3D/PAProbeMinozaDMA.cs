@@ -8,7 +8,7 @@ using ZennoRia.PA;
 using ZennoRia.UTObjects.Base3D;
 using static MiraRa.MiraRaExtensions3D;
 using static MathUtils.UnitConversions;
-using static MathUtils.Geometry;
+using MathUtils.Geometry;
 using static MathUtils.DevDeptStuff;
 using static ZennoRia.UTObjects.Base3D.Probe3DHelpers;
 
