@@ -84,7 +84,7 @@ namespace ZennoRia
 			}
 			else
 			{
-				MiraRa.RenderSurface.LinearUnits = SYTAREX.Services.UnitsScales.Inch;
+				MiraRa.RenderSurface.LinearUnits = SYTAREX.Services.UnitsScales.IN;
 				SYTAREX.UI.Services.StaticLocalization.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
 			}
 

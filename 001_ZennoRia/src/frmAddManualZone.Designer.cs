@@ -218,7 +218,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valX, null);
             this.valX.UnitLabel = "mm";
             this.valX.UnitMode = SYTAREX.UI.UnitModes.SI;
-            this.valX.UnitSystem = SYTAREX.Services.UnitsSystems.UnitSystem_SIMetric;
+            this.valX.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valX.UnitWidth = 45;
             this.valX.Value = 0F;
             this.valX.ValueCM = 0F;
@@ -256,7 +256,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valY, null);
             this.valY.UnitLabel = "mm";
             this.valY.UnitMode = SYTAREX.UI.UnitModes.SI;
-            this.valY.UnitSystem = SYTAREX.Services.UnitsSystems.UnitSystem_SIMetric;
+            this.valY.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valY.UnitWidth = 45;
             this.valY.Value = 0F;
             this.valY.ValueCM = 0F;
@@ -294,7 +294,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valLength, null);
             this.valLength.UnitLabel = "mm";
             this.valLength.UnitMode = SYTAREX.UI.UnitModes.SI;
-            this.valLength.UnitSystem = SYTAREX.Services.UnitsSystems.UnitSystem_SIMetric;
+            this.valLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valLength.UnitWidth = 45;
             this.valLength.Value = 0.1F;
             this.valLength.ValueCM = 0.01F;
@@ -332,7 +332,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valAngle, null);
             this.valAngle.UnitLabel = "°";
             this.valAngle.UnitMode = SYTAREX.UI.UnitModes.Degrees;
-            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.UnitSystem_SIMetric;
+            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAngle.UnitWidth = 45;
             this.valAngle.Value = 0F;
             this.valAngle.ValueCM = 0F;

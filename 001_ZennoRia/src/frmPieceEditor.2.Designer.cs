@@ -567,7 +567,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valVelocityLong, null);
             this.valVelocityLong.UnitLabel = "mm/µs";
             this.valVelocityLong.UnitMode = SYTAREX.UI.UnitModes.Metric;
-            this.valVelocityLong.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valVelocityLong.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valVelocityLong.UnitWidth = 40;
             this.valVelocityLong.Value = 3.2F;
             this.valVelocityLong.ValueCM = 0.32F;
@@ -612,7 +612,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valVelocityShear, null);
             this.valVelocityShear.UnitLabel = "mm/µs";
             this.valVelocityShear.UnitMode = SYTAREX.UI.UnitModes.Metric;
-            this.valVelocityShear.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valVelocityShear.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valVelocityShear.UnitWidth = 40;
             this.valVelocityShear.Value = 3.2F;
             this.valVelocityShear.ValueCM = 0.32F;
@@ -627,7 +627,7 @@ namespace ZennoRia
             // 
             this.cmdSlopeEditBottomRight.BackColor = System.Drawing.Color.Transparent;
             this.cmdSlopeEditBottomRight.CaptionPadding = 4;
-            this.cmdSlopeEditBottomRight.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.cmdSlopeEditBottomRight.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.cmdSlopeEditBottomRight.Checked = false;
             this.cmdSlopeEditBottomRight.Description = "";
             this.cmdSlopeEditBottomRight.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
@@ -648,7 +648,7 @@ namespace ZennoRia
             // 
             this.cmdSlopeEditBottomLeft.BackColor = System.Drawing.Color.Transparent;
             this.cmdSlopeEditBottomLeft.CaptionPadding = 4;
-            this.cmdSlopeEditBottomLeft.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.cmdSlopeEditBottomLeft.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.cmdSlopeEditBottomLeft.Checked = false;
             this.cmdSlopeEditBottomLeft.Description = "";
             this.cmdSlopeEditBottomLeft.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
@@ -669,7 +669,7 @@ namespace ZennoRia
             // 
             this.cmdLinkSlopeLeft.BackColor = System.Drawing.Color.Transparent;
             this.cmdLinkSlopeLeft.CaptionPadding = 4;
-            this.cmdLinkSlopeLeft.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.cmdLinkSlopeLeft.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.cmdLinkSlopeLeft.Checked = false;
             this.cmdLinkSlopeLeft.Description = "";
             this.cmdLinkSlopeLeft.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
@@ -690,7 +690,7 @@ namespace ZennoRia
             // 
             this.cmdLinkSlopeBottom.BackColor = System.Drawing.Color.Transparent;
             this.cmdLinkSlopeBottom.CaptionPadding = 4;
-            this.cmdLinkSlopeBottom.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.cmdLinkSlopeBottom.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.cmdLinkSlopeBottom.Checked = false;
             this.cmdLinkSlopeBottom.Description = "";
             this.cmdLinkSlopeBottom.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
@@ -711,7 +711,7 @@ namespace ZennoRia
             // 
             this.cmdLinkSlopeTop.BackColor = System.Drawing.Color.Transparent;
             this.cmdLinkSlopeTop.CaptionPadding = 4;
-            this.cmdLinkSlopeTop.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.cmdLinkSlopeTop.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.cmdLinkSlopeTop.Checked = false;
             this.cmdLinkSlopeTop.Description = "";
             this.cmdLinkSlopeTop.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
@@ -732,7 +732,7 @@ namespace ZennoRia
             // 
             this.cmdLinkSlopeRight.BackColor = System.Drawing.Color.Transparent;
             this.cmdLinkSlopeRight.CaptionPadding = 4;
-            this.cmdLinkSlopeRight.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.cmdLinkSlopeRight.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.cmdLinkSlopeRight.Checked = false;
             this.cmdLinkSlopeRight.Description = "";
             this.cmdLinkSlopeRight.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
@@ -754,7 +754,7 @@ namespace ZennoRia
             // 
             this.cmdSlopeEditTopRight.BackColor = System.Drawing.Color.Transparent;
             this.cmdSlopeEditTopRight.CaptionPadding = 4;
-            this.cmdSlopeEditTopRight.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.cmdSlopeEditTopRight.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.cmdSlopeEditTopRight.Checked = false;
             this.cmdSlopeEditTopRight.Description = "";
             this.cmdSlopeEditTopRight.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
@@ -775,7 +775,7 @@ namespace ZennoRia
             // 
             this.cmdSlopeEditTopLeft.BackColor = System.Drawing.Color.Transparent;
             this.cmdSlopeEditTopLeft.CaptionPadding = 4;
-            this.cmdSlopeEditTopLeft.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.cmdSlopeEditTopLeft.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.cmdSlopeEditTopLeft.Checked = true;
             this.cmdSlopeEditTopLeft.Description = "";
             this.cmdSlopeEditTopLeft.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
@@ -827,7 +827,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valSlopeOffset, global::ZennoRia.Properties.Resources.TipPieceGradientOffset);
             this.valSlopeOffset.UnitLabel = "mm";
             this.valSlopeOffset.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valSlopeOffset.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valSlopeOffset.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valSlopeOffset.UnitWidth = 40;
             this.valSlopeOffset.Value = 20F;
             this.valSlopeOffset.ValueCM = 2F;
@@ -874,7 +874,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valSlopeAngle, null);
             this.valSlopeAngle.UnitLabel = "°";
             this.valSlopeAngle.UnitMode = SYTAREX.UI.UnitModes.Angular;
-            this.valSlopeAngle.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valSlopeAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valSlopeAngle.UnitWidth = 40;
             this.valSlopeAngle.Value = 29F;
             this.valSlopeAngle.ValueCM = 2.9F;
@@ -922,7 +922,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valSlopeHeight, global::ZennoRia.Properties.Resources.TipPieceGradientHeight);
             this.valSlopeHeight.UnitLabel = "mm";
             this.valSlopeHeight.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valSlopeHeight.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valSlopeHeight.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valSlopeHeight.UnitWidth = 40;
             this.valSlopeHeight.Value = 29F;
             this.valSlopeHeight.ValueCM = 2.9F;
@@ -970,7 +970,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valSlopeWidth, global::ZennoRia.Properties.Resources.TipPieceGradientWidth);
             this.valSlopeWidth.UnitLabel = "mm";
             this.valSlopeWidth.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valSlopeWidth.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valSlopeWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valSlopeWidth.UnitWidth = 40;
             this.valSlopeWidth.Value = 30F;
             this.valSlopeWidth.ValueCM = 3F;
@@ -1017,7 +1017,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valCustomIndexOffset, null);
             this.valCustomIndexOffset.UnitLabel = "mm";
             this.valCustomIndexOffset.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valCustomIndexOffset.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCustomIndexOffset.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCustomIndexOffset.UnitWidth = 40;
             this.valCustomIndexOffset.Value = 0F;
             this.valCustomIndexOffset.ValueCM = 0F;
@@ -1061,7 +1061,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valCustomLength, null);
             this.valCustomLength.UnitLabel = "mm";
             this.valCustomLength.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valCustomLength.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCustomLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCustomLength.UnitWidth = 40;
             this.valCustomLength.Value = 20F;
             this.valCustomLength.ValueCM = 2F;
@@ -1106,7 +1106,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valPlateIndexOffset, null);
             this.valPlateIndexOffset.UnitLabel = "mm";
             this.valPlateIndexOffset.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valPlateIndexOffset.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valPlateIndexOffset.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valPlateIndexOffset.UnitWidth = 40;
             this.valPlateIndexOffset.Value = 0F;
             this.valPlateIndexOffset.ValueCM = 0F;
@@ -1151,7 +1151,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valPlateWidth, null);
             this.valPlateWidth.UnitLabel = "mm";
             this.valPlateWidth.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valPlateWidth.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valPlateWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valPlateWidth.UnitWidth = 40;
             this.valPlateWidth.Value = 200F;
             this.valPlateWidth.ValueCM = 20F;
@@ -1196,7 +1196,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valPlateLength, null);
             this.valPlateLength.UnitLabel = "mm";
             this.valPlateLength.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valPlateLength.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valPlateLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valPlateLength.UnitWidth = 40;
             this.valPlateLength.Value = 20F;
             this.valPlateLength.ValueCM = 2F;
@@ -1241,7 +1241,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valPlateThickness, null);
             this.valPlateThickness.UnitLabel = "mm";
             this.valPlateThickness.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valPlateThickness.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valPlateThickness.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valPlateThickness.UnitWidth = 40;
             this.valPlateThickness.Value = 20F;
             this.valPlateThickness.ValueCM = 2F;
@@ -1286,7 +1286,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valAxialIndexOffset, null);
             this.valAxialIndexOffset.UnitLabel = "mm";
             this.valAxialIndexOffset.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valAxialIndexOffset.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valAxialIndexOffset.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAxialIndexOffset.UnitWidth = 40;
             this.valAxialIndexOffset.Value = 0F;
             this.valAxialIndexOffset.ValueCM = 0F;
@@ -1331,7 +1331,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valAxialThickness, null);
             this.valAxialThickness.UnitLabel = "mm";
             this.valAxialThickness.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valAxialThickness.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valAxialThickness.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAxialThickness.UnitWidth = 40;
             this.valAxialThickness.Value = 20F;
             this.valAxialThickness.ValueCM = 2F;
@@ -1378,7 +1378,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valAxialSweep, null);
             this.valAxialSweep.UnitLabel = "°";
             this.valAxialSweep.UnitMode = SYTAREX.UI.UnitModes.Angular;
-            this.valAxialSweep.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valAxialSweep.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAxialSweep.UnitWidth = 40;
             this.valAxialSweep.Value = 100F;
             this.valAxialSweep.ValueCM = 10F;
@@ -1423,7 +1423,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valAxialLength, null);
             this.valAxialLength.UnitLabel = "mm";
             this.valAxialLength.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valAxialLength.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valAxialLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAxialLength.UnitWidth = 40;
             this.valAxialLength.Value = 20F;
             this.valAxialLength.ValueCM = 2F;
@@ -1469,7 +1469,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valAxialOD, null);
             this.valAxialOD.UnitLabel = "mm";
             this.valAxialOD.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valAxialOD.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valAxialOD.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAxialOD.UnitWidth = 40;
             this.valAxialOD.Value = 250F;
             this.valAxialOD.ValueCM = 25F;
@@ -1515,7 +1515,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valAxialID, null);
             this.valAxialID.UnitLabel = "mm";
             this.valAxialID.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valAxialID.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valAxialID.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAxialID.UnitWidth = 40;
             this.valAxialID.Value = 210F;
             this.valAxialID.ValueCM = 21F;
@@ -1679,7 +1679,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valCircSweep, null);
             this.valCircSweep.UnitLabel = "°";
             this.valCircSweep.UnitMode = SYTAREX.UI.UnitModes.Angular;
-            this.valCircSweep.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCircSweep.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCircSweep.UnitWidth = 40;
             this.valCircSweep.Value = 100F;
             this.valCircSweep.ValueCM = 10F;
@@ -1724,7 +1724,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valCircIndexOffset, null);
             this.valCircIndexOffset.UnitLabel = "mm";
             this.valCircIndexOffset.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valCircIndexOffset.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCircIndexOffset.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCircIndexOffset.UnitWidth = 40;
             this.valCircIndexOffset.Value = 0F;
             this.valCircIndexOffset.ValueCM = 0F;
@@ -1769,7 +1769,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valCircThickness, null);
             this.valCircThickness.UnitLabel = "mm";
             this.valCircThickness.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valCircThickness.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCircThickness.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCircThickness.UnitWidth = 40;
             this.valCircThickness.Value = 20F;
             this.valCircThickness.ValueCM = 2F;
@@ -1814,7 +1814,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valCircWidth, null);
             this.valCircWidth.UnitLabel = "mm";
             this.valCircWidth.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valCircWidth.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCircWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCircWidth.UnitWidth = 40;
             this.valCircWidth.Value = 200F;
             this.valCircWidth.ValueCM = 20F;
@@ -1860,7 +1860,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valCircOD, null);
             this.valCircOD.UnitLabel = "mm";
             this.valCircOD.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valCircOD.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCircOD.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCircOD.UnitWidth = 40;
             this.valCircOD.Value = 250F;
             this.valCircOD.ValueCM = 25F;
@@ -1906,7 +1906,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valCircID, null);
             this.valCircID.UnitLabel = "mm";
             this.valCircID.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valCircID.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCircID.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCircID.UnitWidth = 40;
             this.valCircID.Value = 210F;
             this.valCircID.ValueCM = 21F;
@@ -1940,7 +1940,7 @@ namespace ZennoRia
             // 
             this.modeCustom.BackColor = System.Drawing.Color.Transparent;
             this.modeCustom.CaptionPadding = 4;
-            this.modeCustom.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.modeCustom.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.modeCustom.Checked = false;
             this.modeCustom.Description = "";
             this.modeCustom.Dock = System.Windows.Forms.DockStyle.Left;
@@ -1964,7 +1964,7 @@ namespace ZennoRia
             // 
             this.modeCircumferential.BackColor = System.Drawing.Color.Transparent;
             this.modeCircumferential.CaptionPadding = 4;
-            this.modeCircumferential.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.modeCircumferential.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.modeCircumferential.Checked = false;
             this.modeCircumferential.Description = "";
             this.modeCircumferential.Dock = System.Windows.Forms.DockStyle.Left;
@@ -1989,7 +1989,7 @@ namespace ZennoRia
             // 
             this.modeAxial.BackColor = System.Drawing.Color.Transparent;
             this.modeAxial.CaptionPadding = 4;
-            this.modeAxial.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.modeAxial.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.modeAxial.Checked = false;
             this.modeAxial.Description = "";
             this.modeAxial.Dock = System.Windows.Forms.DockStyle.Left;
@@ -2014,7 +2014,7 @@ namespace ZennoRia
             // 
             this.modeT.BackColor = System.Drawing.Color.Transparent;
             this.modeT.CaptionPadding = 4;
-            this.modeT.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.modeT.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.modeT.Checked = false;
             this.modeT.Description = "";
             this.modeT.Dock = System.Windows.Forms.DockStyle.Left;
@@ -2037,7 +2037,7 @@ namespace ZennoRia
             // 
             this.modePlate.BackColor = System.Drawing.Color.Transparent;
             this.modePlate.CaptionPadding = 4;
-            this.modePlate.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.modePlate.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.modePlate.Checked = true;
             this.modePlate.Description = "";
             this.modePlate.Dock = System.Windows.Forms.DockStyle.Left;
@@ -2091,7 +2091,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valBackerWidth, global::ZennoRia.Properties.Resources.TipPieceGradientOffset);
             this.valBackerWidth.UnitLabel = "mm";
             this.valBackerWidth.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valBackerWidth.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valBackerWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valBackerWidth.UnitWidth = 40;
             this.valBackerWidth.Value = 20F;
             this.valBackerWidth.ValueCM = 2F;
@@ -2138,7 +2138,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valBackerThickness, global::ZennoRia.Properties.Resources.TipPieceGradientWidth);
             this.valBackerThickness.UnitLabel = "mm";
             this.valBackerThickness.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valBackerThickness.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valBackerThickness.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valBackerThickness.UnitWidth = 40;
             this.valBackerThickness.Value = 30F;
             this.valBackerThickness.ValueCM = 3F;
@@ -2185,7 +2185,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTThickness, null);
             this.valTThickness.UnitLabel = "mm";
             this.valTThickness.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valTThickness.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTThickness.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTThickness.UnitWidth = 40;
             this.valTThickness.Value = 10F;
             this.valTThickness.ValueCM = 1F;
@@ -2230,7 +2230,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTHeight, null);
             this.valTHeight.UnitLabel = "mm";
             this.valTHeight.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valTHeight.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTHeight.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTHeight.UnitWidth = 40;
             this.valTHeight.Value = 100F;
             this.valTHeight.ValueCM = 10F;
@@ -2275,7 +2275,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTGap, null);
             this.valTGap.UnitLabel = "mm";
             this.valTGap.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valTGap.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTGap.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTGap.UnitWidth = 40;
             this.valTGap.Value = 0F;
             this.valTGap.ValueCM = 0F;
@@ -2320,7 +2320,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTAngle, null);
             this.valTAngle.UnitLabel = "°";
             this.valTAngle.UnitMode = SYTAREX.UI.UnitModes.Angular;
-            this.valTAngle.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTAngle.UnitWidth = 40;
             this.valTAngle.Value = 90F;
             this.valTAngle.ValueCM = 9F;
@@ -2335,7 +2335,7 @@ namespace ZennoRia
             // 
             this.chkBevelLock.BackColor = System.Drawing.Color.Transparent;
             this.chkBevelLock.CaptionPadding = 4;
-            this.chkBevelLock.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Below;
+            this.chkBevelLock.CaptionPosition = SYTAREX.UI.Plastic.DescriptionButton.CaptionPositions.Bottom;
             this.chkBevelLock.Checked = true;
             this.chkBevelLock.Description = "";
             this.chkBevelLock.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
@@ -2406,7 +2406,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTBevelRightCap, null);
             this.valTBevelRightCap.UnitLabel = "mm";
             this.valTBevelRightCap.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valTBevelRightCap.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTBevelRightCap.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTBevelRightCap.UnitWidth = 40;
             this.valTBevelRightCap.Value = 0F;
             this.valTBevelRightCap.ValueCM = 0F;
@@ -2451,7 +2451,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTBevelLeftCap, null);
             this.valTBevelLeftCap.UnitLabel = "mm";
             this.valTBevelLeftCap.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valTBevelLeftCap.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTBevelLeftCap.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTBevelLeftCap.UnitWidth = 40;
             this.valTBevelLeftCap.Value = 0F;
             this.valTBevelLeftCap.ValueCM = 0F;
@@ -2496,7 +2496,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTBevelLeftHeight, null);
             this.valTBevelLeftHeight.UnitLabel = "mm";
             this.valTBevelLeftHeight.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valTBevelLeftHeight.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTBevelLeftHeight.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTBevelLeftHeight.UnitWidth = 40;
             this.valTBevelLeftHeight.Value = 10F;
             this.valTBevelLeftHeight.ValueCM = 1F;
@@ -2541,7 +2541,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTBevelRightHeight, null);
             this.valTBevelRightHeight.UnitLabel = "mm";
             this.valTBevelRightHeight.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valTBevelRightHeight.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTBevelRightHeight.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTBevelRightHeight.UnitWidth = 40;
             this.valTBevelRightHeight.Value = 10F;
             this.valTBevelRightHeight.ValueCM = 1F;
@@ -2586,7 +2586,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTBevelRightAngle, null);
             this.valTBevelRightAngle.UnitLabel = "°";
             this.valTBevelRightAngle.UnitMode = SYTAREX.UI.UnitModes.Angular;
-            this.valTBevelRightAngle.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTBevelRightAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTBevelRightAngle.UnitWidth = 40;
             this.valTBevelRightAngle.Value = 90F;
             this.valTBevelRightAngle.ValueCM = 9F;
@@ -2631,7 +2631,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valTBevelLeftAngle, null);
             this.valTBevelLeftAngle.UnitLabel = "°";
             this.valTBevelLeftAngle.UnitMode = SYTAREX.UI.UnitModes.Angular;
-            this.valTBevelLeftAngle.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valTBevelLeftAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTBevelLeftAngle.UnitWidth = 40;
             this.valTBevelLeftAngle.Value = 90F;
             this.valTBevelLeftAngle.ValueCM = 9F;
@@ -2676,7 +2676,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valVelocityLongClad, null);
             this.valVelocityLongClad.UnitLabel = "mm/µs";
             this.valVelocityLongClad.UnitMode = SYTAREX.UI.UnitModes.Metric;
-            this.valVelocityLongClad.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valVelocityLongClad.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valVelocityLongClad.UnitWidth = 40;
             this.valVelocityLongClad.Value = 3.2F;
             this.valVelocityLongClad.ValueCM = 0.32F;
@@ -2721,7 +2721,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valVelocityShearClad, null);
             this.valVelocityShearClad.UnitLabel = "mm/µs";
             this.valVelocityShearClad.UnitMode = SYTAREX.UI.UnitModes.Metric;
-            this.valVelocityShearClad.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valVelocityShearClad.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valVelocityShearClad.UnitWidth = 40;
             this.valVelocityShearClad.Value = 3.2F;
             this.valVelocityShearClad.ValueCM = 0.32F;
@@ -2766,7 +2766,7 @@ namespace ZennoRia
             this.toolTipProvider.SetToolTipImage(this.valThicknessClad, global::ZennoRia.Properties.Resources.TipPieceGradientWidth);
             this.valThicknessClad.UnitLabel = "mm";
             this.valThicknessClad.UnitMode = SYTAREX.UI.UnitModes.Absolute;
-            this.valThicknessClad.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valThicknessClad.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valThicknessClad.UnitWidth = 40;
             this.valThicknessClad.Value = 10F;
             this.valThicknessClad.ValueCM = 1F;

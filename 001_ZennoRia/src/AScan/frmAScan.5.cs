@@ -372,7 +372,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(valAttenuation, null);
             valAttenuation.UnitLabel = "/m";
             valAttenuation.UnitMode = SYTAREX.UI.UnitModes.MmC;
-            valAttenuation.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            valAttenuation.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             valAttenuation.UnitWidth = 20;
             valAttenuation.Value = 200F;
             valAttenuation.ValueCM = 20F;
@@ -463,7 +463,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(spinSpreadDensity, ((System.Drawing.Bitmap)(resources.GetObject("spinSpreadDensity.ToolTipImage"))));
             spinSpreadDensity.UnitLabel = "";
             spinSpreadDensity.UnitMode = SYTAREX.UI.UnitModes.MmC;
-            spinSpreadDensity.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            spinSpreadDensity.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             spinSpreadDensity.UnitWidth = 20;
             spinSpreadDensity.Value = 300F;
             spinSpreadDensity.ValueCM = 30F;
@@ -508,7 +508,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(spinPulseWidth, ((System.Drawing.Bitmap)(resources.GetObject("spinPulseWidth.ToolTipImage"))));
             spinPulseWidth.UnitLabel = "";
             spinPulseWidth.UnitMode = SYTAREX.UI.UnitModes.MmC;
-            spinPulseWidth.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            spinPulseWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             spinPulseWidth.UnitWidth = 20;
             spinPulseWidth.Value = 100F;
             spinPulseWidth.ValueCM = 10F;
@@ -608,7 +608,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(spinRangeInches, null);
             spinRangeInches.UnitLabel = "IN";
             spinRangeInches.UnitMode = SYTAREX.UI.UnitModes.MmC;
-            spinRangeInches.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            spinRangeInches.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             spinRangeInches.UnitWidth = 20;
             spinRangeInches.Value = 10F;
             spinRangeInches.ValueCM = 1F;
@@ -713,7 +713,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(valGrass, ((System.Drawing.Bitmap)(resources.GetObject("valGrass.ToolTipImage"))));
             valGrass.UnitLabel = "";
             valGrass.UnitMode = SYTAREX.UI.UnitModes.Percent;
-            valGrass.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            valGrass.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             valGrass.UnitWidth = 20;
             valGrass.Value = 4F;
             valGrass.ValueCM = 0.4F;
@@ -757,7 +757,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(valBeamNumber, ((System.Drawing.Bitmap)(resources.GetObject("valBeamNumber.ToolTipImage"))));
             valBeamNumber.UnitLabel = "";
             valBeamNumber.UnitMode = SYTAREX.UI.UnitModes.MmC;
-            valBeamNumber.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            valBeamNumber.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             valBeamNumber.UnitWidth = 20;
             valBeamNumber.Value = 1F;
             valBeamNumber.ValueCM = 0.1F;
@@ -802,7 +802,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(spinGain, ((System.Drawing.Bitmap)(resources.GetObject("spinGain.ToolTipImage"))));
             spinGain.UnitLabel = "dB";
             spinGain.UnitMode = SYTAREX.UI.UnitModes.MmC;
-            spinGain.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            spinGain.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             spinGain.UnitWidth = 20;
             spinGain.Value = 0F;
             spinGain.ValueCM = 0F;
@@ -993,7 +993,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(spinTimeBase, null);
             spinTimeBase.UnitLabel = "µs";
             spinTimeBase.UnitMode = SYTAREX.UI.UnitModes.MmC;
-            spinTimeBase.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            spinTimeBase.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             spinTimeBase.UnitWidth = 20;
             spinTimeBase.Value = 40F;
             spinTimeBase.ValueCM = 4F;
@@ -1083,7 +1083,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(spinZeroOffset, ((System.Drawing.Bitmap)(resources.GetObject("spinZeroOffset.ToolTipImage"))));
             spinZeroOffset.UnitLabel = "µs";
             spinZeroOffset.UnitMode = SYTAREX.UI.UnitModes.MmC;
-            spinZeroOffset.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            spinZeroOffset.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             spinZeroOffset.UnitWidth = 20;
             spinZeroOffset.Value = 0F;
             spinZeroOffset.ValueCM = 0F;
@@ -1324,7 +1324,7 @@ namespace ZennoRia.AScan
             tooltipProvider.SetToolTipImage(spinRange, null);
             spinRange.UnitLabel = "mm";
             spinRange.UnitMode = SYTAREX.UI.UnitModes.Length;
-            spinRange.UnitSystem = SYTAREX.Services.UnitsSystems.US;
+            spinRange.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             spinRange.UnitWidth = 20;
             spinRange.Value = 50F;
             spinRange.ValueCM = 5F;

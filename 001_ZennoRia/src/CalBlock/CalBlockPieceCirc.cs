@@ -205,13 +205,13 @@ namespace ZennoRia.CalBlock
         public esgArcDimension BuildLeftRightDimension(TargetAnchorCorners corner, double xoffset, double DY)
         {
             if (corner == TargetAnchorCorners.BL)
-                return new esgArcDimension(CircleCenter, InnerRadius + DY, SweepAngleLeft, SweepAngleLeft - Angles.Degrees(xoffset / InnerRadius), ArcDirections.CCW) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = 10 };
+                return new esgArcDimension(CircleCenter, InnerRadius + DY, SweepAngleLeft, SweepAngleLeft - Angles.Degrees(xoffset / InnerRadius), ArcDirections.CounterClockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = 10 };
             else if (corner == TargetAnchorCorners.BR)
-                return new esgArcDimension(CircleCenter, InnerRadius + DY, SweepAngleRight, SweepAngleRight + Angles.Degrees(xoffset / InnerRadius), ArcDirections.CW) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = 10 };
+                return new esgArcDimension(CircleCenter, InnerRadius + DY, SweepAngleRight, SweepAngleRight + Angles.Degrees(xoffset / InnerRadius), ArcDirections.Clockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = 10 };
             else if (corner == TargetAnchorCorners.TL)
-                return new esgArcDimension(CircleCenter, OuterRadius - DY, SweepAngleLeft, SweepAngleLeft - Angles.Degrees(xoffset / OuterRadius), ArcDirections.CCW) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = -10 };
+                return new esgArcDimension(CircleCenter, OuterRadius - DY, SweepAngleLeft, SweepAngleLeft - Angles.Degrees(xoffset / OuterRadius), ArcDirections.CounterClockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = -10 };
             else if (corner == TargetAnchorCorners.TR)
-                return new esgArcDimension(CircleCenter, OuterRadius - DY, SweepAngleRight, SweepAngleRight + Angles.Degrees(xoffset / OuterRadius), ArcDirections.CW) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = -10 };
+                return new esgArcDimension(CircleCenter, OuterRadius - DY, SweepAngleRight, SweepAngleRight + Angles.Degrees(xoffset / OuterRadius), ArcDirections.Clockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = -10 };
             else
                 throw new NotImplementedException();
         }

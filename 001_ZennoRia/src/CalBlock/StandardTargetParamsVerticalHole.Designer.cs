@@ -68,7 +68,7 @@ namespace ZennoRia.CalBlock
             this.valX.TicSpace = 0F;
             this.valX.UnitLabel = "mm";
             this.valX.UnitMode = SYTAREX.UI.UnitModes.All;
-            this.valX.UnitSystem = SYTAREX.Services.UnitsSystems.British;
+            this.valX.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             this.valX.UnitWidth = 25;
             this.valX.Value = 0F;
             this.valX.ValueCM = 0F;
@@ -111,7 +111,7 @@ namespace ZennoRia.CalBlock
             this.valDiameter.TicSpace = 0F;
             this.valDiameter.UnitLabel = "mm";
             this.valDiameter.UnitMode = SYTAREX.UI.UnitModes.All;
-            this.valDiameter.UnitSystem = SYTAREX.Services.UnitsSystems.British;
+            this.valDiameter.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             this.valDiameter.UnitWidth = 25;
             this.valDiameter.Value = 0.001F;
             this.valDiameter.ValueCM = 0.0001F;
@@ -156,7 +156,7 @@ namespace ZennoRia.CalBlock
             this.valDepth.TicSpace = 0F;
             this.valDepth.UnitLabel = "mm";
             this.valDepth.UnitMode = SYTAREX.UI.UnitModes.All;
-            this.valDepth.UnitSystem = SYTAREX.Services.UnitsSystems.British;
+            this.valDepth.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             this.valDepth.UnitWidth = 25;
             this.valDepth.Value = 0.001F;
             this.valDepth.ValueCM = 0.0001F;
@@ -201,7 +201,7 @@ namespace ZennoRia.CalBlock
             this.valY.TicSpace = 0F;
             this.valY.UnitLabel = "mm";
             this.valY.UnitMode = SYTAREX.UI.UnitModes.All;
-            this.valY.UnitSystem = SYTAREX.Services.UnitsSystems.British;
+            this.valY.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             this.valY.UnitWidth = 25;
             this.valY.Value = 0F;
             this.valY.ValueCM = 0F;

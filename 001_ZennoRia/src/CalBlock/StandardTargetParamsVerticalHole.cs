@@ -93,11 +93,11 @@ namespace ZennoRia.CalBlock
 			StandardTargetVerticalHole target = (StandardTargetVerticalHole)this._target;
 			// In relative mode the field holds the user's factor input, so it is left alone.
 			// Otherwise it shows the resolved position from the model.
-			if(target.XMode != FactorModes.Relative)
+			if(target.XMode == FactorModes.Absolute)
 				valX.Value = target.X;
-			if(target.YMode != FactorModes.Relative)
+			if(target.YMode == FactorModes.Absolute)
 				valY.Value = target.Y;
-			if(target.DepthMode != FactorModes.Relative)
+			if(target.DepthMode == FactorModes.Absolute)
 				valDepth.Value = target.Depth;
 			// A target on the middle face has no editable Z, so the field is disabled rather than
 			// hidden.

@@ -551,7 +551,7 @@ namespace ZennoRia.Defects
                     var startAngle = AxialAngle;
                     // The arc runs from the top of the piece (90°) to the flaw angle. If the sweep
                     // exceeds 180°, it is reversed so the shorter way round is shown.
-                    var dim = new esgArcDimension(piece.IDODCenter, (double)((float)piece.OD / (double)2), 90, startAngle + 90, ArcDirections.ccw);
+                    var dim = new esgArcDimension(piece.IDODCenter, (double)((float)piece.OD / (double)2), 90, startAngle + 90, ArcDirections.CounterClockwise);
                     if (dim.Sweep > 180) dim.ReverseArcDirection();
                     dim.Color = Controller.Options.DimensionLineColor;
                     systemLayer.Add(dim);

@@ -449,7 +449,7 @@ namespace ZennoRia.PA
                 esgArcDimension dim = new esgArcDimension(new Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, SubjectPiece.IDODCenter, FirstBeam.Points[1], FirstBeam.Points[indexV]);
                 if (Probe.Mirrored)
                 {
-                    dim.Direction = ArcDirections.crw;
+                    dim.Direction = ArcDirections.Clockwise;
                 }
                 dim.HandleHeight = -6;
                 dim.Alignment = TextAlignmentEnum.MiddleRight;
@@ -463,7 +463,7 @@ namespace ZennoRia.PA
 
                 if (Probe.Mirrored)
                 {
-                    dim.Direction = ArcDirections.crw;
+                    dim.Direction = ArcDirections.Clockwise;
                 }
                 dim.HandleHeight = 6;
                 dim.Alignment = TextAlignmentEnum.TopRight;
@@ -492,7 +492,7 @@ namespace ZennoRia.PA
 
                     // Non-mirrored probes point the other way, so the dimension is flipped to face
                     // the beam.
-                    dim.Rotate(dim.Center, 180.0, ArcDirections.ccw);
+                    dim.Rotate(dim.Center, 180.0, ArcDirections.CounterClockwise);
                 }
 
                 Layer.Add(dim);
@@ -606,7 +606,7 @@ namespace ZennoRia.PA
                 esgArcDimension dim = new esgArcDimension(new Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, center, FirstBeam.Points[1], Probe.Wedge.PointFrontBottom);
                 if (Probe.Mirrored)
                 {
-                    dim.Direction = ArcDirections.crw;
+                    dim.Direction = ArcDirections.Clockwise;
                 }
                 dim.HandleHeight = 6;
                 dim.Alignment = TextAlignmentEnum.TopRight;
@@ -617,7 +617,7 @@ namespace ZennoRia.PA
                 esgArcDimension dim = new esgArcDimension(new Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, SubjectPiece.IDODCenter, FirstBeam.Points[1], Probe.Wedge.PointFrontBottom);
                 if (Probe.Mirrored)
                 {
-                    dim.Direction = ArcDirections.crw;
+                    dim.Direction = ArcDirections.Clockwise;
                 }
                 dim.HandleHeight = -6;
                 dim.Alignment = TextAlignmentEnum.MiddleRight;
@@ -678,7 +678,7 @@ namespace ZennoRia.PA
                 esgArcDimension dim = new esgArcDimension(new Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, center, FirstBeam.Points[1], center.Project(radius,90) );
                 if (Probe.Mirrored)
                 {
-                    dim.Direction = ArcDirections.crw;
+                    dim.Direction = ArcDirections.Clockwise;
                 }
                 dim.HandleHeight = -6;
                 dim.Alignment = TextAlignmentEnum.MiddleRight;
@@ -695,7 +695,7 @@ namespace ZennoRia.PA
                 esgArcDimension dim = new esgArcDimension(new Pen(Controller.Options.DimensionLineColor), Controller.Options.DimensionTextColor, SubjectPiece.IDODCenter, FirstBeam.Points[1], center.Project(radius,90));
                 if (Probe.Mirrored)
                 {
-                    dim.Direction = ArcDirections.crw;
+                    dim.Direction = ArcDirections.Clockwise;
                 }
                 dim.HandleHeight = 6;
                 dim.Alignment = TextAlignmentEnum.TopRight;

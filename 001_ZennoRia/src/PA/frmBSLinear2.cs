@@ -164,7 +164,7 @@ namespace ZennoRia.PA
 				CropTypeChanges();
 			// Focus length is editable only while a focus type is set; this is checked after every
 			// bound change.
-			valFocusLength.Enabled = _beamset.FocusType != FocusTypes.Off;
+			valFocusLength.Enabled = _beamset.FocusType != FocusTypes.None;
 			RequestRender();
 		} // binder_BoundPropertyChanged
 
@@ -218,7 +218,7 @@ namespace ZennoRia.PA
 			else
 				valRefractedAngle.Text = SYTAREX.UI.Services.StaticLocalization.GetLocalizedString("$1079 Refracted Angle");
 
-			valFocusLength.Enabled = _beamset.FocusType != FocusTypes.Off;
+			valFocusLength.Enabled = _beamset.FocusType != FocusTypes.None;
 
 			this.Refresh();
 		} // UpdateParameterBounds

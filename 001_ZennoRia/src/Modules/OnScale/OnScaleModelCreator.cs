@@ -1123,7 +1123,7 @@ namespace ZennoRia.Modules.OnScale
             {
                 // Only flat and T pieces and regular calibration blocks count as flat; any other
                 // piece type never does.
-                return subj.PieceMode == PieceTypeEnum.Flat || subj.PieceMode == PieceTypeEnum.T;
+                return subj.PieceMode == PieceTypeEnum.Plate || subj.PieceMode == PieceTypeEnum.T;
             }
             else if (piece is CalBlockPiece calpiece)
             {

@@ -1352,7 +1352,7 @@ namespace ZennoRia.Modules.WedgeDesigner
             // binder
             // 
             this.binder.BoundPropertyChanged += new SYTAREX.UI.Services.ObjectBinder.BoundPropertyChangedHandler(this.binder_BoundPropertyChanged);
-            this.binder.DiagOptions = SYTAREX.UI.Services.ObjectBinder.DiagOption.NoDiag;
+            this.binder.DiagOptions = SYTAREX.UI.Services.ObjectBinder.DiagOption.None;
             // 
             // frmWedgeDesigner
             // 

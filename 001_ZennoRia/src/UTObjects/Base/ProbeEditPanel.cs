@@ -608,7 +608,7 @@ namespace ZennoRia.UTObjects.Base
             toolTips.SetToolTipImage(valAngleOffset, null);
             valAngleOffset.UnitLabel = "°";
             valAngleOffset.UnitMode = UnitModes.Adimensional;
-            valAngleOffset.UnitSystem = UnitsSystems.Inches;
+            valAngleOffset.UnitSystem = UnitsSystems.Imperial;
             valAngleOffset.UnitWidth = 23;
             valAngleOffset.Value = 0F;
             valAngleOffset.ValueCM = 0F;
@@ -653,7 +653,7 @@ namespace ZennoRia.UTObjects.Base
             toolTips.SetToolTipImage(valFrontPosition, null);
             valFrontPosition.UnitLabel = "mm";
             valFrontPosition.UnitMode = UnitModes.Length;
-            valFrontPosition.UnitSystem = UnitsSystems.Inches;
+            valFrontPosition.UnitSystem = UnitsSystems.Imperial;
             valFrontPosition.UnitWidth = 23;
             valFrontPosition.Value = -30F;
             valFrontPosition.ValueCM = -3F;
@@ -698,7 +698,7 @@ namespace ZennoRia.UTObjects.Base
             toolTips.SetToolTipImage(valTopPosition, null);
             valTopPosition.UnitLabel = "mm";
             valTopPosition.UnitMode = UnitModes.Length;
-            valTopPosition.UnitSystem = UnitsSystems.Inches;
+            valTopPosition.UnitSystem = UnitsSystems.Imperial;
             valTopPosition.UnitWidth = 23;
             valTopPosition.Value = 0F;
             valTopPosition.ValueCM = 0F;
@@ -743,7 +743,7 @@ namespace ZennoRia.UTObjects.Base
             toolTips.SetToolTipImage(valFrontY, null);
             valFrontY.UnitLabel = "mm";
             valFrontY.UnitMode = UnitModes.Length;
-            valFrontY.UnitSystem = UnitsSystems.Inches;
+            valFrontY.UnitSystem = UnitsSystems.Imperial;
             valFrontY.UnitWidth = 23;
             valFrontY.Value = 0F;
             valFrontY.ValueCM = 0F;
@@ -1169,7 +1169,7 @@ namespace ZennoRia.UTObjects.Base
             toolTips.SetToolTipImage(valTransverseAngle, null);
             valTransverseAngle.UnitLabel = "°";
             valTransverseAngle.UnitMode = UnitModes.Adimensional;
-            valTransverseAngle.UnitSystem = UnitsSystems.Inches;
+            valTransverseAngle.UnitSystem = UnitsSystems.Imperial;
             valTransverseAngle.UnitWidth = 23;
             valTransverseAngle.Value = 0F;
             valTransverseAngle.ValueCM = 0F;

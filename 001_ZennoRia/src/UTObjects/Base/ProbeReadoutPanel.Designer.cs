@@ -61,7 +61,7 @@ namespace ZennoRia.UTObjects.Base
             this.valSidePosition.TicSpace = 0F;
             this.valSidePosition.UnitLabel = "mm";
             this.valSidePosition.UnitMode = SYTAREX.UI.UnitModes.Metric;
-            this.valSidePosition.UnitSystem = SYTAREX.Services.UnitsSystems.Inches;
+            this.valSidePosition.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             this.valSidePosition.UnitWidth = 45;
             this.valSidePosition.Value = 0F;
             this.valSidePosition.ValueCM = 0F;
@@ -99,7 +99,7 @@ namespace ZennoRia.UTObjects.Base
             this.valFrontY.TicSpace = 0F;
             this.valFrontY.UnitLabel = "mm";
             this.valFrontY.UnitMode = SYTAREX.UI.UnitModes.Metric;
-            this.valFrontY.UnitSystem = SYTAREX.Services.UnitsSystems.Inches;
+            this.valFrontY.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             this.valFrontY.UnitWidth = 45;
             this.valFrontY.Value = 0F;
             this.valFrontY.ValueCM = 0F;
@@ -137,7 +137,7 @@ namespace ZennoRia.UTObjects.Base
             this.valFrontPosition.TicSpace = 0F;
             this.valFrontPosition.UnitLabel = "mm";
             this.valFrontPosition.UnitMode = SYTAREX.UI.UnitModes.Metric;
-            this.valFrontPosition.UnitSystem = SYTAREX.Services.UnitsSystems.Inches;
+            this.valFrontPosition.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
             this.valFrontPosition.UnitWidth = 45;
             this.valFrontPosition.Value = 0F;
             this.valFrontPosition.ValueCM = 0F;

@@ -36,7 +36,7 @@ namespace ZennoRia.UTObjects.TOFD
             // Elevation offset is locked only when all three hold: axial piece, a pin mode other
             // than None, and wedge mode Wedge.
             bool WedgeMode = ((Controller.Document.SubjectPiece.PieceMode == UTComponents.PieceTypeEnum.Axial) &&
-                                       (Probe.PinMode != ProbePinModes.None) && (Probe.WedgeMode == ProbeWedgeModes.Wedge));
+                                       (Probe.PinMode != ProbePinModes.PinNone) && (Probe.WedgeMode == ProbeWedgeModes.Wedge));
             valWedgeElevation.Enabled = !WedgeMode;
             // Backwall depth is editable only for Custom pieces; other piece types leave it
             // disabled.

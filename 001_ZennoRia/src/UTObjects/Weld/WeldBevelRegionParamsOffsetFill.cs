@@ -105,7 +105,7 @@ namespace ZennoRia.UTObjects.Weld
 			this.valFillAngle.TicSpace = 0F;
 			this.valFillAngle.UnitLabel = "°";
 			this.valFillAngle.UnitMode = SYTAREX.UI.UnitModes.DegreesOnly;
-			this.valFillAngle.UnitSystem = SYTAREX.Services.UnitsSystems.METRIC;
+			this.valFillAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valFillAngle.UnitWidth = 45;
 			this.valFillAngle.Value = 0F;
 			this.valFillAngle.ValueCM = 0F;
@@ -146,7 +146,7 @@ namespace ZennoRia.UTObjects.Weld
 			this.valFillHeight.TicSpace = 0F;
 			this.valFillHeight.UnitLabel = "mm";
 			this.valFillHeight.UnitMode = SYTAREX.UI.UnitModes.MetersOnly;
-			this.valFillHeight.UnitSystem = SYTAREX.Services.UnitsSystems.METRIC;
+			this.valFillHeight.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valFillHeight.UnitWidth = 45;
 			this.valFillHeight.Value = 0.1F;
 			this.valFillHeight.ValueCM = 0.01F;
@@ -188,7 +188,7 @@ namespace ZennoRia.UTObjects.Weld
 			this.valContactAngle.TicSpace = 0F;
 			this.valContactAngle.UnitLabel = "°";
 			this.valContactAngle.UnitMode = SYTAREX.UI.UnitModes.DegreesOnly;
-			this.valContactAngle.UnitSystem = SYTAREX.Services.UnitsSystems.METRIC;
+			this.valContactAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valContactAngle.UnitWidth = 45;
 			this.valContactAngle.Value = 0F;
 			this.valContactAngle.ValueCM = 0F;

@@ -66,7 +66,7 @@ namespace ZennoRia.UTObjects.Weld
             this.valAngle.TicSpace = 0F;
             this.valAngle.UnitLabel = "°";
             this.valAngle.UnitMode = SYTAREX.UI.UnitModes.Constant;
-            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAngle.UnitWidth = 45;
             this.valAngle.Value = 0F;
             this.valAngle.ValueCM = 0F;
@@ -106,7 +106,7 @@ namespace ZennoRia.UTObjects.Weld
             this.valHeight.TicSpace = 0F;
             this.valHeight.UnitLabel = "mm";
             this.valHeight.UnitMode = SYTAREX.UI.UnitModes.Auto;
-            this.valHeight.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valHeight.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valHeight.UnitWidth = 45;
             this.valHeight.Value = 0F;
             this.valHeight.ValueCM = 0F;

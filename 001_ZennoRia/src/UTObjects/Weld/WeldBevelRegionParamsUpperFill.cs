@@ -60,7 +60,7 @@ namespace ZennoRia.UTObjects.Weld
             this.valAngle.TicSpace = 0F;
             this.valAngle.UnitLabel = "°";
             this.valAngle.UnitMode = SYTAREX.UI.UnitModes.Constant;
-            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAngle.UnitWidth = 45;
             this.valAngle.Value = 0F;
             this.valAngle.ValueCM = 0F;

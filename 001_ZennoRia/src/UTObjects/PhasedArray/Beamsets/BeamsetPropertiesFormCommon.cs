@@ -1620,7 +1620,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             this.toolTips.SetToolTipImage(this.valCrop, null);
             this.valCrop.UnitLabel = null;
             this.valCrop.UnitMode = SYTAREX.UI.UnitModes.None;
-            this.valCrop.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCrop.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCrop.UnitWidth = 30;
             this.valCrop.Value = 0F;
             this.valCrop.ValueCM = 0F;
