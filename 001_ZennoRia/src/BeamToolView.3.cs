@@ -21,7 +21,7 @@ using ZennoRia.UTObjects.Weld;
 using MiraRa;
 using TelmeTra;
 using SYTAREX.Services;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 using SYTAREX.UI;
 using SYTAREX.UI.Dialogs;
 using SYTAREX.UI.Popups;

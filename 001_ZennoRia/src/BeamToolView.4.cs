@@ -9,7 +9,7 @@ using TelmeTra;
 using SYTAREX;
 using MathUtils;
 using SYTAREX.UI.Plastic;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 using SYTAREX.Services;
 using OneOf;
 using System;

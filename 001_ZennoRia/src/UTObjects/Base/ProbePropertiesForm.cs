@@ -56,6 +56,13 @@ namespace ZennoRia.UTObjects.Base
 
         public virtual void UpdateParameterBounds() { }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
         public virtual void UpdateReadoutUnits()
         {
             UpdateReadoutUnits(this);
