@@ -528,7 +528,7 @@ namespace ZennoRia {
                     for (int i = 1; i < Lines.Length; i++) {
                         Params = Lines[i].Split(',');
                         if (Params.Length == 2 && !string.IsNullOrEmpty(Params[0]) && !string.IsNullOrEmpty(Params[1])) {
-                            poly.Append(Params[0].ToDouble(0), Params[1].ToDouble(0));
+                            poly.Append(SafeDataCaster.ToDouble(Params[0], 0), SafeDataCaster.ToDouble(Params[1], 0));
                         }
                     }
                 }
@@ -537,7 +537,7 @@ namespace ZennoRia {
                     var B = Lines[2].Split(',');
                     for (int i = 1; i < A.Length; i++) {
                         if (!(string.IsNullOrEmpty(A[i]) || string.IsNullOrEmpty(B[i]))) {
-                            poly.Append(A[i].ToDouble(0), B[i].ToDouble(0));
+                            poly.Append(SafeDataCaster.ToDouble(A[i], 0), SafeDataCaster.ToDouble(B[i], 0));
                         }
                     }
                 }

@@ -86,7 +86,7 @@ namespace ZennoRia
             // This is built from the executable's folder, not the working directory, so the file
             // must sit beside the program. It relies on ExtractPath returning the path with its
             // trailing separator.
-            return sytarexRegistry.ExecutablePath.ExtractPath() + "Catalog.sqlite";
+            return sytarexFileSpec.ExtractPath(sytarexRegistry.ExecutablePath) + "Catalog.sqlite";
         }
         
         /// <summary>
@@ -95,13 +95,13 @@ namespace ZennoRia
         /// <returns>The full local file specification of the high temperature catalog database.</returns>
         public static string HighTempCatalogFileSpec()
         {
-            return sytarexRegistry.ExecutablePath.ExtractPath() + "HighTempData.sqlite";
+            return sytarexFileSpec.ExtractPath(sytarexRegistry.ExecutablePath) + "HighTempData.sqlite";
         }
 
         public static string HighTempSolutionsFolder()
         {
             // The trailing backslash lets callers append a file name directly.
-            return sytarexRegistry.ExecutablePath.ExtractPath() + @"HighTempSolutions\";
+            return sytarexFileSpec.ExtractPath(sytarexRegistry.ExecutablePath) + @"HighTempSolutions\";
         }
 
         public static void AlignControl(Control theControl, Control Relative)

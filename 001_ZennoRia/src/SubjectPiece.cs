@@ -598,9 +598,9 @@ namespace ZennoRia
                     // and density remain in place.
                     if (node != null)
                     {
-                        _VelocityLongClad = sytarexXML.GetAttributeFloat(node, "LongVelocity").ToFloat(0.0f);
-                        _VelocityShearClad = node.GetAttributeFloat("ShearVelocity", 0.0f).ToFloat(0.0f);
-                        _DensityClad = node.GetAttributeFloat("Density", 0.0f).ToFloat(0.0f);
+                        _VelocityLongClad = SafeDataCaster.ToFloat(sytarexXML.GetAttributeFloat(node, "LongVelocity"), 0.0f);
+                        _VelocityShearClad = SafeDataCaster.ToFloat(node.GetAttributeFloat("ShearVelocity", 0.0f), 0.0f);
+                        _DensityClad = SafeDataCaster.ToFloat(node.GetAttributeFloat("Density", 0.0f), 0.0f);
                     }
                 }
             }

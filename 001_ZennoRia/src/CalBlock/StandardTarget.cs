@@ -11,8 +11,8 @@ namespace ZennoRia.CalBlock
     {
         protected string _name;
         public string Name { get { return _name; } set { _name = value; } }
-        protected Misc_IU.TargetAnchorCorners _anchor = Misc_IU.TargetAnchorCorners.BL;
-        public Misc_IU.TargetAnchorCorners Anchor { get { return _anchor; } set { _anchor = value; } }
+        protected Controls.Misc_IU.TargetAnchorCorners _anchor = Controls.Misc_IU.TargetAnchorCorners.BL;
+        public Controls.Misc_IU.TargetAnchorCorners Anchor { get { return _anchor; } set { _anchor = value; } }
         protected CalTargetFaces _TargetFace = CalTargetFaces.Front;
         public CalTargetFaces TargetFace { get { return _TargetFace; } set { _TargetFace = value; } }
         protected bool _visible = true;
@@ -41,7 +41,7 @@ namespace ZennoRia.CalBlock
         /// </summary>
         public virtual void ParseXMLNode(XmlElement node)
         {
-            _anchor = (Misc_IU.TargetAnchorCorners)node.GetAttributeInt("Anchor", 0);
+            _anchor = (Controls.Misc_IU.TargetAnchorCorners)node.GetAttributeInt("Anchor", 0);
             _TargetFace = (CalTargetFaces)node.GetAttributeInt("TargetFace", 0);
             _visible = node.GetAttributeBool("Visible", false);
         }
@@ -273,28 +273,28 @@ namespace ZennoRia.CalBlock
                     // Each anchor measures X from the centre of the notch to its own block edge.
                     // The bar signs put the depth and width dimensions on the side facing away
                     // from that edge.
-                    if (_anchor == Misc_IU.TargetAnchorCorners.BL)
+                    if (_anchor == Controls.Misc_IU.TargetAnchorCorners.BL)
                     {
                         d = new esgDimension(block.Center.X, block.Top, rectBlock.Left, block.Top)
                         { BarHeight = -1 };
                         Layer.Add(new esgDimension(block.TopRight, block.BottomRight) { BarHeight = 2 });
                         Layer.Add(new esgDimension(block.BottomRight, block.BottomLeft) { BarHeight = 2 });
                     }
-                    else if (_anchor == Misc_IU.TargetAnchorCorners.BR)
+                    else if (_anchor == Controls.Misc_IU.TargetAnchorCorners.BR)
                     {
                         d = new esgDimension(block.Center.X, block.Top, rectBlock.Right, block.Top)
                         { BarHeight = 1 };
                         Layer.Add(new esgDimension(block.TopLeft, block.BottomLeft) { BarHeight = -2 });
                         Layer.Add(new esgDimension(block.BottomLeft, block.BottomRight) { BarHeight = -2 });
                     }
-                    else if (_anchor == Misc_IU.TargetAnchorCorners.TL)
+                    else if (_anchor == Controls.Misc_IU.TargetAnchorCorners.TL)
                     {
                         d = new esgDimension(block.Center.X, block.Bottom, rectBlock.Left, block.Bottom)
                         { BarHeight = 1 };
                         Layer.Add(new esgDimension(block.BottomRight, block.TopRight) { BarHeight = -2 });
                         Layer.Add(new esgDimension(block.TopRight, block.TopLeft) { BarHeight = -2 });
                     }
-                    else if (_anchor == Misc_IU.TargetAnchorCorners.TR)
+                    else if (_anchor == Controls.Misc_IU.TargetAnchorCorners.TR)
                     {
                         d = new esgDimension(block.Center.X, block.Bottom, rectBlock.Right, block.Bottom)
                         { BarHeight = -1 };
@@ -333,7 +333,7 @@ namespace ZennoRia.CalBlock
             var rct3d = new esgRectangle(xcent - wid2, yBot, xcent + wid2, yTop);
             // Bottom-anchored notches are dashed in the top view, which sets them apart from
             // top-anchored ones.
-            if (_anchor == Misc_IU.TargetAnchorCorners.BL || _anchor == Misc_IU.TargetAnchorCorners.BR)
+            if (_anchor == Controls.Misc_IU.TargetAnchorCorners.BL || _anchor == Controls.Misc_IU.TargetAnchorCorners.BR)
                 rct3d.LineDashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             Layer.Add(rct3d);
         }
@@ -396,9 +396,9 @@ namespace ZennoRia.CalBlock
         //Common methods
         private double GetXCenter(esgRegion rectBlock)
         {
-            if (_anchor == Misc_IU.TargetAnchorCorners.BL || _anchor == Misc_IU.TargetAnchorCorners.TL)
+            if (_anchor == Controls.Misc_IU.TargetAnchorCorners.BL || _anchor == Controls.Misc_IU.TargetAnchorCorners.TL)
                 return rectBlock.Left + X;
-            else if (_anchor == Misc_IU.TargetAnchorCorners.TR || _anchor == Misc_IU.TargetAnchorCorners.BR)
+            else if (_anchor == Controls.Misc_IU.TargetAnchorCorners.TR || _anchor == Controls.Misc_IU.TargetAnchorCorners.BR)
                 return rectBlock.Right - X;
             else throw new NotImplementedException();
         }
@@ -433,11 +433,11 @@ namespace ZennoRia.CalBlock
         {
             double xcenter = GetXCenter(rectBlock);
             esgRectangle block = null;
-            if (_anchor == Misc_IU.TargetAnchorCorners.BL || _anchor == Misc_IU.TargetAnchorCorners.BR)
+            if (_anchor == Controls.Misc_IU.TargetAnchorCorners.BL || _anchor == Controls.Misc_IU.TargetAnchorCorners.BR)
             {
                 block = new esgRectangle(xcenter - Width / 2, rectBlock.Bottom, xcenter + Width / 2, rectBlock.Bottom + Depth);
             }
-            else if (_anchor == Misc_IU.TargetAnchorCorners.TL || _anchor == Misc_IU.TargetAnchorCorners.TR)
+            else if (_anchor == Controls.Misc_IU.TargetAnchorCorners.TL || _anchor == Controls.Misc_IU.TargetAnchorCorners.TR)
             {
                 block = new esgRectangle(xcenter - Width / 2, rectBlock.Top, xcenter + Width / 2, rectBlock.Top - Depth);
             }

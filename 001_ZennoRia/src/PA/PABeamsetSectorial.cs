@@ -5,6 +5,7 @@ using MiraRa.Geometry;
 using System;
 using System.Drawing;
 using System.Xml;
+using SYTAREX.Services;
 
 namespace ZennoRia.PA
 {

@@ -6,6 +6,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Xml;
+using SYTAREX.Services;
 
 namespace ZennoRia.PA
 {

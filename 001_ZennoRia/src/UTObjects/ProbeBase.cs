@@ -842,7 +842,7 @@ namespace ZennoRia.UTObjects
 					// With the combined transverse and front angle normalised to within ±180,
 					// anything beyond 90° faces backwards. Text alignment is mirrored there so
 					// labels stay readable, for example at 120° or at -135°.
-					var angle = ((double)(TransverseAngle + this.WedgeFrontAngle)).DegreesToPlusMinus180();
+					var angle = MathUtils.Angles.DegreesToPlusMinus180(TransverseAngle + this.WedgeFrontAngle);
 					if (Math.Abs(angle) > 90.0)
 						newText.Alignment = esgText.AlignmentMirroredAroundY(text.Alignment);
 					return newText;				
@@ -950,7 +950,7 @@ namespace ZennoRia.UTObjects
 					var text = esg as esgText;
 					var newText = text.Clone() as esgText;
 					newText.Point = getPoint(text.Point);
-					var angle = ((double)(TransverseAngle + this.WedgeFrontAngle)).DegreesToPlusMinus180();
+					var angle = MathUtils.Angles.DegreesToPlusMinus180(TransverseAngle + this.WedgeFrontAngle);
 					if (Math.Abs(angle) > 90.0)
 						newText.Alignment = esgText.AlignmentMirroredAroundY(text.Alignment);
 					return newText;

@@ -118,7 +118,7 @@ namespace ZennoRia.Modules.FocalLaw
         {
             const double a = 9707.80899705907, b = -8955.50782785305, c = 826.586132195905;
 
-            var alphaCos = Math.Cos(alphaAngleDegrees.Radians());
+            var alphaCos = Math.Cos(MathUtils.Angles.Radians(alphaAngleDegrees));
             var distCos = distance;
 
             var val = (b * alphaCos) + (c * distCos) + a;
@@ -419,7 +419,7 @@ namespace ZennoRia.Modules.FocalLaw
                     double frontAngle = probe.Probe3D.GetFrontCenterCoordinates(txFace).AxisX.ToEsgPointXY().AngleWithXAxis;
 
 
-                    double wedgeToFrontAngle = Math.Abs((wedgeAngle - frontAngle).DegreesToPlusMinus180());
+                    double wedgeToFrontAngle = Math.Abs(MathUtils.Angles.DegreesToPlusMinus180(wedgeAngle - frontAngle));
 
                     totalTime = travelTime;
                     // The exit point is moved from the back-bottom frame into probe coordinates
@@ -569,7 +569,7 @@ namespace ZennoRia.Modules.FocalLaw
                 focalLaw.IndexOffset = getMicroMeter(probe.FrontPositionWithOffset);
                 focalLaw.Filter = GetFilterValue(beamset);
 
-                double angle = beam.RefractedAngle.Radians();
+                double angle = MathUtils.Angles.Radians(beam.RefractedAngle);
                 //Calculates Focus Depth according to focus type
                 switch (beamset.FocusType)
                 {

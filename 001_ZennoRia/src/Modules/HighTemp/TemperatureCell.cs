@@ -191,12 +191,12 @@ namespace ZennoRia.Modules.HighTemp
 			try
 			{
 				string [] values = buffer.Split('\t');
-				ptImport = new esgPoint(values[0].ToDouble(0.0), values[1].ToDouble(0.0));
-				_Temperature = values[2].ToFloat(0);
+				ptImport = new esgPoint(SafeDataCaster.ToDouble(values[0], 0.0), SafeDataCaster.ToDouble(values[1], 0.0));
+				_Temperature = SafeDataCaster.ToFloat(values[2], 0);
 				// Writes the backing field, so shear and longitudinal velocities stay unchanged
 				// here, unlike the loaders that use the Velocity setter.
-				_Velocity = values[3].ToFloat(0);
-				_Density = values[4].ToFloat(0);
+				_Velocity = SafeDataCaster.ToFloat(values[3], 0);
+				_Density = SafeDataCaster.ToFloat(values[4], 0);
 			
 			}catch (Exception)
 			{

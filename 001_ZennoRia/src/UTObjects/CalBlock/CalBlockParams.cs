@@ -1,5 +1,4 @@
 using ZennoRia.Controls;
-using SYTAREX.Graphic;
 using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
@@ -466,7 +465,7 @@ namespace ZennoRia.UTObjects.CalBlock
             this.valThickness.ValueIN = 7.87402F;
             this.valThickness.ValueM = 0.2F;
             this.valThickness.ValueMM = 200F;
-            this.valThickness.LockStateChanged += new SYTAREX.Graphic.SimpleEventHandler(this.valThickness_LockStateChanged);
+            this.valThickness.LockStateChanged += new SimpleEventHandler(this.valThickness_LockStateChanged);
             this.valThickness.Changed += new System.EventHandler(this.valThickness_Changed);
             // 
             // valWidth
@@ -637,7 +636,7 @@ namespace ZennoRia.UTObjects.CalBlock
             this.ShowCollapse = true;
             this.Size = new System.Drawing.Size(435, 180);
             this.tips.SetToolTipImage(this, null);
-            this.CaptionChanged += new SYTAREX.Graphic.SimpleEventHandler(this.CalBlockParams_CaptionChanged);
+            this.CaptionChanged += new SimpleEventHandler(this.CalBlockParams_CaptionChanged);
             this.ResumeLayout(false);
 
         }

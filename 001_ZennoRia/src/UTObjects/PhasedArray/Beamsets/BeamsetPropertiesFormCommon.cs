@@ -626,14 +626,14 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         if (_beamset.BeamCropType == BeamCropTypes.beamMaxSkips)
         {
             cmdCropMode.Image = Resources.HalfSkip;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1990 Skips".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1990 Skips")}";
             valCrop.UnitMode = UnitModes.Skips;
             valCrop.Max = 10;
         }
         else if (_beamset.BeamCropType == BeamCropTypes.beamMaxDistance)
         {
             cmdCropMode.Image = Resources.Ruler;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1991 Distance".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1991 Distance")}";
             valCrop.UnitMode = UnitModes.Distance;
             valCrop.Max = 300;
             valCrop.Key = "Transducer";
@@ -641,7 +641,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.distanceFromWedge)
         {
             cmdCropMode.Image = Resources.distanceFromWedge;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1991 Distance".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1991 Distance")}";
             valCrop.UnitMode = UnitModes.Distance;
             valCrop.Max = 300;
             valCrop.Key = "Wedge";
@@ -649,7 +649,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.depthFromWedge)
         {
             cmdCropMode.Image = Resources.depthFromWedge;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$2303 Depth".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$2303 Depth")}";
             valCrop.UnitMode = UnitModes.Distance;
             valCrop.Max = 300;
             valCrop.Key = "Wedge - Depth";
@@ -657,7 +657,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.beamMaxTime)
         {
             cmdCropMode.Image = Resources.Time;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1992 Time".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1992 Time")}";
             valCrop.UnitMode = UnitModes.Time;
             valCrop.Max = 100;
             valCrop.Key = "Transducer";
@@ -665,7 +665,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.timeFromWedge)
         {
             cmdCropMode.Image = Resources.timeFromWedge;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1992 Time".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1992 Time")}";
             valCrop.UnitMode = UnitModes.Time;
             valCrop.Max = 100;
             valCrop.Key = "Wedge";
@@ -673,7 +673,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.beamMaxSignal)
         {
             cmdCropMode.Image = Resources.AScanDisplayModeAttenuation;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1993 Signal".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1993 Signal")}";
             valCrop.UnitMode = UnitModes.WDB;
             valCrop.Max = 100;
         }

@@ -554,7 +554,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             }
             else if (scene.Beamset.FocusType == FocusTypes.Depth)
             {
-                var widTan = Math.Tan(refractedAngle.Radians()) * scene.Beamset.FocusLength;
+                var widTan = Math.Tan(MathUtils.Angles.Radians(refractedAngle)) * scene.Beamset.FocusLength;
                 if (FermatSolvers.DLADMA_Depth(targetX, scene.Beamset.FocusLength, widTan, targetY, scene.Beamset.Probe.Velocity, scene.Beamset.PieceVelocity, out var x, out var y))
                     return calcRay(x, y);
             }
@@ -591,7 +591,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             // flip the beam shoot direction, if we need to shoot the other way
             var beamShootDirection = ((elemRayDir.Dot(aray.Direction)) < 0) ? -1 : 1;
             var cprod = devDept.Geometry.Vector3D.Cross(nray.Direction, aray.Direction);
-            var resultingAngle = beamShootDirection * scene.Beamset.AlphaAngleRadians(refractedAngle.Radians());
+            var resultingAngle = beamShootDirection * scene.Beamset.AlphaAngleRadians(MathUtils.Angles.Radians(refractedAngle));
             var rot = new devDept.Geometry.Rotation(resultingAngle, cprod);
             var ele0 = new ImmutableRay3D(elementRay.Point, nray.Direction.Transformed(rot));
 
@@ -618,7 +618,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
         public static ImmutableRay3D CalculateBeamVector3D_StraightDownInPlane(double beamIndex, SceneProperties scene, double refractedAngle, ImmutableRay3D elementRay)
         {
-            double desiredAngleRad = refractedAngle.Radians();
+            double desiredAngleRad = MathUtils.Angles.Radians(refractedAngle);
 
             Func<double, double> find_ray_xy = (angleOffset) =>
             {
@@ -708,7 +708,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
             // working in probe space, we look for a ray that goes in the -Z direction.
             var negZ = Vector3D.AxisZ.Reversed();
-            var angleRad = refractedAngle.Radians();
+            var angleRad = MathUtils.Angles.Radians(refractedAngle);
             var worldInverse = scene.ProbeTransformInverse;
             var centerPlane = scene.CenterPlane.Transformed(worldInverse);
 
@@ -943,7 +943,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             var txFace = scene.TXFaceFrontCenter;
             var elemRayDir = scene.TXFaceElement0CoordinateFrame.AxisX;
             var negZ = Vector3D.AxisZ.Reversed();
-            var angleRad = refractedAngle.Radians();
+            var angleRad = MathUtils.Angles.Radians(refractedAngle);
 
             Func<double, double> calcErr = (a) =>
             {
@@ -1004,7 +1004,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             if (double.IsNaN(beamAngle))
                 return false;
 
-            var beamAngleRad = beamAngle.Radians();
+            var beamAngleRad = MathUtils.Angles.Radians(beamAngle);
             var elementRay = scene.TXFace.GetElementRay(beamNum - 1);
 
             var elemRayDir = scene.TXFaceElement0CoordinateFrame.AxisX;
