@@ -47,6 +47,7 @@ namespace ZennoRia
     public partial class BeamToolView : UserControl, IMessageFilter, PublicAPI.IBeamTool
     {
         enum HASPBlacklistState { NotChecked, Downloading, Downloaded, CheckedAndFailed, CheckedAndSucceeded }
+        public IEnumerable<ZennoRia.UTObjects.Base3D.ITransducerFace3D> TransducerFaces3D => Controller.TransducerFaces3D;
         /// <summary>
         /// Fetches the key revocation list using the HASP public key and writes it to the local
         /// blacklist file path; any exception is routed to Controller.HandleException, which with

@@ -33,7 +33,7 @@ namespace ZennoRia.CalBlock
                 // In auto mode the subject piece's thickness wins and the stored _thickness is
                 // ignored.
                 if (_autoThickness)
-                    return this.Controller.Document.SubjectPiece.Thickness;
+                    return Controller.Document.SubjectPiece.Thickness;
                 else
                     return _thickness;
             }
@@ -96,9 +96,9 @@ namespace ZennoRia.CalBlock
                 // uses the absolute width. With the initial factor 5 in T mode and thickness 50,
                 // Width is 250.
                 if (_widthMode == FactorModes.T)
-                    return _widthFactor * this.Controller.Document.CalBlock.Thickness;
+                    return _widthFactor * Controller.Document.CalBlock.Thickness;
                 else if (_widthMode == FactorModes.D)
-                    return _widthFactor * this.Controller.Document.CalBlock.D;
+                    return _widthFactor * Controller.Document.CalBlock.D;
                 else
                     return _widthAbs;
             }
@@ -137,9 +137,9 @@ namespace ZennoRia.CalBlock
             {
                 // Same rule as Width. The initial factor 2 in T mode with thickness 50 gives 100.
                 if (_lengthMode == FactorModes.T)
-                    return _lengthFactor * this.Controller.Document.CalBlock.Thickness;
+                    return _lengthFactor * Controller.Document.CalBlock.Thickness;
                 else if (_lengthMode == FactorModes.D)
-                    return _lengthFactor * this.Controller.Document.CalBlock.D;
+                    return _lengthFactor * Controller.Document.CalBlock.D;
                 else
                     return _lengthAbs;
             }

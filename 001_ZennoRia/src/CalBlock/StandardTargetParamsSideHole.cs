@@ -295,9 +295,9 @@ namespace ZennoRia.CalBlock
             this.UpdateReadouts();
             // Each field uses its own key, so changes to X, Y, Depth and Diameter are recorded as
             // separate undo steps.
-            this.Controller.UndoSnapshot("Target changed", "CalBlockX");
+            Controller.UndoSnapshot("Target changed", "CalBlockX");
             // Rendering comes last so the view draws the updated model.
-            this.Controller.RequestRender();
+            Controller.RequestRender();
         }
         private void valY_Changed(object sender, EventArgs e)
         {
@@ -306,8 +306,8 @@ namespace ZennoRia.CalBlock
             t.Yfactor = this.valY.Factor;
             t.YMode = this.valY.FactorMode;
             this.UpdateReadouts();
-            this.Controller.UndoSnapshot("Target changed", "CalBlockY");
-            this.Controller.RequestRender();
+            Controller.UndoSnapshot("Target changed", "CalBlockY");
+            Controller.RequestRender();
         }
         private void valDepth_Changed(object sender, EventArgs e)
         {
@@ -316,8 +316,8 @@ namespace ZennoRia.CalBlock
             t.DepthFactor = this.valDepth.Factor;
             t.DepthMode = this.valDepth.FactorMode;
             this.UpdateReadouts();
-            this.Controller.UndoSnapshot("Target changed", "CalBlockDepth");
-            this.Controller.RequestRender();
+            Controller.UndoSnapshot("Target changed", "CalBlockDepth");
+            Controller.RequestRender();
         }
         private void valDiameter_Changed(object sender, EventArgs e)
         {
@@ -325,8 +325,8 @@ namespace ZennoRia.CalBlock
             // Diameter is always absolute, so only the value is copied.
             t.Diameter = this.valDiameter.Value;
             this.UpdateReadouts();
-            this.Controller.UndoSnapshot("Target changed", "CalBlockDiameter");
-            this.Controller.RequestRender();
+            Controller.UndoSnapshot("Target changed", "CalBlockDiameter");
+            Controller.RequestRender();
         }
 
         /// <summary>

@@ -679,7 +679,7 @@ namespace ZennoRia.PA
                 this.RenderRegionBottom = (float)p1.Y;
                 this.RenderRegionRight = (float)p2.X;
                 this.RenderRegionTop = (float)p2.Y;
-                this.Controller.RequestRender();
+                Controller.RequestRender();
             };
         }
 

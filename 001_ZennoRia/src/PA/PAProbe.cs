@@ -432,14 +432,14 @@ namespace ZennoRia.PA
 
                 // The label sits at the wedge centre: half the wedge length back from the front,
                 // in the flip direction.
-                MiraRa.esgText text = new MiraRa.esgText(this.Controller.Options.LabelTextColor, (this.FrontPositionWithOffset - (float)((double)this.Wedge.Length / 2.0 * (double)flip)), this.SidePosition, this.Name, MiraRa.TextAlignmentEnum.aeCenterCenter);
+                MiraRa.esgText text = new MiraRa.esgText(Controller.Options.LabelTextColor, (this.FrontPositionWithOffset - (float)((double)this.Wedge.Length / 2.0 * (double)flip)), this.SidePosition, this.Name, MiraRa.TextAlignmentEnum.aeCenterCenter);
                 Layer.Add(text);
             }
             else
             {
                 MiraRa.esgGraphic boundBox = this.Transducer.TopViewOutline();
                 MiraRa.esgPoint center = boundBox.Center;
-                MiraRa.esgText text = new MiraRa.esgText(this.Controller.Options.LabelTextColor, center.X, center.Y, this.Name, MiraRa.TextAlignmentEnum.aeCenterCenter);
+                MiraRa.esgText text = new MiraRa.esgText(Controller.Options.LabelTextColor, center.X, center.Y, this.Name, MiraRa.TextAlignmentEnum.aeCenterCenter);
                 Layer.Add(text);
             }
         }
@@ -463,7 +463,7 @@ namespace ZennoRia.PA
                 end = pointTransform(end);
             // The dimension is measured from the piece index to the probe front. Its sign follows
             // mirroring.
-            MiraRa.esgDimension dimension = Common.AddStandardDimension(Layer, new MiraRa.esgPoint((double)this.Controller.Document.SubjectPiece.Index, end.Y), end, 0.0, 0.5f, "");
+            MiraRa.esgDimension dimension = Common.AddStandardDimension(Layer, new MiraRa.esgPoint((double)Controller.Document.SubjectPiece.Index, end.Y), end, 0.0, 0.5f, "");
             dimension.NegativeValue = !Mirrored;
             RenderTopViewAngleDimension(Layer, pointTransform);
         }
@@ -504,18 +504,18 @@ namespace ZennoRia.PA
                 else if (!this.HasWedge)
                     alignment = MiraRa.TextAlignmentEnum.aeTopCenter;
             }
-            var text1 = new MiraRa.esgText(this.Controller.Options.LabelTextColor, labelPoint.X, labelPoint.Y, text, alignment, angle);
+            var text1 = new MiraRa.esgText(Controller.Options.LabelTextColor, labelPoint.X, labelPoint.Y, text, alignment, angle);
             text1.Parent = this;
             Layer.Add(text1);
         }
         public void AddFrontPositionDimensionsToLayer(MiraRa.esgLayer Layer, Func<MiraRa.esgPoint,MiraRa.esgPoint> pointTransform=null)
         {
-            MiraRa.esgPoint Center = this.Controller.Document.SubjectPiece.IDODCenter;
-            MiraRa.esgPoint odIndexPoint = this.Controller.Document.SubjectPiece.PointODIndex;
-            MiraRa.esgPoint idIndexPoint = this.Controller.Document.SubjectPiece.PointIDIndex;
+            MiraRa.esgPoint Center = Controller.Document.SubjectPiece.IDODCenter;
+            MiraRa.esgPoint odIndexPoint = Controller.Document.SubjectPiece.PointODIndex;
+            MiraRa.esgPoint idIndexPoint = Controller.Document.SubjectPiece.PointIDIndex;
             MiraRa.esgPoint frontBottom = this.Wedge.PointFrontBottom;
             
-            float index = (float)this.Controller.Document.SubjectPiece.Index;
+            float index = (float)Controller.Document.SubjectPiece.Index;
 
             // On axial pieces pinned to the OD or ID, the position is an arc dimension about the
             // piece centre. The ID offset is negated so the arc lies inside. When the front is at
@@ -678,9 +678,9 @@ namespace ZennoRia.PA
                     length = this.Transducer.Length;
                 }
 
-                if (this.Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial && this.PinMode == ProbePinModes.PinOD)
+                if (Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial && this.PinMode == ProbePinModes.PinOD)
                 {
-                    float odRadius = this.Controller.Document.SubjectPiece.OD / 2f;
+                    float odRadius = Controller.Document.SubjectPiece.OD / 2f;
                     // Chord angle of a flat face of this length resting on the OD circle: 90 -
                     // acos((length/2)/radius). For length 20 and OD radius 50, acos(0.2) is about
                     // 78.46°, giving about 11.54°. When length/2 exceeds the radius, Acos yields
@@ -703,7 +703,7 @@ namespace ZennoRia.PA
                 }
                 if (Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial && this.PinMode == ProbePinModes.PinID)
                 {
-                    float idRadius = this.Controller.Document.SubjectPiece.ID / 2f;
+                    float idRadius = Controller.Document.SubjectPiece.ID / 2f;
                     // On the ID the chord angle is 90 + acos(...), so the face tilts the other way
                     // from the OD case. For length 20 and ID radius 50 this is about 168.46°.
                     float chordAngle = (float)(90.0 + MathUtils.Angles.Degrees(Math.Acos((double)(length / 2f / idRadius))));
@@ -743,7 +743,7 @@ namespace ZennoRia.PA
                     float distance = (float)((double)radius + (double)this.FrontY);
                     if (!(this.PinMode == ProbePinModes.PinOD))
                     {
-                        radius = this.Controller.Document.SubjectPiece.ID / 2f;
+                        radius = Controller.Document.SubjectPiece.ID / 2f;
                         distance = (float)((double)radius - (double)this.FrontY);
                     }
                     // The angle runs from 90° (the top of the circle), reduced by the arc angle of
@@ -1015,18 +1015,18 @@ namespace ZennoRia.PA
         /// </summary>
         public void SetAODCODMatchToPiece()
         {
-            if (this.Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial)
+            if (Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial)
             {
                 // Axial pieces pin the probe to the OD with a COD bottom face. Circumferential
                 // pieces keep the pin mode and use an AOD face. Other piece modes leave the wedge
                 // unchanged.
                 this.PinMode = ProbePinModes.PinOD;
-                this.Wedge.Radius = this.Controller.Document.SubjectPiece.OD / 2f;
+                this.Wedge.Radius = Controller.Document.SubjectPiece.OD / 2f;
                 this.Wedge.BottomFaceShape = "COD";
             }
-            else if (this.Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Circumferential)
+            else if (Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Circumferential)
             {
-                this.Wedge.Radius = this.Controller.Document.SubjectPiece.OD / 2f;
+                this.Wedge.Radius = Controller.Document.SubjectPiece.OD / 2f;
                 this.Wedge.BottomFaceShape = "AOD";
             }
         }

@@ -138,8 +138,8 @@ namespace ZennoRia.PA
 			int lastActiveElement = valTransducerStartElement.ValueInt + (valNumBeams.ValueInt - 1) * valElementStep.ValueInt + valApertureElements.ValueInt - 1;
 			bool transducerValid = lastActiveElement <= Beamset.Probe.Transducer.TotalElements;
 			bool channelsValid = false;
-			int ch = this.Controller.Document.DrawingInfo.InstrumentPAChannels;
-			int chLaw = this.Controller.Document.DrawingInfo.InstrumentLawChannels;
+			int ch = Controller.Document.DrawingInfo.InstrumentPAChannels;
+			int chLaw = Controller.Document.DrawingInfo.InstrumentLawChannels;
 			if (lastActiveElement <= ch) channelsValid = true;
 
 			return transducerValid && channelsValid;
