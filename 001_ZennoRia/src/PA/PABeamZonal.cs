@@ -77,7 +77,7 @@ namespace ZennoRia.PA
                 var weldZone = Controller.Document.SubjectPiece.AdvancedWeldBevel.GetZoneByName(ZoneName);
                 if (weldZone.Type == WeldZone.ZoneTypes.Fill ||
                     weldZone.Type == WeldZone.ZoneTypes.HotPass ||
-                    weldZone.Type == WeldZone.ZoneTypes.FillPass ||
+                    weldZone.Type == WeldZone.ZoneTypes.Fill ||
                     weldZone.Type == WeldZone.ZoneTypes.RootFill ||
                     weldZone.Type == WeldZone.ZoneTypes.UpperFill)
                     PresentationsLabel = "WeldPlot";

@@ -203,7 +203,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
         {
             TransducerMappingValues rt = (Transducer3D.Transducer as PATransducer).ChannelMappings.GetMapping(this);
             MinozaTransducerFaceElementMapping.FacePosition facePos = _getTransducerTransform().Alignment == TransducerAlignment.Right ?
-                MinozaTransducerFaceElementMapping.FacePosition.RightSide : MinozaTransducerFaceElementMapping.FacePosition.LeftSide;
+                MinozaTransducerFaceElementMapping.FacePosition.Right : MinozaTransducerFaceElementMapping.FacePosition.Left;
 
             return MinozaTransducerFaceElementMapping.ByTypeString(rt.MappingType, this.Axis1NumElements, this.Axis2NumElements, rt.FlipAxis1, rt.FlipAxis2, facePos, rt.StartChannelIndex);
         }
