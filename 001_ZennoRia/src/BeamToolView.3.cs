@@ -111,7 +111,7 @@ namespace ZennoRia {
                     string UpdateURL = AppSetting.Load("UpdateURLHighTempCatalog",
                         "http://updates.example/BeamTool9HighTempCatalogV3.xml", "");
                     if (Controller.MODULE_HighTemp) {
-                        var autoUpdaterHTC = new sytarexWebResourceUpdate(owner, "the High Temp Catalog", sytarexRegistry.ProductName, sytarexRegistry.ProductVersion, "HighTempCatalog", catId, MetaData, UpdateURL, "-u", (Utility.UpdateCompareLevel)3, autoDownload);
+                        var autoUpdaterHTC = new sytarexWebResourceUpdate(owner, "the High Temp Catalog", sytarexRegistry.ProductName, sytarexRegistry.ProductVersion, "HighTempCatalog", catId, MetaData, UpdateURL, "-u", (SYTAREX.Services.Utility.UpdateCompareLevel)3, autoDownload);
                         autoUpdaterHTC.CheckForUpdate(Silent);
                     }
                 }
@@ -133,7 +133,7 @@ namespace ZennoRia {
             var updateUrl =
                    sytarexRegistry.AppSetting.Load("UpdateURL", "http://updates.example/BeamTool9.xml", "");
             var autoUpdater = new sytarexWebUpdate(sytarexRegistry.ProductName,
-                   sytarexRegistry.ProductVersion, updateUrl, "-u", (Utility.UpdateCompareLevel)3);
+                   sytarexRegistry.ProductVersion, updateUrl, "-u", (SYTAREX.Services.Utility.UpdateCompareLevel)3);
 
             throw new Exception("ShowReleaseHistory() Not implemented");
         }

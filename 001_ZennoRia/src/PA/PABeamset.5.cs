@@ -213,7 +213,7 @@ namespace ZennoRia.PA
 
             // A null index list means every beam. Only beams that already have a rendered beam
             // tree are solved.
-            var beamsToRender = (specificBeamIndices ?? Beams.Select(b => b.BeamIndex)).ToHashSet();
+            var beamsToRender = Enumerable.ToHashSet(specificBeamIndices ?? Beams.Select(b => b.BeamIndex));
 
             foreach (var beam in RenderedBeams.Where(b => b.LastRenderedBeamTree != null 
                 && beamsToRender.Contains(b.BeamIndex)))

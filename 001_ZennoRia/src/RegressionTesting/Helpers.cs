@@ -200,7 +200,7 @@ namespace ZennoRia.RegressionTesting
 
 		public static CompareResult ObjCompare_Exact(Dictionary<string, double[]> vals, Dictionary<string, double[]> otherVals, bool allowMissing)
 		{
-			var keys = vals.Keys.Union(otherVals.Keys).ToHashSet();
+			var keys = Enumerable.ToHashSet(vals.Keys.Union(otherVals.Keys));
 			// Without allowMissing, both dictionaries must hold exactly the same keys; with it,
 			// only shared keys are compared.
 			if (!allowMissing)
@@ -238,7 +238,7 @@ namespace ZennoRia.RegressionTesting
 
 		public static CompareResult ObjCompare_Exact(Dictionary<string, string> vals, Dictionary<string, string> otherVals, bool allowMissing)
 		{
-			var keys = vals.Keys.Union(otherVals.Keys).ToHashSet();
+			var keys = Enumerable.ToHashSet(vals.Keys.Union(otherVals.Keys));
 
 			if (!allowMissing)
 				if (keys.Count != otherVals.Count || keys.Count != vals.Count)

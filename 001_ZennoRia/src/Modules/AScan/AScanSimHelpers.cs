@@ -452,9 +452,8 @@ namespace ZennoRia.Modules.AScan
 									.Range(0, numAngles)
 									.Select(i => ((i - numAngles / 2.0) / (numAngles / 2.0)));
 
-			var angles = angleFactors
-						.Select(x => x * oneSidedAngleRange)
-						.ToHashSet();
+			var angles = Enumerable.ToHashSet(angleFactors
+						.Select(x => x * oneSidedAngleRange));
 			if (enforce0degrees) angles.Add(0.0);
 
 			requiredOffsetAngleByElementIndex = requiredOffsetAngleByElementIndex ?? Array.Empty<MathUtils.Angle>();

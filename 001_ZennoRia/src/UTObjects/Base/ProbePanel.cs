@@ -128,6 +128,14 @@ namespace ZennoRia.UTObjects.Base
             if (_popover != null) _popover.KeepOpen = false;
         }
 
+        /// <summary>
+        /// Opens the probe's configuration form just below the panel.
+        /// </summary>
+        public void ShowProbeProperties()
+        {
+            _probe.ShowProbeProperties(PointToScreen(new Point(0, Height)));
+        }
+
         public void RequestRender()
         {
             Controller.RequestRender();
