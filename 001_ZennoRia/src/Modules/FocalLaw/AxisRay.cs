@@ -88,7 +88,7 @@ namespace ZennoRia.Modules.FocalLaw
 			esgPoint lineEnd = new esgPoint(_originPoint.X + _pointLinePerpVector.X, _originPoint.Y + _pointLinePerpVector.Y);
 			esgPoint lineStart = new esgPoint(_originPoint.X - _pointLinePerpVector.X, _originPoint.Y - _pointLinePerpVector.Y);
 			esgLine rt = new esgLine(lineEnd, lineStart);
-			rt.Extend(LONG_LINE_LENGTH, LineExtensions.BeginningEnd);
+			rt.Extend(LONG_LINE_LENGTH, LineExtensions.Start | LineExtensions.End);
 			return rt;
 		}
 
@@ -172,7 +172,7 @@ namespace ZennoRia.Modules.FocalLaw
 			// scalar is its signed position along the axis.
 			esgPoint lineEnd = new esgPoint(otherPoint.X + _pointLinePerpVector.X, otherPoint.Y + _pointLinePerpVector.Y);
 			esgLine perpLine = new esgLine(otherPoint, lineEnd);
-			perpLine.Extend(LONG_LINE_LENGTH, LineExtensions.BeginningEnd);
+			perpLine.Extend(LONG_LINE_LENGTH, LineExtensions.Start | LineExtensions.End);
 			return GetIntersection(perpLine, out vector, out scalar);
 		}
 

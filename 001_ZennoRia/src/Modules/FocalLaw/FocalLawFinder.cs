@@ -262,7 +262,7 @@ namespace ZennoRia.Modules.FocalLaw
 
         private bool GeometryExistsInRange(esgPoint start, double angle, esgLine rangeBound)
         {
-            rangeBound = new InfiniteLine(rangeBound, LineExtensions.Both);
+            rangeBound = new InfiniteLine(rangeBound, LineExtensions.Start | LineExtensions.End);
             esgLine ln = esgLine.ProjectLine(start, FocalLawFinder.LONG_LINE_LENGTH, (float)angle);
             esgPoint intPt;
             double range;

@@ -132,7 +132,7 @@ namespace ZennoRia.Modules.HighTemp
 			// The beam is moved into local coordinates and made infinite, so the intersection is
 			// found whatever the beam's length.
 			incomingBeam = incomingBeam.CloneAndTransform(TransMatrixInverse);
-			incomingBeam = new InfiniteLine(incomingBeam, LineExtensions.StraightLineRay);
+			incomingBeam = new InfiniteLine(incomingBeam, LineExtensions.End);
 
 			if (FindIntersection(incomingBeam, (esgGraphic)geometry, out var refractionNode, out var refractionNormal) == false)
 				return new HighTempTraceResult(geometry);

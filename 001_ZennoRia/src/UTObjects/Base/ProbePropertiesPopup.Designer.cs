@@ -109,7 +109,7 @@ namespace ZennoRia.UTObjects.Base
             this.toolTips.SetToolTipImage(this.valAngleOffset, null);
             this.valAngleOffset.UnitLabel = "°";
             this.valAngleOffset.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valAngleOffset.UnitSystem = SYTAREX.Services.UnitsSystems.Tools;
+            this.valAngleOffset.UnitSystem = SYTAREX.Services.UnitsSystems.UseStatic;
             this.valAngleOffset.UnitWidth = 25;
             this.valAngleOffset.Value = 0F;
             this.valAngleOffset.ValueCM = 0F;
@@ -154,7 +154,7 @@ namespace ZennoRia.UTObjects.Base
             this.toolTips.SetToolTipImage(this.valFrontPosition, null);
             this.valFrontPosition.UnitLabel = "mm";
             this.valFrontPosition.UnitMode = SYTAREX.UI.UnitModes.Normal;
-            this.valFrontPosition.UnitSystem = SYTAREX.Services.UnitsSystems.Tools;
+            this.valFrontPosition.UnitSystem = SYTAREX.Services.UnitsSystems.UseStatic;
             this.valFrontPosition.UnitWidth = 25;
             this.valFrontPosition.Value = -30F;
             this.valFrontPosition.ValueCM = -3F;
@@ -199,7 +199,7 @@ namespace ZennoRia.UTObjects.Base
             this.toolTips.SetToolTipImage(this.valFrontY, null);
             this.valFrontY.UnitLabel = "mm";
             this.valFrontY.UnitMode = SYTAREX.UI.UnitModes.Normal;
-            this.valFrontY.UnitSystem = SYTAREX.Services.UnitsSystems.Tools;
+            this.valFrontY.UnitSystem = SYTAREX.Services.UnitsSystems.UseStatic;
             this.valFrontY.UnitWidth = 25;
             this.valFrontY.Value = 0F;
             this.valFrontY.ValueCM = 0F;
@@ -244,7 +244,7 @@ namespace ZennoRia.UTObjects.Base
             this.toolTips.SetToolTipImage(this.valTopPosition, null);
             this.valTopPosition.UnitLabel = "mm";
             this.valTopPosition.UnitMode = SYTAREX.UI.UnitModes.Normal;
-            this.valTopPosition.UnitSystem = SYTAREX.Services.UnitsSystems.Tools;
+            this.valTopPosition.UnitSystem = SYTAREX.Services.UnitsSystems.UseStatic;
             this.valTopPosition.UnitWidth = 25;
             this.valTopPosition.Value = 0F;
             this.valTopPosition.ValueCM = 0F;
@@ -728,7 +728,7 @@ namespace ZennoRia.UTObjects.Base
             this.toolTips.SetToolTipImage(this.valTransverseAngle, null);
             this.valTransverseAngle.UnitLabel = "°";
             this.valTransverseAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valTransverseAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Tools;
+            this.valTransverseAngle.UnitSystem = SYTAREX.Services.UnitsSystems.UseStatic;
             this.valTransverseAngle.UnitWidth = 25;
             this.valTransverseAngle.Value = 0F;
             this.valTransverseAngle.ValueCM = 0F;

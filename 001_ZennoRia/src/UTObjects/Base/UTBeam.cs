@@ -283,7 +283,7 @@ namespace ZennoRia.UTObjects.Base
          esgLine wedgeBottom = new esgLine(Probe.Wedge.PointBackBottom, Probe.Wedge.PointFrontBottom);
          esgPolygon wedgeDamper = Probe.Damper;
          esgLine transducerBaseLine = Probe.TransducerBaseLine();
-         transducerBaseLine.Extend(10, LineExtensions.Both);
+         transducerBaseLine.Extend(10, LineExtensions.Start | LineExtensions.End);
          // The delegate returns the transducer-leg node on a catch and null otherwise. It uses the
          // wedge bottom and damper captured when it was built.
          return delegate (esgRayTrace rayTrace, float VelocityPiece, BeamNode endNode, esgLine overrideTransducerFace,

@@ -148,7 +148,7 @@ namespace ZennoRia.UTObjects.Piece
 			// thickness is projected first and then extended on both ends, so the cap spans the
 			// full plate thickness.
 			lnCap = esgLine.ProjectLine(lineCenter.End, piece.TThickness / 2, (float)lineCenter.Angle + 90);
-			lnCap.Extend(piece.TThickness / 2, LineExtensions.Both);
+			lnCap.Extend(piece.TThickness / 2, LineExtensions.Start | LineExtensions.End);
 			lnCap.Name = "LineCap";
 
 			// The face is projected twice the plate height back toward the base, which is long
