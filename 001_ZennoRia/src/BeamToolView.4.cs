@@ -28,7 +28,7 @@ namespace ZennoRia
 		{
 			// All five instrument fields are overwritten from the chosen entry, including those
 			// missing from its XML. One broadcast follows, after every field is set.
-			var customProperties = Value.DictionaryXMLLoad();
+			var customProperties = SYTAREX.ExtensionMethods.DictionaryXMLLoad(Value);
 			Controller.Document.DrawingInfo.InstrumentManufacturer = customProperties.SafeGetValue("Manufacturer");
 			Controller.Document.DrawingInfo.InstrumentModel = customProperties.SafeGetValue("Model");
             Controller.Document.DrawingInfo.InstrumentPAChannels = customProperties.SafeGetValue("PAChannels").ToInt();
