@@ -53,7 +53,7 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valX.AllowMouseScrollWheel = true;
 			this.valX.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valX.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valX.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valX.CaptionWidth = 100;
 			this.valX.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valX.Factor = 0.5F;
@@ -97,7 +97,7 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valLength.AllowMouseScrollWheel = true;
 			this.valLength.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valLength.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valLength.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valLength.CaptionWidth = 100;
 			this.valLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valLength.Factor = 0.5F;
@@ -141,7 +141,7 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valWidth.AllowMouseScrollWheel = true;
 			this.valWidth.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valWidth.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valWidth.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valWidth.CaptionWidth = 100;
 			this.valWidth.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valWidth.FillVisible = true;
@@ -183,7 +183,7 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valDepth.AllowMouseScrollWheel = true;
 			this.valDepth.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valDepth.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valDepth.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valDepth.CaptionWidth = 100;
 			this.valDepth.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valDepth.Factor = 0.5F;
@@ -227,7 +227,7 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valY.AllowMouseScrollWheel = true;
 			this.valY.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valY.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valY.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valY.CaptionWidth = 100;
 			this.valY.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valY.Factor = 0.5F;

@@ -85,7 +85,7 @@ namespace ZennoRia.PA
 				{
 					return Math.Abs(desiredRefracted.Degrees);
 				}
-				esgLine inc = new esgLine(esgOrigin, esgOrigin - new esgPoint(res.Cos, res.Sin));
+				esgLine inc = new esgLine(esgOrigin, esgOrigin - new esgPoint(MathUtils.Angles.Cos(res), MathUtils.Angles.Sin(res)));
 				esgCirc.LineIntersections(inc, out List<esgPoint> sect);
 				// The second intersection is the one taken on the outer surface; the ID solver
 				// uses the first.
@@ -147,7 +147,7 @@ namespace ZennoRia.PA
 				{
 					return Math.Abs(desiredRefracted.Degrees);
 				}
-				esgLine inc = new esgLine(esgOrigin, esgOrigin - new esgPoint((float)res.Cos, (float)res.Sin));
+				esgLine inc = new esgLine(esgOrigin, esgOrigin - new esgPoint((float)MathUtils.Angles.Cos(res), (float)MathUtils.Angles.Sin(res)));
 				esgCirc.LineIntersections(inc, out List<esgPoint> sect);
 				esgPoint inter = sect[0];
 				esgLine seg = new esgLine(inter, inter + new esgPoint(inter - esgCirc.Center, true));

@@ -554,7 +554,7 @@ namespace ZennoRia.PA
 			this.valUsedAperture.ValueM = 0F;
 			this.valUsedAperture.ValueMM = 0F;
 
-			this.valDBDrop.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+			this.valDBDrop.DisplayMode = SYTAREX.UI.Graphite.SpinComboDisplayModes.Normal;
 			this.valDBDrop.Location = new System.Drawing.Point(279, 266);
 			this.valDBDrop.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
 			this.valDBDrop.MaximumSize = new System.Drawing.Size(99100, 15);
@@ -785,7 +785,7 @@ namespace ZennoRia.PA
 			this.lblZoneName.Text = "$2208 Zone Name";
 			this.toolTips.SetToolTipImage(this.lblZoneName, null);
 
-			this.valViewPlane.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+			this.valViewPlane.DisplayMode = SYTAREX.UI.Graphite.SpinComboDisplayModes.Normal;
 			this.valViewPlane.Location = new System.Drawing.Point(3, 247);
 			this.valViewPlane.MaximumSize = new System.Drawing.Size(99100, 15);
 			this.valViewPlane.MinimumSize = new System.Drawing.Size(100, 15);
@@ -844,7 +844,7 @@ namespace ZennoRia.PA
 			this.valRefractedAngleReadout.ValueM = 0.001F;
 			this.valRefractedAngleReadout.ValueMM = 1F;
 
-			this.valRefractedAngleMultiple.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+			this.valRefractedAngleMultiple.DisplayMode = SYTAREX.UI.Graphite.SpinComboDisplayModes.Normal;
 			this.valRefractedAngleMultiple.Location = new System.Drawing.Point(3, 362);
 			this.valRefractedAngleMultiple.MaximumSize = new System.Drawing.Size(99100, 15);
 			this.valRefractedAngleMultiple.MinimumSize = new System.Drawing.Size(100, 15);

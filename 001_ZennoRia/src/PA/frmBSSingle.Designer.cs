@@ -436,7 +436,7 @@ namespace ZennoRia.PA
             // valDBDrop
             // 
             this.valDBDrop.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
-            this.valDBDrop.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+            this.valDBDrop.DisplayMode = SYTAREX.UI.Graphite.SpinComboDisplayModes.Normal;
             this.valDBDrop.Location = new System.Drawing.Point(365, 226);
             this.valDBDrop.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.valDBDrop.MaximumSize = new System.Drawing.Size(99100, 15);
@@ -822,7 +822,7 @@ namespace ZennoRia.PA
             // 
             // valFilterType
             // 
-            this.valFilterType.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+            this.valFilterType.DisplayMode = SYTAREX.UI.Graphite.SpinComboDisplayModes.Normal;
             this.valFilterType.Location = new System.Drawing.Point(5, 149);
             this.valFilterType.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.valFilterType.MaximumSize = new System.Drawing.Size(99100, 15);
@@ -995,7 +995,7 @@ namespace ZennoRia.PA
             // valUsage
             // 
             this.valUsage.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.valUsage.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+            this.valUsage.DisplayMode = SYTAREX.UI.Graphite.SpinComboDisplayModes.Normal;
             this.valUsage.Location = new System.Drawing.Point(5, 168);
             this.valUsage.MaximumSize = new System.Drawing.Size(9999, 15);
             this.valUsage.MinimumSize = new System.Drawing.Size(100, 15);
@@ -1231,7 +1231,7 @@ namespace ZennoRia.PA
             // 
             // valViewPlane
             // 
-            this.valViewPlane.DisplayMode = SYTAREX.UI.Graphite.SpinCombo.SpinComboDisplayModes.Normal;
+            this.valViewPlane.DisplayMode = SYTAREX.UI.Graphite.SpinComboDisplayModes.Normal;
             this.valViewPlane.Location = new System.Drawing.Point(3, 205);
             this.valViewPlane.MaximumSize = new System.Drawing.Size(99100, 15);
             this.valViewPlane.MinimumSize = new System.Drawing.Size(100, 15);
