@@ -437,17 +437,17 @@ namespace ZennoRia
                 _overlays = new Dictionary<ProbeBase, esgGraphic>();
 
                 GalleryDropDown probeGallery = new GalleryDropDown();
-                probeGallery.AddItem("PA", LOC("$1251 Phased Array"),
-                    LOC("$1252 PA probe consists of many small elements, each of which can be pulsed separately."),
+                probeGallery.AddItem("PA", GetLocalizedString("$1251 Phased Array"),
+                    GetLocalizedString("$1252 PA probe consists of many small elements, each of which can be pulsed separately."),
                     Properties.Resources.ProbePA);
-                probeGallery.AddItem("DUALPA", LOC("$2238 Dual Phased Array"),
-                    LOC("$2239 Dual phased array is for use with wedges that contain a seperate transmit and recieve transducer."),
+                probeGallery.AddItem("DUALPA", GetLocalizedString("$2238 Dual Phased Array"),
+                    GetLocalizedString("$2239 Dual phased array is for use with wedges that contain a seperate transmit and recieve transducer."),
                     Properties.Resources.ProbePADual);
-                probeGallery.AddItem("TOFD", LOC("$1253 Time-of-Flight Diffraction"),
-                    LOC("$1254 This method relies on the diffraction of ultrasonic energies of internal structures  in the part using a pair of probes."),
+                probeGallery.AddItem("TOFD", GetLocalizedString("$1253 Time-of-Flight Diffraction"),
+                    GetLocalizedString("$1254 This method relies on the diffraction of ultrasonic energies of internal structures  in the part using a pair of probes."),
                     Properties.Resources.ProbeTOFD);
-                probeGallery.AddItem("UT", LOC("$1255 Conventional UT"),
-                    LOC("$1256 A conventional probe uses a single transducer in a pulse echo configuration."),
+                probeGallery.AddItem("UT", GetLocalizedString("$1255 Conventional UT"),
+                    GetLocalizedString("$1256 A conventional probe uses a single transducer in a pulse echo configuration."),
                     Properties.Resources.ProbeUT);
                 probeGallery.ItemClicked += new ItemClickedHandler(OnAddProbe);
                 cmdAddProbe.DropDown = probeGallery;
