@@ -2874,8 +2874,8 @@ namespace ZennoRia
             this.groupBacker.TabIndex = 128;
             this.groupBacker.Text = "$2121 Backing Bar";
             this.toolTipProvider.SetToolTipImage(this.groupBacker, null);
-            this.groupBacker.StateChanged += new SYTAREX.UI.SimpleEventHandler(this.ExpandedStateChanged);
-            this.groupBacker.CheckChanged += new SYTAREX.UI.SimpleEventHandler(this.groupBacker_CheckChanged);
+            this.groupBacker.StateChanged += new SimpleEventHandler(this.ExpandedStateChanged);
+            this.groupBacker.CheckChanged += new SimpleEventHandler(this.groupBacker_CheckChanged);
             // 
             // txtMaterialNameClad
             // 
@@ -2921,8 +2921,8 @@ namespace ZennoRia
             this.grpClad.TabIndex = 129;
             this.grpClad.Text = "$2273 Clad";
             this.toolTipProvider.SetToolTipImage(this.grpClad, null);
-            this.grpClad.StateChanged += new SYTAREX.UI.SimpleEventHandler(this.ExpandedStateChanged);
-            this.grpClad.CheckChanged += new SYTAREX.UI.SimpleEventHandler(this.grpClad_CheckChanged);
+            this.grpClad.StateChanged += new SimpleEventHandler(this.ExpandedStateChanged);
+            this.grpClad.CheckChanged += new SimpleEventHandler(this.grpClad_CheckChanged);
             // 
             // grpVelocity
             // 
@@ -2992,8 +2992,8 @@ namespace ZennoRia
             this.grpThickness.TabIndex = 131;
             this.grpThickness.Text = "$1645 Slopes";
             this.toolTipProvider.SetToolTipImage(this.grpThickness, null);
-            this.grpThickness.StateChanged += new SYTAREX.UI.SimpleEventHandler(this.ExpandedStateChanged);
-            this.grpThickness.CheckChanged += new SYTAREX.UI.SimpleEventHandler(this.grpThickness_CheckChanged);
+            this.grpThickness.StateChanged += new SimpleEventHandler(this.ExpandedStateChanged);
+            this.grpThickness.CheckChanged += new SimpleEventHandler(this.grpThickness_CheckChanged);
             this.grpThickness.SetAutoLayout(this.panelSlope, false);
             // 
             // panelSlope

@@ -57,7 +57,7 @@ namespace ZennoRia.CalBlock
 			this.valX.CaptionWidth = 100;
 			this.valX.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valX.Factor = 0.5F;
-			this.valX.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+			this.valX.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valX.FillVisible = true;
 			this.valX.Format = "0.00";
 			this.valX.HardMax = 1E+07F;
@@ -101,7 +101,7 @@ namespace ZennoRia.CalBlock
 			this.valLength.CaptionWidth = 100;
 			this.valLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valLength.Factor = 0.5F;
-			this.valLength.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+			this.valLength.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valLength.FillVisible = true;
 			this.valLength.Format = "0.00";
 			this.valLength.HardMax = 1E+07F;
@@ -187,7 +187,7 @@ namespace ZennoRia.CalBlock
 			this.valDepth.CaptionWidth = 100;
 			this.valDepth.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valDepth.Factor = 0.5F;
-			this.valDepth.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+			this.valDepth.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valDepth.FillVisible = true;
 			this.valDepth.Format = "0.00";
 			this.valDepth.HardMax = 1E+07F;
@@ -231,7 +231,7 @@ namespace ZennoRia.CalBlock
 			this.valY.CaptionWidth = 100;
 			this.valY.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valY.Factor = 0.5F;
-			this.valY.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+			this.valY.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valY.FillVisible = true;
 			this.valY.Format = "0.00";
 			this.valY.HardMax = 1E+07F;

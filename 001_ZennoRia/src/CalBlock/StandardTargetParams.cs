@@ -111,7 +111,7 @@ namespace ZennoRia.CalBlock
 			this.TargetFace.TargetFace = ZennoRia.CalTargetFaces.Front;
 			this.TargetFace.Text = "targetFacePicker1";
 			this.tips.SetToolTipImage(this.TargetFace, null);
-			this.TargetFace.Changed += new ZennoRia.SimpleEventHandler(this.TargetFace_Changed);
+			this.TargetFace.Changed += new SimpleEventHandler(this.TargetFace_Changed);
 			// 
 			// Anchor
 			// 
@@ -126,7 +126,7 @@ namespace ZennoRia.CalBlock
 			this.Anchor.TabIndex = 4;
 			this.Anchor.Text = "targetAnchor1";
 			this.tips.SetToolTipImage(this.Anchor, null);
-			this.Anchor.Changed += new ZennoRia.SimpleEventHandler(this.targetAnchor1_Changed);
+			this.Anchor.Changed += new SimpleEventHandler(this.targetAnchor1_Changed);
 			// 
 			// StandardTargetParams
 			// 

@@ -120,7 +120,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valGateLength, null);
 			this.valGateLength.UnitLabel = "mm";
 			this.valGateLength.UnitMode = SYTAREX.UI.UnitModes.Length;
-			this.valGateLength.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valGateLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valGateLength.UnitWidth = 30;
 			this.valGateLength.Value = 45F;
 			this.valGateLength.ValueCM = 4.5F;
@@ -163,7 +163,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valGateStart, null);
 			this.valGateStart.UnitLabel = "mm";
 			this.valGateStart.UnitMode = SYTAREX.UI.UnitModes.Length;
-			this.valGateStart.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valGateStart.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valGateStart.UnitWidth = 30;
 			this.valGateStart.Value = 45F;
 			this.valGateStart.ValueCM = 4.5F;
@@ -206,7 +206,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valFocusLength, null);
 			this.valFocusLength.UnitLabel = "mm";
 			this.valFocusLength.UnitMode = SYTAREX.UI.UnitModes.Length;
-			this.valFocusLength.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valFocusLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valFocusLength.UnitWidth = 30;
 			this.valFocusLength.Value = 45F;
 			this.valFocusLength.ValueCM = 4.5F;
@@ -249,7 +249,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valElementStep, null);
 			this.valElementStep.UnitLabel = "";
 			this.valElementStep.UnitMode = SYTAREX.UI.UnitModes.None;
-			this.valElementStep.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valElementStep.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valElementStep.UnitWidth = 30;
 			this.valElementStep.Value = 1F;
 			this.valElementStep.ValueCM = 0.1F;
@@ -293,7 +293,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valRefractedAngle, null);
 			this.valRefractedAngle.UnitLabel = "°";
 			this.valRefractedAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
-			this.valRefractedAngle.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valRefractedAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valRefractedAngle.UnitWidth = 30;
 			this.valRefractedAngle.Value = 60F;
 			this.valRefractedAngle.ValueCM = 6F;
@@ -337,7 +337,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valTransducerStartElement, null);
 			this.valTransducerStartElement.UnitLabel = "";
 			this.valTransducerStartElement.UnitMode = SYTAREX.UI.UnitModes.None;
-			this.valTransducerStartElement.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valTransducerStartElement.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valTransducerStartElement.UnitWidth = 30;
 			this.valTransducerStartElement.Value = 1F;
 			this.valTransducerStartElement.ValueCM = 0.1F;
@@ -381,7 +381,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valApertureElements, null);
 			this.valApertureElements.UnitLabel = "";
 			this.valApertureElements.UnitMode = SYTAREX.UI.UnitModes.None;
-			this.valApertureElements.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valApertureElements.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valApertureElements.UnitWidth = 30;
 			this.valApertureElements.Value = 32F;
 			this.valApertureElements.ValueCM = 3.2F;
@@ -425,7 +425,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valNumBeams, null);
 			this.valNumBeams.UnitLabel = "";
 			this.valNumBeams.UnitMode = SYTAREX.UI.UnitModes.None;
-			this.valNumBeams.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valNumBeams.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valNumBeams.UnitWidth = 30;
 			this.valNumBeams.Value = 32F;
 			this.valNumBeams.ValueCM = 3.2F;
@@ -466,7 +466,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valNearFieldMin, null);
 			this.valNearFieldMin.UnitLabel = "mm";
 			this.valNearFieldMin.UnitMode = SYTAREX.UI.UnitModes.Length;
-			this.valNearFieldMin.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valNearFieldMin.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valNearFieldMin.UnitWidth = 45;
 			this.valNearFieldMin.Value = 0F;
 			this.valNearFieldMin.ValueCM = 0F;
@@ -505,7 +505,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valNearFieldMax, null);
 			this.valNearFieldMax.UnitLabel = "mm";
 			this.valNearFieldMax.UnitMode = SYTAREX.UI.UnitModes.Length;
-			this.valNearFieldMax.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valNearFieldMax.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valNearFieldMax.UnitWidth = 45;
 			this.valNearFieldMax.Value = 0F;
 			this.valNearFieldMax.ValueCM = 0F;
@@ -544,7 +544,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valUsedAperture, null);
 			this.valUsedAperture.UnitLabel = "mm";
 			this.valUsedAperture.UnitMode = SYTAREX.UI.UnitModes.Length;
-			this.valUsedAperture.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valUsedAperture.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valUsedAperture.UnitWidth = 45;
 			this.valUsedAperture.Value = 0F;
 			this.valUsedAperture.ValueCM = 0F;
@@ -602,7 +602,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valBeamSweep, null);
 			this.valBeamSweep.UnitLabel = "°";
 			this.valBeamSweep.UnitMode = SYTAREX.UI.UnitModes.Angle;
-			this.valBeamSweep.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valBeamSweep.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valBeamSweep.UnitWidth = 30;
 			this.valBeamSweep.Value = -2F;
 			this.valBeamSweep.ValueCM = -0.2F;
@@ -641,7 +641,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valBeamSpread, null);
 			this.valBeamSpread.UnitLabel = "°";
 			this.valBeamSpread.UnitMode = SYTAREX.UI.UnitModes.Angle;
-			this.valBeamSpread.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valBeamSpread.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valBeamSpread.UnitWidth = 30;
 			this.valBeamSpread.Value = -2F;
 			this.valBeamSpread.ValueCM = -0.2F;
@@ -680,7 +680,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valAlphaAngle, null);
 			this.valAlphaAngle.UnitLabel = "°";
 			this.valAlphaAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
-			this.valAlphaAngle.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valAlphaAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valAlphaAngle.UnitWidth = 30;
 			this.valAlphaAngle.Value = 1F;
 			this.valAlphaAngle.ValueCM = 0.1F;
@@ -719,7 +719,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valRxStartElement, null);
 			this.valRxStartElement.UnitLabel = "";
 			this.valRxStartElement.UnitMode = SYTAREX.UI.UnitModes.None;
-			this.valRxStartElement.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valRxStartElement.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valRxStartElement.UnitWidth = 45;
 			this.valRxStartElement.Value = 0F;
 			this.valRxStartElement.ValueCM = 0F;
@@ -758,7 +758,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valRxElements, null);
 			this.valRxElements.UnitLabel = "";
 			this.valRxElements.UnitMode = SYTAREX.UI.UnitModes.None;
-			this.valRxElements.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valRxElements.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valRxElements.UnitWidth = 45;
 			this.valRxElements.Value = 0F;
 			this.valRxElements.ValueCM = 0F;
@@ -834,7 +834,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valRefractedAngleReadout, null);
 			this.valRefractedAngleReadout.UnitLabel = "°";
 			this.valRefractedAngleReadout.UnitMode = SYTAREX.UI.UnitModes.Angle;
-			this.valRefractedAngleReadout.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valRefractedAngleReadout.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valRefractedAngleReadout.UnitWidth = 32;
 			this.valRefractedAngleReadout.Value = 1F;
 			this.valRefractedAngleReadout.ValueCM = 0.1F;
@@ -894,7 +894,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valHighlightSingleBeam, null);
 			this.valHighlightSingleBeam.UnitLabel = "";
 			this.valHighlightSingleBeam.UnitMode = SYTAREX.UI.UnitModes.None;
-			this.valHighlightSingleBeam.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valHighlightSingleBeam.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valHighlightSingleBeam.UnitWidth = 30;
 			this.valHighlightSingleBeam.Value = 1F;
 			this.valHighlightSingleBeam.ValueCM = 0.1F;
@@ -937,7 +937,7 @@ namespace ZennoRia.PA
 			this.toolTips.SetToolTipImage(this.valGate2Length, null);
 			this.valGate2Length.UnitLabel = "mm";
 			this.valGate2Length.UnitMode = SYTAREX.UI.UnitModes.Length;
-			this.valGate2Length.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+			this.valGate2Length.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
 			this.valGate2Length.UnitWidth = 30;
 			this.valGate2Length.Value = 45F;
 			this.valGate2Length.ValueCM = 4.5F;

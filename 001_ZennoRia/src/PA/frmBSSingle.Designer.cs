@@ -118,7 +118,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valGateLength, null);
             this.valGateLength.UnitLabel = "mm";
             this.valGateLength.UnitMode = SYTAREX.UI.UnitModes.Length;
-            this.valGateLength.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGateLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valGateLength.UnitWidth = 30;
             this.valGateLength.Value = 45F;
             this.valGateLength.ValueCM = 4.5F;
@@ -162,7 +162,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valGateStart, null);
             this.valGateStart.UnitLabel = "mm";
             this.valGateStart.UnitMode = SYTAREX.UI.UnitModes.Length;
-            this.valGateStart.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGateStart.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valGateStart.UnitWidth = 30;
             this.valGateStart.Value = 45F;
             this.valGateStart.ValueCM = 4.5F;
@@ -206,7 +206,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valFocusLength, null);
             this.valFocusLength.UnitLabel = "mm";
             this.valFocusLength.UnitMode = SYTAREX.UI.UnitModes.Length;
-            this.valFocusLength.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valFocusLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valFocusLength.UnitWidth = 30;
             this.valFocusLength.Value = 45F;
             this.valFocusLength.ValueCM = 4.5F;
@@ -250,7 +250,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valTransducerStartElement, null);
             this.valTransducerStartElement.UnitLabel = "";
             this.valTransducerStartElement.UnitMode = SYTAREX.UI.UnitModes.Count;
-            this.valTransducerStartElement.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valTransducerStartElement.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valTransducerStartElement.UnitWidth = 30;
             this.valTransducerStartElement.Value = 1F;
             this.valTransducerStartElement.ValueCM = 0.1F;
@@ -295,7 +295,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valRefractedAngle, null);
             this.valRefractedAngle.UnitLabel = "°";
             this.valRefractedAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valRefractedAngle.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRefractedAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valRefractedAngle.UnitWidth = 30;
             this.valRefractedAngle.Value = 0F;
             this.valRefractedAngle.ValueCM = 0F;
@@ -339,7 +339,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valApertureElements, null);
             this.valApertureElements.UnitLabel = "";
             this.valApertureElements.UnitMode = SYTAREX.UI.UnitModes.Count;
-            this.valApertureElements.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valApertureElements.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valApertureElements.UnitWidth = 30;
             this.valApertureElements.Value = 32F;
             this.valApertureElements.ValueCM = 3.2F;
@@ -382,7 +382,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valNearFieldMin, null);
             this.valNearFieldMin.UnitLabel = "mm";
             this.valNearFieldMin.UnitMode = SYTAREX.UI.UnitModes.Length;
-            this.valNearFieldMin.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valNearFieldMin.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valNearFieldMin.UnitWidth = 45;
             this.valNearFieldMin.Value = 0F;
             this.valNearFieldMin.ValueCM = 0F;
@@ -423,7 +423,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valUsedAperture, null);
             this.valUsedAperture.UnitLabel = "mm";
             this.valUsedAperture.UnitMode = SYTAREX.UI.UnitModes.Length;
-            this.valUsedAperture.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valUsedAperture.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valUsedAperture.UnitWidth = 45;
             this.valUsedAperture.Value = 0F;
             this.valUsedAperture.ValueCM = 0F;
@@ -487,7 +487,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valBeamSweep, null);
             this.valBeamSweep.UnitLabel = "°";
             this.valBeamSweep.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valBeamSweep.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valBeamSweep.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valBeamSweep.UnitWidth = 32;
             this.valBeamSweep.Value = -2F;
             this.valBeamSweep.ValueCM = -0.2F;
@@ -529,7 +529,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valBeamSpread, null);
             this.valBeamSpread.UnitLabel = "°";
             this.valBeamSpread.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valBeamSpread.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valBeamSpread.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valBeamSpread.UnitWidth = 32;
             this.valBeamSpread.Value = -2F;
             this.valBeamSpread.ValueCM = -0.2F;
@@ -571,7 +571,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valAlphaAngle, null);
             this.valAlphaAngle.UnitLabel = "°";
             this.valAlphaAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valAlphaAngle.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valAlphaAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAlphaAngle.UnitWidth = 32;
             this.valAlphaAngle.Value = 1F;
             this.valAlphaAngle.ValueCM = 0.1F;
@@ -612,7 +612,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valRxStartElement, null);
             this.valRxStartElement.UnitLabel = "";
             this.valRxStartElement.UnitMode = SYTAREX.UI.UnitModes.Count;
-            this.valRxStartElement.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRxStartElement.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valRxStartElement.UnitWidth = 45;
             this.valRxStartElement.Value = 0F;
             this.valRxStartElement.ValueCM = 0F;
@@ -653,7 +653,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valRxElements, null);
             this.valRxElements.UnitLabel = "";
             this.valRxElements.UnitMode = SYTAREX.UI.UnitModes.Count;
-            this.valRxElements.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRxElements.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valRxElements.UnitWidth = 45;
             this.valRxElements.Value = 0F;
             this.valRxElements.ValueCM = 0F;
@@ -695,7 +695,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valRxAngle, null);
             this.valRxAngle.UnitLabel = "°";
             this.valRxAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valRxAngle.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRxAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valRxAngle.UnitWidth = 32;
             this.valRxAngle.Value = 1F;
             this.valRxAngle.ValueCM = 0.1F;
@@ -766,7 +766,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valFilter1, null);
             this.valFilter1.UnitLabel = "MHz";
             this.valFilter1.UnitMode = SYTAREX.UI.UnitModes.Frequency;
-            this.valFilter1.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valFilter1.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valFilter1.UnitWidth = 30;
             this.valFilter1.Value = 0.1F;
             this.valFilter1.ValueCM = 0.01F;
@@ -809,7 +809,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valFilter2, null);
             this.valFilter2.UnitLabel = "MHz   to";
             this.valFilter2.UnitMode = SYTAREX.UI.UnitModes.Custom;
-            this.valFilter2.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valFilter2.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valFilter2.UnitWidth = 45;
             this.valFilter2.Value = 0.1F;
             this.valFilter2.ValueCM = 0.01F;
@@ -897,7 +897,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valSizingCorrectionFactor, null);
             this.valSizingCorrectionFactor.UnitLabel = "mm";
             this.valSizingCorrectionFactor.UnitMode = SYTAREX.UI.UnitModes.Length;
-            this.valSizingCorrectionFactor.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valSizingCorrectionFactor.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valSizingCorrectionFactor.UnitWidth = 30;
             this.valSizingCorrectionFactor.Value = 0F;
             this.valSizingCorrectionFactor.ValueCM = 0F;
@@ -939,7 +939,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valRotaryPosition, null);
             this.valRotaryPosition.UnitLabel = "mm";
             this.valRotaryPosition.UnitMode = SYTAREX.UI.UnitModes.Length;
-            this.valRotaryPosition.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRotaryPosition.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valRotaryPosition.UnitWidth = 30;
             this.valRotaryPosition.Value = 0F;
             this.valRotaryPosition.ValueCM = 0F;
@@ -981,7 +981,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valReflectorSize, null);
             this.valReflectorSize.UnitLabel = "mm";
             this.valReflectorSize.UnitMode = SYTAREX.UI.UnitModes.Length;
-            this.valReflectorSize.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valReflectorSize.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valReflectorSize.UnitWidth = 30;
             this.valReflectorSize.Value = 0F;
             this.valReflectorSize.ValueCM = 0F;
@@ -1045,7 +1045,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valGateThreshold, null);
             this.valGateThreshold.UnitLabel = "%";
             this.valGateThreshold.UnitMode = SYTAREX.UI.UnitModes.Percent;
-            this.valGateThreshold.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGateThreshold.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valGateThreshold.UnitWidth = 30;
             this.valGateThreshold.Value = 0F;
             this.valGateThreshold.ValueCM = 0F;
@@ -1087,7 +1087,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valGlobalGain, null);
             this.valGlobalGain.UnitLabel = "dB";
             this.valGlobalGain.UnitMode = SYTAREX.UI.UnitModes.Custom;
-            this.valGlobalGain.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGlobalGain.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valGlobalGain.UnitWidth = 30;
             this.valGlobalGain.Value = 0F;
             this.valGlobalGain.ValueCM = 0F;
@@ -1129,7 +1129,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valGain, null);
             this.valGain.UnitLabel = "dB";
             this.valGain.UnitMode = SYTAREX.UI.UnitModes.Custom;
-            this.valGain.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGain.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valGain.UnitWidth = 30;
             this.valGain.Value = 0F;
             this.valGain.ValueCM = 0F;
@@ -1218,7 +1218,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valWavelet, null);
             this.valWavelet.UnitLabel = "µs";
             this.valWavelet.UnitMode = SYTAREX.UI.UnitModes.Time;
-            this.valWavelet.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valWavelet.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valWavelet.UnitWidth = 30;
             this.valWavelet.Value = 0F;
             this.valWavelet.ValueCM = 0F;
@@ -1282,7 +1282,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valRefractedAngleReadout, null);
             this.valRefractedAngleReadout.UnitLabel = "°";
             this.valRefractedAngleReadout.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valRefractedAngleReadout.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valRefractedAngleReadout.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valRefractedAngleReadout.UnitWidth = 32;
             this.valRefractedAngleReadout.Value = 1F;
             this.valRefractedAngleReadout.ValueCM = 0.1F;
@@ -1325,7 +1325,7 @@ namespace ZennoRia.PA
             this.toolTips.SetToolTipImage(this.valGate2Length, null);
             this.valGate2Length.UnitLabel = "mm";
             this.valGate2Length.UnitMode = SYTAREX.UI.UnitModes.Length;
-            this.valGate2Length.UnitSystem = SYTAREX.UI.UnitsSystems.Metric;
+            this.valGate2Length.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valGate2Length.UnitWidth = 30;
             this.valGate2Length.Value = 45F;
             this.valGate2Length.ValueCM = 4.5F;
