@@ -1,10 +1,7 @@
-using ZennoRia.LookupTables;
 using ZennoRia.Modules.AScan;
 using MiraRa.Utilities;
 using TelmeTra;
 using SYTAREX;
-using SYTAREX.Graphics;
-using SYTAREX.Main.Events;
 using SYTAREX.Services;
 using SYTAREX.UI.Services;
 using System;
@@ -346,6 +343,5 @@ namespace ZennoRia.AScan
         private System.Windows.Forms.Label label1;
         private SYTAREX.UI.Plastic.ToolButton cmdMoreInfo;
         private SYTAREX.UI.Plastic.PlasticToolStrip parallelBeamToolStrip;
-        private System.ComponentModel.IContainer components = null;
     }
 }

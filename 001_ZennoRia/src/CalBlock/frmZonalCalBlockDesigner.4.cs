@@ -2,12 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Linq;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 
 using MiraRa;
-using MiraRa.Viewport3D;
-using MiraRa.VpControls;
 using MathUtils;
-using MathUtils.Vectors;
 using MoreLinq;
 using Newtonsoft.Json;
 using Settings = ZennoRia.Properties.Settings;

@@ -17,7 +17,6 @@ namespace ZennoRia.CalBlock
     using SYTAREX.UI;
 
     using Newtonsoft.Json;
-    using Modules.CalBlock.Zonal;
 
     /// <summary>
     /// Cal Block editor
@@ -35,7 +34,7 @@ namespace ZennoRia.CalBlock
         /// Entity model
         /// </summary>
         private ESViewport viewport3D;
-        private SceneBuilder3D sceneBuilder3D;
+        private MiraRa._3D.SceneBuilder3D sceneBuilder3D;
 
         /// <summary>
         /// Set to true only while CopyModelToView is pushing model values into the controls, and

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ZennoRia.Services;
 using ZennoRia.UTObjects.Weld.Regions;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
@@ -61,7 +60,7 @@ namespace ZennoRia.UTObjects.Weld
             this.valAngle.TicSpace = 0F;
             this.valAngle.UnitLabel = "°";
             this.valAngle.UnitMode = SYTAREX.UI.UnitModes.Constant;
-            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valAngle.UnitWidth = 45;
             this.valAngle.Value = 0F;
             this.valAngle.ValueCM = 0F;
