@@ -206,9 +206,9 @@ namespace ZennoRia
                         //Show the generating dialog box.
 
                         //Export Law File.
-                        LawFileVersion fileVersion = LawFileVersion.V1_older;
+                        LawFileVersion fileVersion = LawFileVersion.V5;
                         if (diag.FilterIndex == 2)
-                            fileVersion = LawFileVersion.V2_65;
+                            fileVersion = LawFileVersion.V5_2;
 
                         try
                         {

@@ -59,7 +59,7 @@ namespace ZennoRia
          {
             var updateURL = sytarexRegistry.AppSetting.Load("UpdateURL", "http://download.updates.example/BeamTool9.xml", "");
             var updater = new SYTAREX.UI.WebUpdate.sytarexWebUpdate(sytarexRegistry.ProductName, sytarexRegistry.ProductVersion, updateURL,
-               "-u",SYTAREX.Services.Utility.UpdateCompareLevel.Release);
+               "-u",SYTAREX.Services.Utility.UpdateCompareLevel.Patch);
             updater.UpdateDownloadAttribute = "URLHL";
             try
             {

@@ -633,7 +633,7 @@ namespace ZennoRia
             this.cmdSlopeEditBottomRight.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdSlopeEditBottomRight.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.cmdSlopeEditBottomRight.Image = global::ZennoRia.Properties.Resources.PieceBottomRight;
-            this.cmdSlopeEditBottomRight.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.cmdSlopeEditBottomRight.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.cmdSlopeEditBottomRight.Location = new System.Drawing.Point(61, 44);
             this.cmdSlopeEditBottomRight.Margin = new System.Windows.Forms.Padding(0);
             this.cmdSlopeEditBottomRight.MinimumSize = new System.Drawing.Size(24, 22);
@@ -654,7 +654,7 @@ namespace ZennoRia
             this.cmdSlopeEditBottomLeft.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdSlopeEditBottomLeft.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.cmdSlopeEditBottomLeft.Image = global::ZennoRia.Properties.Resources.PieceBottomLeft;
-            this.cmdSlopeEditBottomLeft.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.cmdSlopeEditBottomLeft.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.cmdSlopeEditBottomLeft.Location = new System.Drawing.Point(7, 44);
             this.cmdSlopeEditBottomLeft.Margin = new System.Windows.Forms.Padding(0);
             this.cmdSlopeEditBottomLeft.MinimumSize = new System.Drawing.Size(24, 22);
@@ -675,7 +675,7 @@ namespace ZennoRia
             this.cmdLinkSlopeLeft.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdLinkSlopeLeft.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.cmdLinkSlopeLeft.Image = global::ZennoRia.Properties.Resources.LinkV;
-            this.cmdLinkSlopeLeft.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.cmdLinkSlopeLeft.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.cmdLinkSlopeLeft.Location = new System.Drawing.Point(21, 28);
             this.cmdLinkSlopeLeft.Margin = new System.Windows.Forms.Padding(0);
             this.cmdLinkSlopeLeft.MinimumSize = new System.Drawing.Size(16, 16);
@@ -696,7 +696,7 @@ namespace ZennoRia
             this.cmdLinkSlopeBottom.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdLinkSlopeBottom.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.cmdLinkSlopeBottom.Image = global::ZennoRia.Properties.Resources.LinkH;
-            this.cmdLinkSlopeBottom.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.cmdLinkSlopeBottom.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.cmdLinkSlopeBottom.Location = new System.Drawing.Point(45, 45);
             this.cmdLinkSlopeBottom.Margin = new System.Windows.Forms.Padding(0);
             this.cmdLinkSlopeBottom.MinimumSize = new System.Drawing.Size(16, 16);
@@ -717,7 +717,7 @@ namespace ZennoRia
             this.cmdLinkSlopeTop.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdLinkSlopeTop.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.cmdLinkSlopeTop.Image = global::ZennoRia.Properties.Resources.LinkH;
-            this.cmdLinkSlopeTop.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.cmdLinkSlopeTop.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.cmdLinkSlopeTop.Location = new System.Drawing.Point(45, 11);
             this.cmdLinkSlopeTop.Margin = new System.Windows.Forms.Padding(0);
             this.cmdLinkSlopeTop.MinimumSize = new System.Drawing.Size(16, 16);
@@ -738,7 +738,7 @@ namespace ZennoRia
             this.cmdLinkSlopeRight.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdLinkSlopeRight.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.cmdLinkSlopeRight.Image = global::ZennoRia.Properties.Resources.LinkV;
-            this.cmdLinkSlopeRight.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.cmdLinkSlopeRight.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.cmdLinkSlopeRight.Location = new System.Drawing.Point(70, 28);
             this.cmdLinkSlopeRight.Margin = new System.Windows.Forms.Padding(0);
             this.cmdLinkSlopeRight.MinimumSize = new System.Drawing.Size(16, 16);
@@ -760,7 +760,7 @@ namespace ZennoRia
             this.cmdSlopeEditTopRight.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdSlopeEditTopRight.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.cmdSlopeEditTopRight.Image = global::ZennoRia.Properties.Resources.PieceTopRight;
-            this.cmdSlopeEditTopRight.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.cmdSlopeEditTopRight.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.cmdSlopeEditTopRight.Location = new System.Drawing.Point(61, 4);
             this.cmdSlopeEditTopRight.Margin = new System.Windows.Forms.Padding(0);
             this.cmdSlopeEditTopRight.MinimumSize = new System.Drawing.Size(24, 22);
@@ -781,7 +781,7 @@ namespace ZennoRia
             this.cmdSlopeEditTopLeft.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.cmdSlopeEditTopLeft.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.cmdSlopeEditTopLeft.Image = global::ZennoRia.Properties.Resources.PieceTopLeft;
-            this.cmdSlopeEditTopLeft.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.cmdSlopeEditTopLeft.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.cmdSlopeEditTopLeft.Location = new System.Drawing.Point(7, 4);
             this.cmdSlopeEditTopLeft.Margin = new System.Windows.Forms.Padding(0);
             this.cmdSlopeEditTopLeft.MinimumSize = new System.Drawing.Size(24, 22);
@@ -1947,7 +1947,7 @@ namespace ZennoRia
             this.modeCustom.Font = new System.Drawing.Font("Tahoma", 7F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.modeCustom.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.modeCustom.Image = global::ZennoRia.Properties.Resources.PickPieceCustomSmall;
-            this.modeCustom.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.modeCustom.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.modeCustom.Location = new System.Drawing.Point(355, 0);
             this.modeCustom.Margin = new System.Windows.Forms.Padding(0);
             this.modeCustom.MinimumSize = new System.Drawing.Size(24, 22);
@@ -1971,7 +1971,7 @@ namespace ZennoRia
             this.modeCircumferential.Font = new System.Drawing.Font("Tahoma", 7F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.modeCircumferential.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.modeCircumferential.Image = global::ZennoRia.Properties.Resources.PickPieceCircumferentialSmall;
-            this.modeCircumferential.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.modeCircumferential.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.modeCircumferential.Location = new System.Drawing.Point(255, 0);
             this.modeCircumferential.Margin = new System.Windows.Forms.Padding(0);
             this.modeCircumferential.MinimumSize = new System.Drawing.Size(24, 22);
@@ -1996,7 +1996,7 @@ namespace ZennoRia
             this.modeAxial.Font = new System.Drawing.Font("Tahoma", 7F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.modeAxial.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.modeAxial.Image = global::ZennoRia.Properties.Resources.PickPieceAxialSmall;
-            this.modeAxial.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.modeAxial.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.modeAxial.Location = new System.Drawing.Point(170, 0);
             this.modeAxial.Margin = new System.Windows.Forms.Padding(0);
             this.modeAxial.MinimumSize = new System.Drawing.Size(24, 22);
@@ -2021,7 +2021,7 @@ namespace ZennoRia
             this.modeT.Font = new System.Drawing.Font("Tahoma", 7F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.modeT.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.modeT.Image = global::ZennoRia.Properties.Resources.PickPieceTSmall;
-            this.modeT.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.modeT.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.modeT.Location = new System.Drawing.Point(85, 0);
             this.modeT.Margin = new System.Windows.Forms.Padding(0);
             this.modeT.MinimumSize = new System.Drawing.Size(24, 22);
@@ -2044,7 +2044,7 @@ namespace ZennoRia
             this.modePlate.Font = new System.Drawing.Font("Tahoma", 7F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.modePlate.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.modePlate.Image = global::ZennoRia.Properties.Resources.PickPiecePlateSmall;
-            this.modePlate.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.modePlate.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.modePlate.Location = new System.Drawing.Point(0, 0);
             this.modePlate.Margin = new System.Windows.Forms.Padding(0);
             this.modePlate.MinimumSize = new System.Drawing.Size(24, 22);
@@ -2341,7 +2341,7 @@ namespace ZennoRia
             this.chkBevelLock.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.chkBevelLock.ForeColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.chkBevelLock.Image = global::ZennoRia.Properties.Resources.LinkV;
-            this.chkBevelLock.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Left;
+            this.chkBevelLock.ImagePosition = SYTAREX.UI.Plastic.DescriptionButton.ImagePositions.Center;
             this.chkBevelLock.Location = new System.Drawing.Point(13, 49);
             this.chkBevelLock.Margin = new System.Windows.Forms.Padding(0);
             this.chkBevelLock.MinimumSize = new System.Drawing.Size(16, 16);

@@ -56,7 +56,7 @@ namespace ZennoRia.CalBlock
             this.valLength.TicSpace = 0.0F;
             this.valLength.UnitLabel = "mm";
             this.valLength.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valLength.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
+            this.valLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valLength.UnitWidth = 26;
             this.valLength.Value = 0.1F;
             this.valLength.ValueCM = 0.01F;
@@ -97,7 +97,7 @@ namespace ZennoRia.CalBlock
             this.valDepth.TicSpace = 0.0F;
             this.valDepth.UnitLabel = "mm";
             this.valDepth.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valDepth.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
+            this.valDepth.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valDepth.UnitWidth = 26;
             this.valDepth.Value = 0.1F;
             this.valDepth.ValueCM = 0.01F;
@@ -138,7 +138,7 @@ namespace ZennoRia.CalBlock
             this.valWidth.TicSpace = 0.0F;
             this.valWidth.UnitLabel = "mm";
             this.valWidth.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
+            this.valWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valWidth.UnitWidth = 26;
             this.valWidth.Value = 0.1F;
             this.valWidth.ValueCM = 0.01F;
@@ -376,7 +376,7 @@ namespace ZennoRia.CalBlock
             this.valLength.TicSpace = 0F;
             this.valLength.UnitLabel = "mm";
             this.valLength.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valLength.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
+            this.valLength.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valLength.UnitWidth = 45;
             this.valLength.Value = 0.1F;
             this.valLength.ValueCM = 0.01F;
@@ -415,7 +415,7 @@ namespace ZennoRia.CalBlock
             this.valWidth.TicSpace = 0F;
             this.valWidth.UnitLabel = "mm";
             this.valWidth.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
+            this.valWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valWidth.UnitWidth = 45;
             this.valWidth.Value = 0.1F;
             this.valWidth.ValueCM = 0.01F;
@@ -520,7 +520,7 @@ namespace ZennoRia.CalBlock
             this.valWidth.TicSpace = 0F;
             this.valWidth.UnitLabel = "mm";
             this.valWidth.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
+            this.valWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valWidth.UnitWidth = 45;
             this.valWidth.Value = 0.1F;
             this.valWidth.ValueCM = 0.01F;

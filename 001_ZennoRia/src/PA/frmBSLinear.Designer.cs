@@ -563,7 +563,7 @@ namespace ZennoRia.PA
 			this.valDBDrop.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
 			this.valDBDrop.ShowUnits = true;
 			this.valDBDrop.Size = new System.Drawing.Size(202, 15);
-			this.valDBDrop.SpinWidth = 61;
+			this.valDBDrop.ComboWidth = 61;
 			this.valDBDrop.TabIndex = 14;
 			this.valDBDrop.Text = "$1264 DBDrop";
 			this.valDBDrop.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -793,7 +793,7 @@ namespace ZennoRia.PA
 			this.valViewPlane.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
 			this.valViewPlane.ShowUnits = true;
 			this.valViewPlane.Size = new System.Drawing.Size(208, 15);
-			this.valViewPlane.SpinWidth = 61;
+			this.valViewPlane.ComboWidth = 61;
 			this.valViewPlane.TabIndex = 137;
 			this.valViewPlane.Text = "$2240 View Plane";
 			this.valViewPlane.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -852,7 +852,7 @@ namespace ZennoRia.PA
 			this.valRefractedAngleMultiple.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
 			this.valRefractedAngleMultiple.ShowUnits = true;
 			this.valRefractedAngleMultiple.Size = new System.Drawing.Size(208, 15);
-			this.valRefractedAngleMultiple.SpinWidth = 61;
+			this.valRefractedAngleMultiple.ComboWidth = 61;
 			this.valRefractedAngleMultiple.TabIndex = 140;
 			this.valRefractedAngleMultiple.Text = "$2241 Refracted Angle";
 			this.valRefractedAngleMultiple.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -445,7 +445,7 @@ namespace ZennoRia.PA
             this.valDBDrop.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
             this.valDBDrop.ShowUnits = true;
             this.valDBDrop.Size = new System.Drawing.Size(203, 15);
-            this.valDBDrop.SpinWidth = 62;
+            this.valDBDrop.ComboWidth = 62;
             this.valDBDrop.TabIndex = 12;
             this.valDBDrop.Text = "$1264 DBDrop";
             this.valDBDrop.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -831,7 +831,7 @@ namespace ZennoRia.PA
             this.valFilterType.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
             this.valFilterType.ShowUnits = false;
             this.valFilterType.Size = new System.Drawing.Size(210, 15);
-            this.valFilterType.SpinWidth = 106;
+            this.valFilterType.ComboWidth = 106;
             this.valFilterType.TabIndex = 37;
             this.valFilterType.Text = "$2109 Filter";
             this.valFilterType.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -853,7 +853,7 @@ namespace ZennoRia.PA
             this.valPresentations.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
             this.valPresentations.ShowUnits = true;
             this.valPresentations.Size = new System.Drawing.Size(478, 15);
-            this.valPresentations.SpinWidth = 345;
+            this.valPresentations.ComboWidth = 345;
             this.valPresentations.TabIndex = 10;
             this.valPresentations.Text = "$2025 Presentations";
             this.valPresentations.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1003,7 +1003,7 @@ namespace ZennoRia.PA
             this.valUsage.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
             this.valUsage.ShowUnits = true;
             this.valUsage.Size = new System.Drawing.Size(478, 15);
-            this.valUsage.SpinWidth = 345;
+            this.valUsage.ComboWidth = 345;
             this.valUsage.TabIndex = 6;
             this.valUsage.Text = "$1585 Usage";
             this.valUsage.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -1239,7 +1239,7 @@ namespace ZennoRia.PA
             this.valViewPlane.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
             this.valViewPlane.ShowUnits = true;
             this.valViewPlane.Size = new System.Drawing.Size(238, 15);
-            this.valViewPlane.SpinWidth = 90;
+            this.valViewPlane.ComboWidth = 90;
             this.valViewPlane.TabIndex = 137;
             this.valViewPlane.Text = "$2240 View Plane";
             this.valViewPlane.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;

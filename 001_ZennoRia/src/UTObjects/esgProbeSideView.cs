@@ -124,7 +124,7 @@ namespace ZennoRia.UTObjects
                 // The rotation is the change in angle about the move handle, from the old
                 // rotate-handle position to the dragged one. Going from 30 to 45 degrees gives 15.
                 float degrees = (float)(refPoint.Angle(newLocation) - refPoint.Angle(rotHandle));
-                Rotate(refPoint, degrees, ArcDirections.forwards);
+                Rotate(refPoint, degrees, ArcDirections.CounterClockwise);
             }
         }
 

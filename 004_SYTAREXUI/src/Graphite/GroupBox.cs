@@ -22,9 +22,13 @@ namespace SYTAREX.UI.Graphite
         /// <summary>
         /// Values combine as bits. All is 1 | 2 | 4 = 7 and leaves out TopStyleLinked, so the
         /// notched top line must be asked for explicitly, as in All | TopStyleLinked.
+        /// Bar to ShowMouseDown are the parts that forms ask of the Flat, Header, Panel and
+        /// PlasticGreen styles (caption bar, caption, client fill, background and its border,
+        /// gradient client, glyph, pressed look); OnPaint draws none of those styles.
         /// </summary>
         [Flags()]
-        public enum DrawFlags { DrawTopBorder = 1, DrawBottomBorder = 2, DrawToolbarBottom = 4, TopStyleLinked = 8, All = 7 }
+        public enum DrawFlags { DrawTopBorder = 1, DrawBottomBorder = 2, DrawToolbarBottom = 4, TopStyleLinked = 8, All = 7,
+            Bar = 16, Caption = 32, Client = 64, Background = 128, BackgroundBorder = 256, GradientClient = 512, Glyph = 1024, ShowMouseDown = 2048 }
 
         #endregion
 

@@ -828,7 +828,7 @@ namespace ZennoRia.Modules.AScan
 
 			var analysisParams = new PAScanParameters(beamsArr, null, paProps.PieceVelocity, 1, 1, 0.0, partInfo,
 						  new PAScanLawIdentifier("law", 1, 1, 1, "", "", ""), 0.0, probe.Probe.SidePosition,
-						  probe.Probe.Mirrored ? BeamSkews.Negative : BeamSkews.Positive,
+						  probe.Probe.Mirrored ? BeamSkews.Skew270_Right : BeamSkews.Skew90_Left,
 						  null
 						  );
 

@@ -165,7 +165,7 @@ namespace ZennoRia.Modules.FocalLaw
             {
                 // Laws are indexed in zone order, so the zones must line up with the order of
                 // MakeFocalLaws. Every zone label must match a node, or First throws.
-                var law = MakeFocalLaws(bs, bs.RenderedBeams, new frmSaveFocalLaw.Options(new frmSaveFocalLaw()), LawFileVersion.Version2);
+                var law = MakeFocalLaws(bs, bs.RenderedBeams, new frmSaveFocalLaw.Options(new frmSaveFocalLaw()), LawFileVersion.V5_2);
                 int ii = 0;
                 var zBeamset = bs as PABeamsetZonal;
                 var beamsetNodes = beamsNode.SelectNodes("Beamset").OfType<XmlNode>();
@@ -184,7 +184,7 @@ namespace ZennoRia.Modules.FocalLaw
             else
             {
                 var beams = bs.RenderedBeams;
-                var law = MakeFocalLaws(bs, beams, new frmSaveFocalLaw.Options(new frmSaveFocalLaw()), LawFileVersion.Version2);
+                var law = MakeFocalLaws(bs, beams, new frmSaveFocalLaw.Options(new frmSaveFocalLaw()), LawFileVersion.V5_2);
                 var beamNodes = beamsNode.SelectNodes("Beam").OfType<XmlNode>();
                 foreach(PABeam beam in beams)
                 {
@@ -624,7 +624,7 @@ namespace ZennoRia.Modules.FocalLaw
                 // becomes 350.
                 focalLaw.RAngle = options.SetRefractedAngleToZero ? 0 : createLawAngle(beam.RefractedAngle);
 
-                if(version == LawFileVersion.Version2)
+                if(version == LawFileVersion.V5_2)
                 {
                     // Probe skew is the transverse angle turned by 90°, plus 180° when the probe
                     // is mirrored. It is brought into 0..360 and written in tenths of a degree, so

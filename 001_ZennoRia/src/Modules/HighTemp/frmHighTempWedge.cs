@@ -970,7 +970,7 @@ namespace ZennoRia.Modules.HighTemp
             this.groupBox3.Collapsed = false;
             this.groupBox3.Controls.Add(this.html);
             this.groupBox3.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.groupBox3.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.Top | SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption;
+            this.groupBox3.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawTopBorder | SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption;
             this.groupBox3.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.groupBox3.Glyph = null;
             this.groupBox3.Location = new System.Drawing.Point(0, 213);
@@ -1006,7 +1006,7 @@ namespace ZennoRia.Modules.HighTemp
             this.groupBox2.Controls.Add(this.valElement);
             this.groupBox2.Controls.Add(this.valAngle);
             this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
-            this.groupBox2.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.Top | SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption;
+            this.groupBox2.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawTopBorder | SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption;
             this.groupBox2.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.groupBox2.Glyph = null;
             this.groupBox2.Location = new System.Drawing.Point(0, 148);
@@ -1120,7 +1120,7 @@ namespace ZennoRia.Modules.HighTemp
             this.groupBox1.Controls.Add(this.valTempPiece);
             this.groupBox1.Controls.Add(this.valTempAir);
             this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.groupBox1.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.Bottom | SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption;
+            this.groupBox1.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawBottomBorder | SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption;
             this.groupBox1.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.groupBox1.Glyph = null;
             this.groupBox1.Location = new System.Drawing.Point(0, 0);
@@ -1197,7 +1197,7 @@ namespace ZennoRia.Modules.HighTemp
             this.palettePicker1.MaximumSize = new System.Drawing.Size(2000, 21);
             this.palettePicker1.MinimumSize = new System.Drawing.Size(21, 21);
             this.palettePicker1.Name = "palettePicker1";
-            this.palettePicker1.Palette = TelmeTra.StandardPalettes.Thermal;
+            this.palettePicker1.Palette = TelmeTra.StandardPalettes.Thermal1;
             this.palettePicker1.SelectedItem = null;
             this.palettePicker1.SelectedKey = "";
             this.palettePicker1.ShowScrollBar = false;

@@ -295,7 +295,7 @@ namespace ZennoRia.Modules.NDTDataImport
                 var beams = beamsetToParamBeamMapping.Select(i => scanParamsToUpdate.Beams[paramSegmentsOrdered[i].Item1]
                                                                                     .WithOriginRay(InPieceRays[i])).ToImmutableArray();
                 scanParamsToUpdate = scanParamsToUpdate.With(beams: beams, 
-                    beamSkew: beamsetRenderResult.PAProbeConfig.Probe.Mirrored ? BeamSkews.Negative : BeamSkews.Positive);
+                    beamSkew: beamsetRenderResult.PAProbeConfig.Probe.Mirrored ? BeamSkews.Skew270_Right : BeamSkews.Skew90_Left);
                 return scanParamsToUpdate;
             }
         }
@@ -339,7 +339,7 @@ namespace ZennoRia.Modules.NDTDataImport
                     // When the skew is negative, scan angles are stored with the opposite sign.
                     // Multiplying by flip makes min and max refer to the beamset's angle
                     // convention.
-                    var flip = vals.scanParams.BeamSkew == BeamSkews.Negative ? -1 : 1;
+                    var flip = vals.scanParams.BeamSkew == BeamSkews.Skew270_Right ? -1 : 1;
                     var min = (from b in vals.scanParams.Beams.Select((beam, i) => (beam, i)) orderby b.beam.Angle_deg * flip select b).First();
                     var max = (from b in vals.scanParams.Beams.Select((beam, i) => (beam, i)) orderby b.beam.Angle_deg * flip descending select b).First();
                     spreadBsx.AngleMin = (float)min.beam.Angle_deg * flip;
@@ -451,7 +451,7 @@ namespace ZennoRia.Modules.NDTDataImport
                     var sectorialBsx = spreadBsx as PABeamsetSectorial;
                     if (sectorialBsx == null)
                         throw new ApplicationException();
-                    var flip = vals.scanParams.BeamSkew == BeamSkews.Negative ? -1 : 1;
+                    var flip = vals.scanParams.BeamSkew == BeamSkews.Skew270_Right ? -1 : 1;
                     var angleTuples = vals.scanParams.Beams.Select((beam, i) => (beam: beam, i:i));
                     var min = (from b in angleTuples orderby b.beam.Angle_deg * flip select b).First();
                     var max = (from b in angleTuples orderby b.beam.Angle_deg * flip descending select b).First();
@@ -507,7 +507,7 @@ namespace ZennoRia.Modules.NDTDataImport
                     if (linearBsx == null)
                         throw new ApplicationException();
 
-                    var flip = vals.scanParams.BeamSkew == BeamSkews.Negative ? -1 : 1;
+                    var flip = vals.scanParams.BeamSkew == BeamSkews.Skew270_Right ? -1 : 1;
                     // Linear beams are ordered by origin X, not by angle, so the first element
                     // comes from the beam positioned lowest along the probe.
                     var min = (from b in vals.scanParams.Beams.Select((beam, i) => (beam, i)) orderby b.beam.Origin_mm.X * flip select b).First();
@@ -549,7 +549,7 @@ namespace ZennoRia.Modules.NDTDataImport
             // The offset is cleared and a negative skew is mirrored before moving to probe space.
             // This puts the scan in the beamset frame, and xoffset then finds any offset again.
             var noOffsetParams = scan.ScanParams.WithUpdateIndexOffset(0);
-            var unflippedParams = noOffsetParams.BeamSkew == BeamSkews.Negative ? noOffsetParams.Transformed(Transformation2D.FlipX(0)) : noOffsetParams;
+            var unflippedParams = noOffsetParams.BeamSkew == BeamSkews.Skew270_Right ? noOffsetParams.Transformed(Transformation2D.FlipX(0)) : noOffsetParams;
             var probeTransform = new Transformation2D(beamset.Probe.GetFrontBottomTransformMatrix().CopyFromMe());
             var scanParams = unflippedParams.Transformed(probeTransform);
 

@@ -53,7 +53,7 @@ namespace ZennoRia.Modules.NDTDataImport
                     PAScanParameters scanParams = button.Item1.ScanData.ScanParams.WithUpdateIndexOffset(0);
                     // Skewed groups are mirrored in X before being placed on the probe; other
                     // groups pass through unchanged.
-                    PAScanParameters parameters = scanParams.BeamSkew == BeamSkews.Skewed ? scanParams.Transformed(MathUtils.Transformation2D.FlipX(0.0)) : scanParams;
+                    PAScanParameters parameters = scanParams.BeamSkew == BeamSkews.Skew270_Right ? scanParams.Transformed(MathUtils.Transformation2D.FlipX(0.0)) : scanParams;
                     // Puts the scan parameters into the probe's front-bottom frame so the layout
                     // checks compare against this beamset's probe.
                     MathUtils.Transformation2D xf = new MathUtils.Transformation2D(beamset.Probe.GetFrontBottomTransformMatrix().CopyFromMe());

@@ -118,7 +118,7 @@ namespace ZennoRia.Modules.OnScale
 				new PAScanLawIdentifier("law", 1, 1, 1, "", "", ""), 
 				beamsetRR.ProbeConfig.Probe._frontPosition + beamsetRR.SubjectPieceConfig.IndexOffset, 
 				beamsetRR.ProbeConfig.Probe.SidePosition, 
-				beamsetRR.ProbeConfig.Probe.Mirrored ? BeamSkews.Mirrored : BeamSkews.Normal, ScanGain.Unknown);
+				beamsetRR.ProbeConfig.Probe.Mirrored ? BeamSkews.Skew270_Right : BeamSkews.Skew90_Left, ScanGain.Unknown);
 			var ascans = datBeams.Select(x => x.ascan).ToArray();
 			var basic = new BasicPAScanData(scanParams, new [] {ascans}, 0, 500, null);
 			

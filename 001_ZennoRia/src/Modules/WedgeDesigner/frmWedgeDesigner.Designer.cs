@@ -60,7 +60,7 @@ namespace ZennoRia.Modules.WedgeDesigner
                 _wedge = value;
                 
                 binder.Select(_wedge);
-                binder.DiagOptions = SYTAREX.UI.Services.ObjectBinder.DiagOption.Show;
+                binder.DiagOptions = SYTAREX.UI.Services.ObjectBinder.DiagOption.ChangedEvents;
                 
                 UpdatePreview();
                 this.Controls.SizeHeightToFitContents(false);
