@@ -14,7 +14,10 @@ namespace TelmeTra
         Pressure,
         Thermal1,
         Thermal2,
-        EclipseThermal
+        EclipseThermal,
+        Rainbow,
+        BWR,
+        Hot
     }
     public class ESPalette
     {
@@ -583,6 +586,28 @@ namespace TelmeTra
 
         }
 
+        /// <summary>
+        /// 256 colours running evenly through the given stops: Rainbow blue-cyan-green-yellow-red,
+        /// BWR blue-white-red, Hot black-red-yellow-white.
+        /// </summary>
+        private void LoadGradient(StandardPalettes palette, params Color[] stops)
+        {
+            const int Samples = 256;
+            Colors = new List<Color>();
+            int segments = stops.Length - 1;
+            for (int i = 0; i < Samples; i++)
+            {
+                double position = (double)i / (Samples - 1) * segments;
+                int segment = Math.Min((int)position, segments - 1);
+                double t = position - segment;
+                Color a = stops[segment];
+                Color b = stops[segment + 1];
+                Colors.Add(Color.FromArgb((int)Math.Round(a.R + (b.R - a.R) * t), (int)Math.Round(a.G + (b.G - a.G) * t), (int)Math.Round(a.B + (b.B - a.B) * t)));
+            }
+            CurrentPalette = palette;
+            CalculateScale();
+        }
+
         //standard palette sideways png, like one of the gradients at https://colorbrewer2.org
         public void LoadPalette(Bitmap bitmap)
         {
@@ -689,6 +714,15 @@ namespace TelmeTra
                 case StandardPalettes.EclipseThermal:
                     LoadPaletteEclipseThermal();
                     break;
+                case StandardPalettes.Rainbow:
+                    LoadGradient(StandardPalettes.Rainbow, Color.FromArgb(0, 0, 255), Color.FromArgb(0, 255, 255), Color.FromArgb(0, 255, 0), Color.FromArgb(255, 255, 0), Color.FromArgb(255, 0, 0));
+                    break;
+                case StandardPalettes.BWR:
+                    LoadGradient(StandardPalettes.BWR, Color.FromArgb(0, 0, 255), Color.FromArgb(255, 255, 255), Color.FromArgb(255, 0, 0));
+                    break;
+                case StandardPalettes.Hot:
+                    LoadGradient(StandardPalettes.Hot, Color.FromArgb(0, 0, 0), Color.FromArgb(255, 0, 0), Color.FromArgb(255, 255, 0), Color.FromArgb(255, 255, 255));
+                    break;
                 default:
                     break;
             }
@@ -710,6 +744,12 @@ namespace TelmeTra
                     return StandardPaletteThermal2();
                 case StandardPalettes.EclipseThermal:
                     return StandardPaletteEclipseThermal();
+                case StandardPalettes.Rainbow:
+                case StandardPalettes.BWR:
+                case StandardPalettes.Hot:
+                    ESPalette gradient = new ESPalette(palette);
+                    gradient._Name = palette.ToString();
+                    return gradient;
             }
             return null;
         }
