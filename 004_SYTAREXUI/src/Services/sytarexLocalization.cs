@@ -153,8 +153,8 @@ namespace SYTAREX.UI.Services
                 if (parent is ContextMenuStrip)
                     LocalizeContextMenuStrip((ContextMenuStrip)parent, toolTipProvider);
 
-                if (parent is DataGridView)
-                    LocalizeDataGridView((DataGridView)parent, toolTipProvider);
+                if (parent is System.Windows.Forms.DataGridView)
+                    LocalizeDataGridView((System.Windows.Forms.DataGridView)parent, toolTipProvider);
 
                 // Children that implement ILocalize are skipped entirely. Neither their text nor
                 // their Localize method is touched from here.
@@ -292,7 +292,7 @@ namespace SYTAREX.UI.Services
         }
 
 
-        private void LocalizeDataGridView(DataGridView dgv, object ToolTipProvider)
+        private void LocalizeDataGridView(System.Windows.Forms.DataGridView dgv, object ToolTipProvider)
         {
             foreach (DataGridViewColumn col in dgv.Columns)
             {
