@@ -92,7 +92,7 @@ namespace SYTAREX.UI.Graphite
                 int height = Padding.Vertical;
                 foreach (Control c in Controls)
                 {
-                    if (c is FilterBuilderItem && c.Visible)
+                    if (c is FilterBuilderItem)
                         height += c.Height;
                 }
                 return height;
