@@ -1270,11 +1270,12 @@ namespace SYTAREX.UI.HTML
                 Type officeType = Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046"));
 
 
-                Microsoft.Office.Interop.Excel.Application oXL = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(officeType);
+                // Excel is driven late-bound through COM, so no interop assembly is needed.
+                dynamic oXL = Activator.CreateInstance(officeType);
                 oXL.Visible = true;
-                Microsoft.Office.Interop.Excel.Workbook oWB = oXL.Workbooks.Add(1);
+                dynamic oWB = oXL.Workbooks.Add(1);
                 CopyReportToClipboard();                
-                Microsoft.Office.Interop.Excel.Worksheet oSheet = (Microsoft.Office.Interop.Excel.Worksheet) oWB.Sheets[1];
+                dynamic oSheet = oWB.Sheets[1];
                 oSheet.PasteSpecial(System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
 
                 oSheet.get_Range("A1", "ZZ100").EntireColumn.AutoFit();
