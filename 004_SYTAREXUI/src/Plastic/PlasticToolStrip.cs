@@ -157,26 +157,33 @@ namespace SYTAREX.UI.Plastic
             Renderer = new PlasticToolStripRenderer();
         }
 
+        private static string _bestFamily;
+
         /// <summary>
         /// A menu font that covers the translated texts: the first of Segoe UI, Tahoma, Arial
-        /// Unicode MS and Arial that is installed, at 9 points, or the system menu font.
+        /// Unicode MS and Arial that is installed, at 9 points, or the system menu font. The
+        /// installed fonts are looked up once.
         /// </summary>
         public static Font BestMenuUnicodeFont()
         {
-            using (var installed = new InstalledFontCollection())
+            if (_bestFamily == null)
             {
-                foreach (string name in UnicodeFonts)
+                _bestFamily = "";
+                using (var installed = new InstalledFontCollection())
                 {
-                    foreach (FontFamily family in installed.Families)
+                    foreach (string name in UnicodeFonts)
                     {
-                        if (string.Equals(family.Name, name, StringComparison.OrdinalIgnoreCase))
+                        foreach (FontFamily family in installed.Families)
                         {
-                            return new Font(family.Name, 9f);
+                            if (_bestFamily.Length == 0 && string.Equals(family.Name, name, StringComparison.OrdinalIgnoreCase))
+                            {
+                                _bestFamily = family.Name;
+                            }
                         }
                     }
                 }
             }
-            return SystemFonts.MenuFont;
+            return _bestFamily.Length > 0 ? new Font(_bestFamily, 9f) : SystemFonts.MenuFont;
         }
 
         public OfficeRendererStyles OfficeRendererStyle
