@@ -968,6 +968,8 @@ namespace SYTAREX.UI.Graphite
             if (_editBox == null)
             {
                 _editBox = new TextBox();
+                // The box must fit the one-line control, so it does not size to its font.
+                _editBox.AutoSize = false;
                 _editBox.BorderStyle = BorderStyle.None;
                 _editBox.TextAlign = HorizontalAlignment.Center;
                 _editBox.Visible = false;
