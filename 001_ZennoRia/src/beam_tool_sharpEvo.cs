@@ -32,14 +32,13 @@ using devDept.Eyeshot.Entities;
 using ESDocManager = ZennoRia.UTObjects.Document;
 using SYTAREX.UI.Dialogs;
 using SYTAREX.UI.Services;
-using NDT;
 using Newtonsoft.Json;
 
 namespace ZennoRia
 {
     namespace PublicAPI
     {
-        public interface IBeamTool
+        public partial interface IBeamTool
         {
             System.Collections.Generic.IEnumerable<ZennoRia.UTObjects.Base3D.ITransducerFace3D> TransducerFaces3D { get; }
         }
@@ -48,6 +47,7 @@ namespace ZennoRia
     public partial class BeamToolView : UserControl, IMessageFilter, PublicAPI.IBeamTool
     {
         enum HASPBlacklistState { NotChecked, Downloading, Downloaded, CheckedAndFailed, CheckedAndSucceeded }
+        public IEnumerable<ZennoRia.UTObjects.Base3D.ITransducerFace3D> TransducerFaces3D => Controller.TransducerFaces3D;
         /// <summary>
         /// Fetches the key revocation list using the HASP public key and writes it to the local
         /// blacklist file path; any exception is routed to Controller.HandleException, which with

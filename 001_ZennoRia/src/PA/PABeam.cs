@@ -10,15 +10,12 @@ using SYTAREX.Services;
 using System.Xml;
 using devDept.Geometry;
 using ZennoRia.Modules.FocalLaw;
-using ZennoRia.UTObjects.PA;
 using ZennoRia.UTObjects.Base3D;
 using ZennoRia.UTObjects.PhasedArray3D;
-using ZennoRia.UTObjects.UTBeam3D;
 using MiraRa.Utilities;
 using MoreLinq;
 using System;
 using System.Drawing;
-using static ZennoRia.UTObjects.PA.PAReceiveModes;
 
 namespace ZennoRia.PA
 {
@@ -128,7 +125,7 @@ namespace ZennoRia.PA
         public ITaskWrapper<IFocalLawDelays3D> RXDelays { get; }
         public TransducerPositionIndex[] CatchElements;
         public string CatchProbeId;
-        public CatchResult[] CatchBeamsResults3D;
+        public UTBeam3D.CatchResult[] CatchBeamsResults3D;
         public Lazy<BeamTree3D> BeamSpreadBeam1;
         public Lazy<BeamTree3D> BeamSpreadBeam2;
     }

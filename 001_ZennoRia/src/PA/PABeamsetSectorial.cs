@@ -5,6 +5,7 @@ using MiraRa.Geometry;
 using System;
 using System.Drawing;
 using System.Xml;
+using SYTAREX.Services;
 
 namespace ZennoRia.PA
 {
@@ -159,7 +160,7 @@ namespace ZennoRia.PA
         public override BeamsetRenderResult RenderToLayer2(BeamCorrection correction, Modules.FocalLaw.FocalLawFinderSettings finderSettings, int Alpha = 255)
         {
             esgLayer layer = new esgLayer("");
-            var inserts = new System.Collections.Generic.Dictionary<System.Threading.Tasks.Task<esgGraphic>, PA.GraphicInsertionRule>();
+            var inserts = new System.Collections.Generic.Dictionary<System.Threading.Tasks.Task<esgGraphic>, GraphicInsertionRule>();
 
             GenericRenderToLayer2MultiBeamset(layer, correction, finderSettings, Alpha, i =>
             {

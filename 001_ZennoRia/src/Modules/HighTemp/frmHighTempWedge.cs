@@ -1,11 +1,7 @@
 using ZennoRia.Misc_Forms;
 using ZennoRia.PA;
-using ZennoRia.Utilities;
 using MiraRa;
-using MiraRa.Drawing;
 using MiraRa.Geometry;
-using MiraRa.Geometry.Callout;
-using MiraRa.Geometry.Callouts;
 using TelmeTra;
 using TelmeTra.Palette;
 using SYTAREX.Services;
@@ -1325,7 +1321,7 @@ namespace ZennoRia.Modules.HighTemp
             this.drawing.Name = "drawing";
             this.drawing.OrthoTolerance = 45F;
             this.drawing.RetainTool = false;
-            this.drawing.ScaleMode = MiraRa.ScaleUnits.Millimeters;
+            this.drawing.ScaleMode = SYTAREX.Services.UnitsSystems.Metric;
             this.drawing.SelectionBox = true;
             this.drawing.ShowAlignmentMarker = false;
             this.drawing.ShowAnnotations = true;
