@@ -1213,7 +1213,7 @@ namespace MiraRa
         /// </summary>
         private double DisplayValue(double WorldValue)
         {
-            if (surface._ScaleMode == ScaleUnits.Imperial)
+            if (surface._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 // Imperial readouts are in inches and world units are millimetres, so 25.4 mm
                 // becomes 1 inch and 50.8 becomes 2. This must stay the exact inverse of
@@ -1231,7 +1231,7 @@ namespace MiraRa
         /// </summary>
         private double WorldValue(double DisplayValue)
         {
-            if (surface._ScaleMode == ScaleUnits.Imperial)
+            if (surface._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 // This is the inverse of DisplayValue. 2 inches typed in Imperial mode is stored
                 // as 50.8 world units; in any other scale mode the value passes through unchanged.

@@ -484,7 +484,7 @@ namespace MiraRa
             }
         }
 
-        public ScaleUnits ScaleMode
+        public SYTAREX.Services.UnitsSystems ScaleMode
         {
             get
             {

@@ -1,5 +1,3 @@
-using ESGraphics;
-using FEAGraphics;
 using SYTAREX.UI.Graphite;
 
 namespace MiraRa
@@ -81,16 +79,16 @@ namespace MiraRa
             | System.Windows.Forms.AnchorStyles.Right)));
             this.cadSurface1.AutoValidate = System.Windows.Forms.AutoValidate.Disable;
             this.cadSurface1.BackColor = System.Drawing.Color.White;
-            this.cadSurface1.CrosshairStyle = ESGraphics.CrosshairStyles.Small;
+            this.cadSurface1.CrosshairStyle = MiraRa.CrosshairStyles.Small;
             this.cadSurface1.Cursor = System.Windows.Forms.Cursors.SizeAll;
             esgGraphic1.AbsorbRay = false;
-            esgGraphic1.Category = FEAGraphics.GeometryCategories.None;
+            esgGraphic1.Category = MiraRa.GeometryCategories.None;
             esgGraphic1.Color = System.Drawing.Color.Black;
             esgGraphic1.ContributesToExtents = true;
             esgGraphic1.Density = 0F;
             esgGraphic1.ExtrudeDepth = 0D;
-            esgGraphic1.ExtrudeFrom = ESGraphics.ExtrudeFromModes.Start;
-            esgGraphic1.ExtrudeTransformMode = FEAGraphics.ExtrudeTransformMode.Sweep;
+            esgGraphic1.ExtrudeFrom = MiraRa.ExtrudeFromModes.Start;
+            esgGraphic1.ExtrudeTransformMode = MiraRa.ExtrudeTransformMode.Sweep;
             esgGraphic1.ExtrudeZ = 0D;
             esgGraphic1.FillStyle = null;
             esgGraphic1.Hide3D = false;
@@ -121,11 +119,11 @@ namespace MiraRa
             this.cadSurface1.GridY = 1F;
             this.cadSurface1.LayerLocked = false;
             this.cadSurface1.Location = new System.Drawing.Point(0, 0);
-            this.cadSurface1.MouseWheelMode = FEAGraphics.MouseZoomModes.CenterMouse;
+            this.cadSurface1.MouseWheelMode = MiraRa.MouseZoomModes.CenterMouse;
             this.cadSurface1.Name = "cadSurface1";
             this.cadSurface1.Pad = 20;
             this.cadSurface1.RetainTool = false;
-            this.cadSurface1.ScaleMode = ESGraphics.ScaleUnits.Metric;
+            this.cadSurface1.ScaleMode = SYTAREX.Services.UnitsSystems.Metric;
             this.cadSurface1.SelectionBox = false;
             this.cadSurface1.ShowAlignmentMarker = false;
             this.cadSurface1.ShowAnnotations = true;

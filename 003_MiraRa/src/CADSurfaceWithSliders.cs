@@ -1,5 +1,3 @@
-using ESGraphics;
-using FEAGraphics;
 using SYTAREX.UI.Graphite;
 using System;
 using System.Drawing;

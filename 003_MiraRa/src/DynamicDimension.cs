@@ -20,13 +20,13 @@ namespace MiraRa
             _dimLinear.Draw(Surface, dc);
         }
 
-        public ralrovoPoint Start = ralrovoPoint.EmptyPoint;
-        public ralrovoPoint End = ralrovoPoint.EmptyPoint;
+        public esgPoint Start = esgPoint.EmptyPoint;
+        public esgPoint End = esgPoint.EmptyPoint;
 
         /// <summary>
         /// Static, so every DynamicDimension draws through one shared dimension and they overwrite
         /// each other's ends.
         /// </summary>
-        public static ralrovoDimension _dimLinear = new ralrovoDimension();
+        public static esgDimension _dimLinear = new esgDimension();
     }
 }

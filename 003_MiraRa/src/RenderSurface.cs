@@ -63,7 +63,7 @@ namespace MiraRa
         // Last Tool Event Args
         internal ToolEventArgs _LastToolEventArgs;
         // Scale mode between USMetric and Metric
-        internal ScaleUnits _ScaleMode = ScaleUnits.Metric;
+        internal SYTAREX.Services.UnitsSystems _ScaleMode = SYTAREX.Services.UnitsSystems.Metric;
         // This is the shift-crtl-drag target selection box; used to determine what geometries could be
         // selected if the selection area were to be finalized
         internal bool _blnSelectionBox;
@@ -370,7 +370,7 @@ namespace MiraRa
                 }
             }
 
-        public ScaleUnits ScaleMode
+        public SYTAREX.Services.UnitsSystems ScaleMode
         {
             get => _ScaleMode;
             set => _ScaleMode = value;
@@ -613,9 +613,9 @@ namespace MiraRa
             int RulerSize = RULER_SIZE;
             int TicSize;
 
-            float MajorTicIncrement = _ScaleMode == ScaleUnits.Imperial ? 25.4F : 1F;
-            float MinorTicIncrement = _ScaleMode == ScaleUnits.Imperial ? 1F : 10F;
-            float MinorStep = _ScaleMode == ScaleUnits.Imperial ? 0.0625F : 1F;
+            float MajorTicIncrement = _ScaleMode == SYTAREX.Services.UnitsSystems.Imperial ? 25.4F : 1F;
+            float MinorTicIncrement = _ScaleMode == SYTAREX.Services.UnitsSystems.Imperial ? 1F : 10F;
+            float MinorStep = _ScaleMode == SYTAREX.Services.UnitsSystems.Imperial ? 0.0625F : 1F;
 
             PointF Zero = TransWorldToView(new esgPoint(0, 0));
             Zero.X -= dc.VisibleClipBounds.X;
@@ -687,7 +687,7 @@ namespace MiraRa
         {
             float result = Increment;
 
-            if (_ScaleMode == ScaleUnits.Metric)
+            if (_ScaleMode == SYTAREX.Services.UnitsSystems.Metric)
             {
                 if (Scale > 30.0F)
                 {
@@ -735,7 +735,7 @@ namespace MiraRa
                 }
 
             }
-            else if (_ScaleMode == ScaleUnits.Imperial)
+            else if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 if (Scale < 20.0F)
                 {
@@ -807,7 +807,7 @@ namespace MiraRa
 
                 TicIncrement = AdjustTicIncrement(TicIncrement, Scale);
 
-                if (_ScaleMode == ScaleUnits.Imperial && TicIncrement >= 100 || _ScaleMode == ScaleUnits.Metric && TicIncrement >= 5000)
+                if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial && TicIncrement >= 100 || _ScaleMode == SYTAREX.Services.UnitsSystems.Metric && TicIncrement >= 5000)
                 {
                     return;
                 }
@@ -848,7 +848,7 @@ namespace MiraRa
                     {
                         if (TicSpace > 15)
                         {
-                            if (_ScaleMode == ScaleUnits.Imperial)
+                            if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
                             {
                                 dc.DrawString(LabelStart.ToString(), Font, myBrush, i, 1, labelFormat);
                             }
@@ -870,7 +870,7 @@ namespace MiraRa
         {
             TicIncrement = AdjustTicIncrement(TicIncrement, Scale);
 
-            if (_ScaleMode == ScaleUnits.Imperial && TicIncrement >= 100 || _ScaleMode == ScaleUnits.Metric && TicIncrement >= 5000)
+            if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial && TicIncrement >= 100 || _ScaleMode == SYTAREX.Services.UnitsSystems.Metric && TicIncrement >= 5000)
             {
                 return;
             }
@@ -924,7 +924,7 @@ namespace MiraRa
                         {
                             if (TicSpace > 15F)
                             {
-                                if (_ScaleMode == ScaleUnits.Imperial)
+                                if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
                                 {
                                     dc.DrawString(LabelStart.ToString(), Font, myBrush, i, 1, StringFormat);
                                 }
@@ -2785,7 +2785,7 @@ namespace MiraRa
         /// </summary>
         public string FormatDistance(double Value)
         {
-            if (this._ScaleMode == ScaleUnits.Imperial)
+            if (this._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 return string.Format("{0:0.00}\"", Value / 25.4F);
             }
@@ -2807,7 +2807,7 @@ namespace MiraRa
         /// <returns></returns>
         internal double ScaleDistanceValue(double Value)
         {
-            if (this._ScaleMode == ScaleUnits.Imperial)
+            if (this._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 return Value * 25.4F;
             }
@@ -2817,7 +2817,7 @@ namespace MiraRa
 
         internal double ScaleDistanceWorldToUser(double Value)
         {
-            if (this._ScaleMode == ScaleUnits.Imperial)
+            if (this._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 return Value / 25.4F;
             }

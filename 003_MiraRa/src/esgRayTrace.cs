@@ -950,8 +950,8 @@ namespace MiraRa
 
             lineIntersection = lineIntersection.Normalized();
 
-            esgLine intersectClockwise = new esgLine(ptIntersection.Project(5, lineIntersection.Angle - 90, devDept.Geometry.PointTypes.Vertex),
-                                                   ptIntersection.Project(5, lineIntersection.Angle + 90, devDept.Geometry.PointTypes.Vertex));
+            esgLine intersectClockwise = new esgLine(ptIntersection.Project(5, lineIntersection.Angle - 90, PointTypes.Vertex),
+                                                   ptIntersection.Project(5, lineIntersection.Angle + 90, PointTypes.Vertex));
 
             double relativeAngle;
             if (intersectClockwise.Start.Distance(ref lineBeam.Start) < intersectClockwise.End.Distance(ref lineBeam.Start))
@@ -972,8 +972,8 @@ namespace MiraRa
             lineIntersection = lineIntersection.Normalized();
 
             esgLine intersectClockwise = new esgLine(
-                ptIntersection.Project(5, lineIntersection.Angle - 90, devDept.Geometry.PointTypes.Vertex),
-                ptIntersection.Project(5, lineIntersection.Angle + 90, devDept.Geometry.PointTypes.Vertex));
+                ptIntersection.Project(5, lineIntersection.Angle - 90, PointTypes.Vertex),
+                ptIntersection.Project(5, lineIntersection.Angle + 90, PointTypes.Vertex));
 
             double relativeAngle;
             // The side of the surface the beam comes from decides the sign of the incident angle.
@@ -993,8 +993,8 @@ namespace MiraRa
             esgPoint beamOrigin = lineBeam.Start;
 
             // Determines which direction the normal is currently along
-            esgLine normalOnRight = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle + 90, devDept.Geometry.PointTypes.Vertex));
-            esgLine normalOnLeft = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle - 90, devDept.Geometry.PointTypes.Vertex));
+            esgLine normalOnRight = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle + 90, PointTypes.Vertex));
+            esgLine normalOnLeft = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle - 90, PointTypes.Vertex));
 
             esgLine toBeUsedNormal;
 
@@ -1022,8 +1022,8 @@ namespace MiraRa
             esgPoint beamOrigin = lineBeam.Start;
 
             // Determines which direction the normal is currently along
-            esgLine normalOnRight = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle + 90, devDept.Geometry.PointTypes.Vertex));
-            esgLine normalOnLeft = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle - 90, devDept.Geometry.PointTypes.Vertex));
+            esgLine normalOnRight = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle + 90, PointTypes.Vertex));
+            esgLine normalOnLeft = new esgLine(ptIntersection, ptIntersection.Project(.1, lineIntersection.Angle - 90, PointTypes.Vertex));
 
             esgLine toBeUsedNormal;
 
@@ -1064,7 +1064,7 @@ namespace MiraRa
 
         public esgLine Beam(esgPoint Start, double Angle)
         {
-            return new esgLine(Start, Start.Project(BEAM_LENGTH, Angle), devDept.Geometry.PointTypes.Vertex);
+            return new esgLine(Start, Start.Project(BEAM_LENGTH, Angle), PointTypes.Vertex);
         }
 
         #endregion stack

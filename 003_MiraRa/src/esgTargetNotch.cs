@@ -357,7 +357,7 @@ namespace MiraRa
                     blnVerRight = false;
                 }
             }
-            this._lnBottom = new esgLine(bottomLeft, bottomRight, SYTAREX.GeometryCategories.None);
+            this._lnBottom = new esgLine(bottomLeft, bottomRight, GeometryCategories.None);
             esgLine sideLineLeft = null;
             esgLine sideLineRight = null;
             this._boundaryIncomplete = false;
@@ -365,7 +365,7 @@ namespace MiraRa
             {
                 // The side is traced along the axis for up to 999 units. With no hit it is cut to
                 // 1 unit and the boundary is flagged.
-                sideLineLeft = new esgLine(this._lnBottom.Start, this._lnBottom.Start.Project(999.0, this.Angle), SYTAREX.GeometryCategories.None);
+                sideLineLeft = new esgLine(this._lnBottom.Start, this._lnBottom.Start.Project(999.0, this.Angle), GeometryCategories.None);
                 if (sideLineLeft.IntersectClosest(staticLayer, this._lnBottom.Start, out newPoint))
                 {
                     sideLineLeft.End = newPoint;
@@ -380,7 +380,7 @@ namespace MiraRa
             }
             if (blnVerRight)
             {
-                sideLineRight = new esgLine(this._lnBottom.End, this._lnBottom.End.Project(999.0, this.Angle), SYTAREX.GeometryCategories.None);
+                sideLineRight = new esgLine(this._lnBottom.End, this._lnBottom.End.Project(999.0, this.Angle), GeometryCategories.None);
                 if (sideLineRight.IntersectClosest(staticLayer, this._lnBottom.End, out newPoint))
                 {
                     sideLineRight.End = newPoint;
@@ -395,7 +395,7 @@ namespace MiraRa
             }
             // The axis ray sets End to the first surface above Start, or to a 2-unit stub when
             // nothing is hit.
-            esgLine lnMid = new esgLine(this.Start, this.Start.Project(999, this.Angle), SYTAREX.GeometryCategories.None);
+            esgLine lnMid = new esgLine(this.Start, this.Start.Project(999, this.Angle), GeometryCategories.None);
             lnMid.LineDashStyle = DashStyle.Dash;
             if (lnMid.IntersectClosest(staticLayer, lnMid.Start, out newPoint))
             {
@@ -407,9 +407,9 @@ namespace MiraRa
                 this._boundaryIncomplete = true;
             }
             this.End = lnMid.End;
-            this._lnTop = new esgLine(topLeft, topRight, SYTAREX.GeometryCategories.None);
-            this._lnSide1 = new esgLine(bottomLeft, topLeft, SYTAREX.GeometryCategories.None);
-            this._lnSide2 = new esgLine(bottomRight, topRight, SYTAREX.GeometryCategories.None);
+            this._lnTop = new esgLine(topLeft, topRight, GeometryCategories.None);
+            this._lnSide1 = new esgLine(bottomLeft, topLeft, GeometryCategories.None);
+            this._lnSide2 = new esgLine(bottomRight, topRight, GeometryCategories.None);
             // Point order is top left, bottom left, Start, bottom right, top right. Draw relies on
             // indices 1 and 3 being the bottom corners.
             this._plBoundary = new esgPolyline(new esgPoint[] { topLeft, bottomLeft, this.Start, bottomRight, topRight });

@@ -10,11 +10,11 @@ namespace MiraRa
     /// <summary>
     /// A line drawn with a short crossbar at each end, perpendicular to the line.
     /// </summary>
-    public class ralrovoGateDimension : ralrovoLine
+    public class ralrovoGateDimension : esgLine
     {
         public float EndSize = 5;
 
-        public ralrovoGateDimension(ralrovoLine line):base(line.Start, line.End)
+        public ralrovoGateDimension(esgLine line):base(line.Start, line.End)
         {
 
         }

@@ -17,7 +17,7 @@ using SYTAREX.Services;
 
 namespace MiraRa
 {
-    public class ralrovoOpenNURBSCurve : ralrovoGraphic2
+    public class esgOpenNURBSCurve : esgGraphic2
     {
         /// <summary>
         /// Caches the curve together with its polyline approximation, so drawing and conversion
@@ -41,11 +41,11 @@ namespace MiraRa
 
         private int approxSegments = 200;
 
-        public ralrovoOpenNURBSCurve()
+        public esgOpenNURBSCurve()
         {
         }
 
-        public ralrovoOpenNURBSCurve(NURBSCurve curve)
+        public esgOpenNURBSCurve(NURBSCurve curve)
         {
             Curve = curve;
         }
@@ -57,15 +57,15 @@ namespace MiraRa
             Curve = Curve?.Transformed(xform);
         }
 
-        public ralrovoOpenNURBSCurve CloneGeometry() => Clone() as ralrovoOpenNURBSCurve;
-        public override ralrovoGraphic Clone()
+        public esgOpenNURBSCurve CloneGeometry() => Clone() as esgOpenNURBSCurve;
+        public override esgGraphic Clone()
         {
-            var clone = new ralrovoOpenNURBSCurve();
+            var clone = new esgOpenNURBSCurve();
             clone.Copy(this);
             return clone;
         }
 
-        public void Copy(ralrovoOpenNURBSCurve Source)
+        public void Copy(esgOpenNURBSCurve Source)
         {
             // Assigns the same curve object through the setter, so the copy samples its own
             // approximation rather than sharing the cache.
@@ -73,18 +73,18 @@ namespace MiraRa
             base.Copy(Source);
         }
 
-        public override ralrovoPoint[] BoundingPoints()
+        public override esgPoint[] BoundingPoints()
         {
-            ralrovoRectangle BR = BoundingRectangle();
-            return  new ralrovoPoint[] { BR.BottomLeft, BR.TopLeft, BR.TopRight, BR.BottomRight };
+            esgRectangle BR = BoundingRectangle();
+            return  new esgPoint[] { BR.BottomLeft, BR.TopLeft, BR.TopRight, BR.BottomRight };
         }
 
-        public override ralrovoRectangle BoundingRectangle()
+        public override esgRectangle BoundingRectangle()
         {
             // Throws if Curve is null; callers must only ask for bounds of a curve that has
             // geometry.
             var BR = Curve.BoundingBox().RectXY();
-            return new ralrovoRectangle(BR.Left, BR.Bottom, BR.Right, BR.Top);
+            return new esgRectangle(BR.Left, BR.Bottom, BR.Right, BR.Top);
         }
 
         public override System.Drawing.Drawing2D.GraphicsPath GetWorldGraphicsPath()
@@ -137,41 +137,41 @@ namespace MiraRa
                 Curve = null;
         }
 
-        public override bool IsGeometryDuplicate(ralrovoGraphic Compare)
+        public override bool IsGeometryDuplicate(esgGraphic Compare)
         {
-            ralrovoOpenNURBSCurve c = Compare as ralrovoOpenNURBSCurve;
+            esgOpenNURBSCurve c = Compare as esgOpenNURBSCurve;
             // Compares the curve references with ==, so two separately loaded but equal curves
             // count as duplicates only if NURBSCurve overloads equality.
             return c != null && c.Curve == Curve;
         }
 
-        public override ralrovoPoint GetCenter() => BoundingRectangle().Center;
+        public override esgPoint GetCenter() => BoundingRectangle().Center;
 
-        public override bool ContainsPoint(ralrovoPoint p)
+        public override bool ContainsPoint(esgPoint p)
         {
             // An open curve encloses no area, so a point is never reported as inside it.
             return false;
         }
 
-        public ralrovoCompositPolyline ToCompositPolyline()
+        public esgCompositPolyline ToCompositPolyline()
         {
             var pts = _curve?.ApproxPoints;
             if (pts == null)
-                return new ralrovoCompositPolyline();
-            return new ralrovoCompositPolyline(pts);
+                return new esgCompositPolyline();
+            return new esgCompositPolyline(pts);
         }
 
-        public ralrovoPolyline ToPolyline()
+        public esgPolyline ToPolyline()
         {
             var pts = _curve?.ApproxPoints;
             if (pts == null)
-                return new ralrovoPolyline();
-            return new ralrovoPolyline(pts);
+                return new esgPolyline();
+            return new esgPolyline(pts);
         }
 
-        public double TangentAngleAtPoint_deg(ralrovoPoint p) => TangentAngleAtPoint_deg(p, false);
+        public double TangentAngleAtPoint_deg(esgPoint p) => TangentAngleAtPoint_deg(p, false);
 
-        public double TangentAngleAtPoint_deg(ralrovoPoint p, bool useZ)
+        public double TangentAngleAtPoint_deg(esgPoint p, bool useZ)
         {
             if (Curve == null) return double.NaN;
             // Without useZ, or when the point has no Z (NaN), the search is done in the XY plane
@@ -186,18 +186,18 @@ namespace MiraRa
             return Curve.TangentAtT(t).ToVVector2D().Angle.Degrees;
         }
 
-        public ralrovoPoint ClosestPoint(ralrovoPoint p) => ClosestPoint(p, false);
+        public esgPoint ClosestPoint(esgPoint p) => ClosestPoint(p, false);
 
-        public ralrovoPoint ClosestPoint(ralrovoPoint p, bool useZ)
+        public esgPoint ClosestPoint(esgPoint p, bool useZ)
         {
-            if (Curve == null) return ralrovoPoint.EmptyPoint;
+            if (Curve == null) return esgPoint.EmptyPoint;
             var cp = useZ ? Curve.ClosestPointTo(new VPoint3D(p.X, p.Y, (!double.IsNaN(p.Z)) ? p.Z : 0d)) : Curve.ClosestPointTo(new VPoint3D(p.X, p.Y, 0d));
-            return new ralrovoPoint(cp.X, cp.Y, cp.Z, PointTypes.Vertex);
+            return new esgPoint(cp.X, cp.Y, cp.Z, PointTypes.Vertex);
         }
 
-        public System.Collections.Generic.IEnumerable<(ralrovoPoint point, double t)> IntersectInfiniteLine(ralrovoLine line)
+        public System.Collections.Generic.IEnumerable<(esgPoint point, double t)> IntersectInfiniteLine(esgLine line)
         {
-            if (Curve == null) return Enumerable.Empty<(ralrovoPoint point, double t)>();
+            if (Curve == null) return Enumerable.Empty<(esgPoint point, double t)>();
             var lineRay = new ImmutableRay3D(new VPoint3D(line.Start.X, line.Start.Y, 0d), new VPoint3D(line.End.X, line.End.Y, 0d));
             // The plane holds the line and is normal to its in-plane perpendicular (-dy, dx, 0),
             // so crossing it in the XY plane is the same as crossing the infinite line.
@@ -206,16 +206,16 @@ namespace MiraRa
             return Curve.IntersectPlane(lineXYPlane, 0.01).Select(t =>
             {
                 var p = Curve.PointAtT(t).ToPoint3D();
-                return (point: new ralrovoPoint(p.X, p.Y, PointTypes.Vertex), t: t);
+                return (point: new esgPoint(p.X, p.Y, PointTypes.Vertex), t: t);
             });
         }
 
-        public System.Collections.Generic.IEnumerable<(ralrovoRay2D ray, double angle, ralrovoGraphic graphic)> IntersectRay(ralrovoPoint p, double angle)
+        public System.Collections.Generic.IEnumerable<(esgRay2D ray, double angle, esgGraphic graphic)> IntersectRay(esgPoint p, double angle)
         {
-            var ray3d = new ralrovoRay2D(p, angle).ToRay3DXZ(0d, 0d);
+            var ray3d = new esgRay2D(p, angle).ToRay3DXZ(0d, 0d);
             // A 1e6-long segment stands in for the ray, so intersections beyond that distance from
             // p are ignored.
-            var line = new ralrovoLine(p, 1e6, angle);
+            var line = new esgLine(p, 1e6, angle);
             foreach (var intPt in IntersectInfiniteLine(line))
             {
                 // Keeps only crossings on the forward side of p within 0.1; the infinite-line
@@ -226,14 +226,14 @@ namespace MiraRa
                     // The exit direction is taken perpendicular to the curve tangent at the
                     // crossing.
                     var throughAngle = threatAngle + 90d;
-                    var eyeRay3d = new ralrovoRay2D(intPt.point, throughAngle).ToRay3DXZ(0d, 0d);
+                    var eyeRay3d = new esgRay2D(intPt.point, throughAngle).ToRay3DXZ(0d, 0d);
                     // If the perpendicular points back toward the incoming ray, it is flipped 180°
                     // so the ray always continues through the curve away from p.
                     if(devDept.Geometry.Vector3D.Dot(ray3d.Direction, eyeRay3d.Direction) > 0d)
                     {
                         throughAngle += 180d;
                     }
-                    yield return (ray: new ralrovoRay2D(intPt.point, throughAngle), angle: threatAngle, graphic: this);
+                    yield return (ray: new esgRay2D(intPt.point, throughAngle), angle: threatAngle, graphic: this);
                 }
             }
         }
@@ -242,7 +242,7 @@ namespace MiraRa
         {
             public readonly NURBSCurve Curve;
             public readonly int approxSegments;
-            public readonly ralrovoPoint[] ApproxPoints;
+            public readonly esgPoint[] ApproxPoints;
 
             public CurveVals(NURBSCurve Curve, int approxSegments)
             {
@@ -250,15 +250,15 @@ namespace MiraRa
                 this.approxSegments = approxSegments;
                 // Only X and Y are kept, so the cached polyline is flat even for a curve with Z
                 // values.
-                ApproxPoints = Curve.ApproximatePolyline(approxSegments).Select(p => new ralrovoPoint(p.X, p.Y, PointTypes.Vertex)).ToArray();
+                ApproxPoints = Curve.ApproximatePolyline(approxSegments).Select(p => new esgPoint(p.X, p.Y, PointTypes.Vertex)).ToArray();
             }
         }
     }
 
 
-    public class ralrovoToolDrawCardinalPolygon : ralrovoTool
+    public class esgToolDrawCardinalPolygon : esgTool
     {
-        internal ralrovoCardinalPolygon theLine;
+        internal esgCardinalPolygon theLine;
 
 
         public override Cursor ToolCursor()
@@ -271,7 +271,7 @@ namespace MiraRa
         {
             base.Init(Command);
             this.Surface.ClearSelection();
-            this.theLine = new ralrovoCardinalPolygon();
+            this.theLine = new esgCardinalPolygon();
             this.theLine.Copy(this.Surface.DefaultGraphicProperties);
             this.theLine.InEdit = true;
             this.Surface.Layers.CurrentLayer.Add(this.theLine);
@@ -294,7 +294,7 @@ namespace MiraRa
         {
             if (this.theLine.Points.Count > 1)
             {
-                ralrovoPoint snap = e.Snap;
+                esgPoint snap = e.Snap;
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                 {
                     snap = this.Surface.CalcSnapOrtho(this.theLine.Points[this.theLine.Points.Count - 2], e.World);
@@ -374,13 +374,13 @@ namespace MiraRa
         }
 
 
-        public override ralrovoPoint LastPoint()
+        public override esgPoint LastPoint()
         {
             if (this.theLine.Points.Count > 1)
             {
                 return this.theLine.Points[this.theLine.Points.Count - 2];
             }
-            return ralrovoPoint.EmptyPoint;
+            return esgPoint.EmptyPoint;
         }
 
 
@@ -396,11 +396,11 @@ namespace MiraRa
             {
                 if (Parameter == "PointStart")
                 {
-                    ralrovoPoint ralrovoPoint = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
-                    if (!ralrovoPoint.IsEmpty)
+                    esgPoint esgPoint = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
+                    if (!esgPoint.IsEmpty)
                     {
-                        this.theLine.Points.Add(ralrovoPoint);
-                        this.theLine.Points.Add(ralrovoPoint);
+                        this.theLine.Points.Add(esgPoint);
+                        this.theLine.Points.Add(esgPoint);
                         this.Surface.CLIPrompt("Next Point", "PointNext");
                     }
                 }
@@ -412,7 +412,7 @@ namespace MiraRa
                     }
                     else
                     {
-                        ralrovoPoint ralrovoPoint2 = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
+                        esgPoint ralrovoPoint2 = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
                         if (!ralrovoPoint2.IsEmpty)
                         {
                             this.theLine.Points[this.theLine.Points.Count - 1] = ralrovoPoint2;

@@ -13,48 +13,48 @@ namespace MiraRa
     /// Ticks are spaced along the line by world distance, with major ticks twice as wide as minor
     /// ones.
     /// </summary>
-    public class ralrovoRulerLine : ralrovoLine
+    public class esgRulerLine : esgLine
     {
         private RulerTicStyles _rulerTicStyle;
         public float _majorTick = 10f;
         public float _minorTick = 1f;
 
         #region Public Constructors 
-        public ralrovoRulerLine() : base()
+        public esgRulerLine() : base()
         {
             CanRayTrace = false;
         }
 
-        public ralrovoRulerLine(Color Color, float Weight, double StartX, double StartY, double EndX, double EndY) : base(Color, Weight, StartX, StartY, EndX, EndY)
+        public esgRulerLine(Color Color, float Weight, double StartX, double StartY, double EndX, double EndY) : base(Color, Weight, StartX, StartY, EndX, EndY)
         {
             CanRayTrace = false;
         }
 
-        public ralrovoRulerLine(double StartX, double StartY, double EndX, double EndY) : base(StartX, StartY, EndX, EndY)
+        public esgRulerLine(double StartX, double StartY, double EndX, double EndY) : base(StartX, StartY, EndX, EndY)
         {
             CanRayTrace = false;
         }
 
-        public ralrovoRulerLine(ralrovoPoint Start, ralrovoPoint End) : base(Start, End)
+        public esgRulerLine(esgPoint Start, esgPoint End) : base(Start, End)
         {
             CanRayTrace = false;
         }
 
-        public ralrovoRulerLine(Color Color, float Weight, ralrovoPoint Start, ralrovoPoint End) : base(Color, Weight, Start, End)
+        public esgRulerLine(Color Color, float Weight, esgPoint Start, esgPoint End) : base(Color, Weight, Start, End)
         {
             CanRayTrace = false;
         }
 
         #endregion
 
-        public override ralrovoGraphic Clone()
+        public override esgGraphic Clone()
         {
-            ralrovoRulerLine clone = new ralrovoRulerLine();
+            esgRulerLine clone = new esgRulerLine();
             clone.Copy(this);
             return clone;
         }
 
-        public void Copy(ralrovoRulerLine Source)
+        public void Copy(esgRulerLine Source)
         {
             base.Copy(Source);
             _majorTick = Source._majorTick;
@@ -92,9 +92,9 @@ namespace MiraRa
             }
         }
 
-        public override ralrovoPoint[] SnapPoints()
+        public override esgPoint[] SnapPoints()
 		{
-            List<ralrovoPoint> list = new List<ralrovoPoint>();
+            List<esgPoint> list = new List<esgPoint>();
             double dblLength = Length;
             double dblAngle = Angle;
             double Offset = 0;
@@ -122,15 +122,15 @@ namespace MiraRa
 
 		private void DrawTic(RenderSurface Surface, System.Drawing.Graphics dc, double offset, double angle, double width)
 		{
-            ralrovoPoint CenterPoint = Start.Project(offset, angle);
-            ralrovoPoint RightPoint;
+            esgPoint CenterPoint = Start.Project(offset, angle);
+            esgPoint RightPoint;
             // The Right style draws only the left half of the tick and the Left style only the
             // right half; any other value draws both halves.
             if (_rulerTicStyle == RulerTicStyles.Right)
                 RightPoint = CenterPoint;
             else
                 RightPoint = CenterPoint.Project(width, angle + 90);
-            ralrovoPoint LeftPoint;
+            esgPoint LeftPoint;
             if (_rulerTicStyle == RulerTicStyles.Left)
                 LeftPoint = CenterPoint;
             else
@@ -214,9 +214,9 @@ namespace MiraRa
 			_rulerTicStyle = (RulerTicStyles)Node.GetInt("TicStyle", 0);
 		}
 
-		public override bool IsGeometryDuplicate(ralrovoGraphic Compare)
+		public override bool IsGeometryDuplicate(esgGraphic Compare)
 		{
-			if (!(Compare is ralrovoRulerLine))
+			if (!(Compare is esgRulerLine))
 			{
 				return false;
 			}

@@ -14,9 +14,9 @@ namespace MiraRa
 	/// The spline keeps one trailing rubber-band point that follows the mouse, so while drawing the
 	/// last point is never a committed vertex.
 	/// </summary>
-	public class ralrovoToolDrawCardinalSpline : ralrovoTool
+	public class esgToolDrawCardinalSpline : esgTool
 	{
-		internal ralrovoCardinalSpline theLine;
+		internal esgCardinalSpline theLine;
 
 
 		public override Cursor ToolCursor()
@@ -29,7 +29,7 @@ namespace MiraRa
 		{
 			base.Init(Command);
 			this.Surface.ClearSelection();
-			this.theLine = new ralrovoCardinalSpline();
+			this.theLine = new esgCardinalSpline();
 			this.theLine.Copy(this.Surface.DefaultGraphicProperties);
 			this.theLine.InEdit = true;
 			this.Surface.Layers.CurrentLayer.Add(this.theLine);
@@ -52,7 +52,7 @@ namespace MiraRa
 		{
 			if (this.theLine.Points.Count > 1)
 			{
-				ralrovoPoint snap = e.Snap;
+				esgPoint snap = e.Snap;
 				if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
 				{
 					// With Ctrl held, the rubber-band point is constrained orthogonally from the
@@ -142,7 +142,7 @@ namespace MiraRa
 		}
 
 
-		public override ralrovoPoint LastPoint()
+		public override esgPoint LastPoint()
 		{
 			if (this.theLine.Points.Count > 1)
 			{
@@ -150,7 +150,7 @@ namespace MiraRa
 				// rubber-band point.
 				return this.theLine.Points[this.theLine.Points.Count - 2];
 			}
-			return ralrovoPoint.EmptyPoint;
+			return esgPoint.EmptyPoint;
 		}
 
 
@@ -166,11 +166,11 @@ namespace MiraRa
 			{
 				if (Parameter == "PointStart")
 				{
-					ralrovoPoint ralrovoPoint = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
-					if (!ralrovoPoint.IsEmpty)
+					esgPoint esgPoint = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
+					if (!esgPoint.IsEmpty)
 					{
-						this.theLine.Points.Add(ralrovoPoint);
-						this.theLine.Points.Add(ralrovoPoint);
+						this.theLine.Points.Add(esgPoint);
+						this.theLine.Points.Add(esgPoint);
 						this.Surface.CLIPrompt("Next Point", "PointNext");
 					}
 				}
@@ -182,7 +182,7 @@ namespace MiraRa
 					}
 					else
 					{
-						ralrovoPoint ralrovoPoint2 = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
+						esgPoint ralrovoPoint2 = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
 						if (!ralrovoPoint2.IsEmpty)
 						{
 							// The typed point replaces the rubber-band point, then is added again

@@ -12,13 +12,13 @@ namespace MiraRa
 	/// intPoints counts committed points: 0 before the start, 1 while the end follows the mouse, 2
 	/// or more once the line is complete.
 	/// </summary>
-	class ralrovoToolDrawRulerLine : ralrovoTool
+	class esgToolDrawRulerLine : esgTool
 	{
 
 		#region Private Variables 
 
 		private int intPoints = 0;
-		private ralrovoRulerLine theLine;
+		private esgRulerLine theLine;
         private double _dblDistance = 0;
         private float _fltAngle;
 
@@ -42,7 +42,7 @@ namespace MiraRa
             _fltAngle = -1;
             _blnLeftMouseDown = false;
             Surface.ClearSelection();
-			theLine = new ralrovoRulerLine();
+			theLine = new esgRulerLine();
             theLine.Copy(Surface.DefaultGraphicProperties);
             Surface.Layers.CurrentLayer.Add(theLine);
             theLine.InEdit = true;
@@ -67,7 +67,7 @@ namespace MiraRa
         {
             if (intPoints == 1)
             {
-                ralrovoPoint ptSnap = e.Snap;
+                esgPoint ptSnap = e.Snap;
                 if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
                     ptSnap = Surface.CalcSnapOrtho(theLine.Start, e.World);
                 theLine.End = ptSnap;
@@ -117,7 +117,7 @@ namespace MiraRa
             }
         }
 
-        public override ralrovoPoint LastPoint()
+        public override esgPoint LastPoint()
         {
             if (intPoints == 1)
             {
@@ -125,7 +125,7 @@ namespace MiraRa
             }
             else
             {
-                return ralrovoPoint.EmptyPoint;
+                return esgPoint.EmptyPoint;
             }
         }
 

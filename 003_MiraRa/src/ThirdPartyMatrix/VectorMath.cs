@@ -1,10 +1,6 @@
 using System;
 
 namespace ThirdPartyMatrix {
-    public class MException: Exception {
-        public MException(string Message) : base(Message) {
-        }
-    }
     /// <summary>
     /// Fixed-length vector of doubles; every binary operation requires both operands to have the
     /// same Count and throws ArgumentException otherwise.

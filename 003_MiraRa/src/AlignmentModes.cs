@@ -1,0 +1,12 @@
+namespace MiraRa
+{
+    public enum AlignmentModes
+    {
+        Left,
+        Center,
+        Right,
+        Top,
+        Middle,
+        Bottom
+    }
+}

@@ -1,0 +1,11 @@
+namespace MiraRa
+{
+    public enum CrosshairStyles
+    {
+        Small,
+        Large,
+        Cross,
+        Inclined,
+        FullScreen
+    }
+}

@@ -1,0 +1,8 @@
+namespace MiraRa
+{
+    public enum DymanicDimensionPointProjections
+    {
+        None,
+        WorldCoordinates
+    }
+}

@@ -1,0 +1,13 @@
+namespace MiraRa
+{
+    public enum ExtrudeTransformMode
+    {
+        None,
+        Sweep,
+        Axial,
+        TransformOnly,
+        ExtrudeAndTransform,
+        ScaleBothXandZ,
+        FromZ
+    }
+}

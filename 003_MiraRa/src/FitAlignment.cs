@@ -1,0 +1,10 @@
+namespace MiraRa
+{
+    public enum FitAlignment
+    {
+        None,
+        Center,
+        Top,
+        Bottom
+    }
+}

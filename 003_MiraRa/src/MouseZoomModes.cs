@@ -1,0 +1,11 @@
+namespace MiraRa
+{
+    public enum MouseZoomModes
+    {
+        Standard,
+        ZoomOnly,
+        ZoomOnCursor,
+        CenterScreen,
+        CenterMouse
+    }
+}

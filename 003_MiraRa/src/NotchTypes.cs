@@ -1,0 +1,10 @@
+namespace MiraRa
+{
+    public enum NotchTypes
+    {
+        Square,
+        V,
+        Groove,
+        CrownNotch
+    }
+}

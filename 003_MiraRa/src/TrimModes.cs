@@ -1,0 +1,9 @@
+namespace MiraRa
+{
+    public enum TrimModes
+    {
+        TrimShortest,
+        TrimStart,
+        TrimEnd
+    }
+}
