@@ -10,6 +10,12 @@ namespace MiraRa
   /// </summary>
   public abstract class esgTool
   {
+    public enum PointPlacementTypes
+    {
+      Relative,
+      Absolute
+    }
+
     protected bool _blnComplete;
     protected bool _blnLeftMouseDown;
     protected internal RenderSurface Surface;

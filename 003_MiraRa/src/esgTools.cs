@@ -1,0 +1,11 @@
+namespace MiraRa
+{
+    public enum esgTools
+    {
+        None,
+        Arrow,
+        Select = Arrow,
+        Pan,
+        LinkInspector
+    }
+}
