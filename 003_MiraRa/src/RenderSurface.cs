@@ -479,6 +479,23 @@ namespace MiraRa
             }
         }
 
+        internal string GetDimensionFormat(float Measurement)
+        {
+            if (GetFormatDimension != null) // external handler
+            {
+                return GetFormatDimension(this, Measurement);
+            }
+
+            // Legacy support for CADSurface
+            CADSurface cadsurface = this.CADSurface;
+
+            if (cadsurface != null)
+            {
+                return cadsurface.GetDimensionFormat(Measurement);
+            }
+            return FormatDimension(Measurement);
+        }
+
         internal string GetPolyDimensionFormat(double Length, float VelocityShear=-1, float VelocityLong = -1)
         {
 

@@ -1,0 +1,4 @@
+namespace MiraRa
+{
+    public delegate void AngleConstraintChangedDelegate(object sender, bool constrained, double constrainTo);
+}

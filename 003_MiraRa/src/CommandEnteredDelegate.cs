@@ -1,0 +1,4 @@
+namespace MiraRa
+{
+    public delegate void CommandEnteredDelegate(CLIArgs args);
+}

@@ -1,0 +1,4 @@
+namespace MiraRa
+{
+    public delegate void DistanceConstraintChangedDelegate(object sender, bool constrained, double constrainTo);
+}

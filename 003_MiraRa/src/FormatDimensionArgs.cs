@@ -1,0 +1,4 @@
+namespace MiraRa
+{
+    public delegate string FormatDimensionArgs(object sender, float Measurement);
+}

@@ -1,0 +1,4 @@
+namespace MiraRa
+{
+    public delegate void GeometriesChangedArgs(object sender, string Caption, bool GeometryChanged);
+}

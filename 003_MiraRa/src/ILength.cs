@@ -1,0 +1,10 @@
+namespace MiraRa
+{
+    /// <summary>
+    /// A graphic with a measurable length.
+    /// </summary>
+    public interface ILength
+    {
+        double Length { get; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace MiraRa
+{
+    public delegate void UUIDLinkedGraphicClickedDelegate(object sender, esgGraphic Graphic);
+}
