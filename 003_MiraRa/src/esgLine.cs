@@ -19,7 +19,9 @@ namespace MiraRa
 	{
 		None = 0,
 		Start = 1,
-		End = 2
+		End = 2,
+		Both = Start | End,
+		StraightLineRay = End
 	}
 
 	/// <summary>
