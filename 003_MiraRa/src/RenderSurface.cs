@@ -2549,7 +2549,7 @@ namespace MiraRa
             // The image geometry uses the Width and Height arguments as given, so a default of -1
             // gives a negative size even though the bitmap took the control size.
             esgImage theImage = new esgImage(0,0,(double)Width, (double)Height);
-            theImage.Image = new MiraRa.Geometry.CompressedImage();
+            theImage.Image = new SYTAREX.UI.Misc.CompressedImage();
             
 
             using (MemoryStream msOutput = new MemoryStream())

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 
 using System.Drawing;
 using System.Drawing.Text;
-using MiraRa.Geometry;
+using SYTAREX.UI.Misc;
 using SYTAREX.Services;
 using MoreLinq;
 
