@@ -11,7 +11,6 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Xml;
-using Shared;
 using System.Windows.Forms;
 
 namespace MiraRa

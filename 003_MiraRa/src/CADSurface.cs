@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using MiraRa.Popups;
-using MiraRa.SupportClasses;
 using SYTAREX.UI.Plastic;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Style;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml;
-using MiraRa.Interfaces;
 using MiraRa.Primitives;
 using System.Linq;
 using System.Security;

@@ -14,7 +14,6 @@ using TelmeTra;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot;
 using MiraRa._3D.RayTracing;
-using TelmeTra.Definitions;
 using MiraRa.Primitives;
 using MiraRa._3D;
 

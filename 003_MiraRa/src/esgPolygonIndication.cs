@@ -1,6 +1,5 @@
 using SYTAREX;
 using TelmeTra;
-using TelmeTra.Definitions;
 using SYTAREX.Services;
 using System.Drawing;
 using System.Xml;

@@ -1,11 +1,8 @@
 using devDept.Geometry;
-using MiraRa.Drafter;
 using MathUtils.Geometry.Primitives;
-using MiraRa.Raytrace;
 using MathUtils;
 using System;
 using System.Linq;
-using MiraRa.Devdept;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;

@@ -12,7 +12,6 @@ using MathUtils;
 using System.Drawing.Drawing2D;
 using SYTAREX.Services;
 using System.ComponentModel;
-using TelmeTra.Definitions;
 
 namespace MiraRa
 {
@@ -21,7 +20,7 @@ namespace MiraRa
     /// reflective geometry on the layer. When a ray finds nothing, a short stub is used and the
     /// boundary is flagged incomplete.
     /// </summary>
-    public class esgTargetNotch : esgTargetLine, TelmeTra.Definitions.IDynamicGeometry
+    public class esgTargetNotch : esgTargetLine, IDynamicGeometry
     {
 
         private OrientationLockModes _orientationLock = OrientationLockModes.Vertical;
