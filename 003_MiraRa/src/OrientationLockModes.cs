@@ -2,7 +2,7 @@ namespace MiraRa
 {
     public enum OrientationLockModes
     {
-        None,
-        Vertical
+        None = 0,
+        Vertical = 2
     }
 }
