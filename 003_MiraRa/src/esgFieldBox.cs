@@ -50,22 +50,6 @@ namespace MiraRa
             FieldName = Source.FieldName;
         }
 
-        public override void Draw(RenderSurface Surface, Graphics dc)
-        {
-            // While the value is empty the box shows its field name, so an unfilled frame still
-            // tells which field goes where.
-            if (string.IsNullOrEmpty(_Text))
-            {
-                _Text = FieldName;
-                base.Draw(Surface, dc);
-                _Text = "";
-            }
-            else
-            {
-                base.Draw(Surface, dc);
-            }
-        }
-
         public override void XMLNodeSave(XmlElement Node)
         {
             base.XMLNodeSave(Node);

@@ -212,6 +212,15 @@ namespace MiraRa
     {
     }
 
+    /// <summary>
+    /// Draws from a typed command holding all the points at once; true when it did. Tools that
+    /// take such commands override it.
+    /// </summary>
+    protected virtual bool ProcessDrawCommand(string Command, bool Cancel = false)
+    {
+      return false;
+    }
+
     protected void Finalize(bool Cancel = false)
     {
       _blnComplete = true;
