@@ -221,7 +221,7 @@ namespace MiraRa
       return false;
     }
 
-    protected void Finalize(bool Cancel = false)
+    protected void Finalize(bool _blnCanceled = false)
     {
       _blnComplete = true;
       Surface.RemoveConstraints();
@@ -230,7 +230,7 @@ namespace MiraRa
       Surface.RefreshDrawing();
       // Cancel, or a surface that does not keep tools, returns to the default tool. Otherwise the
       // active tool restarts. Listeners are notified after the switch.
-      if (Cancel | !Surface._blnRetainTool) {
+      if (_blnCanceled | !Surface._blnRetainTool) {
         Surface.StartDefaultTool();
       } else {
         Surface.StartTool(Surface._ActiveTool, "");

@@ -73,7 +73,7 @@ namespace MiraRa
         }
 
 
-        protected override void ProcessToolClick(esgTool.ToolEventArgs e)
+        protected override void ProcessToolClick(ToolEventArgs e)
         {
             this.AddPoint(e);
         }
@@ -82,7 +82,7 @@ namespace MiraRa
         /// The first point sets both ends to the same spot, giving a zero-length line until the
         /// mouse moves. Any later point ends the draw.
         /// </summary>
-        private void AddPoint(esgTool.ToolEventArgs e)
+        private void AddPoint(ToolEventArgs e)
         {
             this.intPoints++;
             if (this.intPoints == 1)
@@ -168,7 +168,7 @@ namespace MiraRa
                         // prompt stays on the start.
                         if (!Point.IsEmpty)
                         {
-                            this.AddPoint(new esgTool.ToolEventArgs(System.Windows.Forms.MouseButtons.Left, 0, 0, 0, 0, Point, Point));
+                            this.AddPoint(new ToolEventArgs(System.Windows.Forms.MouseButtons.Left, 0, 0, 0, 0, Point, Point));
                         }
                     }
                 }
