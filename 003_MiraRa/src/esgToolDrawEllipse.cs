@@ -1,0 +1,95 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace MiraRa;
+
+/// <summary>
+/// Draws an ellipse inside the rectangle of two opposite corners.
+/// </summary>
+internal class esgToolDrawEllipse : esgTool
+{
+    private int intPoints;
+
+    private esgEllipse theGraphic;
+
+    public override Cursor ToolCursor()
+    {
+        return new Cursor(GetType(), "Cursors.curDrawRectangle.cur");
+    }
+
+    public override void Init(string Command)
+    {
+        base.Init(Command);
+        Surface.ClearSelection();
+        intPoints = 0;
+        _blnLeftMouseDown = false;
+        theGraphic = new esgEllipse();
+        theGraphic.Copy(Surface.DefaultGraphicProperties);
+        theGraphic.InEdit = true;
+        Surface.Layers.CurrentLayer.Add(theGraphic);
+        Surface.RaisePrompt("Select the first corner of the ellipse.");
+    }
+
+    public override void Stop()
+    {
+        if (!_blnComplete)
+        {
+            Surface.Layers.CurrentLayer.Remove(theGraphic);
+            theGraphic = null;
+        }
+    }
+
+    public override void OnMouseMove(ToolEventArgs e)
+    {
+        if (intPoints == 1)
+        {
+            theGraphic.End = e.Snap;
+            Surface.ToolTipText(theGraphic.Readout(Surface));
+        }
+    }
+
+    protected override void ProcessToolClick(ToolEventArgs e)
+    {
+        intPoints++;
+        if (intPoints == 1)
+        {
+            theGraphic.Start = e.Snap;
+            theGraphic.End = e.Snap;
+            Surface.RaisePrompt("Select the opposite corner of the ellipse.");
+        }
+        else if (intPoints == 2)
+        {
+            EndDraw();
+        }
+    }
+
+    public override void EndDraw()
+    {
+        // With no points the tool is cancelled; with too few the unfinished graphic is taken out.
+        if (intPoints == 0)
+        {
+            Stop();
+            Finalize(true);
+            return;
+        }
+        if (intPoints < 2)
+        {
+            Stop();
+            Finalize(false);
+            return;
+        }
+        theGraphic.Selected = true;
+        theGraphic.InEdit = false;
+        Surface.RaiseGeometriesChanged("Add Ellipse");
+        Finalize(false);
+    }
+
+    public override esgPoint LastPoint()
+    {
+        if (intPoints > 0)
+        {
+            return theGraphic.Start;
+        }
+        return esgPoint.EmptyPoint;
+    }
+}

@@ -1,0 +1,96 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace MiraRa;
+
+/// <summary>
+/// Draws a legend box from two opposite corners; its text is then typed in place.
+/// </summary>
+internal class esgToolDrawLegend : esgTool
+{
+    private int intPoints;
+
+    private esgLegend theGraphic;
+
+    public override Cursor ToolCursor()
+    {
+        return new Cursor(GetType(), "Cursors.curDrawRectangle.cur");
+    }
+
+    public override void Init(string Command)
+    {
+        base.Init(Command);
+        Surface.ClearSelection();
+        intPoints = 0;
+        _blnLeftMouseDown = false;
+        theGraphic = new esgLegend();
+        theGraphic.Copy(Surface.DefaultGraphicProperties);
+        theGraphic.InEdit = true;
+        Surface.Layers.CurrentLayer.Add(theGraphic);
+        Surface.RaisePrompt("Select the first corner of the legend.");
+    }
+
+    public override void Stop()
+    {
+        if (!_blnComplete)
+        {
+            Surface.Layers.CurrentLayer.Remove(theGraphic);
+            theGraphic = null;
+        }
+    }
+
+    public override void OnMouseMove(ToolEventArgs e)
+    {
+        if (intPoints == 1)
+        {
+            theGraphic.End = e.Snap;
+            Surface.ToolTipText(theGraphic.Readout(Surface));
+        }
+    }
+
+    protected override void ProcessToolClick(ToolEventArgs e)
+    {
+        intPoints++;
+        if (intPoints == 1)
+        {
+            theGraphic.Start = e.Snap;
+            theGraphic.End = e.Snap;
+            Surface.RaisePrompt("Select the opposite corner of the legend.");
+        }
+        else if (intPoints == 2)
+        {
+            EndDraw();
+        }
+    }
+
+    public override void EndDraw()
+    {
+        // With no points the tool is cancelled; with too few the unfinished graphic is taken out.
+        if (intPoints == 0)
+        {
+            Stop();
+            Finalize(true);
+            return;
+        }
+        if (intPoints < 2)
+        {
+            Stop();
+            Finalize(false);
+            return;
+        }
+        theGraphic.Selected = true;
+        theGraphic.InEdit = false;
+        Surface.RaiseGeometriesChanged("Add Legend");
+        Finalize(false);
+        Surface.EditGeometryText(theGraphic);
+    }
+
+    public override esgPoint LastPoint()
+    {
+        if (intPoints > 0)
+        {
+            return theGraphic.Start;
+        }
+        return esgPoint.EmptyPoint;
+    }
+}
