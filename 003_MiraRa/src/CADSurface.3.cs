@@ -14,7 +14,6 @@ using System.Windows.Forms.VisualStyles;
 using System.Linq;
 using System.Drawing;
 using SYTAREX.Services;
-using MiraRa.Forms;
 
 namespace MiraRa
 {
@@ -1089,7 +1088,7 @@ namespace MiraRa
 
         public void ShowPrintPreview(Control Parent)
         {
-            var preview = new frmPrintPreview();
+            var preview = new MiraRa.Printing.PrintPreviewDialog();
             preview.Size = Size;
             // The preview opens at the control's size; any error while showing it is reported in a
             // message box.

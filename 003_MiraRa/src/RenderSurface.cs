@@ -14,7 +14,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO.Compression;
-using MiraRa.Forms;
 using SYTAREX;
 using SYTAREX.Services;
 using SYTAREX.UI.Services;
@@ -3952,7 +3951,7 @@ namespace MiraRa
 
         public void ShowPrintPreview(Control Form)
         {
-            frmPrintPreview P = new frmPrintPreview();
+            MiraRa.Printing.PrintPreviewDialog P = new MiraRa.Printing.PrintPreviewDialog();
             P.Size = Form.Size;
             P.Document = this.PrintDocument;
 

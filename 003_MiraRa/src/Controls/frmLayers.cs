@@ -1,0 +1,16 @@
+using SYTAREX.UI.Popups;
+
+namespace MiraRa.Controls
+{
+    /// <summary>
+    /// The layers popup of the CAD surface: a drop-down holding the layer list.
+    /// </summary>
+    public class frmLayers : Popup
+    {
+        public frmLayers() : base(new LayerList())
+        {
+        }
+
+        public LayerList LayerList => (LayerList)Content;
+    }
+}
