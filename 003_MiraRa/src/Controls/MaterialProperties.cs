@@ -62,8 +62,8 @@ namespace MiraRa.Controls
         {
             if (_graphic == null) return;
             _graphic.MaterialName = txtName.Text;
-            _graphic.VelocityLong = txtVelocityLong.Text.ToFloat(0);
-            _graphic.VelocityShear = txtVelocityShear.Text.ToFloat(0);
+            _graphic.VelocityLong = txtVelocityLong.Text.ToFloat();
+            _graphic.VelocityShear = txtVelocityShear.Text.ToFloat();
             if (Changed != null)
             {
                 Changed(this);
