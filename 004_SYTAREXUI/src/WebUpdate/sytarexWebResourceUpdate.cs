@@ -7,7 +7,6 @@ using System.Drawing;
 using SYTAREX.Services;
 using static SYTAREX.Services.Utility;
 using SYTAREX.UI.Dialogs;
-using SYTAREX.Services.XSDBase.SYTAREX;
 
 namespace SYTAREX.UI.WebUpdate
 {
@@ -22,7 +21,7 @@ namespace SYTAREX.UI.WebUpdate
         public string XMLUpdateURL = "";
         public string SetupParameters = "";
         public string UpdateDownloadAttribute = "URL";
-        public UpdateCompareLevel VersionCompare = UpdateCompareLevel.MajorMinor;
+        public UpdateCompareLevel VersionCompare = UpdateCompareLevel.Minor;
         public string RelativeExtractPath = "";
         public string DisplayName = "";
         public bool AutoDownload;
