@@ -1,7 +1,7 @@
 using MiraRa.Properties;
 using SYTAREX.Services;
 using MathUtils;
-using MathUtils.Extensions;
+using static MathUtils.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

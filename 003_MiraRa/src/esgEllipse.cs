@@ -3,11 +3,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Text;
 using SYTAREX.Services;
-using SYTAREX.Process;
-using SYTAREX.UI.Core;
 using MathUtils.Geometry.Primitives;
 using MathUtils.Geometry;
-using MathUtils.Geometry.Utilities;
 using System.Linq;
 
 namespace MiraRa

@@ -16,14 +16,13 @@ using NDTLib;
 using SYTAREX;
 using SYTAREX.Services;
 using devDept.Geometry;
-using Rectangle = devDept.Geometry.Rectangle;
 using MathUtils;
 using MathUtils.Geometry;
 using MoreLinq;
 
 namespace MiraRa
 {
-    public class esgGraphic : IMaterialInterationProperties
+    public partial class esgGraphic : IMaterialInterationProperties
     {
         protected const double SNAP_BUFFER = 2;
         protected const double SNAP_TOLERANCE = 35;
@@ -1314,6 +1313,14 @@ namespace MiraRa
         }
 
         #endregion
+
+        /// <summary>
+        /// The outline of the graphic in world coordinates; empty for a graphic without one.
+        /// </summary>
+        public virtual GraphicsPath GetGraphicsPath()
+        {
+            return new GraphicsPath();
+        }
 
         public virtual bool ContainsPoint(esgPoint p)
         {

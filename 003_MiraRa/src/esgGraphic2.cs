@@ -1,6 +1,5 @@
 using devDept.Eyeshot;
 using devDept.Geometry;
-using Geometry;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 

@@ -14,10 +14,9 @@ using MiraRa.Utilities;
 using SYTAREX.Services;
 using SYTAREX.Services.Extensions;
 using MathUtils;
+using MathUtils.Geometry;
 using MathUtils.Geometry.Algorithms;
-using MathUtils.GPoint;
 using MathUtils.Geometry.Primitives;
-using MethodExtenders;
 using MoreLinq;
 using static MiraRa.MiraRaExtensions3D;
 

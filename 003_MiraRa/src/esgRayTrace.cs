@@ -13,7 +13,6 @@ using System.Runtime.CompilerServices;
 using Prim = MathUtils.Geometry.Primitives;
 using static MathUtils.Angles;
 using System.Collections.Immutable;
-using devDept.LinearAlgebra;
 using System.Diagnostics.CodeAnalysis;
 using MiraRa._3D;
 using MoreLinq;

@@ -1,4 +1,5 @@
 using devDept.Geometry;
+using MathUtils.Geometry;
 using MathUtils.Geometry.Primitives;
 using MathUtils;
 using System;

@@ -1,4 +1,3 @@
-using SYTAREX.StructXML;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

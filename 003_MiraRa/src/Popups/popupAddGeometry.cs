@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using MiraRa;
 using SYTAREX.UI.Graphite;
-using SYTAREX.DB;
 using devDept.Graphics;
 
 namespace MiraRa.Popups
