@@ -1,7 +1,7 @@
 namespace MiraRa
 {
     /// <summary>
-    /// Marks a graphic that supplies its own geometry for ray tracing.
+    /// Marks a graphic that gives the ray tracer geometry of its own.
     /// </summary>
     public interface IIsRaytraceGeometryProvider
     {

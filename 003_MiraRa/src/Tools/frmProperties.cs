@@ -78,7 +78,7 @@ namespace MiraRa.Tools
             Graphic.FillStyle = _appearance.Filled ? new SolidBrush(_appearance.FillColor) : null;
         }
 
-        private class Appearance
+        internal class Appearance
         {
             [Category("Line")]
             public Color LineColor { get; set; }
