@@ -29,7 +29,7 @@ namespace MiraRa
             public void AddToPolylineBA(esgCompositPolyline pl, bool includeStart = false)
             {
                 var al = PointsAB();
-                pl.AddPoints(al.Reverse().Skip(includeStart ? 0 : 1), false);
+                pl.AddPoints(Enumerable.Reverse(al).Skip(includeStart ? 0 : 1), false);
             }
             public void AddToPolylineAB(esgCompositPolyline pl, bool includeStart = false)
             {
@@ -193,9 +193,9 @@ namespace MiraRa
             foreach (var pair in dict.Keys.Pairs(true).ToList().Concat(dict.Keys.Pairs(true).ToList().Select(p => new Tuple<esgCompositPolyline, esgCompositPolyline>(p.Item2, p.Item1))))
                 dict[pair.Item2] = dict[pair.Item2].SelectMany(oldLine => oldLine.SplitPolyline(pair.Item1)).ToList();
 
-            var parts = dict.SelectMany(x => x.Value).ToHashSet();
-            var requiredParts = parts.Where(ln => requiredPoints != null && requiredPoints.Any(p => ln.OnSegment(ref p))).ToHashSet();
-            var optionalParts = parts.Except(requiredParts).ToHashSet();
+            var parts = Enumerable.ToHashSet(dict.SelectMany(x => x.Value));
+            var requiredParts = Enumerable.ToHashSet(parts.Where(ln => requiredPoints != null && requiredPoints.Any(p => ln.OnSegment(ref p))));
+            var optionalParts = Enumerable.ToHashSet(parts.Except(requiredParts));
             // When numParts is given, exactly that many parts are used. Fewer than the required
             // parts makes it impossible, so null is returned.
             if (numParts != -1)
@@ -258,7 +258,7 @@ namespace MiraRa
                     var minDistance = distances[distances.Count - 2];
                     if (allowChoppingPreviousSegments) minDistance = 0;
                     // MinBy throws if every crossing lies before minDistance.
-                    var cut = intp.Where(x => x.pldst >= minDistance).MinBy(x => x.pldst);
+                    var cut = intp.Where(x => x.pldst >= minDistance).MinBy(x => x.pldst).First();
                     pl.BreakAtDistance(cut.pldst, out esgCompositPolyline tmp, out esgCompositPolyline _);
                     pl = tmp;
                     seg.BreakAtDistance(cut.segdst, out esgCompositPolyline _, out esgCompositPolyline _);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Drawing.Drawing2D;
 
@@ -151,6 +152,27 @@ namespace MiraRa
         public void Transform(ref esgPoint point)
         {
             point.Transform(this);
+        }
+
+        /// <summary>
+        /// Maps every point of the list in place.
+        /// </summary>
+        public void Transform(IList<esgPoint> points)
+        {
+            for (int i = 0; i < points.Count; i++)
+            {
+                esgPoint p = points[i];
+                p.Transform(this);
+                points[i] = p;
+            }
+        }
+
+        /// <summary>
+        /// The points mapped through the matrix, as a new list.
+        /// </summary>
+        public List<esgPoint> CloneAndTransform(IEnumerable<esgPoint> points)
+        {
+            return points.Select(p => p.CloneAndTransform(this)).ToList();
         }
 
         /// <summary>

@@ -2649,7 +2649,7 @@ namespace MiraRa
                 if (_ImageFormat == System.Drawing.Imaging.ImageFormat.Emf || _ImageFormat == System.Drawing.Imaging.ImageFormat.Wmf)
                 {
 
-                    System.Drawing.Graphics gfx = CreatlandaNo();
+                    System.Drawing.Graphics gfx = CreateGraphics();
                     // The metafile takes its reference device context from this control's screen,
                     // and ReleaseHdc must follow its use.
                     System.Drawing.Imaging.Metafile mf = new System.Drawing.Imaging.Metafile(FileName, gfx.GetHdc());

@@ -18,6 +18,16 @@ namespace MiraRa
     /// </summary>
     public class esgAngle : esgLine, IGeometryText, IDimensionCaption, IEditableText
     {
+        /// <summary>
+        /// The handle numbers: the vertex, the end of the Start leg, the end of the End leg.
+        /// </summary>
+        public enum AngleHandles
+        {
+            Handle1 = 1,
+            Handle2 = 2,
+            Handle3 = 3
+        }
+
         private ArcDirections _arcDirection = ArcDirections.Clockwise;
         private bool _TextLevelled;
         public esgPoint Center;

@@ -505,7 +505,7 @@ namespace MiraRa
 			}
 
 			double Angle = this.StartAngle - this.CenterCircle.Angle(RefPoint);
-			return Math.Abs(this.Radius * ((double)Angle).Radians());
+			return Math.Abs(this.Radius * Radians(Angle));
 		}
 		public esgPoint PointAlongArc(double Distance)
 		{
@@ -515,7 +515,7 @@ namespace MiraRa
 
 			// Converts arc length to degrees: s / r radians. For example, 5 / 5 gives about 57.3
 			// degrees.
-			Buffer = ((double)(Distance / this.Radius)).Degrees();
+			Buffer = Degrees(Distance / this.Radius);
 
 			// This steps from Start toward End. It uses the sign of the raw angle difference to
 			// choose the direction, not ArcDirection.
@@ -885,7 +885,7 @@ namespace MiraRa
 				// Reverse if needed
 				//------------------
 
-				if (PointOnSide(point) == Sides.Left)
+				if (PointOnSide(point) == LineSides.Left)
 				{
 					ArcDirection = ArcDirections.CounterClockwise;
 				}
@@ -1392,7 +1392,7 @@ namespace MiraRa
             }
             var side = this.ArcDirection == ArcDirections.Clockwise ? new esgLine(this.End, this.Start).PointOnSide(p) : new esgLine(this.Start, this.End).PointOnSide(p);
 
-            if(side == Sides.Left)
+            if(side == LineSides.Left)
             {
                 return true; // point on circle and does not cross the direction of the arc midpoint
             }

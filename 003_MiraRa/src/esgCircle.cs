@@ -111,6 +111,49 @@ namespace MiraRa
         }
 
         /// <summary>
+        /// The crossings of the circle with the infinite line through the given line; the points
+        /// stay empty (invalid) when the line misses, and are the same point when it touches.
+        /// </summary>
+        public bool IntersectCandidates(esgLine line, out esgPoint Point1, out esgPoint Point2)
+        {
+            Point1 = esgPoint.EmptyPoint;
+            Point2 = esgPoint.EmptyPoint;
+            esgPoint p1 = esgPoint.EmptyPoint;
+            esgPoint p2 = esgPoint.EmptyPoint;
+            if (!Intersect(line, ref p1, ref p2)) { return false; }
+            Point1 = p1;
+            Point2 = p2;
+            return true;
+        }
+
+        /// <summary>
+        /// The points where the lines from FromPoint touch the circle. Returns 2 for a point
+        /// outside, 1 for a point on the circle (both results are that point), 0 for a point inside.
+        /// </summary>
+        public int GetTangentPoints(esgPoint FromPoint, out esgPoint Tangent1, out esgPoint Tangent2)
+        {
+            Tangent1 = esgPoint.EmptyPoint;
+            Tangent2 = esgPoint.EmptyPoint;
+            esgPoint center = Center;
+            double r = Radius;
+            double d = esgMath.Distance(center, FromPoint);
+            if (d < r) { return 0; }
+            if (d == r)
+            {
+                Tangent1 = FromPoint;
+                Tangent2 = FromPoint;
+                return 1;
+            }
+            // Seen from the center, each tangent point lies acos(r/d) either side of the direction
+            // to FromPoint.
+            double toPoint = center.Angle(FromPoint);
+            double spread = Math.Acos(r / d) * 180.0 / Math.PI;
+            Tangent1 = center.Project(r, toPoint + spread);
+            Tangent2 = center.Project(r, toPoint - spread);
+            return 2;
+        }
+
+        /// <summary>
         /// The crossing points of two circles. Returns false when they do not meet (apart, one
         /// inside the other, or concentric); when they touch both points are the same.
         /// </summary>

@@ -637,8 +637,8 @@ namespace MiraRa
 
 			var lightPointsForSeg = Points.Select(p => new Tuple<esgPoint, double>(p, fixAngle(lightPoint.Angle(p))));
 
-			var leftMostPoint = lightPointsForSeg.MinBy(pp => pp.Item2);
-			var rightMostPoint = lightPointsForSeg.MaxBy(pp => pp.Item2);
+			var leftMostPoint = lightPointsForSeg.MinBy(pp => pp.Item2).First();
+			var rightMostPoint = lightPointsForSeg.MaxBy(pp => pp.Item2).First();
 
 			// An arc's outermost silhouette can lie at a tangent point between its end points, so
 			// tangent points on the arc can widen the extent found from the vertices.

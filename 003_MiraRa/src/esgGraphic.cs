@@ -135,7 +135,7 @@ namespace MiraRa
                 {
                     // The chain starts at this graphic and climbs to the top, so this graphic is
                     // always the first element.
-                    return MoreEnumerable.Concat(this, Parent.ParentChain);
+                    return MoreEnumerable.Prepend(Parent.ParentChain, this);
                 }
 
                 return new esgGraphic[] { this };
@@ -1340,7 +1340,7 @@ namespace MiraRa
             if(pts == null || pts.Length == 0) 
                 return new esgRectangle();
 
-            Helpers.GetMinMax(pts, out var minX, out var maxX, out var minY, out var maxY);
+            Utilities.Helpers.GetMinMax(pts, out var minX, out var maxX, out var minY, out var maxY);
             return new esgRectangle(minX, minY, maxX, maxY);
         }
 

@@ -1612,12 +1612,12 @@ namespace MiraRa
 		{
 			Buffer.AppendLine("0");
 			Buffer.AppendLine("LINE");
-			Buffer.AppendLine(this.DXF.DatabaseHandle());
+			Buffer.AppendLine(DXF.DatabaseHandle());
 			// DXF group code 8 names the layer. Every line is written to layer "0".
 			Buffer.AppendLine("8");
 			Buffer.AppendLine("0");
-			Buffer.AppendLine(this.DXF.ExportPoint(0, this.Start));
-			Buffer.AppendLine(this.DXF.ExportPoint(1, this.End));
+			Buffer.AppendLine(DXF.ExportPoint(0, this.Start));
+			Buffer.AppendLine(DXF.ExportPoint(1, this.End));
 		}
 
 		public virtual bool SnapMiddle(esgPoint PointRef, double Tolerance, out esgPoint PointSnap)

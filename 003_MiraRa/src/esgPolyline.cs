@@ -1290,8 +1290,8 @@ namespace MiraRa {
       var signed = from p in Points
                    select new Tuple<esgPoint, double>(p, fixAngle(lightPoint.Angle(p)));
       // get the two outter most points from this polyline
-      var start = signed.MinBy(pp => pp.Item2);
-      var end = signed.MaxBy(pp => pp.Item2);
+      var start = signed.MinBy(pp => pp.Item2).First();
+      var end = signed.MaxBy(pp => pp.Item2).First();
 
       // also check any tangential points found on arcs in the polyline
       foreach (var arc in Segments.OfType<esgArc3pt>()) {

@@ -28,9 +28,9 @@ namespace MiraRa
     /// Only these commands run while the current layer is locked. The lookup key is the lowered
     /// command word, so entries must be lower case.
     /// </summary>
-    public static readonly HashSet<string> CommandsAllowedWhenLocked = new string[] {
+    public static readonly HashSet<string> CommandsAllowedWhenLocked = System.Linq.Enumerable.ToHashSet(new string[] {
     "undo", "redo", "center"
-  }.ToHashSet();
+  });
 
     #region "Properties"
 

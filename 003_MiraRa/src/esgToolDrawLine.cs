@@ -205,7 +205,7 @@ namespace MiraRa
                         // An unparsable angle becomes 0. The angle is kept for the Distance step
                         // that follows.
                         this._fltAngle = SafeDataCaster.ToFloat(Command, 0f);
-                        this.SetAngleConstraint((double)this._fltAngle);
+                        this.SetAngleConstraint(this._fltAngle);
                         this.Surface.CLIPrompt("Distance", "");
                     }
                 }

@@ -12,5 +12,13 @@ namespace MiraRa.Controls
         }
 
         public LayerList LayerList => (LayerList)Content;
+
+        /// <summary>
+        /// Fits the popup's height to the layers listed.
+        /// </summary>
+        public void AutoSizeHeight()
+        {
+            ResizeContents(new System.Drawing.Size(LayerList.Width, LayerList.BestHeight()));
+        }
     }
 }
