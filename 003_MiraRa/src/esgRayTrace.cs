@@ -1063,7 +1063,7 @@ namespace MiraRa
 
         public esgLine Beam(esgPoint Start, double Angle)
         {
-            return new esgLine(Start, Start.Project(BEAM_LENGTH, Angle), PointTypes.Vertex);
+            return new esgLine(Start, Start.Project(BEAM_LENGTH, Angle));
         }
 
         #endregion stack
