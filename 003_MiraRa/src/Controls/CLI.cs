@@ -15,6 +15,11 @@ namespace MiraRa.Controls
         public event CommandEnteredDelegate CommandEntered;
 
         /// <summary>
+        /// Keys other than Return pressed in the entry box, for the host to act on.
+        /// </summary>
+        public event KeyEventHandler UnhandledKeyDown;
+
+        /// <summary>
         /// The name of the value the active tool expects next.
         /// </summary>
         public string Parameter = "";
@@ -45,7 +50,11 @@ namespace MiraRa.Controls
 
         private void txtCommand_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode != Keys.Return) return;
+            if (e.KeyCode != Keys.Return)
+            {
+                if (UnhandledKeyDown != null) UnhandledKeyDown(this, e);
+                return;
+            }
             e.SuppressKeyPress = true;
             string command = txtCommand.Text.Trim();
             txtCommand.Text = "";
