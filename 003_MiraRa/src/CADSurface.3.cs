@@ -6,6 +6,7 @@ using devDept.Graphics;
 using System.IO;
 using MiraRa.Tools;
 using System.Drawing.Imaging;
+using SYTAREX;
 using SYTAREX.UI;
 using SYTAREX.UI.Services;
 using MathUtils;

@@ -634,7 +634,6 @@ namespace MiraRa
             this.surface.PositionChanged += this.surface_PositionChanged;
             this.surface.Prompt += this.surface_Prompt;
             this.surface.SelectionChanged += this.surface_SelectionChanged;
-            this.surface.SelectionsChanged += this.surface_SelectionsChanged;
             this.surface.ToolChanged += this.surface_ToolChanged;
             this.textColor.Changed += this.textColor_Changed;
             this.textSize.Changed += this.textSize_Changed;
@@ -657,7 +656,6 @@ namespace MiraRa
             this.cmdImageExport.Click += this.cmdPictureExport_Click;
             this.mnuGeometriesTrimPolyline.Click += this.mnuGeometryTrimPolyline_Click;
             this.cmdDrawLegend.Click += this.legendToolStripMenuItem_Click;
-            this.surface.Load += this.RenderBox_Load;
             this.surface.Enter += this.RenderBox_Enter;
             this.Name = "CADSurface";
             this.ResumeLayout(false);

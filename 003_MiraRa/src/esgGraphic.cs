@@ -750,13 +750,13 @@ namespace MiraRa
                 XmlElement SchNode = (XmlElement)StaticReference.AllMaterials.SelectSingleNode(string.Format("//MATERIAL[@_Name='{0}']", impedanceKey));
                 if (SchNode != null)
                 {
-                    _VelocityLong = sytarexXML.GetAttributeFloat(SchNode, "LongVelocity").ToFloat(0);
-                    _VelocityShear = SchNode.GetAttributeFloat("ShearVelocity", 0).ToFloat();
-                    _Density = SchNode.GetAttributeFloat("Density", 0).ToFloat();
-                    _Impedance = SchNode.GetAttributeFloat("Impedance", 0).ToFloat();
+                    _VelocityLong = sytarexXML.GetAttributeFloat(SchNode, "LongVelocity");
+                    _VelocityShear = SchNode.GetAttributeFloat("ShearVelocity", 0);
+                    _Density = SchNode.GetAttributeFloat("Density", 0);
+                    _Impedance = SchNode.GetAttributeFloat("Impedance", 0);
 
                     // The material state is only set when a matching node is found.
-                    _materialState = SchNode.GetAttributeEnum<MaterialStates>("MaterialState");
+                    _materialState = SchNode.GetAttributeEnum<MaterialStates>("MaterialState", _materialState);
                 }
             }
         }

@@ -148,13 +148,13 @@ namespace MiraRa
                         else
 						{
 							// Unparsable text is read as 0.
-							_dblDistance = ConvertToBaseUnit(Command.ToDouble(0));
+							_dblDistance = ConvertToBaseUnit(SafeDataCaster.ToDouble(Command, 0));
 							SetDistanceConstraint(_dblDistance);
 							Surface.CLIPrompt("Angle", "");
 						}
 						break;
                     case "Angle":
-						theLine.End = theLine.Start.Project(_dblDistance, Command.ToFloat(0), PointTypes.Vertex);
+						theLine.End = theLine.Start.Project(_dblDistance, SafeDataCaster.ToFloat(Command, 0), PointTypes.Vertex);
 						intPoints++;
 						EndDraw();
 						break;

@@ -117,7 +117,7 @@ namespace MiraRa
                 // Control points are joined with ';' because each point's own text may contain
                 // commas; XMLNodeLoad splits on the same character.
                 Node.AddAttribute("ControlPoints", string.Join(";", Curve.ControlPoints));
-                Node.AddAttribute("KnotVector", Curve.KnotVector.ToArray().ToCSVString());
+                Node.AddAttribute("KnotVector", PointHelpers.ToCSVString(Curve.KnotVector.ToArray()));
             }
         }
 
@@ -129,7 +129,7 @@ namespace MiraRa
             if(Node.HasAttribute("Degree") && Node.HasAttribute("ControlPoints") && Node.HasAttribute("KnotVector"))
             {
                 int degree = Node.GetAttributeInt("Degree");
-                double[] knotVector = Node.GetAttribute("KnotVector").FromCSVString();
+                double[] knotVector = PointHelpers.FromCSVString(Node.GetAttribute("KnotVector"));
                 var controlPts = Node.GetAttribute("ControlPoints").Split(';').Select(s => VPoint4D.Parse(s));
                 Curve = new NURBSCurve(degree, knotVector.ToImmutableArray(), controlPts.ToImmutableArray());
             }
