@@ -53,11 +53,11 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valX.AllowMouseScrollWheel = true;
 			this.valX.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valX.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valX.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valX.CaptionWidth = 100;
 			this.valX.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valX.Factor = 0.5F;
-			this.valX.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+			this.valX.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valX.FillVisible = true;
 			this.valX.Format = "0.00";
 			this.valX.HardMax = 1E+07F;
@@ -97,11 +97,11 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valLength.AllowMouseScrollWheel = true;
 			this.valLength.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valLength.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valLength.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valLength.CaptionWidth = 100;
 			this.valLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valLength.Factor = 0.5F;
-			this.valLength.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+			this.valLength.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valLength.FillVisible = true;
 			this.valLength.Format = "0.00";
 			this.valLength.HardMax = 1E+07F;
@@ -141,7 +141,7 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valWidth.AllowMouseScrollWheel = true;
 			this.valWidth.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valWidth.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valWidth.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valWidth.CaptionWidth = 100;
 			this.valWidth.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valWidth.FillVisible = true;
@@ -183,11 +183,11 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valDepth.AllowMouseScrollWheel = true;
 			this.valDepth.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valDepth.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valDepth.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valDepth.CaptionWidth = 100;
 			this.valDepth.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valDepth.Factor = 0.5F;
-			this.valDepth.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+			this.valDepth.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valDepth.FillVisible = true;
 			this.valDepth.Format = "0.00";
 			this.valDepth.HardMax = 1E+07F;
@@ -227,11 +227,11 @@ namespace ZennoRia.CalBlock
 			// 
 			this.valY.AllowMouseScrollWheel = true;
 			this.valY.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-			this.valY.CaptionAlignment = SYTAREX.UI.CaptionAlignments.RIGHT;
+			this.valY.CaptionAlignment = SYTAREX.UI.CaptionAlignments.Right;
 			this.valY.CaptionWidth = 100;
 			this.valY.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
 			this.valY.Factor = 0.5F;
-			this.valY.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+			this.valY.FactorMode = ZennoRia.FactorModes.Absolute;
 			this.valY.FillVisible = true;
 			this.valY.Format = "0.00";
 			this.valY.HardMax = 1E+07F;

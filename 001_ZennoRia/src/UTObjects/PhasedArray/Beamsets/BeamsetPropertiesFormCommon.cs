@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using SYTAREX.License;
 using SYTAREX.Services;
 using SYTAREX.UI;
 using SYTAREX.UI.Misc;
@@ -14,7 +13,6 @@ using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;
 
 using ZennoRia.PA;
-using ZennoRia.PA.interfaces;
 using ZennoRia.Properties;
 
 using MiraRa;
@@ -628,14 +626,14 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         if (_beamset.BeamCropType == BeamCropTypes.beamMaxSkips)
         {
             cmdCropMode.Image = Resources.HalfSkip;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1990 Skips".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1990 Skips")}";
             valCrop.UnitMode = UnitModes.Skips;
             valCrop.Max = 10;
         }
         else if (_beamset.BeamCropType == BeamCropTypes.beamMaxDistance)
         {
             cmdCropMode.Image = Resources.Ruler;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1991 Distance".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1991 Distance")}";
             valCrop.UnitMode = UnitModes.Distance;
             valCrop.Max = 300;
             valCrop.Key = "Transducer";
@@ -643,7 +641,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.distanceFromWedge)
         {
             cmdCropMode.Image = Resources.distanceFromWedge;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1991 Distance".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1991 Distance")}";
             valCrop.UnitMode = UnitModes.Distance;
             valCrop.Max = 300;
             valCrop.Key = "Wedge";
@@ -651,7 +649,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.depthFromWedge)
         {
             cmdCropMode.Image = Resources.depthFromWedge;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$2303 Depth".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$2303 Depth")}";
             valCrop.UnitMode = UnitModes.Distance;
             valCrop.Max = 300;
             valCrop.Key = "Wedge - Depth";
@@ -659,7 +657,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.beamMaxTime)
         {
             cmdCropMode.Image = Resources.Time;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1992 Time".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1992 Time")}";
             valCrop.UnitMode = UnitModes.Time;
             valCrop.Max = 100;
             valCrop.Key = "Transducer";
@@ -667,7 +665,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.timeFromWedge)
         {
             cmdCropMode.Image = Resources.timeFromWedge;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1992 Time".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1992 Time")}";
             valCrop.UnitMode = UnitModes.Time;
             valCrop.Max = 100;
             valCrop.Key = "Wedge";
@@ -675,7 +673,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         else if (_beamset.BeamCropType == BeamCropTypes.beamMaxSignal)
         {
             cmdCropMode.Image = Resources.AScanDisplayModeAttenuation;
-            valCrop.Text = $"{"$1989 Crop".GetLocalizedString()} {"$1993 Signal".GetLocalizedString()}";
+            valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1993 Signal")}";
             valCrop.UnitMode = UnitModes.WDB;
             valCrop.Max = 100;
         }
@@ -960,7 +958,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             this.toolTips = new SYTAREX.UI.Popups.SuperTooltip(this.components);
             this.valCrop = new SYTAREX.UI.Graphite.SpinSlider();
             this.Preview = new ZennoRia.Controls.ElementUsageRenderer();
-            this.beamStyle = new ZennoRia.UTObjects.PhasedArray.Beamsets.BeamStyle();
+            this.beamStyle = new ZennoRia.BeamStyle();
             this.theHelpProvider = new System.Windows.Forms.HelpProvider();
             this.toolbar.SuspendLayout();
             this.SuspendLayout();
@@ -1622,7 +1620,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             this.toolTips.SetToolTipImage(this.valCrop, null);
             this.valCrop.UnitLabel = null;
             this.valCrop.UnitMode = SYTAREX.UI.UnitModes.None;
-            this.valCrop.UnitSystem = SYTAREX.Services.UnitsSystems.SI;
+            this.valCrop.UnitSystem = SYTAREX.Services.UnitsSystems.Metric;
             this.valCrop.UnitWidth = 30;
             this.valCrop.Value = 0F;
             this.valCrop.ValueCM = 0F;
@@ -1659,7 +1657,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             this.beamStyle.Location = new System.Drawing.Point(0, 426);
             this.beamStyle.Name = "beamStyle";
             this.beamStyle.Plastic = false;
-            this.beamStyle.RenderStyle = ZennoRia.UTObjects.PhasedArray.Beamsets.BeamRenderStyle.SolidBeam;
+            this.beamStyle.RenderStyle = ZennoRia.BeamRenderStyle.SolidBeam;
             this.beamStyle.ShowSeperator = false;
             this.beamStyle.Size = new System.Drawing.Size(778, 27);
             this.beamStyle.TabIndex = 2;
