@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using devDept.CommonTools;
 using devDept.Eyeshot;
 using devDept.Geometry;
 using devDept.Eyeshot.Entities;
