@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml;
-using MiraRa.Interfaces;
 using MiraRa.Primitives;
 using System.Linq;
 using System.Security;
@@ -17,14 +16,13 @@ using NDTLib;
 using SYTAREX;
 using SYTAREX.Services;
 using devDept.Geometry;
-using Rectangle = devDept.Geometry.Rectangle;
 using MathUtils;
 using MathUtils.Geometry;
 using MoreLinq;
 
 namespace MiraRa
 {
-    public class esgGraphic : IMaterialInterationProperties
+    public partial class esgGraphic : IMaterialInterationProperties
     {
         protected const double SNAP_BUFFER = 2;
         protected const double SNAP_TOLERANCE = 35;
@@ -137,7 +135,7 @@ namespace MiraRa
                 {
                     // The chain starts at this graphic and climbs to the top, so this graphic is
                     // always the first element.
-                    return MoreEnumerable.Concat(this, Parent.ParentChain);
+                    return MoreEnumerable.Prepend(Parent.ParentChain, this);
                 }
 
                 return new esgGraphic[] { this };
@@ -752,13 +750,13 @@ namespace MiraRa
                 XmlElement SchNode = (XmlElement)StaticReference.AllMaterials.SelectSingleNode(string.Format("//MATERIAL[@_Name='{0}']", impedanceKey));
                 if (SchNode != null)
                 {
-                    _VelocityLong = sytarexXML.GetAttributeFloat(SchNode, "LongVelocity").ToFloat(0);
-                    _VelocityShear = SchNode.GetAttributeFloat("ShearVelocity", 0).ToFloat();
-                    _Density = SchNode.GetAttributeFloat("Density", 0).ToFloat();
-                    _Impedance = SchNode.GetAttributeFloat("Impedance", 0).ToFloat();
+                    _VelocityLong = sytarexXML.GetAttributeFloat(SchNode, "LongVelocity");
+                    _VelocityShear = SchNode.GetAttributeFloat("ShearVelocity", 0);
+                    _Density = SchNode.GetAttributeFloat("Density", 0);
+                    _Impedance = SchNode.GetAttributeFloat("Impedance", 0);
 
                     // The material state is only set when a matching node is found.
-                    _materialState = SchNode.GetAttributeEnum<MaterialStates>("MaterialState");
+                    _materialState = SchNode.GetAttributeEnum<MaterialStates>("MaterialState", _materialState);
                 }
             }
         }
@@ -1316,6 +1314,14 @@ namespace MiraRa
 
         #endregion
 
+        /// <summary>
+        /// The outline of the graphic in world coordinates; empty for a graphic without one.
+        /// </summary>
+        public virtual GraphicsPath GetGraphicsPath()
+        {
+            return new GraphicsPath();
+        }
+
         public virtual bool ContainsPoint(esgPoint p)
         {
             return false;
@@ -1334,7 +1340,7 @@ namespace MiraRa
             if(pts == null || pts.Length == 0) 
                 return new esgRectangle();
 
-            Helpers.GetMinMax(pts, out var minX, out var maxX, out var minY, out var maxY);
+            Utilities.Helpers.GetMinMax(pts, out var minX, out var maxX, out var minY, out var maxY);
             return new esgRectangle(minX, minY, maxX, maxY);
         }
 

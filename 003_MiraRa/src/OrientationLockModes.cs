@@ -1,0 +1,8 @@
+namespace MiraRa
+{
+    public enum OrientationLockModes
+    {
+        None = 0,
+        Vertical = 2
+    }
+}
