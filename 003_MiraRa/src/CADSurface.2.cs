@@ -11,7 +11,6 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Xml;
-using Shared;
 using System.Windows.Forms;
 
 namespace MiraRa
@@ -1213,7 +1212,7 @@ namespace MiraRa
         /// </summary>
         private double DisplayValue(double WorldValue)
         {
-            if (surface._ScaleMode == ScaleUnits.Imperial)
+            if (surface._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 // Imperial readouts are in inches and world units are millimetres, so 25.4 mm
                 // becomes 1 inch and 50.8 becomes 2. This must stay the exact inverse of
@@ -1231,7 +1230,7 @@ namespace MiraRa
         /// </summary>
         private double WorldValue(double DisplayValue)
         {
-            if (surface._ScaleMode == ScaleUnits.Imperial)
+            if (surface._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 // This is the inverse of DisplayValue. 2 inches typed in Imperial mode is stored
                 // as 50.8 world units; in any other scale mode the value passes through unchanged.

@@ -4,19 +4,17 @@ using System.Windows.Forms;
 using devDept.Eyeshot;
 using devDept.Graphics;
 using System.IO;
-using esgLib;
 using MiraRa.Tools;
 using System.Drawing.Imaging;
+using SYTAREX;
 using SYTAREX.UI;
 using SYTAREX.UI.Services;
 using MathUtils;
 using System.Text.RegularExpressions;
-using MiraRa.Appearance;
 using System.Windows.Forms.VisualStyles;
 using System.Linq;
 using System.Drawing;
 using SYTAREX.Services;
-using MiraRa.Forms;
 
 namespace MiraRa
 {
@@ -1091,7 +1089,7 @@ namespace MiraRa
 
         public void ShowPrintPreview(Control Parent)
         {
-            var preview = new frmPrintPreview();
+            var preview = new MiraRa.Printing.PrintPreviewDialog();
             preview.Size = Size;
             // The preview opens at the control's size; any error while showing it is reported in a
             // message box.

@@ -5,18 +5,12 @@ using System.Collections.Generic;
 using System.Text;
 using System.Drawing.Drawing2D;
 using System.Linq;
-using RalviRa.XML;
 using System.Drawing;
 using MoreLinq;
-using MiraRa.Tool;
 using SYTAREX.Services;
 using System.Xml;
-using SYTAREX.Core;
 using MiraRa.Properties;
-using MathUtils.Algorithms;
-using MiraRa.Collections;
 using System.Xml.Linq;
-using MiraRa.XML;
 using devDept.Geometry;
 using System.Collections.Immutable;
 using MathUtils.Geometry;
@@ -643,8 +637,8 @@ namespace MiraRa
 
 			var lightPointsForSeg = Points.Select(p => new Tuple<esgPoint, double>(p, fixAngle(lightPoint.Angle(p))));
 
-			var leftMostPoint = lightPointsForSeg.MinBy(pp => pp.Item2);
-			var rightMostPoint = lightPointsForSeg.MaxBy(pp => pp.Item2);
+			var leftMostPoint = lightPointsForSeg.MinBy(pp => pp.Item2).First();
+			var rightMostPoint = lightPointsForSeg.MaxBy(pp => pp.Item2).First();
 
 			// An arc's outermost silhouette can lie at a tangent point between its end points, so
 			// tangent points on the arc can widen the extent found from the vertices.

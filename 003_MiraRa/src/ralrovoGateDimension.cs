@@ -1,4 +1,3 @@
-using SYTAREX.StructXML;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -10,11 +9,11 @@ namespace MiraRa
     /// <summary>
     /// A line drawn with a short crossbar at each end, perpendicular to the line.
     /// </summary>
-    public class ralrovoGateDimension : ralrovoLine
+    public class ralrovoGateDimension : esgLine
     {
         public float EndSize = 5;
 
-        public ralrovoGateDimension(ralrovoLine line):base(line.Start, line.End)
+        public ralrovoGateDimension(esgLine line):base(line.Start, line.End)
         {
 
         }
