@@ -451,7 +451,7 @@ namespace MiraRa
             {
                 return Measurement.ToString("0.00" + StaticLocalization.ExtraDecimalPointStringHash + " mm");
             }
-            else if (_linearUnits == UnitsScales.inch)
+            else if (_linearUnits == UnitsScales.IN)
             {
                 return UnitConverter.Millimeters_Inches(Measurement).ToString("0.000" + StaticLocalization.ExtraDecimalPointStringHash) + "\"";
 
@@ -469,7 +469,7 @@ namespace MiraRa
             {
                 return Measurement.ToString("0.00" + StaticLocalization.ExtraDecimalPointStringHash + " mm");
             }
-            else if(_linearUnits == UnitsScales.inch)
+            else if(_linearUnits == UnitsScales.IN)
             {
                 return UnitConverter.Millimeters_Inches(Measurement).ToString("0.000" + StaticLocalization.ExtraDecimalPointStringHash) + "\"";
             }else
@@ -515,7 +515,7 @@ namespace MiraRa
                 {
                     return Length.ToString("0.00" + StaticLocalization.ExtraDecimalPointStringHash + " mm");
                 }
-                else if(_linearUnits == UnitsScales.inch)
+                else if(_linearUnits == UnitsScales.IN)
                 {
                     return UnitConverter.Millimeters_Inches(Length).ToString("0.00" + StaticLocalization.ExtraDecimalPointStringHash) + "\"";
                 }else

@@ -182,9 +182,9 @@ namespace MiraRa
                     // which side are they on
                     if (this.PointOnSide(point) == 0)
                     {
-                        this.ArcDirection = MathUtils.ArcDirections.Left;
+                        this.ArcDirection = MathUtils.ArcDirections.Clockwise;
                     }
-                    else { this.ArcDirection = MathUtils.ArcDirections.Right; }
+                    else { this.ArcDirection = MathUtils.ArcDirections.CounterClockwise; }
                     break;
                 case 3:
                     this.End = point;
@@ -218,7 +218,7 @@ namespace MiraRa
 
             // GDI+ sweeps clockwise from its start angle, so the start is taken from whichever end
             // the direction makes first.
-            if (this.ArcDirection == MathUtils.ArcDirections.Left)
+            if (this.ArcDirection == MathUtils.ArcDirections.Clockwise)
             {
                 angle = c.Angle(this.Start);
             }

@@ -32,7 +32,7 @@ namespace MiraRa
         /// <summary>
         /// Direction of the closed to open arc direction
         /// </summary>
-        public ArcDirections Direction = ArcDirections.CW;
+        public ArcDirections Direction = ArcDirections.Clockwise;
         /// <summary>
         /// Radius of the arc
         /// </summary>
@@ -102,7 +102,7 @@ namespace MiraRa
             // DrawArc sweeps clockwise in screen space from its start angle, so a CW arc begins at
             // AngleStart and a CCW arc begins at AngleEnd; both then sweep the same clockwise
             // span.
-            if (Direction == ArcDirections.CW)
+            if (Direction == ArcDirections.Clockwise)
                 VDirection = AngleStart;
             else
                 VDirection = AngleEnd;
@@ -141,7 +141,7 @@ namespace MiraRa
             get
             {
                 double value;
-                if (Direction == ArcDirections.CW)
+                if (Direction == ArcDirections.Clockwise)
                 {
                     // CW runs from AngleStart down to AngleEnd. If it passes through 0, the span
                     // wraps: start 30 and end 300 give 30 + 60 = 90.
@@ -171,7 +171,7 @@ namespace MiraRa
             // AngleStart in the arc's direction.
             get
             {
-                if (Direction == ArcDirections.CW)
+                if (Direction == ArcDirections.Clockwise)
                     return Center.Project(Radius, AngleStart - Sweep / 2, PointTypes.Vertex);
                 else
                     return Center.Project(Radius, AngleStart + Sweep / 2, PointTypes.Vertex);
@@ -182,7 +182,7 @@ namespace MiraRa
         {
             get
             {
-                if (Direction == ArcDirections.CW)
+                if (Direction == ArcDirections.Clockwise)
                     return AngleStart - Sweep / 2;
                 else
                     return AngleStart + Sweep / 2;
@@ -437,7 +437,7 @@ namespace MiraRa
             esgPoint NewPoint;
             // CW rotation subtracts Degrees and CCW adds them. The ends are projected before
             // Center moves, because Start and End read Center.
-            if (Direction == ArcDirections.CW)
+            if (Direction == ArcDirections.Clockwise)
             {
                 NewPoint = Start;
                 NewPoint = RefPoint.Project(RefPoint.Distance(NewPoint), MathUtils.Angles.FixAngle(RefPoint.Angle(NewPoint) - Degrees), PointTypes.Vertex);
@@ -489,10 +489,10 @@ namespace MiraRa
                 AngleEnd = 180;
 
             // Mirroring reverses the travel, so the direction is swapped to keep the same ends.
-            if (Direction == ArcDirections.CW)
-                Direction = ArcDirections.CCW;
+            if (Direction == ArcDirections.Clockwise)
+                Direction = ArcDirections.CounterClockwise;
             else
-                Direction = ArcDirections.CW;
+                Direction = ArcDirections.Clockwise;
             Invalidate();
         }
         /// <summary>
@@ -532,7 +532,7 @@ namespace MiraRa
             // to keep the same arc.
             if (m.ContainsFlip())
             {
-                Direction = Direction == ArcDirections.CCW ? ArcDirections.CW : ArcDirections.CCW;
+                Direction = Direction == ArcDirections.CounterClockwise ? ArcDirections.Clockwise : ArcDirections.CounterClockwise;
                 var tempAngle = AngleStart;
                 AngleStart = AngleEnd;
                 AngleEnd = tempAngle;
@@ -671,7 +671,7 @@ namespace MiraRa
 
         private bool AngleOnSweep(double TheAngle, double SweepStart, double SweepDegrees)
         {
-            if (Direction == ArcDirections.CW)
+            if (Direction == ArcDirections.Clockwise)
             {
                 // Handles a CW span that wraps below 0. For example, start 30 with sweep 60
                 // accepts 0 to 30 and angles above 330.

@@ -86,7 +86,7 @@ namespace MiraRa
             Rectangle rect = new Rectangle((int)(center.X - r), (int)(center.Y - r), (int)(r * 2.0), (int)(r * 2.0));
             double angle;
 
-            if (this.Direction == MathUtils.ArcDirections.Left)
+            if (this.Direction == MathUtils.ArcDirections.Clockwise)
             {
                 angle = AngleStart;
             }
@@ -226,13 +226,13 @@ namespace MiraRa
 
         public void ReverseArcDirection()
         {
-            if (this.Direction == MathUtils.ArcDirections.Left)
+            if (this.Direction == MathUtils.ArcDirections.Clockwise)
             {
-                Direction = MathUtils.ArcDirections.Right;
+                Direction = MathUtils.ArcDirections.CounterClockwise;
             }
             else
             {
-                Direction = MathUtils.ArcDirections.Left;
+                Direction = MathUtils.ArcDirections.Clockwise;
             }
         }
 

@@ -272,13 +272,13 @@ namespace MiraRa
 			if (line is esgArc3pt)
 			{
 				var a = result as esgArc3pt;
-				if (a.ArcDirection == ArcDirections.ClockWise)
+				if (a.ArcDirection == ArcDirections.Clockwise)
 				{
-					a.ArcDirection = ArcDirections.CounterClockWise;
+					a.ArcDirection = ArcDirections.CounterClockwise;
 				}
 				else
 				{
-					a.ArcDirection = ArcDirections.ClockWise;
+					a.ArcDirection = ArcDirections.Clockwise;
 				}
 			}
 			return result;

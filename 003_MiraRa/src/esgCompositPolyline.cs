@@ -829,7 +829,7 @@ namespace MiraRa
 
 		public void AddArc(esgArc3pt arc)
 		{
-			if (arc.ArcDirection == ArcDirections.ClockWise) AddArcCW(arc);
+			if (arc.ArcDirection == ArcDirections.Clockwise) AddArcCW(arc);
 			else AddArcCCW(arc);
 		}
 

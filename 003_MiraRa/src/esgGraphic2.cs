@@ -39,7 +39,7 @@ namespace MiraRa
         public override void Rotate(esgPoint RefPoint, double Degrees, MathUtils.ArcDirections Direction)
         {
             // Clockwise is expressed as a negative angle for Rotation_deg.
-            if (Direction == MathUtils.ArcDirections.CLOCKWISE)
+            if (Direction == MathUtils.ArcDirections.Clockwise)
                 Transform(MathUtils.Transformation2D.Rotation_deg(-Degrees, RefPoint.X, RefPoint.Y));
             else
                 Transform(MathUtils.Transformation2D.Rotation_deg(Degrees, RefPoint.X, RefPoint.Y));

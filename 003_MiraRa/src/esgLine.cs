@@ -684,7 +684,7 @@ namespace MiraRa
 
 		public override void Rotate(esgPoint RefPoint, double Degrees, ArcDirections Direction)
 		{
-			if (Direction == ArcDirections.CW)
+			if (Direction == ArcDirections.Clockwise)
 			{
 				this.Start = RefPoint.Project(RefPoint.Distance(this.Start), Angles.FixAngle(RefPoint.Angle(this.Start) - Degrees), PointTypes.Vertex);
 				this.End = RefPoint.Project(RefPoint.Distance(this.End), Angles.FixAngle(RefPoint.Angle(this.End) - Degrees), PointTypes.Vertex);

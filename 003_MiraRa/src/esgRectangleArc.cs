@@ -208,7 +208,7 @@ namespace MiraRa
         public override void Rotate(esgPoint RefPoint, double Degrees, ArcDirections Direction)
         {
             Rectangle.Rotate(RefPoint, Degrees, Direction);
-            if (Direction == ArcDirections.CCW)
+            if (Direction == ArcDirections.Clockwise)
             {
                 Center = RefPoint.Project(RefPoint.Distance(Center),
                     Angles.FixAngle(RefPoint.Angle(Center) - Degrees), PointTypes.Vertex);

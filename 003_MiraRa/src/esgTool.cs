@@ -201,7 +201,7 @@ namespace MiraRa
 
     protected double ConvertToBaseUnit(double value)
     {
-      if (RenderSurface.LinearUnits == SYTAREX.Services.UnitsScales.Inches) {
+      if (RenderSurface.LinearUnits == SYTAREX.Services.UnitsScales.IN) {
         // Values typed in inches are stored in millimetres: 2 inches becomes 50.8.
         return value * 25.4;
       }

@@ -617,7 +617,7 @@ namespace MiraRa
         var reg = Surface.Layers.SelectionRegion;
         var ptOrigin = reg.GetLocation(SYTAREX.UI.Style.StyleAlignment.StyleAlignments.BottomCenter);
         foreach (esgGraphic g in Surface.Layers.Selection) {
-          g.Rotate(ptOrigin, fltAngle, MathUtils.ArcDirections.ClockWise);
+          g.Rotate(ptOrigin, fltAngle, MathUtils.ArcDirections.Clockwise);
         }
         Surface.RaiseGeometriesChanged("Rotate", true, MyGraphics);
         Surface.RefreshDrawing();

@@ -127,10 +127,10 @@ namespace MiraRa
             double dblAngle_2 = esgMath.Angle(theDimension.Center, theDimension.End);
             // The sweep and Rotate both use CCW, so the picked turn and the applied turn agree in
             // direction.
-            double dblAngle = Angles.Sweep(dblAngle_1, dblAngle_2, ArcDirections.CCW);
+            double dblAngle = Angles.Sweep(dblAngle_1, dblAngle_2, ArcDirections.CounterClockwise);
 
             foreach (esgGraphic Graphic in Surface.Layers.Selection)
-                Graphic.Rotate(theDimension.Center, dblAngle, ArcDirections.CCW);
+                Graphic.Rotate(theDimension.Center, dblAngle, ArcDirections.CounterClockwise);
 
             Finalize(false);
 

@@ -172,7 +172,7 @@ namespace MiraRa.Popups
 			this.groupTargets.Collapsed = false;
 			this.groupTargets.Controls.Add(this.columnLayoutPanel4);
 			this.groupTargets.Dock = System.Windows.Forms.DockStyle.Top;
-			this.groupTargets.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawCaption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawBorder;
+			this.groupTargets.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.BackgroundBorder;
 			this.groupTargets.Glyph = null;
 			this.groupTargets.Location = new System.Drawing.Point(0, 559);
 			this.groupTargets.Name = "groupTargets";
@@ -319,7 +319,7 @@ namespace MiraRa.Popups
 			this.groupMisc.Collapsed = false;
 			this.groupMisc.Controls.Add(this.columnLayoutPanel6);
 			this.groupMisc.Dock = System.Windows.Forms.DockStyle.Top;
-			this.groupMisc.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawCaption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawBorder;
+			this.groupMisc.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.BackgroundBorder;
 			this.groupMisc.Glyph = null;
 			this.groupMisc.Location = new System.Drawing.Point(0, 679);
 			this.groupMisc.Name = "groupMisc";
@@ -408,7 +408,7 @@ namespace MiraRa.Popups
 			this.groupBox4.Collapsed = false;
 			this.groupBox4.Controls.Add(this.columnLayoutPanel5);
 			this.groupBox4.Dock = System.Windows.Forms.DockStyle.Top;
-			this.groupBox4.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawCaption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawBorder;
+			this.groupBox4.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.BackgroundBorder;
 			this.groupBox4.Glyph = null;
 			this.groupBox4.Location = new System.Drawing.Point(0, 492);
 			this.groupBox4.Name = "groupBox4";
@@ -527,7 +527,7 @@ namespace MiraRa.Popups
 			this.groupBox3.Collapsed = false;
 			this.groupBox3.Controls.Add(this.columnLayoutPanel3);
 			this.groupBox3.Dock = System.Windows.Forms.DockStyle.Top;
-			this.groupBox3.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawCaption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawBorder;
+			this.groupBox3.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.BackgroundBorder;
 			this.groupBox3.Glyph = null;
 			this.groupBox3.Location = new System.Drawing.Point(0, 372);
 			this.groupBox3.Name = "groupBox3";
@@ -738,7 +738,7 @@ namespace MiraRa.Popups
 			this.groupBox2.Collapsed = false;
 			this.groupBox2.Controls.Add(this.columnLayoutPanel1);
 			this.groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
-			this.groupBox2.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawCaption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawBorder;
+			this.groupBox2.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.Caption | SYTAREX.UI.Graphite.GroupBox.DrawFlags.BackgroundBorder;
 			this.groupBox2.Glyph = null;
 			this.groupBox2.Location = new System.Drawing.Point(0, 175);
 			this.groupBox2.Name = "groupBox2";
@@ -1070,7 +1070,7 @@ namespace MiraRa.Popups
 			this.groupBox1.Collapsed = false;
 			this.groupBox1.Controls.Add(this.colPanelRGeo);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.groupBox1.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.DrawBorder;
+			this.groupBox1.DrawOptions = SYTAREX.UI.Graphite.GroupBox.DrawFlags.BackgroundBorder;
 			this.groupBox1.Glyph = null;
 			this.groupBox1.Location = new System.Drawing.Point(0, 0);
 			this.groupBox1.Name = "groupBox1";

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using SYTAREX.Services;
 
 namespace SYTAREX.UI.Misc
 {
@@ -48,6 +49,16 @@ namespace SYTAREX.UI.Misc
                     Height = _image.Height;
                 }
             }
+        }
+
+        /// <summary>
+        /// The image as Base64 PNG text, the form the drawing XML keeps it in: "" for no image,
+        /// and text that does not decode gives no image.
+        /// </summary>
+        public string Base64
+        {
+            get { return _image == null ? "" : sytarexXML.BitmapToBase64(_image, ImageFormat.Png); }
+            set { Image = sytarexXML.BitmapFromBase64(value); }
         }
 
         public Rectangle ImageRectangle
