@@ -199,34 +199,49 @@ namespace MiraRa
         }
 
         /// <summary>
-        /// Follows in this tree the same turns as <paramref name="path"/> (a path of another tree,
-        /// whose first node stands for this tree's root). Walked <paramref name="incrementing"/>,
-        /// the path is read from its start; otherwise from its end, for a tree traced back from the
-        /// end of the path. With <paramref name="isReverse"/> each turn is read as a beam coming the
-        /// other way meets it: the first segment leaves in the mode of the path's last segment, and
-        /// at each node the boundary does what it did forwards while the beam leaves in the mode of
-        /// the segment before. With <paramref name="guarenteeNodeChain"/> a path that cannot be
-        /// followed to its end comes back empty.
+        /// Follows in this tree the same turns as <paramref name="path"/>, a path of another tree
+        /// whose nodes this tree's nodes retrace; the first segment is this tree's first segment,
+        /// whatever it is labelled. Walked <paramref name="incrementing"/>, the path is read from its
+        /// start. Otherwise this tree was traced from the end of the path back towards its start,
+        /// and the result runs from the path's last node back to its first: with
+        /// <paramref name="isReverse"/> each turn is read as a beam coming the other way meets it
+        /// (the boundary does what it did forwards, and the beam leaves in the mode of the segment
+        /// before). With <paramref name="guarenteeNodeChain"/> a path that cannot be followed to
+        /// its end comes back empty.
         /// </summary>
         public BeamNodePath GetBeamNodePath(BeamNodePath path, bool isReverse = false, bool incrementing = true, bool guarenteeNodeChain = false)
         {
             var steps = new List<BeamNodeDescriptor>();
             if (incrementing)
             {
-                for (int i = 1; i < path.Count; i++)
+                for (int i = 2; i < path.Count; i++)
                     steps.Add(isReverse
                         ? BeamNodeDescriptor.GetBeamNodeDescriptor(path[i].GetBeamNodeDescriptor().ReflectRefract, path[i - 1].SoundMode)
                         : path[i].GetBeamNodeDescriptor());
             }
-            else if (path.Count > 0)
+            else
             {
-                steps.Add(BeamNodeDescriptor.GetBeamNodeDescriptor(ReflectRefract.Refract, path[path.Count - 1].SoundMode));
-                for (int j = path.Count - 1; j >= 1; j--)
+                for (int j = path.Count - 1; j >= 2; j--)
                     steps.Add(isReverse
                         ? BeamNodeDescriptor.GetBeamNodeDescriptor(path[j].GetBeamNodeDescriptor().ReflectRefract, path[j - 1].SoundMode)
-                        : path[j].GetBeamNodeDescriptor());
+                        : path[j - 1].GetBeamNodeDescriptor());
             }
-            return GetBeamNodePath(new BeamPathDescriptor(steps), guarenteeNodeChain);
+
+            var result = new BeamNodePath(this);
+            var node = RootNode?.FirstChildNode;
+            if (node != null && path.Count > 1)
+            {
+                result.Add(RootNode);
+                foreach (var step in new[] { (BeamNodeDescriptor)null }.Concat(steps))
+                {
+                    if (step != null) node = node.GetChild(step);
+                    if (node == null) break;
+                    result.Add(node);
+                }
+            }
+            if (guarenteeNodeChain && result.Count != steps.Count + 2)
+                result.Clear();
+            return result;
         }
 
         /// <summary>

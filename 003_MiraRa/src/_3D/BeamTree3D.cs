@@ -59,32 +59,40 @@ namespace MiraRa._3D
         }
 
         /// <summary>
-        /// Follows in this tree the same turns as <paramref name="path"/> (a path of another tree,
-        /// whose first node stands for this tree's root). With <paramref name="isReverse"/> this
-        /// tree was traced from the end of that path back towards its start, so the path is read
-        /// backwards: the first segment leaves in the mode of the path's last segment, and at each
-        /// node the beam does what the path did there (see
-        /// <see cref="BeamNode3D.CalcBackwardsBeamNodeDescriptorForParent"/>).
+        /// Follows in this tree the same turns as <paramref name="path"/>, a path of another tree
+        /// whose nodes this tree's nodes retrace; the first segment is this tree's first segment.
+        /// With <paramref name="isReverse"/> this tree was traced from the end of that path back
+        /// towards its start, and the result runs from the path's last node back to its first: at
+        /// each node the beam does what the path did there (see
+        /// <see cref="BeamNode3D.CalcBackwardsBeamNodeDescriptorForParent"/>). With
+        /// <paramref name="matchCount"/> a path that cannot be followed to its end comes back empty.
         /// </summary>
         public BeamNodePath3D GetBeamNodePath(BeamNodePath3D path, bool isReverse = false, bool matchCount = false)
         {
-            BeamPathDescriptor desc;
+            var steps = new List<BeamNodeDescriptor>();
             if (!isReverse)
-            {
-                desc = new BeamPathDescriptor(path.Skip(1).Select(nd => nd.GetBeamNodeDescriptor()));
-            }
+                for (int i = 2; i < path.Count; i++)
+                    steps.Add(path[i].GetBeamNodeDescriptor());
             else
+                for (int j = path.Count - 1; j >= 2; j--)
+                    steps.Add(BeamNode3D.CalcBackwardsBeamNodeDescriptorForParent(path[j - 1], path[j]));
+
+            var result = new BeamNodePath3D(this);
+            var node = RootNode?.ChildNodes.FirstOrDefault();
+            if (node != null && path.Count > 1)
             {
-                var steps = new List<BeamNodeDescriptor>();
-                if (path.Count > 0)
+                result.Add(RootNode);
+                result.Add(node);
+                foreach (var step in steps)
                 {
-                    steps.Add(BeamNodeDescriptor.GetBeamNodeDescriptor(ReflectRefract.Refract, path[path.Count - 1].Incoming.SoundMode));
-                    for (int j = path.Count - 1; j >= 1; j--)
-                        steps.Add(BeamNode3D.CalcBackwardsBeamNodeDescriptorForParent(path[j - 1], path[j]));
+                    node = node.GetChild(step);
+                    if (node == null) break;
+                    result.Add(node);
                 }
-                desc = new BeamPathDescriptor(steps);
             }
-            return GetBeamNodePath(desc, matchCount);
+            if (matchCount && result.Count != steps.Count + 2)
+                result.Clear();
+            return result;
         }
 
         /// <summary>
