@@ -51,7 +51,7 @@ namespace ZennoRia
                 // maps to Shear.
                 if (velocityMode == VelocityModes.AutoMode)
                     velocityMode = VelocityModePrimary;
-                return velocityMode == VelocityModes.Longitudinal ? SoundModes.Longitudinal : SoundModes.Shear;
+                return velocityMode == VelocityModes.Compression ? SoundModes.Compression : SoundModes.Shear;
             }
             
             
@@ -152,13 +152,13 @@ namespace ZennoRia
                 switch (focusType)
                 {
                     case FocusTypes.None:
-                        return FocusMarker.FocusTypeNone;
+                        return FocusMarker.FocusNone;
                     case FocusTypes.Depth:
-                        return FocusMarker.FocusTypeDepth;
+                        return FocusMarker.Depth;
                     case FocusTypes.Projection:
-                        return FocusMarker.FocusTypeProjection;
+                        return FocusMarker.Projection;
                     case FocusTypes.HalfPath:
-                        return FocusMarker.FocusTypeHalfPath;
+                        return FocusMarker.HalfPath;
                     default:
                         // Any focus type without a marker mapping throws, so new FocusTypes values
                         // need a case here.

@@ -54,7 +54,7 @@ namespace ZennoRia
 
         public bool ShowWeld = true;
         
-        public MiraRa.VelocityModes VelocityMode = VelocityModes.Longitudinal;
+        public MiraRa.VelocityModes VelocityMode = VelocityModes.Compression;
 
         private float _HAZWidth = 5f;
         private float _id = 210.0f;

@@ -173,12 +173,12 @@ namespace ZennoRia.AScan
             else if (settings.VisualizerProperties.ShowGridY)
                 SetGridMode(mnuShowGridY, new EventArgs());
 
-            if (settings.AScanBuild.VelocityChoice == SoundModes.Shear_Dominant)
+            if (settings.AScanBuild.VelocityChoice == SoundModes.Shear)
             {
                 cmdShearVelocity.Checked = true;
                 cmdCompressionVelocity.Checked = false;
             }
-            else if (settings.AScanBuild.VelocityChoice == SoundModes.Longitudinal_Dominant)
+            else if (settings.AScanBuild.VelocityChoice == SoundModes.Compression)
             {
                 cmdShearVelocity.Checked = false;
                 cmdCompressionVelocity.Checked = true;

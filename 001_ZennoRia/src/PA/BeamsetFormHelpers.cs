@@ -21,7 +21,7 @@ namespace ZennoRia.PA
             {
                 // This case and the signal case never assign Key, so the slider keeps the
                 // reference point left by the previous crop type.
-                case BeamCropTypes.Skip:                    
+                case BeamCropTypes.Skips:                    
                     // The cast truncates toward zero, so a slider value of 2.9 stores 2 skips.
                     _beamset.NumSkips = (int)valCrop.Value;
                     valCrop.Text = string.Format("{0} {1}", StaticLocalization.GetLocalizedString("$1989 Crop"), StaticLocalization.GetLocalizedString("$1990 Skips"));
@@ -37,7 +37,7 @@ namespace ZennoRia.PA
                     break;
                 // This case shares its label, units and 300 maximum with Distance; only the Key
                 // differs, "Wedge" instead of "Transducer".
-                case BeamCropTypes.CustomDistance:                    
+                case BeamCropTypes.DistanceFromWedge:                    
                     _beamset.BeamCropDistance = valCrop.Value;
                     valCrop.Text = string.Format("{0} {1}", StaticLocalization.GetLocalizedString("$1989 Crop"), StaticLocalization.GetLocalizedString("$1991 Distance"));
                     valCrop.UnitMode = UnitModes.LengthInSteelMM;
@@ -46,7 +46,7 @@ namespace ZennoRia.PA
                     break;
                 // This writes to BeamCropDistance like the distance cases, but the label reads
                 // Depth and the Key is "Wedge - Depth".
-                case BeamCropTypes.CustomDistanceWaterPath:                    
+                case BeamCropTypes.DepthDistanceFromWedge:                    
                     _beamset.BeamCropDistance = valCrop.Value;
                     valCrop.Text = string.Format("{0} {1}", StaticLocalization.GetLocalizedString("$1989 Crop"), StaticLocalization.GetLocalizedString("$2303 Depth"));
                     valCrop.UnitMode = UnitModes.LengthInSteelMM;
@@ -61,14 +61,14 @@ namespace ZennoRia.PA
                     valCrop.Key = "Transducer";
                     break;
                 // Only the Key separates this from the plain Time case.
-                case BeamCropTypes.CustomTime:                    
+                case BeamCropTypes.TimeFromWedge:                    
                     _beamset.BeamCropTime = valCrop.Value;
                     valCrop.Text = string.Format("{0} {1}", StaticLocalization.GetLocalizedString("$1989 Crop"), StaticLocalization.GetLocalizedString("$1992 Time"));
                     valCrop.UnitMode = UnitModes.TimeMS;
                     valCrop.Max = 100f;
                     valCrop.Key = "Wedge";
                     break;
-                case BeamCropTypes.CustomSignalAmp:                    
+                case BeamCropTypes.Signal:                    
                     _beamset.BeamCropSignal = valCrop.Value;
                     valCrop.Text = string.Format("{0} {1}", StaticLocalization.GetLocalizedString("$1989 Crop"), StaticLocalization.GetLocalizedString("$1993 Signal"));
                     valCrop.UnitMode = UnitModes.AmplitudeDigitizerCounts;

@@ -254,7 +254,7 @@ namespace ZennoRia.PA
                 ret.AddAttribute("CatchElementEnd", CatchElementEnd);
             }
 
-            var input = new BeamTreeProperties(this, BeamTreeViewPoints.TransmitterToFrontCenter, Controller.Document.SubjectPiece.GetConfig());
+            var input = new BeamTreeProperties(this, BeamTreeViewPoints.BeamPlane, Controller.Document.SubjectPiece.GetConfig());
             ret.AddAttribute("SkewRefractedAngle", input.GetRefractedAngle());
             ret.AddAttribute("SkewAlphaAngle", input.GetAlphaAngle());
 

@@ -44,7 +44,7 @@ namespace ZennoRia.PA
 				var result = CalculateBeam3D(options);
 				var tree3d = result.BeamTree3D;
 				var pieceConfig = this.SubjectPiece.GetConfig();
-				var tree2d = ZennoRia.UTObjects.PhasedArray3D.BeamTreeProperties.GetBeamTree2D(pieceConfig, tree3d, BeamTreeViewPoints.ModeConversion);
+				var tree2d = ZennoRia.UTObjects.PhasedArray3D.BeamTreeProperties.GetBeamTree2D(pieceConfig, tree3d, BeamTreeViewPoints.XZPlane);
 				return tree2d;
 			}
 			else
@@ -248,7 +248,7 @@ namespace ZennoRia.PA
 				var pabeam3D = new PABeam3DProperties(options.Beam);
 				pabeam3D.LastRenderedBeamTree3D = beamTree3D;
 				CropBeam3D(beamTree3D);
-				result.BeamTree2D = ZennoRia.UTObjects.PhasedArray3D.BeamTreeProperties.GetBeamTree2D(pieceConfig, beamTree3D, BeamTreeViewPoints.ModeConversion);
+				result.BeamTree2D = ZennoRia.UTObjects.PhasedArray3D.BeamTreeProperties.GetBeamTree2D(pieceConfig, beamTree3D, BeamTreeViewPoints.XZPlane);
 				// The 2D view is extruded to the 3D root point's Y so it lines up with the 3D
 				// scene.
 				result.BeamTree2D.ExtrudeZ = beamTree3D.RootNode.Point.Y;

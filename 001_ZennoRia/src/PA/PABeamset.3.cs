@@ -133,7 +133,7 @@ namespace ZennoRia.PA
 
             // Same crop as at the focus point, but with no focus marker.
             FocusPoint3D.CropBeamAtFocusPoint(
-                FocusMarker.NoFocus,
+                FocusMarker.FocusNone,
                 this.GetFrontCenterCoordinateFrame(bt3d),
                 node,
                 FocusLength);
@@ -141,7 +141,7 @@ namespace ZennoRia.PA
 
         protected BeamTree GetBeamTree2D(BeamTree3D bt3d)
         {
-            var ret = BeamTreeProperties.GetBeamTree2D(SubjectPiece.GetConfig(), bt3d, BeamTreeViewPoints.TopPlaneAll);
+            var ret = BeamTreeProperties.GetBeamTree2D(SubjectPiece.GetConfig(), bt3d, BeamTreeViewPoints.XYPlane);
             return ret;
         }
 

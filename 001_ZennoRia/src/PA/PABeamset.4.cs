@@ -365,7 +365,7 @@ namespace ZennoRia.PA
         {
             get
             {
-                if (_velocityMode == VelocityModes.Long)
+                if (_velocityMode == VelocityModes.Compression)
                     return "Long";
                 else
                     return "Shear";
@@ -436,8 +436,8 @@ namespace ZennoRia.PA
         /// </summary>
         protected void srvRayTraceHack()
         {
-            Controller.srvRayTrace.options.RenderShear = (VelocityMode == VelocityModes.Shear || VelocityMode == VelocityModes.Mode2) || VelocityMode == VelocityModes.Custom;
-            Controller.srvRayTrace.options.RenderCompress = ((VelocityMode == VelocityModes.Long || VelocityMode == VelocityModes.Mode2) || VelocityMode == VelocityModes.Custom);
+            Controller.srvRayTrace.options.RenderShear = (VelocityMode == VelocityModes.Shear || VelocityMode == VelocityModes.Both) || VelocityMode == VelocityModes.Custom;
+            Controller.srvRayTrace.options.RenderCompress = ((VelocityMode == VelocityModes.Compression || VelocityMode == VelocityModes.Both) || VelocityMode == VelocityModes.Custom);
             Controller.srvRayTrace.options.DefaultVelocityShear = this.SubjectPiece.VelocityShear;
             Controller.srvRayTrace.options.DefaultVelocityLong = this.SubjectPiece.VelocityLong;
             Controller.srvRayTrace.options.Z = Probe.SidePosition;

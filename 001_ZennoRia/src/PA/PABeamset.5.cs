@@ -108,7 +108,7 @@ namespace ZennoRia.PA
                 
                 if(temp.DLADMARXBeam != null)
                 {
-                    var temp2 = BeamTreeProperties.GetBeamTree2D(SubjectPiece.GetConfig(), temp.DLADMARXBeam, BeamTreeViewPoints.FocalPoint);
+                    var temp2 = BeamTreeProperties.GetBeamTree2D(SubjectPiece.GetConfig(), temp.DLADMARXBeam, BeamTreeViewPoints.XZPlane);
                     temp2.Color = Color.FromArgb(Alpha, DLADMABeamColor);
                     graphicsToRender.Add(
                         esgGroup.MakeHide2D("dladmarxbeam group", temp2)
@@ -530,7 +530,7 @@ namespace ZennoRia.PA
             // this 2D tree.
             if(beamTree.sourceBeamTree3dBuilderResult != null)
             {
-                var bt3d_internal = beamTree.sourceBeamTree3dBuilderResult as BeamTree2DBuilderResult;
+                var bt3d_internal = beamTree.sourceBeamTree3dBuilderResult as BeamTree3D.BeamTree2DBuilderResult;
                 var bt3d = bt3d_internal.SourceTree;
 
                 BeamNode3D node = this.GetPieceIntersectNode(bt3d);
@@ -646,7 +646,7 @@ namespace ZennoRia.PA
             var node = GetPieceIntersectNode(bt2d, HasWedge);
             // Picks the refracted node for the active wave mode. Returns null when the beam never
             // intersects the piece.
-            if (VelocityMode == VelocityModes.ShearWave)
+            if (VelocityMode == VelocityModes.Shear)
                 return node?.RefractShearNode;
             else
                 return node?.RefractCompressNode;
@@ -661,7 +661,7 @@ namespace ZennoRia.PA
         {
             var node = GetPieceIntersectNode(bt3d, HasWedge);
             // Same wave-mode selection as the 2D version, using the 3D refracted nodes.
-            if (VelocityMode == VelocityModes.ShearWave)
+            if (VelocityMode == VelocityModes.Shear)
                 return node?.RefractShear;
             else
                 return node?.RefractCompress;

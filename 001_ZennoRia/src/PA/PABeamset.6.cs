@@ -87,7 +87,7 @@ namespace ZennoRia.PA
 			{
 				// Shear and longitudinal map to their own pulse-echo modes. Any other velocity
 				// mode falls back to cumulative longitudinal.
-				var velocityMode = VelocityMode == VelocityModes.Shear ? AScanDisplayModes.PulseEcho_Shear : VelocityMode == VelocityModes.Longitudinal ? AScanDisplayModes.PulseEcho_Longitudinal : AScanDisplayModes.PulseEcho_Cumulative_Longitudinal;
+				var velocityMode = VelocityMode == VelocityModes.Shear ? AScanDisplayModes.PulseEcho_Shear : VelocityMode == VelocityModes.Compression ? AScanDisplayModes.PulseEcho_Longitudinal : AScanDisplayModes.PulseEcho_Cumulative_Longitudinal;
 				NDTImport = NDTImport.With(null, null, null, null, null, null, null, NDTImport.AScanSettings.With(null, null, NDTImport.AScanSettings.AScanBuild.With(null, null, null, null, null, null, null, null, null, (AScanDisplayModes?)velocityMode), null, null, null, null), null, null);
 			}
 		}

@@ -88,7 +88,7 @@ namespace ZennoRia.PA
         private double _filterLow = 0.10;
         private double _filterHigh = 10.0;
 
-        public BeamTreeViewPoints BeamTreeViewPoint = BeamTreeViewPoints.PulsePoint;
+        public BeamTreeViewPoints BeamTreeViewPoint = BeamTreeViewPoints.BeamPlane;
         public List<BeamPathDescriptor> TreeViewHideNodes = new List<BeamPathDescriptor>();
 
         public string ZoneName { get; set; } = "";
@@ -105,7 +105,7 @@ namespace ZennoRia.PA
         protected ZennoRia.Modules.Visualizations.PressureMap _pressureMap;
 
         public int ApertureElements = 16;
-        VelocityModes _velocityMode = VelocityModes.ShearVertical;
+        VelocityModes _velocityMode = VelocityModes.Shear;
         public float FocusLength = 5.0f;
         public float GateStart = 5.0f;
         public float GateLength = 5.0f;
@@ -118,7 +118,7 @@ namespace ZennoRia.PA
 
         string _label = "";
 
-        public VelocityModes CatchVelocityMode = VelocityModes.ShearVertical;
+        public VelocityModes CatchVelocityMode = VelocityModes.Shear;
         internal Rectangle BeamsetListItemRegion;
 
         /// <summary>
@@ -544,7 +544,7 @@ namespace ZennoRia.PA
             set { _velocityModePrimary = value; }
         }
 
-        public bool VelocityModeCustom => _velocityMode == VelocityModes.CustomAngle;
+        public bool VelocityModeCustom => _velocityMode == VelocityModes.Custom;
 
         public float PieceVelocity => GetPieceVelocity(VelocityMode);
 
@@ -558,7 +558,7 @@ namespace ZennoRia.PA
             // the same value as PieceVelocity. Only ShearVertical selects the shear velocity;
             // every other mode, including Compression and CustomAngle, selects the longitudinal
             // velocity.
-            if (VelocityModeForRefractionCalculation == VelocityModes.ShearVertical) return SubjectPiece.VelocityShear;
+            if (VelocityModeForRefractionCalculation == VelocityModes.Shear) return SubjectPiece.VelocityShear;
             else return SubjectPiece.VelocityLong;
         }
 
@@ -574,16 +574,16 @@ namespace ZennoRia.PA
             {
                 switch (BeamCropType)
                 {
-                    case BeamCropTypes.SoundPath:
-                    case BeamCropTypes.Depth:
-                    case BeamCropTypes.SurfaceDistance:
+                    case BeamCropTypes.Distance:
+                    case BeamCropTypes.DepthDistanceFromWedge:
+                    case BeamCropTypes.DistanceFromWedge:
                         return BeamCropDistance;
-                    case BeamCropTypes.SignalStrength:
+                    case BeamCropTypes.Signal:
                         return BeamCropSignal;
                     case BeamCropTypes.Skips:
                         return NumSkips;
-                    case BeamCropTypes.TimeOfFlight:
-                    case BeamCropTypes.TimeInPart:
+                    case BeamCropTypes.Time:
+                    case BeamCropTypes.TimeFromWedge:
                         return BeamCropTime;
                     // Unlisted crop types read as 0, and writes to them are ignored.
                     default:
@@ -594,12 +594,12 @@ namespace ZennoRia.PA
             {
                 switch (BeamCropType)
                 {
-                    case BeamCropTypes.SoundPath:
-                    case BeamCropTypes.Depth:
-                    case BeamCropTypes.SurfaceDistance:
+                    case BeamCropTypes.Distance:
+                    case BeamCropTypes.DepthDistanceFromWedge:
+                    case BeamCropTypes.DistanceFromWedge:
                         BeamCropDistance = value;
                         break;
-                    case BeamCropTypes.SignalStrength:
+                    case BeamCropTypes.Signal:
                         BeamCropSignal = value;
                         break;
                     case BeamCropTypes.Skips:
@@ -607,8 +607,8 @@ namespace ZennoRia.PA
                         // truncated, so 2.7 becomes 2.
                         NumSkips = (int)value;
                         break;
-                    case BeamCropTypes.TimeOfFlight:
-                    case BeamCropTypes.TimeInPart:
+                    case BeamCropTypes.Time:
+                    case BeamCropTypes.TimeFromWedge:
                         BeamCropTime = value;
                         break;
                 }
@@ -836,7 +836,7 @@ namespace ZennoRia.PA
                 // The face normal is flipped to point against the ray direction before the beam is
                 // built.
                 var normal = face.GetNormal(ray.Point).ToVVector3D().ReversedRelativeTo(ray.Direction.ToVVector3D());
-                return new UTBeam3D(ray, normal, NumSkips + skipOffset, SoundModes.TransmitReceive, new BeamCorrection(0.0, 0.0), scene, rayTraceOptions, wedge, face);
+                return new UTBeam3D(ray, normal, NumSkips + skipOffset, SoundModes.Compression, new BeamCorrection(0.0, 0.0), scene, rayTraceOptions, wedge, face);
             };
         }
 
@@ -864,7 +864,7 @@ namespace ZennoRia.PA
             MiraRa._3D.RayTracing.IRayTraceable wedge = sceneBuilder.GetRayTraceObjects(new[] { Probe.Wedge }).First();
             var normal = transducerFace3D.GetNormal(ray.Point).ToVVector3D().ReversedRelativeTo(ray.Direction.ToVVector3D());
             // Falls back to the workspace scene when the options carry no scene of their own.
-            var beam = new UTBeam3D(ray, normal, options.Skips, SoundModes.TransmitReceive, options.Correction, options.RayTraceScene3D ?? Controller.View.WorkspaceScene.RayTraceScene3D, GetRayTraceOptions3D(true), wedge, transducerFace3D);
+            var beam = new UTBeam3D(ray, normal, options.Skips, SoundModes.Compression, options.Correction, options.RayTraceScene3D ?? Controller.View.WorkspaceScene.RayTraceScene3D, GetRayTraceOptions3D(true), wedge, transducerFace3D);
             var tree = MiraRa._3D.RayTracing.RayTracer3D.TraceRay(beam);
             return tree;
         }

@@ -1058,7 +1058,7 @@ namespace ZennoRia.PA
             // FILL_MINIMUM_DENSITY / 10 = 10 from RenderFMCBeamSpread.
             _transDistance = (transLength / (Segments - 1));
             _refractDistance = (refractLength / (Segments - 1));
-            if (BeamCropType != BeamCropTypes.rtbcDistance) NumSkips = 8;
+            if (BeamCropType != BeamCropTypes.Distance) NumSkips = 8;
 
             Parallel.For(0, Segments, GenerateBeamParallelForFill);
 

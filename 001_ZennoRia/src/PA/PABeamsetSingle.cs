@@ -285,7 +285,7 @@ namespace ZennoRia.PA
             {
                 var configuration = SubjectPiece.GetConfig();
                 // show dladma beam
-                var tree = BeamTreeProperties.GetBeamTree2D(configuration, result.DLADMARXBeam, BeamTreeViewPoints.BeamsetView);
+                var tree = BeamTreeProperties.GetBeamTree2D(configuration, result.DLADMARXBeam, BeamTreeViewPoints.XZPlane);
                 tree.Color = Color.FromArgb(Alpha, Color.Goldenrod);
                 layer.Add(esgGroup.MakeHide2D("dladma beam group", tree));
             }

@@ -605,7 +605,7 @@ namespace ZennoRia.PA {
                 // The copied beam is traced in compressional mode first. The primary mode keeps
                 // the TX mode, so the tree can still yield the shear or compressional branch that
                 // hits the target face.
-                single.VelocityMode = VelocityModes.Compressional; //We want to find the compressional mode first!
+                single.VelocityMode = VelocityModes.Compression; //We want to find the compressional mode first!
                 single.VelocityModePrimary = this.VelocityMode;
                 esgRayTrace lrt2 = lRT.CloneForParallelRayTrace();
                 lrt2._layerScene = lrt2._layerScene.With(lLine);

@@ -128,7 +128,7 @@ namespace ZennoRia.PA
             // These are the defaults for a beam added by hand: shear waves at 55 degrees, a
             // 12-element aperture, and focus and gate at half path.
             PABeamZonal newBeam = new PABeamZonal(SubjectPiece, Probe);
-            newBeam.VelocityMode = VelocityModes.vmShearWaves;
+            newBeam.VelocityMode = VelocityModes.Shear;
             newBeam.RefractedAngle = 55d;
             newBeam.ApertureElements = 12;
             newBeam.FocusType = FocusTypes.HalfPath;

@@ -226,7 +226,7 @@ namespace ZennoRia.PA
                 beam.TxMaxSkips = Controller.Document.ZonalSolverOptions.MaxSkips;
                 beam.RxMaxSkips = Controller.Document.ZonalSolverOptions.MaxSkips;
                 beam.Rx.ApertureElements = inp.Aperture;
-                beam.Rx.VelocityMode = inp.ReceiveMode == PAReceiveModes.PitchCatchAutoModeConverted ? VelocityModes.Longitudinal : VelocityModes.Shear;
+                beam.Rx.VelocityMode = inp.ReceiveMode == PAReceiveModes.PitchCatchAutoModeConverted ? VelocityModes.Compression : VelocityModes.Shear;
 
                 if (inp.PathType == PathTypes.Skipped)
                     beam.TxSkipped = true;

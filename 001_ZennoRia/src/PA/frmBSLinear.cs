@@ -24,7 +24,7 @@ namespace ZennoRia.PA
 			cmdShowHighlightedBeam.Visible = true;
 
 			// Each item carries its enum value as the tag, which SaveBeamsetProperties casts back.
-			foreach (BeamTreeViewPoints viewPoint in new[] { BeamTreeViewPoints.Side, BeamTreeViewPoints.Top, BeamTreeViewPoints.Front, BeamTreeViewPoints.Default })
+			foreach (BeamTreeViewPoints viewPoint in new[] { BeamTreeViewPoints.XZPlane, BeamTreeViewPoints.XYPlane, BeamTreeViewPoints.YZPlane, BeamTreeViewPoints.BeamPlane })
 				valViewPlane.AddMenuItem(BeamTreeProperties.ViewPointUserString(viewPoint), viewPoint);
 		}
 

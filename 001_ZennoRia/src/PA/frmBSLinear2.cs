@@ -966,7 +966,7 @@ namespace ZennoRia.PA
 			// 
 			// toolStripCropPicker
 			// 
-			this.toolStripCropPicker.CropMode = MiraRa.BeamCropTypes.Depth;
+			this.toolStripCropPicker.CropMode = MiraRa.BeamCropTypes.DepthDistanceFromWedge;
 			this.toolStripCropPicker.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
 			this.toolStripCropPicker.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
 			this.toolStripCropPicker.ImageTransparentColor = System.Drawing.Color.Magenta;

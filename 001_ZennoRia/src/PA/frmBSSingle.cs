@@ -85,7 +85,7 @@ namespace ZennoRia.PA
 
             // Only these four view points are offered; their enum values are the item tags cast
             // back in SaveBeamsetProperties.
-            foreach (var v in new BeamTreeViewPoints[] {BeamTreeViewPoints.Orthogonal, BeamTreeViewPoints.Profile3D, BeamTreeViewPoints.Skewed,BeamTreeViewPoints.Section3D})
+            foreach (var v in new BeamTreeViewPoints[] {BeamTreeViewPoints.XZPlane, BeamTreeViewPoints.XYPlane, BeamTreeViewPoints.YZPlane,BeamTreeViewPoints.BeamPlane})
             {
                 valViewPlane.AddMenuItem(BeamTreeProperties.ViewPointUserString(v), v);
             }

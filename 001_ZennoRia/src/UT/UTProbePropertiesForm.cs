@@ -108,7 +108,7 @@ namespace ZennoRia.UT
         /// </summary>
         private void UpdateCropState()
         {
-            if (Probe.BeamCropType == BeamCropTypes.HalfSkip)
+            if (Probe.BeamCropType == BeamCropTypes.Skips)
             {
                 SetImage(cmdCropMode, "HalfSkip", Properties.Resources.HalfSkip);
                 valCrop.Text = string.Format("{0} {1}", StaticLocalization.GetLocalizedString("$1989 Crop"), StaticLocalization.GetLocalizedString("$1990 Skips"));
@@ -148,7 +148,7 @@ namespace ZennoRia.UT
                 valCrop.Max = 300;
                 valCrop.Value = Probe.BeamCropDistance;
             }
-            else if (Probe.BeamCropType == BeamCropTypes.DepthFromInterface)
+            else if (Probe.BeamCropType == BeamCropTypes.DepthDistanceFromWedge)
             {
                 SetImage(cmdCropMode, "depthFromWedge", Properties.Resources.depthFromWedge);
                 valCrop.Text = string.Format("{0} {1}", StaticLocalization.GetLocalizedString("$1989 Crop"), StaticLocalization.GetLocalizedString("$2303 Depth"));
@@ -548,11 +548,11 @@ namespace ZennoRia.UT
         /// </summary>
         private void UpdateToolbarState()
         {
-            if (this.VelocityMode == VelocityModes.ShearWave)
+            if (this.VelocityMode == VelocityModes.Shear)
             {
                 SetImage(cmdBeamMode, "VelocityShear", Properties.Resources.VelocityShear);
             }
-            else if (this.VelocityMode == VelocityModes.Longitudinal)
+            else if (this.VelocityMode == VelocityModes.Compression)
             {
                 SetImage(cmdBeamMode, "VelocityCompression", Properties.Resources.VelocityCompression);
             }
@@ -584,7 +584,7 @@ namespace ZennoRia.UT
 
         private void cmdBeamModeShear_Click(object sender, EventArgs e)
         {
-            this.VelocityMode = VelocityModes.ShearWave;
+            this.VelocityMode = VelocityModes.Shear;
             CopyProbeModelToUI(Probe);
             this.UpdateToolbarState();
             UpdateDrawing(sender, e);
@@ -592,7 +592,7 @@ namespace ZennoRia.UT
 
         private void cmdBeamModeCompression_Click(object sender, EventArgs e)
         {
-            this.VelocityMode = VelocityModes.Longitudinal;
+            this.VelocityMode = VelocityModes.Compression;
             CopyProbeModelToUI(Probe);
             this.UpdateToolbarState();
             UpdateDrawing(sender, e);
@@ -650,7 +650,7 @@ namespace ZennoRia.UT
         private void cmdCropSkips_Click(object sender, EventArgs e)
         {
             this.valCrop.Max = 8;
-            this.Probe.BeamCropType = BeamCropTypes.HalfSkip;
+            this.Probe.BeamCropType = BeamCropTypes.Skips;
             this.Probe.Skips = (int)this.valCrop.Value;
             CopyProbeModelToUI(Probe);
             this.RequestRender();
@@ -690,7 +690,7 @@ namespace ZennoRia.UT
         /// </summary>
         private void CropChanged(object sender, EventArgs e)
         {
-            if (this.Probe.BeamCropType == BeamCropTypes.HalfSkip)
+            if (this.Probe.BeamCropType == BeamCropTypes.Skips)
                 Probe.Skips = (int)valCrop.Value;
             else if (this.Probe.BeamCropType == BeamCropTypes.Distance)
                 this.Probe.BeamCropDistance = this.valCrop.Value;
@@ -700,7 +700,7 @@ namespace ZennoRia.UT
                 this.Probe.BeamCropSignal = this.valCrop.Value;
             else if (this.Probe.BeamCropType == BeamCropTypes.DistanceFromWedge)
                 this.Probe.BeamCropDistance = this.valCrop.Value;
-            else if (this.Probe.BeamCropType == BeamCropTypes.DepthFromInterface)
+            else if (this.Probe.BeamCropType == BeamCropTypes.DepthDistanceFromWedge)
                 this.Probe.BeamCropDistance = this.valCrop.Value;
             else if (this.Probe.BeamCropType == BeamCropTypes.TimeFromWedge)
                 this.Probe.BeamCropTime = this.valCrop.Value;
@@ -810,7 +810,7 @@ namespace ZennoRia.UT
 
         private void cmdDepthFromInterface_Click(object sender, EventArgs e)
         {
-            this.Probe.BeamCropType = BeamCropTypes.DepthFromInterface;
+            this.Probe.BeamCropType = BeamCropTypes.DepthDistanceFromWedge;
             this.Probe.BeamCropDistance = this.valCrop.Value;
             CopyProbeModelToUI(Probe);
             this.RequestRender();

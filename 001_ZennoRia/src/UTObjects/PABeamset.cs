@@ -71,7 +71,7 @@ namespace ZennoRia.UTObjects
         public float BeamCropValue = 0;
         public bool ShowCatch = false;
 
-        public MiraRa.BeamTreeViewPoints BeamTreeViewPoint = MiraRa.BeamTreeViewPoints.SkipColor;
+        public MiraRa.BeamTreeViewPoints BeamTreeViewPoint = MiraRa.BeamTreeViewPoints.BeamPlane;
         public List<MiraRa._3D.BeamPathDescriptor> TreeViewHideNodes = new List<MiraRa._3D.BeamPathDescriptor>();
 
         //protected

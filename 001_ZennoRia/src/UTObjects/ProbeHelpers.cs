@@ -3,7 +3,6 @@ using MiraRa._3D;
 using devDept.Geometry;
 using MathUtils;
 using MiraRa;
-using static MiraRa._3D.IntersectionTypes;
 using ZennoRia.UTObjects.Base3D;
 using MathUtils.Geometry.Primitives;
 

@@ -9,7 +9,6 @@ using MiraRa._3D;
 using MathUtils;
 using MiraRa;
 using static System.Math;
-using static MiraRa._3D.IntersectionTypes;
 using MiraRa._3D.RayTracing;
 using ZennoRia.UTObjects.Base3D;
 using ZennoRia.UTObjects.PhasedArray3D;
@@ -150,7 +149,7 @@ namespace ZennoRia.UTObjects
 
             // With leavesOnly set, only beam ends are tested. Otherwise every node is tested, so
             // one face can be reported several times along the same path.
-            IEnumerable<BeamNode3D> nodes = leavesOnly ? beamTree.RootNode.AllChildern.Where(n=> !n.ChildNodes.Any()) : beamTree.RootNode.AllChildern;
+            IEnumerable<BeamNode3D> nodes = leavesOnly ? beamTree.RootNode.AllChildren.Where(n=> !n.ChildNodes.Any()) : beamTree.RootNode.AllChildren;
             foreach (var nd in nodes)
             {
                 foreach (var res in CatchAll(nd, soundMode, correction, catchTransducerFaces)) yield return res;

@@ -390,7 +390,7 @@ namespace ZennoRia.Modules.AScan
 				parentBeam: null,
 				faceToFaceNormal: VVector3D.Invalid,
 				maxReflections: paProps.NumSkips * 2,
-				modes: SoundModes.P,
+				modes: SoundModes.Compression,
 				correction: new BeamCorrection(0, 0),
 				rayTraceScene3D: rayTraceScene,
 				rayTraceOptions: rayTraceOptions,
@@ -552,7 +552,7 @@ namespace ZennoRia.Modules.AScan
 
 				result.UTBeam = baseUTBeam.With(ray, elementSourceNormals[absoluteElemIndex]);
 
-				(result.BeamTree, result.CatchResults) = UTBeam3D.TXAndCatchAll(result.UTBeam, SoundModes.P, new[] { txFace });
+				(result.BeamTree, result.CatchResults) = UTBeam3D.TXAndCatchAll(result.UTBeam, SoundModes.Compression, new[] { txFace });
 
 				int arrayIndex = ((ei * numAngles) + j);
 				results[
@@ -599,7 +599,7 @@ namespace ZennoRia.Modules.AScan
 				parentBeam: null,
 				faceToFaceNormal: VVector3D.Invalid,
 				maxReflections: paProps.NumSkips,
-				modes: SoundModes.P,
+				modes: SoundModes.Compression,
 				correction: new BeamCorrection(0, 0),
 				rayTraceScene3D: rayTraceScene,
 				rayTraceOptions: rayTraceOptions,
@@ -685,7 +685,7 @@ namespace ZennoRia.Modules.AScan
 
 				result.UTBeam = baseUTBeam.With(ray, sourceNormal);
 
-				(result.BeamTree, result.CatchResults) = UTBeam3D.TXAndCatchAll(result.UTBeam, SoundModes.P, new[] { txFace });
+				(result.BeamTree, result.CatchResults) = UTBeam3D.TXAndCatchAll(result.UTBeam, SoundModes.Compression, new[] { txFace });
 
 				int arrayIndex = (ei * numAngles) + j;
 				results[arrayIndex] = result;

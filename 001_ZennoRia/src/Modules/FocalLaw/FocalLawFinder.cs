@@ -739,11 +739,11 @@ namespace ZennoRia.Modules.FocalLaw
 
             // Matching on a constant only to use the guards: several distinct sound modes give
             // Mixed, a single Shear gives Shear, and anything else gives Longitudinal.
-            VelocityModes velocityMode = SoundModes.Longitudinal switch
+            VelocityModes velocityMode = SoundModes.Compression switch
             {
                 var x when modes.Count > 1 => VelocityModes.Mixed,
                 var x when modes[0] == SoundModes.Shear => VelocityModes.Shear,
-                _ => VelocityModes.Longitudinal
+                _ => VelocityModes.Compression
             };
             float pieceVelocity = modes.Last() == SoundModes.Shear ? Controller.Document.SubjectPiece.VelocityLong : Controller.Document.SubjectPiece.VelocityShear;
 

@@ -507,7 +507,7 @@ namespace ZennoRia.Modules.FocalLaw
 
 				// The last segment must refract into the transducer face as a longitudinal wave;
 				// otherwise the candidate is discarded.
-				bool fromResult1 = UTBeam3D.BeamSegmentRefractsToFace(returnPath.Last(), face, SoundModes.Longitudinal, out ImmutableRay3D startRay, out node, Settings.ToTransducerBeamCorrection);
+				bool fromResult1 = UTBeam3D.BeamSegmentRefractsToFace(returnPath.Last(), face, SoundModes.Compression, out ImmutableRay3D startRay, out node, Settings.ToTransducerBeamCorrection);
 
 				if (!fromResult1) return false;
 

@@ -617,7 +617,7 @@ namespace ZennoRia.Modules.FocalLaw
                 focalLaw.Mode = ((beamset.ShowCatch == false) && !(probe.IsDLAProbe) && !(probe.IsDMAProbe) && (focalLaw.TXFirstElement == focalLaw.RXFirstElement)) ? 1 : 0;
                 // The element count covers the aperture across all Axis2 rows of the transducer.
                 focalLaw.NumElements = beam.ApertureElements * probe.Transducer.Axis2TotalElements;
-                if (beamset.VelocityMode == VelocityModes.LongitudinalWave) focalLaw.PieceVelocity = (int)(Controller.Document.CurrentPiece.VelocityShear * 1000);
+                if (beamset.VelocityMode == VelocityModes.Shear) focalLaw.PieceVelocity = (int)(Controller.Document.CurrentPiece.VelocityShear * 1000);
                 else focalLaw.PieceVelocity = (int)(Controller.Document.CurrentPiece.VelocityLong * 1000);
 
                 // Refracted angles are brought into the 0..360 range before writing, so -10

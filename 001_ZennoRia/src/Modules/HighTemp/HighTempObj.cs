@@ -74,9 +74,9 @@ namespace ZennoRia.Modules.HighTemp
 		{
 			switch (refractSoundMode)
 			{
-				case SoundModes.hrvShearVert:
+				case SoundModes.Shear:
 					return _compressVelocities;
-				case SoundModes.hrvLongitudinal:
+				case SoundModes.Compression:
 					return _compressVelocities;
 				default:
 					throw new ApplicationException("invalid refractSoundMode");
@@ -91,12 +91,12 @@ namespace ZennoRia.Modules.HighTemp
 		/// </summary>
 		HighTempTracer GetTracer(SoundModes refractSoundMode) {
 			switch (refractSoundMode) {
-				case SoundModes.hrvLongitudinal:
+				case SoundModes.Compression:
 					if (_tracerComp == null)
 						return _tracerComp = new HighTempTracer(_compressVelocities, GetOutline());
 					else
 						return _tracerComp;
-				case SoundModes.hrvShearVert:
+				case SoundModes.Shear:
 					if (_tracerShear == null)
 						return _tracerShear = new HighTempTracer(_compressVelocities, GetOutline());
 					else
@@ -244,9 +244,9 @@ namespace ZennoRia.Modules.HighTemp
 		//fastest way to get a velocity, for use when point is already local
 		protected double GetVelocityAtLocalPoint(esgPoint point, SoundModes soundMode) {
 			switch (soundMode) {
-				case SoundModes.hrvLongitudinal:
+				case SoundModes.Compression:
 					return _compressVelocities.CalcValue(point);
-				case SoundModes.hrvShearVert:
+				case SoundModes.Shear:
 					return _shearVelocities.CalcValue(point);
 				default:
 					throw new ArgumentException("Invalid Sound Mode:" + soundMode.ToString());

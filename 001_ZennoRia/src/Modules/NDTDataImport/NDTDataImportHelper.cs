@@ -162,7 +162,7 @@ namespace ZennoRia.Modules.NDTDataImport
 
             var transducerNode = tree.RootNode.RefractShear;
 
-            if (!UTBeam3D.BeamSegmentRefractsToFace(transducerNode, origTransducerFace, SoundModes.Longitudinal, out var refractSegment, out var intersectionNode))
+            if (!UTBeam3D.BeamSegmentRefractsToFace(transducerNode, origTransducerFace, SoundModes.Compression, out var refractSegment, out var intersectionNode))
                 return null;
 
             // Axis1Index is the element nearest to where the back-traced ray reaches the

@@ -205,7 +205,7 @@ namespace ZennoRia.Modules.Visualizations
 				// A path of N segments crosses N - 1 interfaces and needs one material per
 				// segment; only shear and longitudinal modes map to a velocity.
 				if (Curves.Count != Path.Count - 1) throw new ArgumentException();
-				if (Path.Any(nd => nd.SoundMode != SoundModes.S && nd.SoundMode != SoundModes.L)) throw new ArgumentException();
+				if (Path.Any(nd => nd.SoundMode != SoundModes.Shear && nd.SoundMode != SoundModes.Compression)) throw new ArgumentException();
 				if (Materials.Count != Path.Count) throw new ArgumentException();
 				this.Path = Path;
 				this.Curves = Curves;
@@ -213,7 +213,7 @@ namespace ZennoRia.Modules.Visualizations
 
 				// Velocity of each segment is chosen by that segment's sound mode, shear or
 				// longitudinal, from the matching material.
-				Velocities = Path.Select((nd, i) => nd.SoundMode == SoundModes.S ? (double)Materials[i].VelocityShear : Materials[i].VelocityLong).ToArray();
+				Velocities = Path.Select((nd, i) => nd.SoundMode == SoundModes.Shear ? (double)Materials[i].VelocityShear : Materials[i].VelocityLong).ToArray();
 				Domains = Curves.Select(c => (c.DomainStart, c.DomainEnd)).ToArray();
 				CurveFuncs = Curves.Select(c => new Func<double, (double, double)>(u => c.PointAt(u).ToValueTuple())).ToArray();
 			}

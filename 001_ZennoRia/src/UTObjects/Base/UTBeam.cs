@@ -55,13 +55,13 @@ namespace ZennoRia.UTObjects.Base
 
          // These options are written onto the shared tracer object and stay set for later traces
          // that use it.
-         srvRayTrace.options.RenderShear = (velocityMode == VelocityModes.SHEAR ||
-                                            velocityMode == VelocityModes.BOTH ||
-                                            velocityMode == VelocityModes.ALL);
+         srvRayTrace.options.RenderShear = (velocityMode == VelocityModes.Shear ||
+                                            velocityMode == VelocityModes.Both ||
+                                            velocityMode == VelocityModes.Mixed);
 
-         srvRayTrace.options.RenderCompress = (velocityMode == VelocityModes.COMP ||
-                                               velocityMode == VelocityModes.BOTH ||
-                                               velocityMode == VelocityModes.ALL);
+         srvRayTrace.options.RenderCompress = (velocityMode == VelocityModes.Compression ||
+                                               velocityMode == VelocityModes.Both ||
+                                               velocityMode == VelocityModes.Mixed);
 
          srvRayTrace.options.DefaultVelocityShear = Controller.Document.SubjectPiece.VelocityShear;
          srvRayTrace.options.DefaultVelocityLong = Controller.Document.SubjectPiece.VelocityLong;
@@ -84,9 +84,9 @@ namespace ZennoRia.UTObjects.Base
             srvRayTrace._initialGeometry = initialGeomIfNoWedge;
             srvRayTrace.options.ForceRefraction = false;
          }
-         SoundModes mode = SoundModes.Longitudinal;
-         if (velocityMode == VelocityModes.COMP)
-            mode = SoundModes.Transversal;
+         SoundModes mode = SoundModes.Shear;
+         if (velocityMode == VelocityModes.Compression)
+            mode = SoundModes.Compression;
          return srvRayTrace.ProjectRay(Origin, ProjectionAngle, transducerTangentWorldAngle, n,
             overrideReflectiveGeometries, 0, 0, 9999, 9999, Correction, mode, initialNodeRespectsSoundMode);
       }

@@ -88,7 +88,7 @@ namespace ZennoRia.UTObjects.Traditional
         public string ZoneName = "";
 
         // velocity
-        private VelocityModes _velocityMode = VelocityModes._Shear;
+        private VelocityModes _velocityMode = VelocityModes.Shear;
         public event SimpleEventHandler VelocityModeChanged;
 
         PressureMap _pressureMap = null;
@@ -187,7 +187,7 @@ namespace ZennoRia.UTObjects.Traditional
         {
             get
             {
-                if (VelocityMode == VelocityModes._Long)
+                if (VelocityMode == VelocityModes.Compression)
                     return Controller.Document.SubjectPiece.VelocityLong;
                 else
                     return Controller.Document.SubjectPiece.VelocityShear;
@@ -665,7 +665,7 @@ namespace ZennoRia.UTObjects.Traditional
             // against the travel direction.
             var normalVec = PointExtensions.ToVVector3D(transducerFace3D.GetNormal(ray.Point)).ReversedRelativeTo(
                 PointExtensions.ToVVector3D(ray.Direction));
-            var beam = new UTBeam3D(ray, normalVec, EffectiveNumSkips, SoundModes.LongitudinalWave, new BeamCorrection(0, 0),
+            var beam = new UTBeam3D(ray, normalVec, EffectiveNumSkips, SoundModes.Compression, new BeamCorrection(0, 0),
 
                 Controller.View.WorkspaceScene.RayTraceScene3D, opts, initialUTWedge, transducerFace3D);
 
@@ -679,7 +679,7 @@ namespace ZennoRia.UTObjects.Traditional
 
         private BeamTree GetBeamTree2D(BeamTree3D bt3d)
         {
-            var bt2d = ZennoRia.UTObjects.PhasedArray3D.BeamTreeProperties.GetBeamTree2D(Controller.Document.SubjectPiece.GetConfig(), bt3d, BeamTreeViewPoints.Both);
+            var bt2d = ZennoRia.UTObjects.PhasedArray3D.BeamTreeProperties.GetBeamTree2D(Controller.Document.SubjectPiece.GetConfig(), bt3d, BeamTreeViewPoints.XZPlane);
             return bt2d;
         }
 
@@ -767,7 +767,7 @@ namespace ZennoRia.UTObjects.Traditional
                     // The spread is matched to the 2D half-angles per sound mode. The last two
                     // numbers are passed as sampling parameters.
                     BeamsetHelpers.SpreadOptions spreadOptions = BeamsetHelpers.SpreadOptions.CreateMatch2D(BeamSpreadProbe,
-                        soundMode => soundMode == SoundModes.ShearWave ? BeamSpreadPieceShear : BeamSpreadPieceCompress,
+                        soundMode => soundMode == SoundModes.Shear ? BeamSpreadPieceShear : BeamSpreadPieceCompress,
                         new ImmutableRay3D(cf.Origin, cf.AxisY), 40, 500);
 
                     var spreadResult = BeamsetHelpers.CalculateBeamSpread(bt3d, spreadOptions);
@@ -1568,7 +1568,7 @@ namespace ZennoRia.UTObjects.Traditional
                 if (Is3DMode)
                 {
                     var bt2d3 = beamTree.sourceBeamTree3dBuilderResult as BeamTree3D.BeamTree2DBuilderResult;
-                    var catchInfos = UTBeam3D.CatchAll(bt2d3.SourceTree, SoundModes.LongitudinalWave).ToList();
+                    var catchInfos = UTBeam3D.CatchAll(bt2d3.SourceTree, SoundModes.Compression).ToList();
                     foreach (var catchInfo in catchInfos)
                         BeamsetHelpers.AddCatchGraphics3D(Layer, beamTree, catchInfo);
                 }
@@ -1666,7 +1666,7 @@ namespace ZennoRia.UTObjects.Traditional
         {
             // The velocity mode selects the display mode: shear gives pulse-echo, longitudinal
             // gives pitch-catch, and any other mode gives the combined mode.
-            var displayMode = VelocityMode == VelocityModes._Shear ? AScanDisplayModes.PulseEcho : (VelocityMode == VelocityModes._Long) ? AScanDisplayModes.PitchCatch : AScanDisplayModes.InitialPitchCatchPulseEcho;
+            var displayMode = VelocityMode == VelocityModes.Shear ? AScanDisplayModes.PulseEcho : (VelocityMode == VelocityModes.Compression) ? AScanDisplayModes.PitchCatch : AScanDisplayModes.InitialPitchCatchPulseEcho;
             var ascanValues = AscanValues;
             var newSettings = AscanValues.AScanSettings;
             var newAscanBuild = AscanValues.AScanSettings.AScanBuild;
@@ -1701,7 +1701,7 @@ namespace ZennoRia.UTObjects.Traditional
 
         public float GetPieceVelocity(VelocityModes mode)
         {
-            if (mode == VelocityModes._Shear)
+            if (mode == VelocityModes.Shear)
                 return SubjectPiece.VelocityShear;
             return SubjectPiece.VelocityLong;
 
@@ -1847,7 +1847,7 @@ namespace ZennoRia.UTObjects.Traditional
             if (BeamStyle == BeamRenderStyle.BySoundMode)
             {
                 // By-sound-mode colouring uses the mode of the last step in the path.
-                if (desc.Last().SoundMode == SoundModes.LongitudinalWave)
+                if (desc.Last().SoundMode == SoundModes.Compression)
                     return ColorCompress;
                 else
                     return ColorShear;
@@ -1931,7 +1931,7 @@ namespace ZennoRia.UTObjects.Traditional
         public BeamNode3D GetFirstInsidePieceNode(BeamTree3D bt3d)
         {
             var pieceIntersectNode = GetPieceIntersectNode(bt3d);
-            if (VelocityMode == VelocityModes._Shear)
+            if (VelocityMode == VelocityModes.Shear)
                 return pieceIntersectNode?.RefractShear;
             else return pieceIntersectNode?.RefractCompress;
         }
@@ -1939,7 +1939,7 @@ namespace ZennoRia.UTObjects.Traditional
         public BeamNode GetFirstInsidePieceNode(BeamTree bt)
         {
             var pieceIntersectNode = GetPieceIntersectNode(bt);
-            if (VelocityMode == VelocityModes._Shear)
+            if (VelocityMode == VelocityModes.Shear)
                 return pieceIntersectNode?.RefractShearNode;
             else return pieceIntersectNode?.RefractCompressNode;
         }

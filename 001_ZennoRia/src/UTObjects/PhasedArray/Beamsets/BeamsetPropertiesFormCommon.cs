@@ -327,14 +327,14 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void cmdVelocityShear_Click(object sender, EventArgs e)
       {
-          VelocityMode = VelocityModes.ShearOnly;
+          VelocityMode = VelocityModes.Shear;
           SaveBeamsetProperties();
           RequestRender();
       }
 
       private void cmdVelocityCompression_Click(object sender, EventArgs e)
       {
-          VelocityMode = VelocityModes.CompressionOnly;
+          VelocityMode = VelocityModes.Compression;
           SaveBeamsetProperties();
           RequestRender();
 
@@ -343,9 +343,9 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       private void UpdateToolbarState()
       {
         // Any mode other than shear, compression or custom shows the "both" image.
-        if (VelocityMode == VelocityModes.ShearOnly)
+        if (VelocityMode == VelocityModes.Shear)
             cmdBeamMode.Image = Resources.VelocityShear;
-        else if (VelocityMode == VelocityModes.CompressionOnly)
+        else if (VelocityMode == VelocityModes.Compression)
             cmdBeamMode.Image = Resources.VelocityCompression;
         else if (VelocityMode == VelocityModes.Custom)
             cmdBeamMode.Image = Resources.VelocityCustom;
@@ -373,7 +373,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void cmdBeamModeShear_Click(object sender, EventArgs e)
       {
-        VelocityMode = VelocityModes.ShearOnly;
+        VelocityMode = VelocityModes.Shear;
         SaveBeamsetProperties();
         UpdateToolbarState();
         UpdateDrawing(sender, e);
@@ -381,7 +381,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void cmdBeamModeCompression_Click(object sender, EventArgs e)
       {
-        VelocityMode = VelocityModes.CompressionOnly;
+        VelocityMode = VelocityModes.Compression;
         SaveBeamsetProperties();
         UpdateToolbarState();
         UpdateDrawing(sender, e);
@@ -389,7 +389,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void cmdBeamModeBoth_Click(object sender, EventArgs e)
       {
-        VelocityMode = VelocityModes.ShearAndCompression;
+        VelocityMode = VelocityModes.Both;
         SaveBeamsetProperties();
         UpdateToolbarState();
         UpdateDrawing(sender, e);
@@ -446,16 +446,16 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         switch (valCrop.UnitMode)
         {
             case UnitModes.Distance:
-                _beamset.BeamCropType = valCrop.Key == "Transducer" ? BeamCropTypes.beamMaxDistance : valCrop.Key == "Wedge" ? BeamCropTypes.distanceFromWedge : BeamCropTypes.depthFromWedge;
+                _beamset.BeamCropType = valCrop.Key == "Transducer" ? BeamCropTypes.Distance : valCrop.Key == "Wedge" ? BeamCropTypes.DistanceFromWedge : BeamCropTypes.DepthDistanceFromWedge;
                 break;
             case UnitModes.WDB:
-                _beamset.BeamCropType = BeamCropTypes.beamMaxSignal;
+                _beamset.BeamCropType = BeamCropTypes.Signal;
                 break;
             case UnitModes.Skips:
-                _beamset.BeamCropType = BeamCropTypes.beamMaxSkips;
+                _beamset.BeamCropType = BeamCropTypes.Skips;
                 break;
             case UnitModes.Time:
-                _beamset.BeamCropType = valCrop.Key == "Transducer" ? BeamCropTypes.beamMaxTime : BeamCropTypes.timeFromWedge;
+                _beamset.BeamCropType = valCrop.Key == "Transducer" ? BeamCropTypes.Time : BeamCropTypes.TimeFromWedge;
                 break;
         }
 
@@ -623,14 +623,14 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       private void UpdateCropState()
       {
 
-        if (_beamset.BeamCropType == BeamCropTypes.beamMaxSkips)
+        if (_beamset.BeamCropType == BeamCropTypes.Skips)
         {
             cmdCropMode.Image = Resources.HalfSkip;
             valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1990 Skips")}";
             valCrop.UnitMode = UnitModes.Skips;
             valCrop.Max = 10;
         }
-        else if (_beamset.BeamCropType == BeamCropTypes.beamMaxDistance)
+        else if (_beamset.BeamCropType == BeamCropTypes.Distance)
         {
             cmdCropMode.Image = Resources.Ruler;
             valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1991 Distance")}";
@@ -638,7 +638,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             valCrop.Max = 300;
             valCrop.Key = "Transducer";
         }
-        else if (_beamset.BeamCropType == BeamCropTypes.distanceFromWedge)
+        else if (_beamset.BeamCropType == BeamCropTypes.DistanceFromWedge)
         {
             cmdCropMode.Image = Resources.distanceFromWedge;
             valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1991 Distance")}";
@@ -646,7 +646,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             valCrop.Max = 300;
             valCrop.Key = "Wedge";
         }
-        else if (_beamset.BeamCropType == BeamCropTypes.depthFromWedge)
+        else if (_beamset.BeamCropType == BeamCropTypes.DepthDistanceFromWedge)
         {
             cmdCropMode.Image = Resources.depthFromWedge;
             valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$2303 Depth")}";
@@ -654,7 +654,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             valCrop.Max = 300;
             valCrop.Key = "Wedge - Depth";
         }
-        else if (_beamset.BeamCropType == BeamCropTypes.beamMaxTime)
+        else if (_beamset.BeamCropType == BeamCropTypes.Time)
         {
             cmdCropMode.Image = Resources.Time;
             valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1992 Time")}";
@@ -662,7 +662,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             valCrop.Max = 100;
             valCrop.Key = "Transducer";
         }
-        else if (_beamset.BeamCropType == BeamCropTypes.timeFromWedge)
+        else if (_beamset.BeamCropType == BeamCropTypes.TimeFromWedge)
         {
             cmdCropMode.Image = Resources.timeFromWedge;
             valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1992 Time")}";
@@ -670,7 +670,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             valCrop.Max = 100;
             valCrop.Key = "Wedge";
         }
-        else if (_beamset.BeamCropType == BeamCropTypes.beamMaxSignal)
+        else if (_beamset.BeamCropType == BeamCropTypes.Signal)
         {
             cmdCropMode.Image = Resources.AScanDisplayModeAttenuation;
             valCrop.Text = $"{StaticLocalization.GetLocalizedString("$1989 Crop")} {StaticLocalization.GetLocalizedString("$1993 Signal")}";
@@ -685,7 +685,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       private void cmdCropSkips_Click(object sender, EventArgs e)
       {
           valCrop.Max = 8;
-          _beamset.BeamCropType = BeamCropTypes.beamMaxSkips;
+          _beamset.BeamCropType = BeamCropTypes.Skips;
           // The slider still holds the previous mode's value, and it becomes the new crop amount.
           // The cast truncates, so 2.7 becomes 2 skips.
           _beamset.NumSkips = (int)valCrop.Value;
@@ -695,7 +695,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void cmdCropDistance_Click(object sender, EventArgs e)
       {
-          _beamset.BeamCropType = BeamCropTypes.beamMaxDistance;
+          _beamset.BeamCropType = BeamCropTypes.Distance;
           _beamset.BeamCropDistance = valCrop.Value;
           LoadBeamsetProperties();
           RequestRender();
@@ -703,7 +703,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void cmdCropTime_Click(object sender, EventArgs e)
       {
-          _beamset.BeamCropType = BeamCropTypes.beamMaxTime;
+          _beamset.BeamCropType = BeamCropTypes.Time;
           _beamset.BeamCropTime = valCrop.Value;
           LoadBeamsetProperties();
           RequestRender();
@@ -711,7 +711,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void cmdCropSignal_Click(object sender, EventArgs e)
       {
-          _beamset.BeamCropType = BeamCropTypes.beamMaxSignal;
+          _beamset.BeamCropType = BeamCropTypes.Signal;
           _beamset.BeamCropSignal = valCrop.Value;
           LoadBeamsetProperties();
           RequestRender();
@@ -724,13 +724,13 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       /// </summary>
       private void CropChanged(object sender, EventArgs e)
       {
-        if (_beamset.BeamCropType == BeamCropTypes.beamMaxSkips) _beamset.NumSkips = (int)valCrop.Value;
-        else if (_beamset.BeamCropType == BeamCropTypes.beamMaxDistance) _beamset.BeamCropDistance = valCrop.Value;
-        else if (_beamset.BeamCropType == BeamCropTypes.beamMaxTime) _beamset.BeamCropTime = valCrop.Value;
-        else if (_beamset.BeamCropType == BeamCropTypes.beamMaxSignal) _beamset.BeamCropSignal = valCrop.Value;
-        else if (_beamset.BeamCropType == BeamCropTypes.distanceFromWedge) _beamset.BeamCropDistance = valCrop.Value;
-        else if (_beamset.BeamCropType == BeamCropTypes.depthFromWedge) _beamset.BeamCropDistance = valCrop.Value;
-        else if (_beamset.BeamCropType == BeamCropTypes.timeFromWedge) _beamset.BeamCropTime = valCrop.Value;
+        if (_beamset.BeamCropType == BeamCropTypes.Skips) _beamset.NumSkips = (int)valCrop.Value;
+        else if (_beamset.BeamCropType == BeamCropTypes.Distance) _beamset.BeamCropDistance = valCrop.Value;
+        else if (_beamset.BeamCropType == BeamCropTypes.Time) _beamset.BeamCropTime = valCrop.Value;
+        else if (_beamset.BeamCropType == BeamCropTypes.Signal) _beamset.BeamCropSignal = valCrop.Value;
+        else if (_beamset.BeamCropType == BeamCropTypes.DistanceFromWedge) _beamset.BeamCropDistance = valCrop.Value;
+        else if (_beamset.BeamCropType == BeamCropTypes.DepthDistanceFromWedge) _beamset.BeamCropDistance = valCrop.Value;
+        else if (_beamset.BeamCropType == BeamCropTypes.TimeFromWedge) _beamset.BeamCropTime = valCrop.Value;
         RequestRender();
       }
 
@@ -753,7 +753,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void distanceFromWedgeToolStripMenuItem_Click(object sender, EventArgs e)
       {
-       _beamset.BeamCropType = BeamCropTypes.distanceFromWedge;
+       _beamset.BeamCropType = BeamCropTypes.DistanceFromWedge;
         _beamset.BeamCropDistance = valCrop.Value;
         LoadBeamsetProperties();
         RequestRender();
@@ -761,7 +761,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void timeFromWedgeToolStripMenuItem_Click(object sender, EventArgs e)
       {
-        _beamset.BeamCropType = BeamCropTypes.timeFromWedge;
+        _beamset.BeamCropType = BeamCropTypes.TimeFromWedge;
         _beamset.BeamCropTime = valCrop.Value;
         LoadBeamsetProperties();
         RequestRender();
@@ -769,7 +769,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
       private void depthDistanceFromWedge_Click(object sender, EventArgs e)
       {
-        _beamset.BeamCropType = BeamCropTypes.depthFromWedge;
+        _beamset.BeamCropType = BeamCropTypes.DepthDistanceFromWedge;
         _beamset.BeamCropDistance = valCrop.Value;
         LoadBeamsetProperties();
         RequestRender();
