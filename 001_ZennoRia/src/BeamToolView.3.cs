@@ -34,12 +34,9 @@ using NDTLib;
 using OneOf;
 
 using static ZennoRia.Common;
-using static MiraRa.Globals;
-using static MiraRa.Methods;
 using static SYTAREX.Services.Utility;
 using static SYTAREX.Services.sytarexRegistry.AppSetting;
 using static SYTAREX.Services.sytarexRegistry.AppSetting.SettingsAreas;
-using static SYTAREX.UI.Services.MiscExtensions;
 
 namespace ZennoRia {
     public partial class BeamToolView {

@@ -4,7 +4,6 @@ using PictureBox = System.Windows.Forms.PictureBox;
 using devDept.Geometry;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
-using devDept.Eyeshot.Tolerances;
 using SYTAREX.UI;
 using MiraRa._3D;
 

@@ -5,7 +5,6 @@ namespace ZennoRia.CalBlock
     using MathUtils;
     using System;
     using System.Drawing;
-    using VectorUtils = MathUtils.VectorUtils;
     /// <summary>
     /// Geometry of an annular-sector block with its top-centre point at the origin, the circle
     /// centre straight below it and the arc symmetric about the vertical. All angles are in

@@ -3,7 +3,6 @@ using MiraRa;
 using System.Xml;
 using SYTAREX.Services;
 using ZennoRia.Controls;
-using Controller = SYTAREX.UI.Controller;
 
 namespace ZennoRia.CalBlock
 {

@@ -43,7 +43,7 @@ namespace ZennoRia.CalBlock
             this.valX.CaptionWidth = 100;
             this.valX.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
             this.valX.Factor = 0.5F;
-            this.valX.FactorMode = SYTAREX.UI.FactorModes.Absolute;
+            this.valX.FactorMode = ZennoRia.FactorModes.Absolute;
             this.valX.FillVisible = true;
             this.valX.Format = "0.00";
             this.valX.HardMax = 10000000F;
@@ -131,7 +131,7 @@ namespace ZennoRia.CalBlock
             this.valDepth.CaptionWidth = 100;
             this.valDepth.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
             this.valDepth.Factor = 0.5F;
-            this.valDepth.FactorMode = SYTAREX.UI.FactorModes.Absolute;
+            this.valDepth.FactorMode = ZennoRia.FactorModes.Absolute;
             this.valDepth.FillVisible = true;
             this.valDepth.Format = "0.00";
             this.valDepth.HardMax = 10000000F;
@@ -176,7 +176,7 @@ namespace ZennoRia.CalBlock
             this.valY.CaptionWidth = 100;
             this.valY.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.Normal;
             this.valY.Factor = 0.5F;
-            this.valY.FactorMode = SYTAREX.UI.FactorModes.Absolute;
+            this.valY.FactorMode = ZennoRia.FactorModes.Absolute;
             this.valY.FillVisible = true;
             this.valY.Format = "0.00";
             this.valY.HardMax = 10000000F;

@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using Settings = ZennoRia.Properties.Settings;
 
 using devDept.Graphics;
-using devDept.Serialization;
 
 using SYTAREX.Services;
 

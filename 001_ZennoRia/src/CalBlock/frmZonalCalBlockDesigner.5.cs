@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
-using devDept.Eyeshot.Objects.CSG;
 using devDept.Geometry;
 using ZennoRia.CalBlock;
 

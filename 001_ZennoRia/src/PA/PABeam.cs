@@ -301,7 +301,7 @@ namespace ZennoRia.PA
                     var res = probe3d.Wedges3D.Select(w => w.BottomFace.ClosestRayIntersect_NormalRay(elemRay)).ToList();
                     // With several wedges, the entry point is taken from the wedge bottom face
                     // that the ray hits nearest.
-                    pieceEnterPoint = res.MinBy(x => x.Distance).NormalRay.Point;
+                    pieceEnterPoint = res.MinBy(x => x.Distance).First().NormalRay.Point;
                 }
                 else
                 {

@@ -7,7 +7,6 @@ using devDept.Graphics;
 using System.Xml;
 using ZennoRia.Modules.Visualizations;
 using System.Linq;
-using static MiraRa.Curve3D;
 using MiraRa;
 using ZennoRia.UTObjects.Base;
 using MiraRa._3D;

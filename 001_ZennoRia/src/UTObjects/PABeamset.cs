@@ -14,13 +14,11 @@ using MathUtils;
 using ZennoRia.PA;
 using MiraRa._3D.RayTracing;
 using devDept.Graphics;
-using devDept.Graphics.Objects;
 using System.Security.Principal;
 using System.Windows;
 using MiraRa._3D;
 using devDept.Geometry;
 using ZennoRia.Modules.FocalLaw;
-using static MiraRa._3D.KolkmanSortAlgo;
 using MathNet.Numerics.Integration;
 
 namespace ZennoRia.UTObjects

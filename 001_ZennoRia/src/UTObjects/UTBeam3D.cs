@@ -193,7 +193,7 @@ namespace ZennoRia.UTObjects
             var paramsBuilder = RayTracer3D.GetNextTraceParamsBuilder(startNode, parameters, options);
             var fullTraceParams = paramsBuilder(ReflectRefract.Refract, soundMode);
 
-            newNode = RayTracer3D.TraceRayInternal(fullTraceParams, findDiscreteConstructionPoints: false, simplifyAtTheEnd: true);
+            newNode = RayTracer3D.TraceRayInternal(fullTraceParams, setChild: false, ignoreSkips: true);
             if (newNode == null) return false;
             //before we decide we want hit normal, why not just choose the point exclusively based on a useful face method
             var point = newNode.Point;

@@ -876,7 +876,7 @@ namespace ZennoRia.Modules.FocalLaw
                     // 2 or more.
                     double offset = positions[1] - positions[0];
 
-                    int bestIndex = hitIndices.MinBy(i => hits[i].Value);
+                    int bestIndex = hitIndices.MinBy(i => hits[i].Value).First();
                     double bestPosition = positions[bestIndex];
 
                     // The wrap is taken relative to range.Item1, so positions past the end fold
@@ -941,7 +941,7 @@ namespace ZennoRia.Modules.FocalLaw
                 if (hitIndices.Count > 0) {
                     double offset = positions[1] - positions[0];
 
-					int bestIndex = hitIndices.MinBy(i => hits[i].Value);
+					int bestIndex = hitIndices.MinBy(i => hits[i].Value).First();
 					double bestPosition = positions[bestIndex];
                     // A distance under tolerance ends the search at once; it is the accepted
                     // answer.

@@ -135,7 +135,7 @@ namespace ZennoRia.Modules.FocalLaw
 							{
 								// The curve can cross the plane more than once; the crossing
 								// nearest the segment midpoint is taken as the matching one.
-								Point3D iPoint = iPoints.MinBy(p => p.DistanceTo(planeRay.Point));
+								Point3D iPoint = iPoints.MinBy(p => p.DistanceTo(planeRay.Point)).First();
 
 								double t2 = ttt.tAtClosestPoint(iPoint);
 

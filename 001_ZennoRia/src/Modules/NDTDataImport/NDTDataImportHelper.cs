@@ -31,7 +31,6 @@ using NDTLib;
 using NDTLib.Imaging;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
-using ColoredFaceSet = MiraRa._3D.ColoredFaceSet;
 
 namespace ZennoRia.Modules.NDTDataImport
 {

@@ -6,10 +6,9 @@ using MathUtils;
 using ZennoRia.PA;
 using ZennoRia.UTObjects.Base3D;
 using static MiraRa.MiraRaExtensions3D;
-using static MathUtils.UnitConversions;
 using MathUtils.Geometry;
 using static MathUtils.DevDeptStuff;
-using static ZennoRia.UTObjects.Base3D.Probe3DHelpers;
+using static ZennoRia.UTObjects.PhasedArray3D.Probe3DHelpers;
 
 using DDG = devDept.Geometry;
 using DDE = devDept.Eyeshot.Entities;
@@ -123,7 +122,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
                 // FromPlanarPolygon expects the points in clockwise order. ClonePoints is used so
                 // the WedgePoints data is not handed to the mesh directly.
                 var face = new DDE.Mesh((DDE.Mesh.natureType)5);
-                face.FromPlanarPolygon(ClonePoints(pts), true); // assume clockwise points
+                face.FromPlanarPolygon(pts.ClonePoints(), true); // assume clockwise points
                 return face;
             }
 
@@ -145,7 +144,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
             var symmetric = new[] { bottom, front, back };
 
             // The merged faces must form a closed shell for ConvertToSolid to give a valid solid.
-            var wedgeMesh = MergeMeshes(symmetric.Concat(right).Concat(left));
+            var wedgeMesh = symmetric.Concat(right).Concat(left).MergeMeshes();
 
             var solid = wedgeMesh.ConvertToSolid();
 

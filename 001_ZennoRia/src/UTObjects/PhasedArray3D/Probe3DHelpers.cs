@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
-using devDept.Data.Generic;
 using devDept.Geometry;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;

@@ -325,15 +325,15 @@ namespace ZennoRia.UTObjects.Piece
                     {
                         var pts = splitters.SelectMany(x => leftArc_rl.SplitArc(x.Item1, true)).ToList();
 
-                        leftArc_rl = pts.MinBy(a => a.Right);
+                        leftArc_rl = pts.MinBy(a => a.Right).First();
 
                         // The outline runs from the leftmost clad crossing along the weld to the
                         // leftmost ID crossing. If the weld does not reach the ID arc, it uses the
                         // point nearest the arc start.
-                        var minyLeft = splitters.Select(v => v.Item1).MinBy(p => p.X);
+                        var minyLeft = splitters.Select(v => v.Item1).MinBy(p => p.X).First();
                         var rightyCheck = Weld.WeldPolygon_ccw.IntersectByArcAllWithSegmentIndexes(Arc.arcIDLeft_rl).Select(v => v.Item1).ToList();
                         var rightPt = rightyCheck.Any()
-                            ? rightyCheck.MinBy(p => p.X)
+                            ? rightyCheck.MinBy(p => p.X).First()
                             : Weld.WeldPolygon_ccw.ClosestPointTo(Arc.arcIDLeft_rl.Start);
 
                         esgCompositPolyline polyLeft = Weld.WeldPolygon_ccw.SubPolylines(minyLeft, rightPt).Item1
@@ -355,10 +355,10 @@ namespace ZennoRia.UTObjects.Piece
                         var pts = splitters2.SelectMany(x => rightArc_rl.SplitArc(x.Item1, true)).ToList();
                         // This mirrors the left side. It keeps the split piece whose upper points
                         // reach furthest right, which is the piece away from the weld.
-                        rightArc_rl = pts.MaxBy(a => a.Points.Where(p => p.Y > ycheck).Min(p => p.X));
+                        rightArc_rl = pts.MaxBy(a => a.Points.Where(p => p.Y > ycheck).Min(p => p.X)).First();
 
-                        var minyLeft = splitters2.Select(v => v.Item1).MaxBy(p => p.X);
-                        esgPoint rightPt = Weld.WeldPolygon_ccw.IntersectByArcAllWithSegmentIndexes(Arc.arcIDRight_rl).Select(v => v.Item1).Any() ? Weld.WeldPolygon_ccw.IntersectByArcAllWithSegmentIndexes(Arc.arcIDRight_rl).Select(v => v.Item1).MaxBy(p => p.X)
+                        var minyLeft = splitters2.Select(v => v.Item1).MaxBy(p => p.X).First();
+                        esgPoint rightPt = Weld.WeldPolygon_ccw.IntersectByArcAllWithSegmentIndexes(Arc.arcIDRight_rl).Select(v => v.Item1).Any() ? Weld.WeldPolygon_ccw.IntersectByArcAllWithSegmentIndexes(Arc.arcIDRight_rl).Select(v => v.Item1).MaxBy(p => p.X).First()
                             : Weld.WeldPolygon_ccw.ClosestPointTo(Arc.arcIDRight_rl.End);
 
                         esgCompositPolyline polyRight = Weld.WeldPolygon_ccw.SubPolylines(rightPt, minyLeft).Item1

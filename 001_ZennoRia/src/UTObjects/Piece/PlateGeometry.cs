@@ -506,8 +506,8 @@ namespace ZennoRia.UTObjects.Piece
 
                     if (intersections.Any())
                     {
-                        BackerLeft = new esgLine(BackerLine.Start, intersections.MinBy(p => p.X));
-                        BackerRight = new esgLine(BackerLine.End, intersections.MaxBy(p => p.X));
+                        BackerLeft = new esgLine(BackerLine.Start, intersections.MinBy(p => p.X).First());
+                        BackerRight = new esgLine(BackerLine.End, intersections.MaxBy(p => p.X).First());
                         BackerLine = null;
                     }
 
@@ -547,7 +547,7 @@ namespace ZennoRia.UTObjects.Piece
                         // the stretch of backer outline past the right crossing.
                         ChoppedBackerPolylineCW = new[] { polyline1, polyline2 }
                             .Where(x => x != null)
-                            .MinBy(x => x.BoundingRectangle().Left);
+                            .MinBy(x => x.BoundingRectangle().Left).First();
                     }
 
                     // The left cut runs on the already shortened polyline; the crossing nearest
@@ -563,7 +563,7 @@ namespace ZennoRia.UTObjects.Piece
 
                         ChoppedBackerPolylineCW = new[] { polyline1, polyline2 }
                             .Where(x => x != null)
-                            .MaxBy(x => x.BoundingRectangle().Right);
+                            .MaxBy(x => x.BoundingRectangle().Right).First();
                     }
                 }
             }
@@ -668,14 +668,14 @@ namespace ZennoRia.UTObjects.Piece
                         {
                             // The leftmost hit is used, so if the clad top line crosses the bevel
                             // more than once, the outermost crossing sets where the clad ends.
-                            var lBevel = hits1.MinBy(p => p.X);
+                            var lBevel = hits1.MinBy(p => p.X).First();
                             //polyline is a copy of the clad top line, so we can break it here, but the destination polylines won't be copies
                             CladTopLineLeft_rl.BreakAtPoint(lBevel, out esgPolyline polyline1, out esgPolyline polyline2);
 
                             // Of the two halves left after the break, the one reaching furthest
                             // left is the part outside the weld; the part inside the bevel is
                             // dropped.
-                            CladTopLineLeft_rl = new[] { polyline1, polyline2 }.MinBy(x => x.BoundingRectangle().Left);
+                            CladTopLineLeft_rl = new[] { polyline1, polyline2 }.MinBy(x => x.BoundingRectangle().Left).First();
 
                             var toPoint = DrawProps.WeldBevel.BottomLeftPoint;
                             var fromPoint = lBevel;
@@ -694,11 +694,11 @@ namespace ZennoRia.UTObjects.Piece
 
                         if (hits2.Any())
                         {
-                            var rBevel = hits2.MaxBy(p => p.X);
+                            var rBevel = hits2.MaxBy(p => p.X).First();
                             CladTopLineRight_rl.BreakAtPoint(rBevel, out esgPolyline polyline, out esgPolyline polyline2);
 
                             // The half reaching furthest right is the part outside the weld.
-                            CladTopLineRight_rl = new[] { polyline, polyline2 }.MaxBy(x => x.BoundingRectangle().Right);
+                            CladTopLineRight_rl = new[] { polyline, polyline2 }.MaxBy(x => x.BoundingRectangle().Right).First();
 
                             var toPoint = DrawProps.WeldBevel.BottomRightPoint;
                             var fromPoint = rBevel;

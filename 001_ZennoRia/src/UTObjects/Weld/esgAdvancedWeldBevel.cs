@@ -1300,7 +1300,7 @@ namespace ZennoRia.UTObjects.Weld
         {
             // Of the split pieces, the one whose middle lies closest to the original arc middle is
             // kept.
-            var arc = cap.SplitArc(lines, true).MinBy(a => a.CenterArc.Distance(cap.CenterArc));
+            var arc = cap.SplitArc(lines, true).MinBy(a => a.CenterArc.Distance(cap.CenterArc)).First();
             if (cap.Start.Distance(arc.Start) > tol) cap.Start = arc.Start;
             if (cap.End.Distance(arc.End) > tol) cap.End = arc.End;
             if (Math.Abs(cap.Height - arc.Height) > tol) cap.Height = arc.Height;
@@ -1481,7 +1481,7 @@ namespace ZennoRia.UTObjects.Weld
                     var points = new List<esgPoint>();
                     foreach (var f in results.AllFacesBottomUp.Where(fc => z.TargetY >= fc.Bottom && z.TargetY <= fc.Top))
                         if (f.Intersect(line, out p, true)) points.Add(p);
-                    z.TargetX = points.Any() ? points.MinBy(pn => pn.Distance(line.Start)).X : p.X; //Using last point found if no point found (this should not happen)
+                    z.TargetX = points.Any() ? points.MinBy(pn => pn.Distance(line.Start)).First().X : p.X; //Using last point found if no point found (this should not happen)
                 }
             }
 

@@ -816,7 +816,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             if (iprs.Length == 0)
                 return (null, ImmutableRay3D.InvalidRay);
 
-            var ipr = iprs.Length == 1 ? iprs[0] : iprs.MinBy(n => n.NormalRay.Point.DistanceTo(trRay.Point));
+            var ipr = iprs.Length == 1 ? iprs[0] : iprs.MinBy(n => n.NormalRay.Point.DistanceTo(trRay.Point)).First();
             var resultingDirection = RayTracer3D.CalcRefraction(trRay.Direction, ipr.NormalRay.Direction, beamset.ProbeVelocity, beamset.PieceVelocity);
             var resultRay = new ImmutableRay3D(ipr.NormalRay.Point, resultingDirection);
             return (ipr, resultRay);
