@@ -1,4 +1,5 @@
 using MiraRa;
+using MiraRa.Primitives;
 using SYTAREX.Services;
 using System;
 using System.Collections.Generic;
@@ -667,8 +668,8 @@ namespace ZennoRia.CalBlock
                     // scale.
                     esgAngle angleDim = new esgAngle();
                     angleDim.Center = new esgPoint(locationX, locationY);
-                    angleDim.Line.Start = angleDim.Center.Project(5, -_angle);
-                    angleDim.Line.End = angleDim.Center.Project(5, _notchAngle - _angle);
+                    angleDim.Start = angleDim.Center.Project(5, -_angle);
+                    angleDim.End = angleDim.Center.Project(5, _notchAngle - _angle);
                     angleDim.TextScale = .5F;
                     angleDim.LineScale = .5F;
 
@@ -702,8 +703,8 @@ namespace ZennoRia.CalBlock
 
                     esgAngle angleDim = new esgAngle();
                     angleDim.Center = new esgPoint(locationX, locationY);
-                    angleDim.Line.Start = angleDim.Center.Project(5, 180 - _angle);
-                    angleDim.Line.End = angleDim.Center.Project(5, -_notchAngle + 180 - _angle);
+                    angleDim.Start = angleDim.Center.Project(5, 180 - _angle);
+                    angleDim.End = angleDim.Center.Project(5, -_notchAngle + 180 - _angle);
                     angleDim.TextScale = .5F;
                     angleDim.LineScale = .5F;
 
@@ -827,8 +828,8 @@ namespace ZennoRia.CalBlock
 
                         esgAngle angleDim = new esgAngle();
                         angleDim.Center = new esgPoint(startX, startY);
-                        angleDim.Line.Start = angleDim.Center.Project(5, 90);
-                        angleDim.Line.End = angleDim.Center.Project(5, angle + 180);
+                        angleDim.Start = angleDim.Center.Project(5, 90);
+                        angleDim.End = angleDim.Center.Project(5, angle + 180);
                         angleDim.TextScale = .5F;
                         angleDim.LineScale = .5F;
 
@@ -882,8 +883,8 @@ namespace ZennoRia.CalBlock
 
                         esgAngle angleDim = new esgAngle();
                         angleDim.Center = new esgPoint(startX, startY);
-                        angleDim.Line.Start = angleDim.Center.Project(5, 270);
-                        angleDim.Line.End = angleDim.Center.Project(5, angle + 180);
+                        angleDim.Start = angleDim.Center.Project(5, 270);
+                        angleDim.End = angleDim.Center.Project(5, angle + 180);
                         angleDim.TextScale = .5F;
                         angleDim.LineScale = .5F;
 
@@ -1041,8 +1042,8 @@ namespace ZennoRia.CalBlock
 
                     esgAngle angleDimOutside = new esgAngle();
                     angleDimOutside.Center = new esgPoint(startX, startY);
-                    angleDimOutside.Line.Start = angleDimOutside.Center.Project(5, 90);
-                    angleDimOutside.Line.End = angleDimOutside.Center.Project(5, angle + 180);
+                    angleDimOutside.Start = angleDimOutside.Center.Project(5, 90);
+                    angleDimOutside.End = angleDimOutside.Center.Project(5, angle + 180);
                     angleDimOutside.TextScale = .5F;
                     angleDimOutside.LineScale = .5F;
 
@@ -1171,8 +1172,8 @@ namespace ZennoRia.CalBlock
 
                     esgAngle angleDimOutside = new esgAngle();
                     angleDimOutside.Center = new esgPoint(startX, startY);
-                    angleDimOutside.Line.Start = angleDimOutside.Center.Project(5, 270);
-                    angleDimOutside.Line.End = angleDimOutside.Center.Project(5, angle + 180);
+                    angleDimOutside.Start = angleDimOutside.Center.Project(5, 270);
+                    angleDimOutside.End = angleDimOutside.Center.Project(5, angle + 180);
                     angleDimOutside.TextScale = .5F;
                     angleDimOutside.LineScale = .5F;
 

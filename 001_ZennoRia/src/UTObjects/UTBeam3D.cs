@@ -60,7 +60,7 @@ namespace ZennoRia.UTObjects
             RayTraceOptions Options,
 
             IRayTraceable InitialTravelGeometry,
-            ITransducerFace3D TXTransducerFace)
+            ITransducerFace3D TXTransducerFace = null)
 
             : base(Ray, SourceNormal, Skips, 
                    SoundMode, Correction, 

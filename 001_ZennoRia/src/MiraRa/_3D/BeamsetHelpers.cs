@@ -130,7 +130,7 @@ namespace MiraRa._3D
             var generatedBeam = btTop.Beam as UTBeam3D;
             var newRay = new ImmutableRay3D(newWorldPoint, direction);
 
-            UTBeam3D newBeam = generatedBeam.With(ray: newRay, options: beamspreadOptions);
+            UTBeam3D newBeam = generatedBeam.With(Ray: newRay, Options: beamspreadOptions);
 
             var bt = RayTracer3D.TraceRay(newBeam);
 
@@ -281,7 +281,7 @@ namespace MiraRa._3D
         {
             var parent = parentLookup[nd];
             if (parent == null) return Enumerable.Empty<BeamNode>();
-            return parent.Concat(GetParentList(parentLookup, parent));
+            return new[] { parent }.Concat(GetParentList(parentLookup, parent));
         }
 
 
@@ -481,7 +481,7 @@ namespace MiraRa._3D
             return coeff.GetTRValue(node.GetBeamNodeDescriptor());
         }
 
-        public static double CalculateSoundDropOverPreviousNode(BeamNode3D node)
+        public static double CalculateSoundDropOverPreviousNode(this BeamNode3D node)
         {
             if (node.Parent == null) throw new ArgumentException();
             var coeff = CalculateTRCoefficients(node.Parent, node);

@@ -22,7 +22,6 @@ using MathUtils.Geometry;
 using MoreLinq;
 using NDTLib;
 using NDTLib.Imaging;
-using static ZennoRia.ESBConstants;
 
 namespace ZennoRia.Modules.AScan
 {
@@ -387,15 +386,15 @@ namespace ZennoRia.Modules.AScan
 
 			// Maximum reflections are twice the skip count for phased arrays.
 			UTBeam3D baseUTBeam = new(
-				parentBeam: null,
-				faceToFaceNormal: VVector3D.Invalid,
-				maxReflections: paProps.NumSkips * 2,
-				modes: SoundModes.Compression,
-				correction: new BeamCorrection(0, 0),
-				rayTraceScene3D: rayTraceScene,
-				rayTraceOptions: rayTraceOptions,
-				sourceMaterialGeometry: wedge,
-				txTransducerFace3D: frozenTxFace
+				Ray: null,
+				SourceNormal: VVector3D.Invalid,
+				Skips: paProps.NumSkips * 2,
+				SoundMode: SoundModes.Compression,
+				Correction: new BeamCorrection(0, 0),
+				Scene: rayTraceScene,
+				Options: rayTraceOptions,
+				InitialTravelGeometry: wedge,
+				TXTransducerFace: frozenTxFace
 				// note: frozenTxFace should equal txFace from this point forward
 				);
 
@@ -596,15 +595,15 @@ namespace ZennoRia.Modules.AScan
 			var wedge = sceneBuilder.GetRayTraceObjects(new WedgeBase[] { probe.Wedge }).First();
 
 			UTBeam3D baseUTBeam = new(
-				parentBeam: null,
-				faceToFaceNormal: VVector3D.Invalid,
-				maxReflections: paProps.NumSkips,
-				modes: SoundModes.Compression,
-				correction: new BeamCorrection(0, 0),
-				rayTraceScene3D: rayTraceScene,
-				rayTraceOptions: rayTraceOptions,
-				sourceMaterialGeometry: wedge,
-				txTransducerFace3D: frozenTxFace
+				Ray: null,
+				SourceNormal: VVector3D.Invalid,
+				Skips: paProps.NumSkips,
+				SoundMode: SoundModes.Compression,
+				Correction: new BeamCorrection(0, 0),
+				Scene: rayTraceScene,
+				Options: rayTraceOptions,
+				InitialTravelGeometry: wedge,
+				TXTransducerFace: frozenTxFace
 				// note: frozenTxFace should equal txFace from this point forward
 				);
 

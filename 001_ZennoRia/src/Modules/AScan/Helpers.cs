@@ -55,7 +55,7 @@ namespace ZennoRia.Modules.AScan
                             // This is reached only when the exit beam hits no other geometry, so a
                             // blocking boundary stops the beam from counting as caught by the
                             // face.
-                            if (srvRayTrace.FindIntersection(lineExitBeam, transducerFace, out ptIntersect, out lineIntersect))
+                            if (esgRayTrace.FindIntersection(lineExitBeam, transducerFace, out ptIntersect, out lineIntersect))
                             {
                                 catchIntersectPoint = ptIntersect;
                                 catchAngle = childLine.Angle;

@@ -115,10 +115,10 @@ namespace ZennoRia.Modules.FocalLaw
 					{
 						UTBeam3D beam = BuildUTBeamFromBeamPath(txPath, renderResult);
 
-						var reproj = beam.With(startRay: v, numSkips: skips, scene: scene);
+						var reproj = beam.With(Ray: v, Skips: skips, Scene: scene);
 
 						if (Settings.FromTransducerBeamCorrection != null)
-							reproj = reproj.With(transducerBeamCorrection: Settings.FromTransducerBeamCorrection);
+							reproj = reproj.With(Correction: Settings.FromTransducerBeamCorrection);
 
 
 						var traced = RayTracer3D.TraceRay(reproj);
@@ -369,10 +369,10 @@ namespace ZennoRia.Modules.FocalLaw
 		{
 			UTBeam3D beam = BuildUTBeamFromBeamPath(sourcePath, renderResult);
 			// A skip count of -1 means use every segment of the source path.
-			var reproj = beam.With(numSkips: skips == -1 ? sourcePath.NumSegments : skips, scene: scene);
+			var reproj = beam.With(Skips: skips == -1 ? sourcePath.NumSegments : skips, Scene: scene);
 
 			if (Settings.FromTransducerBeamCorrection != null)
-				reproj = reproj.With(transducerBeamCorrection: Settings.FromTransducerBeamCorrection);
+				reproj = reproj.With(Correction: Settings.FromTransducerBeamCorrection);
 
 
 

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ZennoRia.PA;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
-using ESGraphics;
+using MiraRa;
 using SYTAREX.Services;
 using SYTAREX.UI;
 using SYTAREX.UI.Plastic;

@@ -1570,7 +1570,7 @@ namespace ZennoRia.UTObjects.Traditional
                     var bt2d3 = beamTree.sourceBeamTree3dBuilderResult as BeamTree3D.BeamTree2DBuilderResult;
                     var catchInfos = UTBeam3D.CatchAll(bt2d3.SourceTree, SoundModes.Compression).ToList();
                     foreach (var catchInfo in catchInfos)
-                        BeamsetHelpers.AddCatchGraphics3D(Layer, beamTree, catchInfo);
+                        BeamsetHelpers.AddCatchGraphics3D(Layer, beamTree, catchInfo, false);
                 }
                 else
                 {

@@ -1,4 +1,5 @@
 using MiraRa;
+using MiraRa.Primitives;
 using SYTAREX.Services;
 using System.Drawing;
 using System.Xml;
