@@ -148,7 +148,7 @@ namespace ZennoRia.AScan
 
             // The continuation is marshalled back onto the UI thread because chart is a WinForms
             // control. The same cancel token also drops it if the run is superseded.
-            currTaskWrapper.Task.ContinueWith(task => TryBeginInvoke(() =>
+            currTaskWrapper.Task.ContinueWith(task => this.TryBeginInvoke(() =>
             {
                 // Only the result of the most recent run reaches the chart. A stale or cancelled
                 // task, or a null result, is ignored, so data that arrives quickly cannot be
@@ -187,7 +187,7 @@ namespace ZennoRia.AScan
             {
                 var currTaskWrapper = buildAscan.RunAsync();
 
-                currTaskWrapper.Task.ContinueWith(task => TryBeginInvoke(()=>
+                currTaskWrapper.Task.ContinueWith(task => this.TryBeginInvoke(()=>
                 {
                     if (task.IsCompleted && task.Result != null && task == currTaskWrapper?.Task)
                         chart.SetAScanSource(data, task.Result);
@@ -199,7 +199,7 @@ namespace ZennoRia.AScan
                 // to be ready.
                 var currTaskWrapper = data.NDTData.Unfolded;currTaskWrapper.EnsureStarted();
 
-                currTaskWrapper.Task.ContinueWith(task => TryBeginInvoke(() =>
+                currTaskWrapper.Task.ContinueWith(task => this.TryBeginInvoke(() =>
                 {
                     // For measured data the chart reads the scan directly, so a null simulation
                     // result is passed in. The update only happens once unfolding has produced

@@ -193,8 +193,8 @@ namespace ZennoRia.CalBlock
 		{
 			// Delete, clone and move act only when the panel is hosted in the block designer form;
 			// elsewhere the click does nothing.
-			if (ParentForm is frmStandardCalBlockDesigner)
-				(ParentForm as frmStandardCalBlockDesigner).RemoveTarget (this);
+			if (FindForm() is frmStandardCalBlockDesigner)
+				(FindForm() as frmStandardCalBlockDesigner).RemoveTarget (this);
 		}
 		
 		#endregion
@@ -223,14 +223,14 @@ namespace ZennoRia.CalBlock
 		
 		private void cmdMoveUp_Click(object sender, System.EventArgs e)
 		{
-			if(ParentForm is frmStandardCalBlockDesigner)
-				(ParentForm as frmStandardCalBlockDesigner).MoveTargetUp(Target);
+			if(FindForm() is frmStandardCalBlockDesigner)
+				(FindForm() as frmStandardCalBlockDesigner).MoveTargetUp(Target);
 		}
 
 		private void cmdMoveDown_Click(object sender, System.EventArgs e)
 		{
-			if(ParentForm is frmStandardCalBlockDesigner)
-				(ParentForm as frmStandardCalBlockDesigner).MoveTargetDown(Target);
+			if(FindForm() is frmStandardCalBlockDesigner)
+				(FindForm() as frmStandardCalBlockDesigner).MoveTargetDown(Target);
 		}
 		
 		#endregion
@@ -268,8 +268,8 @@ namespace ZennoRia.CalBlock
 
 		private void mnuClone_Click (object sender, System.EventArgs e)
 		{
-			if (ParentForm is frmStandardCalBlockDesigner)
-				(ParentForm as frmStandardCalBlockDesigner).Clone (Target);
+			if (FindForm() is frmStandardCalBlockDesigner)
+				(FindForm() as frmStandardCalBlockDesigner).Clone (Target);
 		}
 
 		private void mnuRename_Click (object sender, System.EventArgs e)

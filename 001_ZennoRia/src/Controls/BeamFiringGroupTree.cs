@@ -34,7 +34,7 @@ namespace ZennoRia.Controls
 				// Unchecks every node except the one just toggled, and that one too if it has
 				// children, so only a beam set or a childless probe can stay checked. Setting
 				// Checked raises AfterCheck again; SquashEvents drops those nested calls.
-				tree.AllNodes().Where(n => (n != e.Node || n.HasChildren())).ForEach(n => n.Checked = false);
+				tree.AllNodes().Where(n => (n != e.Node || n.Nodes.Count > 0)).ForEach(n => n.Checked = false);
 
 				FiringGroupChanged?.Invoke(this, FiringGroup);
 			});

@@ -348,7 +348,7 @@ namespace ZennoRia.PA
         {
             if (Hilight)
             {
-                GraphicsHelper.DrawBox(g, BeamsetListItemRegion, Color.FromArgb(252, 168, 65), Color.FromArgb(254, 224, 149), Color.DimGray, 0f, 90f);
+                GraphicsExtenders.DrawBox(g, BeamsetListItemRegion, Color.FromArgb(252, 168, 65), Color.FromArgb(254, 224, 149), Color.DimGray, 0f, 90f);
                 if (ShowRemove)
                 {
                     g.DrawImage(ZennoRia.Properties.Resources.Rename, BeamsetListItemRenameButtonRect.Location);
@@ -358,7 +358,7 @@ namespace ZennoRia.PA
                 }
             }
             else
-                GraphicsHelper.DrawBox(g, BeamsetListItemRegion, Color.WhiteSmoke, Color.Gainsboro, Color.DimGray, 0f, 90f);
+                GraphicsExtenders.DrawBox(g, BeamsetListItemRegion, Color.WhiteSmoke, Color.Gainsboro, Color.DimGray, 0f, 90f);
 
             if (DisplayOnDrawing)
                 g.DrawImage(ZennoRia.Properties.Resources.VisibilityVisible, BeamsetListItemVisibleButtonRect.Location);
@@ -368,7 +368,7 @@ namespace ZennoRia.PA
             g.DrawImage(Glyph, BeamsetListItemRegion.X + 29, BeamsetListItemRegion.Y + BeamsetListItemRegion.Height / 2 - 8);
 
             Rectangle colorRect = new Rectangle(BeamsetListItemRegion.X + 3, BeamsetListItemRegion.Y + 3, 6, BeamsetListItemRegion.Height - 6);
-            GraphicsHelper.DrawBox(g, colorRect, BeamLineColor, Color.Black, 0f);
+            GraphicsExtenders.DrawBox(g, colorRect, BeamLineColor, Color.Black, 0f);
 
             using (StringFormat format = new StringFormat())
             {

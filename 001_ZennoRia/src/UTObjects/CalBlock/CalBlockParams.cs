@@ -127,9 +127,9 @@ namespace ZennoRia.UTObjects.CalBlock
             UpdateReadouts();
 
 
-            if (ParentForm is frmStandardCalBlockDesigner)
+            if (FindForm() is frmStandardCalBlockDesigner)
             {
-                (ParentForm as frmStandardCalBlockDesigner).UpdateReadouts();
+                (FindForm() as frmStandardCalBlockDesigner).UpdateReadouts();
             }
 
             // Reloads every control from the document, which also reruns UpdateLimits and
