@@ -289,7 +289,7 @@ namespace ZennoRia
             renderImage = new Bitmap(drawingSurface.Width, drawingSurface.Height);
             using (var g = Graphics.FromImage(renderImage))
             {
-                drawingSurface.Render(g, false);
+                drawingSurface.Render(g, false, true);
             }
 
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -304,7 +304,7 @@ namespace ZennoRia
             e.Graphics.TranslateTransform(drawingPageOriginX, drawingPageOriginY);
             renderSurface.CurrentLayer.RefreshExtents();
             renderSurface.ZoomFit(FitAlignment.Center, 0, false, true);
-            renderSurface.Render(e.Graphics, false);
+            renderSurface.Render(e.Graphics, false, true);
 
             _currentPage++;
             // This is counted against _totalPages, which printDocument_BeginPrint sets. Every

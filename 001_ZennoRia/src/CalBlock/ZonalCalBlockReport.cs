@@ -1260,14 +1260,14 @@ namespace ZennoRia.CalBlock
                 htAngle.TextScale = 0.5f;
                 rendererPlan.CurrentLayer.Add(htAngle);
 
-                esgArcDimension htarcdim = new esgArcDimension(center, od, htAnglePp, 90);
+                esgArcDimension htarcdim = new esgArcDimension(center, od, htAnglePp, 90, ArcDirections.Clockwise);
                 htarcdim.HandleHeight = 3;
                 htarcdim.LineColor = Controller.Options.DimensionLineColor;
                 htarcdim.TextScale = 0.5f;
                 rendererPlan.CurrentLayer.Add(htarcdim);
 
                 double htwallthickness = htnotchdepth.Length;
-                esgArcDimension htarcdimAngle = new esgArcDimension(center, od, htAnglePp, htAngleAp);
+                esgArcDimension htarcdimAngle = new esgArcDimension(center, od, htAnglePp, htAngleAp, ArcDirections.Clockwise);
                 htarcdimAngle.HandleHeight = 6;
                 htarcdimAngle.LineColor = Controller.Options.DimensionLineColor;
                 htarcdimAngle.TextScale = 0.5f;

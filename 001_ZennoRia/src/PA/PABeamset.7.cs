@@ -334,7 +334,7 @@ public abstract partial class PABeamset : IBeamTreeProviderContext
         /// <summary>
         /// AScanBeamTracing is not included in All.
         /// </summary>
-        public IEnumerable<ITaskWrapperFactory> All => FocalLaw3DByBeamIndex.Cast<ITaskWrapperFactory>().Append(RenderNDTData.TaskWrapper);
+        public IEnumerable<ITaskWrapperFactory> All => FocalLaw3DByBeamIndex.Cast<ITaskWrapperFactory>().Concat(new[] { RenderNDTData.TaskWrapper });
 
         public TaskWrapperFactory<PABeamsetFocalLawFinder3DResults, PABeamsetRenderResult>[] FocalLaw3DByBeamIndex = [];
 
@@ -365,7 +365,7 @@ public abstract partial class PABeamset : IBeamTreeProviderContext
             {
                 // Cancellations inside the aggregate are ignored; each other inner exception is
                 // reported along with the aggregate.
-                foreach (var q in x.AllInnerExceptions())
+                foreach (var q in x.AllInnerExceptions(false))
                     if (q is not TaskCanceledException)
                     {
                         Controller.HandleException(q);
@@ -392,7 +392,7 @@ public abstract partial class PABeamset : IBeamTreeProviderContext
             catch (TaskCanceledException) { }
             catch (AggregateException x)
             {
-                foreach (var q in x.AllInnerExceptions())
+                foreach (var q in x.AllInnerExceptions(false))
                     if (q is not TaskCanceledException)
                     {
                         Controller.HandleException(q);

@@ -218,7 +218,7 @@ namespace ZennoRia.Modules.Visualizations
 				CurveFuncs = Curves.Select(c => new Func<double, (double, double)>(u => c.PointAt(u).ToValueTuple())).ToArray();
 			}
 
-			public IEnumerable<VPoint2D> CalcPoints(VPoint2D start, double[] ts, VPoint2D end) => start.Concat(CalcPoints(ts)).Append(end);
+			public IEnumerable<VPoint2D> CalcPoints(VPoint2D start, double[] ts, VPoint2D end) => new[] { start }.Concat(CalcPoints(ts)).Concat(new[] { end });
 
 			public IEnumerable<VPoint2D> CalcPoints(double[] ts)
 			{

@@ -1097,7 +1097,7 @@ namespace ZennoRia.UTObjects.Piece
         #region ApplyProperties()
         private void ApplyProperties()
         {
-            var solidPieces = (TopBottom.TopBottomLines.Concat(BackerGeom).Append(OuterPolygon).Append(TopBottom.PiecePolygonNoCap)).ToList();
+            var solidPieces = (TopBottom.TopBottomLines.Concat(BackerGeom).Concat(new esgGraphic[] { OuterPolygon, TopBottom.PiecePolygonNoCap })).ToList();
 
             var weldAttrs = WeldGraphics.ToList();
             var capAttrs = CapsFilled.Concat(CapsNoFill).Concat(CapLines);

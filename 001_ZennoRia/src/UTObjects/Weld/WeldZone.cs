@@ -169,7 +169,7 @@ namespace ZennoRia.UTObjects.Weld
                 // rotation sign follows esgLine.Rotate; the face is then rebuilt around the
                 // target.
                 var angleChange = this.Angle - value;
-                this._face.Rotate(this._target, angleChange);
+                this._face.Rotate(this._target, angleChange, ArcDirections.Clockwise);
                 this.UpdateFaceFromTarget();
             }
         }
