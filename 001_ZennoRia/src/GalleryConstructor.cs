@@ -140,75 +140,75 @@ namespace ZennoRia
 
             // Add the "Single" beamset type to the gallery.
             gd.AddItem(
-                localizedDisplayNameKey: "Single",
-                displayName: StaticLocalization.GetLocalizedString("$1456 Single Beam Beamset"),
-                description: StaticLocalization.GetLocalizedString("$1457 Single Beam Beamsets renders a single beam from a defined set of elements at a specified refracted angle.  Useful for developing zonal techniques."),
-                icon: GetBeamSetBitmap(
+                Key: "Single",
+                Caption: StaticLocalization.GetLocalizedString("$1456 Single Beam Beamset"),
+                Descrtiption: StaticLocalization.GetLocalizedString("$1457 Single Beam Beamsets renders a single beam from a defined set of elements at a specified refracted angle.  Useful for developing zonal techniques."),
+                Image: GetBeamSetBitmap(
                     "Single",
                     Properties.Resources.BSSingle),
-                visible: true);
+                Active: true);
 
             // Add the "Linear" beamset type to the gallery.
             gd.AddItem(
-                localizedDisplayNameKey: "Linear",
-                displayName: StaticLocalization.GetLocalizedString("$1147 Linear Beamset"),
-                description: StaticLocalization.GetLocalizedString("$1148 Linear Beamsets allow a number of focal laws to be drawn from different elements with a common refracted angle."),
-                icon: GetBeamSetBitmap(
+                Key: "Linear",
+                Caption: StaticLocalization.GetLocalizedString("$1147 Linear Beamset"),
+                Descrtiption: StaticLocalization.GetLocalizedString("$1148 Linear Beamsets allow a number of focal laws to be drawn from different elements with a common refracted angle."),
+                Image: GetBeamSetBitmap(
                     "Linear",
                     Properties.Resources.BSLinear),
-                visible: true);
+                Active: true);
 
             // Add the "Sectorial" beamset type to the gallery.
             gd.AddItem(
-                localizedDisplayNameKey: "Sectorial",
-                displayName: StaticLocalization.GetLocalizedString("$1151 Sectorial Beamset"),
-                description: StaticLocalization.GetLocalizedString("$1152 Sectorial Beamsets allow a number of focal laws to be drawn from a set of elements with a range of refracted angles."),
-                icon: GetBeamSetBitmap(
+                Key: "Sectorial",
+                Caption: StaticLocalization.GetLocalizedString("$1151 Sectorial Beamset"),
+                Descrtiption: StaticLocalization.GetLocalizedString("$1152 Sectorial Beamsets allow a number of focal laws to be drawn from a set of elements with a range of refracted angles."),
+                Image: GetBeamSetBitmap(
                     "Sectorial",
                     Properties.Resources.BSSectorial),
-                visible: true);
+                Active: true);
 
             // Add the "Spread" beamset type to the gallery.
             gd.AddItem(
-                localizedDisplayNameKey: "Spread",
-                displayName: StaticLocalization.GetLocalizedString("$1458 Linear Spread Beamset"),
-                description: StaticLocalization.GetLocalizedString("$1459 Linear Spread  Beamsets allow a number of focal laws to be drawn from different elements with a range pf refracted angles.."),
-                icon: GetBeamSetBitmap(
+                Key: "Spread",
+                Caption: StaticLocalization.GetLocalizedString("$1458 Linear Spread Beamset"),
+                Descrtiption: StaticLocalization.GetLocalizedString("$1459 Linear Spread  Beamsets allow a number of focal laws to be drawn from different elements with a range pf refracted angles.."),
+                Image: GetBeamSetBitmap(
                     "Spread",
                     Properties.Resources.BSSpread),
-                visible: true);
+                Active: true);
 
             // Add the "Zonal" beamset type to the gallery.
             gd.AddItem(
-                localizedDisplayNameKey: "Zonal",
-                displayName: StaticLocalization.GetLocalizedString("$1565 Zonal Beamset"),
-                description: StaticLocalization.GetLocalizedString("$1566 Zonal Beamsets"),
-                icon: GetBeamSetBitmap(
+                Key: "Zonal",
+                Caption: StaticLocalization.GetLocalizedString("$1565 Zonal Beamset"),
+                Descrtiption: StaticLocalization.GetLocalizedString("$1566 Zonal Beamsets"),
+                Image: GetBeamSetBitmap(
                     "Zonal",
                     Properties.Resources.BSZonal),
-                visible: true);
+                Active: true);
 
             // Add the "FMC" beamset type to the gallery.
             gd.AddItem(
-                localizedDisplayNameKey: "FMC",
-                displayName: StaticLocalization.GetLocalizedString("Full Matrix Capture"),
-                description: StaticLocalization.GetLocalizedString(
+                Key: "FMC",
+                Caption: StaticLocalization.GetLocalizedString("Full Matrix Capture"),
+                Descrtiption: StaticLocalization.GetLocalizedString(
                     "Full matrix capture (FMC) is a specific data-acquisition process using ultrasonic phased-array probes.\r\n" +
                     "For an array of N elements, each element is successively used as transmitter, while all other elements are used receivers."),
-                icon: GetBeamSetBitmap(
+                Image: GetBeamSetBitmap(
                     "FMC",
                     Properties.Resources.BSFMC),
-                visible: true);
+                Active: true);
 
             // Add the "Reference" beamset type to the gallery.
             gd.AddItem(
-                localizedDisplayNameKey: "Reference",
-                displayName: StaticLocalization.GetLocalizedString("$1149 Reference Beamset"),
-                description: StaticLocalization.GetLocalizedString("$1150 Reference Beamsets provide additional drawing annotations."),
-                icon: GetBeamSetBitmap(
+                Key: "Reference",
+                Caption: StaticLocalization.GetLocalizedString("$1149 Reference Beamset"),
+                Descrtiption: StaticLocalization.GetLocalizedString("$1150 Reference Beamsets provide additional drawing annotations."),
+                Image: GetBeamSetBitmap(
                     "Reference",
                     Properties.Resources.BSReference),
-                visible: true);
+                Active: true);
 
             // Every item is visible: true, whether or not it is allowed.
             return gd;
@@ -261,22 +261,22 @@ namespace ZennoRia
 
             // Parallel beams are listed first.
             gd.AddItem(
-                localizedDisplayNameKey: "Parallel Beams",
-                displayName: StaticLocalization.GetLocalizedString("$$$$ Parallel Beams"),
-                description: StaticLocalization.GetLocalizedString("$$$$ This mode will only simulate beams emenating perpendicular to the transducer, which requires less beams."),
-                icon: Properties.Resources.ascanParallelBeamsSmall,
-                visible: true,
-                item: null,
-                tag: true);
+                Key: "Parallel Beams",
+                Caption: StaticLocalization.GetLocalizedString("$$$$ Parallel Beams"),
+                Descrtiption: StaticLocalization.GetLocalizedString("$$$$ This mode will only simulate beams emenating perpendicular to the transducer, which requires less beams."),
+                Image: Properties.Resources.ascanParallelBeamsSmall,
+                Active: true,
+                OnClick: null,
+                Tag: true);
 
             gd.AddItem(
-                localizedDisplayNameKey: "Spread Beams",
-                displayName: StaticLocalization.GetLocalizedString("$$$$ Spread Beams"),
-                description: StaticLocalization.GetLocalizedString("$$$$ This mode will simulate beams emenating from the transducer in multiple angles, which will catch more reflectors."),
-                icon: Properties.Resources.ascanMultiAngleBeamsSmall,
-                visible: true,
-                item: null,
-                tag: false);
+                Key: "Spread Beams",
+                Caption: StaticLocalization.GetLocalizedString("$$$$ Spread Beams"),
+                Descrtiption: StaticLocalization.GetLocalizedString("$$$$ This mode will simulate beams emenating from the transducer in multiple angles, which will catch more reflectors."),
+                Image: Properties.Resources.ascanMultiAngleBeamsSmall,
+                Active: true,
+                OnClick: null,
+                Tag: false);
 
             return gd;
         }

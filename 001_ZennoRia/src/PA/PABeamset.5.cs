@@ -384,7 +384,7 @@ namespace ZennoRia.PA
         {
             esgLine l1 = Probe.TransducerBaseLine();
             esgPoint pt = Probe.Wedge.GetInsetBufferBottomPointHACK();
-            var isOnLine = l1.OnLine(ref pt, tolerance: 0.1f);
+            var isOnLine = l1.OnLine(ref pt, Tolerance: 0.1f);
             var ogDistance = esgMath.Distance(pt, l1.StartPoint);
             var axis = new AxisRay(l1.StartPoint, l1);
             double intersectionScalar;
@@ -399,7 +399,7 @@ namespace ZennoRia.PA
         {
             esgLine l1 = Probe.TransducerBaseLine();
             esgPoint pt = Probe.Wedge.GetInsetBufferBottomPointHACK();
-            var isOnLine = l1.OnLine(ref pt, tolerance: 0.1f);
+            var isOnLine = l1.OnLine(ref pt, Tolerance: 0.1f);
             var ogDistance = esgMath.Distance(pt, l1.StartPoint);
             var axis = new AxisRay(l1.StartPoint, l1);
             double intersectionScalar;
@@ -423,7 +423,7 @@ namespace ZennoRia.PA
             esgLine tLine = transducer.TransducerBaseline();
             position = 0;
             // Points farther than 0.1 from the baseline are rejected and the position stays 0.
-            if (!tLine.OnLine(ref catchIntersectPoint, tolerance: 0.1f)) // NOTE: esgLine.BoundingBox is ALWAYS undefined, even for horizontal lines
+            if (!tLine.OnLine(ref catchIntersectPoint, Tolerance: 0.1f)) // NOTE: esgLine.BoundingBox is ALWAYS undefined, even for horizontal lines
                 return false;
 
             // For a reversed transducer, the distance is measured from the opposite end of the

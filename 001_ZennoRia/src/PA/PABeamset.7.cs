@@ -316,8 +316,8 @@ public abstract partial class PABeamset : IBeamTreeProviderContext
             RenderNDTData = new("RenderNDTData",
                 () => DoRenderNDTData,
                 () => (parent.GetCurrRenderResult(), parent.NDTImport),
-                remakeComparer: (a, b) => a.Item1 == b.Item1 && a.Item2 == b.Item2,
-                RectangleModifier: state => () => state.Item2?.ActiveResult == null ? Rectangle2D.UnitSquare0to1 : new(state.Item2.ActiveBoundingBox.GetBoundingBox2D())
+                statesEqual: (a, b) => a.Item1 == b.Item1 && a.Item2 == b.Item2,
+                getgetRect: state => () => state.Item2?.ActiveResult == null ? Rectangle2D.UnitSquare0to1 : new(state.Item2.ActiveBoundingBox.GetBoundingBox2D())
             );
 
             // The TX face comes from the first beam's last rendered tree, falling back to the
@@ -325,7 +325,7 @@ public abstract partial class PABeamset : IBeamTreeProviderContext
             AScanBeamTracing = new("AScanBeamTracing",
                 state => ZennoRia.Modules.AScan.AScanSimHelpers.GetRenderAscanBeamsWithCatchPA(state.Item1, state.Item1.TXElementIndices, GetTXTransducerFace(state.Item1.Beams.FirstOrDefault()?.LastRenderedBeamTree) ?? state.Item1.DefaultTXFace, state.Item2.AScanSettings),
                 () => (parent.GetCurrRenderResult(), parent.NDTImport),
-                remakeComparer: (a, b) => a.Item1 == b.Item1 && a.Item2 == b.Item2
+                statesEqual: (a, b) => a.Item1 == b.Item1 && a.Item2 == b.Item2
                 );
 
             FocalLaw3DByBeamIndex = [];
@@ -416,7 +416,7 @@ public abstract partial class PABeamset : IBeamTreeProviderContext
             var bottomFace = parent.DefaultBottomFace().ToArray();
 
             var tasks = FocalLaw3DByBeamIndex ?? [];
-            tasks.ForEach(o => o.OnExternalStateChange(autoCancel: true));
+            tasks.ForEach(o => o.OnExternalStateChange(forceReset: true));
 
             // One factory per beam, indexed like _beams; each captures its beam and the bottom
             // face computed once above, and recomputes only when the render result reference

@@ -33,7 +33,7 @@ namespace ZennoRia.Modules.AScan
 
                 // The first trace starts at childLine.Start along childLine's angle, to find the
                 // boundary the beam leaves through and that boundary's line for refraction.
-                if (srvRayTrace.LocateClosestIntersectGeometry(childLine.Start, childLine.Angle, out lineExitBeam, out geometryIntersect, out ptIntersect, out lineIntersect, out placeholder))
+                if (srvRayTrace.LocateClosestIntersectGeometry(childLine.Start, childLine.Angle, out lineExitBeam, out geometryIntersect, out ptIntersect, out lineIntersect, out placeholder, out _))
                 {
                     var lnBeam = srvRayTrace.Beam(childLine.Start, childLine.Angle);
 
@@ -50,7 +50,7 @@ namespace ZennoRia.Modules.AScan
                         lineExitBeam = srvRayTrace.Beam(childLine.End, fltRefractedAngle);
 
                         //Find Probe Face Intersection 
-                        if (!srvRayTrace.LocateClosestIntersectGeometry(lineExitBeam.Start, lineExitBeam.Angle, out lineExitBeam, out geometryIntersect, out ptIntersect, out lineIntersect, out placeholder))
+                        if (!srvRayTrace.LocateClosestIntersectGeometry(lineExitBeam.Start, lineExitBeam.Angle, out lineExitBeam, out geometryIntersect, out ptIntersect, out lineIntersect, out placeholder, out _))
                         {
                             // This is reached only when the exit beam hits no other geometry, so a
                             // blocking boundary stops the beam from counting as caught by the

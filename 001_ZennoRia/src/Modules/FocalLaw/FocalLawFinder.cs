@@ -289,15 +289,15 @@ namespace ZennoRia.Modules.FocalLaw
             bool rayExited;
             ISceneSolidObject2D obstacle;
             if (srvRayTrace.LocateClosestIntersectGeometry(
-                startPointWorld: start,
-                angle: angle,
-                closestLineWorld: out closestLine,
-                closestGeomWorld: out closestGeom,
-                closestCollisionPointWorld: out collisionPoint,
-                nearestLineWorld: out nearestLine,
-                rayExitedGeometry: out rayExited,
-                obstacleThatWillCauseTotalInternalReflection: out obstacle,
-                exceptGeom: null))
+                Start: start,
+                Angle: angle,
+                Beam: out closestLine,
+                IntersectGeometry: out closestGeom,
+                IntersectPoint: out collisionPoint,
+                IntersectLine: out nearestLine,
+                sharedIntersect: out rayExited,
+                solidObject: out obstacle,
+                currentGeometry: null))
             {
                 // Only a collision strictly closer than range counts.
                 if (esgMath.Distance(start, collisionPoint) < range)

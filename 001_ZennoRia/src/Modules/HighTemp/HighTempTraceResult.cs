@@ -237,7 +237,7 @@ namespace ZennoRia.Modules.HighTemp
             if (!Success)
             {
                 var angle = getAngle(0);
-                res = new esgLine(getPoint(0), length: 1, relativeAngle: angle);
+                res = new esgLine(getPoint(0), distance: 1, angle: angle);
             }
             else
             {

@@ -148,7 +148,7 @@ namespace ZennoRia.Modules.HighTemp
             graphicsToIgnore = graphicsToIgnore ?? new List<esgGraphic>();
             if (!rayTracer.LocateClosestIntersectGeometry(
                 segment.Start, segment.Angle, out esgLine lineSeg, out esgGraphic reflector, out ptIntersect,
-                out esgLine intersectRefLine, out bool touchesEdge, out MiraRa._3D.RayTracing.ISceneSolidObject2D geometryHit, ignoreObject: null))
+                out esgLine intersectRefLine, out bool touchesEdge, out MiraRa._3D.RayTracing.ISceneSolidObject2D geometryHit, currentGeometry: null))
                     return false;
 
             // Only beams hitting the probe this wedge belongs to are caught.
@@ -166,7 +166,7 @@ namespace ZennoRia.Modules.HighTemp
             if (!refract.Success) return false;
             var exitLine = refract.ExitLine;
             exitLine.Extend(100.0);
-            if (!exitLine.Intersect(transducerFaceLine, out ptIntersect, infinity: false)) // the intersection with the line's infinity will NOT be choosen
+            if (!exitLine.Intersect(transducerFaceLine, out ptIntersect, OnSegmentExclusive: true)) // the intersection with the line's infinity will NOT be choosen
                 return false;
             // The exit point must also lie on the transducer baseline in world coordinates, not
             // only reach the extended face.

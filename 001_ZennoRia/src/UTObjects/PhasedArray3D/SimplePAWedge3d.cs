@@ -69,7 +69,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
       // wedge width instead.
       if (poly2.HasArea())
       {
-        var lp = new LinearPath(poly2.Points.Select(p => p.ToPoint3DXZ(y_back: back_width)).ToArray());
+        var lp = new LinearPath(poly2.Points.Select(p => p.ToPoint3DXZ(y: back_width)).ToArray());
         m = lp.ExtrudeAsMesh(0, wedge.Width, 0, 0.01, Mesh.natureType.ColorSmooth);
       }
       else
