@@ -278,7 +278,7 @@ namespace ZennoRia.Defects
 			doc.Load(FileSpec);
 			// Loading expects a DefectCollection element somewhere in the file; what happens when
 			// it is missing depends on FindNode.
-			XmlElement docEl = doc.FindNode("DefectCollection", false);
+			XmlElement docEl = sytarexXML.FindNode(doc, "DefectCollection", false);
 			XMLLoad(docEl);
 		}
 

@@ -546,7 +546,7 @@ namespace ZennoRia.PA {
                         _txFocusPoint = lSnappedPoint; //If FocusPoint is closer to BeamPath.FirstPoint than BeamPath.LastPoint, use the LastPoint to calculate the FocusDistance below (see Eyeshot doc) 
                         // Distance is measured back from the end of the path (reverse), which
                         // FocalLawForceFocusAtEndOfBeamPath expects as the focus length.
-                        _beamPath.DistanceAlongPath(ref lSnappedPoint, out double distanceALongPath, out double totalPathLength, reverse: true, after: false);
+                        _beamPath.DistanceAlongPath(ref lSnappedPoint, out double distanceALongPath, out double totalPathLength, ignoreFirstSegment: true, ignoreLastSegment: false);
                         FocusType = FocusTypes.HalfPath;
                         FocusLength = (float)distanceALongPath; //if FocalLawForceFocusAtEndOfBeamPath it must be the distance
 
@@ -753,7 +753,7 @@ namespace ZennoRia.PA {
                                 lSnappedPoint = _rxBeamPath.LastPoint;
 
                             _rxFocusPoint = lSnappedPoint; //If FocusPoint is closer to BeamPath.FirstPoint than BeamPath.LastPoint, use the LastPoint to calculate the FocusDistance below (see Eyeshot doc) 
-                            _rxBeamPath.DistanceAlongPath(ref lSnappedPoint, out double distanceALongPath, out double totalPathLength, reverse: true, after: false);
+                            _rxBeamPath.DistanceAlongPath(ref lSnappedPoint, out double distanceALongPath, out double totalPathLength, ignoreFirstSegment: true, ignoreLastSegment: false);
 
                             _rx.FocusType = FocusTypes.HalfPath;
                             _rx.FocusLength = (float)distanceALongPath; //if FocalLawForceFocusAtEndOfBeamPath it must be the distance

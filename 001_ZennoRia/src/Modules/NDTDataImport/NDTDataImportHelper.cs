@@ -293,8 +293,8 @@ namespace ZennoRia.Modules.NDTDataImport
                 // the beamset's in-piece ray as its origin.
                 var beams = beamsetToParamBeamMapping.Select(i => scanParamsToUpdate.Beams[paramSegmentsOrdered[i].Item1]
                                                                                     .WithOriginRay(InPieceRays[i])).ToImmutableArray();
-                scanParamsToUpdate = scanParamsToUpdate.With(beams: beams, 
-                    beamSkew: beamsetRenderResult.PAProbeConfig.Probe.Mirrored ? BeamSkews.Skew270_Right : BeamSkews.Skew90_Left);
+                scanParamsToUpdate = scanParamsToUpdate.With(Beams: beams, 
+                    BeamSkew: beamsetRenderResult.PAProbeConfig.Probe.Mirrored ? BeamSkews.Skew270_Right : BeamSkews.Skew90_Left);
                 return scanParamsToUpdate;
             }
         }
@@ -692,7 +692,7 @@ namespace ZennoRia.Modules.NDTDataImport
                               .Beams.Select((b, i) => new NDTBeamSegment(b, 0, i, b.OriginToGate_s, b.GateLength_s, null))
                               .ToList();
 
-            var builder = beamset.GetBuildUTBeam3D(renderingExecButton: false);
+            var builder = beamset.GetBuildUTBeam3D(isForTransducerTransmit: false);
 
             var beamSegmentsFolded = scanParams
                                     .Beams
@@ -765,7 +765,7 @@ namespace ZennoRia.Modules.NDTDataImport
                                       originalGroupBeams = scanParams.Beams;
                                   }
 
-                                  var scanParamsForSegment = scanParams.With(beams: groupBeamsToUse);
+                                  var scanParamsForSegment = scanParams.With(Beams: groupBeamsToUse);
                                   var builderParams = new PAScanBuilderParams(gridVol, groupBeamsToUse, scanParams.ScanPositions);
 
                                   var newAscans = groupBeams.Select(vals =>
@@ -869,7 +869,7 @@ namespace ZennoRia.Modules.NDTDataImport
             var ray1 = plainRay.ToVRay3D()
                                .SwapYZ();
             var utBeam = getUTBeam(ray1);
-            var utBeam2 = utBeam.With(soundMode: SoundModes.Shear);
+            var utBeam2 = utBeam.With(SoundMode: SoundModes.Shear);
             var tree = RayTracer3D.TraceRay(utBeam2);
 
             var result = new List<NDTBeamSegment>();
@@ -916,7 +916,7 @@ namespace ZennoRia.Modules.NDTDataImport
                     // Child nodes continue from this node's end time, so reflections add up time
                     // along each path.
                     return newStartTime;
-                }, 0, withParent: false);
+                }, 0, includeStartNode: false);
 
 
             return result;
