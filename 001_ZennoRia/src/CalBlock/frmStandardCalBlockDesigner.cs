@@ -66,7 +66,7 @@ namespace ZennoRia.CalBlock
 
             sytarexRegistry.FormSetting.LoadSize(this);
 
-            this.LocalizeControls(toolTipProvider);
+            SYTAREX.UI.Services.StaticLocalization.LocalizeControls(this, toolTipProvider);
             StaticLocalization.LocalizeComponents(this.components);
             ConstructTargetGallery();
             // Runs after localization, so the rebuilt target controls are not localized by the

@@ -296,7 +296,7 @@ namespace ZennoRia.Defects
 				{
 					this._deletingDefect = false;
 				}
-				this.BindingContext[Controller.Document.Defects].Refresh();
+				((CurrencyManager)this.BindingContext[Controller.Document.Defects]).Refresh();
 				Controller.View.UndoSnapshot("Delete Defect");
 			}
 		}
@@ -546,7 +546,7 @@ namespace ZennoRia.Defects
 
                     this.CompleteEdits();
                     this.gridDefects.Refresh();
-                    this.BindingContext[Controller.Document.Defects].Refresh();
+                    ((CurrencyManager)this.BindingContext[Controller.Document.Defects]).Refresh();
 
                     this.Refresh();
                 }

@@ -920,7 +920,7 @@ namespace ZennoRia.PA
                 // opposite sign. Each is extended 100 units at both ends so intersections are not
                 // cut short.
                 line = line.ParallelLine((double)(-FocusLength * this.Flip));
-                line.Extend(100.0, MiraRa.LineExtensions.extBothEnds);
+                line.Extend(100.0, MiraRa.LineExtensions.Both);
             }
             else if (FocusType == FocusTypes.Projection)
             {
@@ -936,7 +936,7 @@ namespace ZennoRia.PA
                     line = new MiraRa.esgLine(currentLine.Start, currentLine.Start.Project(10, currentLine.Angle * this.Flip + 90));
                 }
                 line = line.ParallelLine((double)(FocusLength * this.Flip));
-                line.Extend(100.0, MiraRa.LineExtensions.extBothEnds);
+                line.Extend(100.0, MiraRa.LineExtensions.Both);
             }
             // Returns null for focus types other than Depth and Projection.
             return line;

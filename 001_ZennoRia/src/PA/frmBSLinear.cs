@@ -86,7 +86,7 @@ namespace ZennoRia.PA
 
 		private void frmBSLinear_Load(object sender, EventArgs e)
 		{
-			this.LocalizeControls(null);
+			SYTAREX.UI.Services.StaticLocalization.LocalizeControls(this, null);
 			StaticLocalization.LocalizeComponents(components);
 			cmdShowDimVPath.Visible = false;
 			cmdShowDimSurfaceDistance.Visible = false;

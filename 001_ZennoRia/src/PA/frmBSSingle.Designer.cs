@@ -845,7 +845,7 @@ namespace ZennoRia.PA
             // valPresentations
             // 
             this.valPresentations.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.valPresentations.DisplayMode = SYTAREX.UI.Graphite.SpinMultiCombo.SpinMultiComboDisplayModes.Normal;
+            this.valPresentations.DisplayMode = SYTAREX.UI.Graphite.SpinComboDisplayModes.Normal;
             this.valPresentations.Location = new System.Drawing.Point(5, 187);
             this.valPresentations.MaximumSize = new System.Drawing.Size(9999, 15);
             this.valPresentations.MinimumSize = new System.Drawing.Size(100, 15);

@@ -106,8 +106,8 @@ namespace ZennoRia.Modules.WedgeDesigner
         {
             SYTAREX.Services.sytarexRegistry.FormSetting.Load(this);
 
-            this.LocalizeControls(tooltips);
-            components.LocalizeComponents();
+            SYTAREX.UI.Services.StaticLocalization.LocalizeControls(this, tooltips);
+            SYTAREX.UI.Services.StaticLocalization.LocalizeComponents(components);
         }
 
         private void frmWedgeDesigner_FormClosing(object sender, FormClosingEventArgs e)

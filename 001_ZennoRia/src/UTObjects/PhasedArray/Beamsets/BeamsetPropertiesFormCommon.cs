@@ -118,8 +118,8 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       protected override void OnLoad(EventArgs e)
       {
           base.OnLoad(e);
-          this.LocalizeControls(toolTips);
-          this.LocalizeComponents(components);
+          SYTAREX.UI.Services.StaticLocalization.LocalizeControls(this, toolTips);
+          SYTAREX.UI.Services.StaticLocalization.LocalizeComponents(components);
           // The designer drop-downs are replaced with galleries at load. Their keys are parsed
           // into FocusTypes and GateTypes by name.
           cmdFocusType.DropDown = GalleryConstructor.FocusGallery(OnFocusClicked);
