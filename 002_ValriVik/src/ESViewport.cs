@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Translators;
-using devDept.Eyeshot.Labels;
-using ValriVik.Parts;
 using MiraRa;
 using MiraRa._3D;
 using MiraRa.Primitives;
@@ -21,7 +19,6 @@ using SYTAREX.UI.Services;
 using devDept.Geometry;
 using MathUtils;
 using MathUtils.Geometry.Primitives;
-using MiraRa.Utility;
 using devDept.Graphics;
 
 namespace ValriVik
@@ -91,15 +88,15 @@ namespace ValriVik
             edges[0] = new Solid3D.Edge(new Line(pts[0].Clone() as Point3D, pts[1].Clone() as Point3D), 0, 1);
             // 270° to 450° is the 180° half turn on the +X side, centred at centreToCentre. The
             // arc from 90° to 270° is the matching half on the -X side, centred at the origin.
-            edges[1] = new Solid3D.Edge(new Arc(new Point3D(centreToCentre, 0), radius, Utility.DegToRad(270), Utility.DegToRad(450)) , 1, 2);
+            edges[1] = new Solid3D.Edge(new Arc(new Point3D(centreToCentre, 0), radius, devDept.Geometry.Utility.DegToRad(270), devDept.Geometry.Utility.DegToRad(450)) , 1, 2);
             edges[2] = new Solid3D.Edge(new Line(pts[2].Clone() as Point3D, pts[3].Clone() as Point3D), 2, 3);
-            edges[3] = new Solid3D.Edge(new Arc(new Point3D(0, 0), radius, Utility.DegToRad(90), Utility.DegToRad(270)), 3, 0);
+            edges[3] = new Solid3D.Edge(new Arc(new Point3D(0, 0), radius, devDept.Geometry.Utility.DegToRad(90), devDept.Geometry.Utility.DegToRad(270)), 3, 0);
             edges[4] = new Solid3D.Edge(new Line(pts[0].Clone() as Point3D, pts[4].Clone() as Point3D), 0, 4);
             edges[5] = new Solid3D.Edge(new Line(pts[1].Clone() as Point3D, pts[4].Clone() as Point3D), 1, 4);
             edges[6] = new Solid3D.Edge(new Line(pts[2].Clone() as Point3D, pts[5].Clone() as Point3D), 2, 5);
             edges[7] = new Solid3D.Edge(new Line(pts[3].Clone() as Point3D, pts[5].Clone() as Point3D), 3, 5);
-            edges[8] = new Solid3D.Edge(new Arc(new Point3D(0, 0, height), radius, Utility.DegToRad(90), Utility.DegToRad(270)), 5, 4);
-            edges[9] = new Solid3D.Edge(new Arc(new Point3D(0, 0, height), radius, Utility.DegToRad(270), Utility.DegToRad(450)), 4, 5);
+            edges[8] = new Solid3D.Edge(new Arc(new Point3D(0, 0, height), radius, devDept.Geometry.Utility.DegToRad(90), devDept.Geometry.Utility.DegToRad(270)), 5, 4);
+            edges[9] = new Solid3D.Edge(new Arc(new Point3D(0, 0, height), radius, devDept.Geometry.Utility.DegToRad(270), devDept.Geometry.Utility.DegToRad(450)), 4, 5);
 
             // faces 
 
@@ -388,7 +385,7 @@ namespace ValriVik
 
                     // Any choice other than inches keeps a scale of 1, which treats drawing units
                     // as millimetres. At 25.4, a 2 inch line becomes 50.8.
-                    if (frmScale.Scale == UnitsScales.Inches)
+                    if (frmScale.Scale == UnitsScales.IN)
                         scale = 25.4;
                 }
 
