@@ -11,15 +11,9 @@ using System.Xml;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
-using OnScale.Solver.FastSolver;
 using MiraRa;
-using MiraRa.Utilities.KXL3;
-using TelmeTra.CADInterface;
 using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.UTInstrument;
-using ZennoRia.UTObjects.Instrument;
 using ZennoRia.Misc_Forms;
-using ZennoRia.MiscRendering;
 using System.Runtime.InteropServices;
 using sytarexSoftLicense;
 
@@ -90,14 +84,14 @@ namespace ZennoRia
 			}
 			else
 			{
-				MiraRa.RenderSurface.LinearUnits = SYTAREX.Services.UnitsScales.Inch;
+				MiraRa.RenderSurface.LinearUnits = SYTAREX.Services.UnitsScales.IN;
 				SYTAREX.UI.Services.StaticLocalization.UnitSystem = SYTAREX.Services.UnitsSystems.Imperial;
 			}
 
 			ProbeList.BroadcastUpdateReadoutUnits();
 
 			CadSurface.ScaleMode = Controller.Options.DrawingScaleUnits();
-			if (CadSurface.ScaleMode == MiraRa.ScaleUnits.mm)
+			if (CadSurface.ScaleMode == SYTAREX.Services.UnitsSystems.Metric)
 				lblUnit.Image = Properties.Resources.unit_mm;
 			else
 				lblUnit.Image = Properties.Resources.unit_in;

@@ -11,7 +11,6 @@ using ZennoRia.Properties;
 using SYTAREX.Services;
 using System.Xml;
 using SYTAREX.UI.Dialogs;
-using ZennoRia.Calibration;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
@@ -259,7 +258,7 @@ namespace ZennoRia.CalBlock
         {
             // Only direct GroupBox children of the panel are refreshed. The block parameters lie
             // outside the panel.
-            foreach (GroupBox gb in panel.Controls.OfType<GroupBox>())
+            foreach (SYTAREX.UI.Graphite.GroupBox gb in panel.Controls.OfType<SYTAREX.UI.Graphite.GroupBox>())
             {
                 gb.UpdateReadouts();
             }
@@ -708,7 +707,7 @@ namespace ZennoRia.CalBlock
             // 
             // bsTargets
             // 
-            this.bsTargets.DataSource = typeof(ZennoRia.ZoneTarget);
+            this.bsTargets.DataSource = typeof(ZennoRia.CalBlock.ZoneTarget);
             // 
             // frmStandardCalBlockDesigner
             // 

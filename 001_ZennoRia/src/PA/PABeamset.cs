@@ -6,42 +6,26 @@ using System.Drawing;
 using System.Collections.Immutable;
 using System.Windows.Forms;
 using MiraRa;
-using MiraRa.CrossSections;
 using MiraRa._3D;
-using MiraRa.Images;
 using MiraRa._3D.RayTracing;
 using MathUtils;
 using devDept.Eyeshot.Entities;
-using telmeTra;
-using telmeTra.Geometry;
 using SYTAREX.UI;
 using SYTAREX.Services;
 using ZennoRia.Modules.Visualizations;
-using ZennoRia.Modules.PerformanceCalc.Wall;
-using ZennoRia.Modules.PerformanceCalc.Sizing;
-using ZennoRia.Modules.PerformanceCalc.Jobs;
-using ZennoRia.Modules.Incubator;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.PhasedArray;
 using ZennoRia.AScan;
-using ZennoRia.PA.Jobs;
-using ZennoRia.Modules.ReportBuilder;
-using ZennoRia.PA.Reports;
-using ZennoRia.UTObjects.Base2D;
 using ZennoRia.UTObjects.Base3D;
 using ZennoRia.UTObjects.PhasedArray3D;
 using ZennoRia.UTObjects.PhasedArray.Beamsets;
-using ZennoRia.UTObjects.Utilities;
 using ZennoRia.Modules.FocalLaw;
-using ZennoRia.Modules.GateIdeal;
-using ZennoRia.Modules.GateMax;
-using ZennoRia.Services;
 using ZennoRia.Modules.AScan;
 using Vector2 = System.Numerics.Vector2;
 
 namespace ZennoRia.PA
 {
-    public abstract partial class PABeamset : IBeamTreeProviderContext
+    public abstract partial class PABeamset : UTObjects.BeamsetBase, IBeamTreeProviderContext
     {
         public int RenderIDCounter = 0;
         PABeamsetRenderResult _lastRenderResult = null;

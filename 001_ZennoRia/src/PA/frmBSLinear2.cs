@@ -138,8 +138,8 @@ namespace ZennoRia.PA
 			int lastActiveElement = valTransducerStartElement.ValueInt + (valNumBeams.ValueInt - 1) * valElementStep.ValueInt + valApertureElements.ValueInt - 1;
 			bool transducerValid = lastActiveElement <= Beamset.Probe.Transducer.TotalElements;
 			bool channelsValid = false;
-			int ch = this.Controller.Document.DrawingInfo.InstrumentPAChannels;
-			int chLaw = this.Controller.Document.DrawingInfo.InstrumentLawChannels;
+			int ch = Controller.Document.DrawingInfo.InstrumentPAChannels;
+			int chLaw = Controller.Document.DrawingInfo.InstrumentLawChannels;
 			if (lastActiveElement <= ch) channelsValid = true;
 
 			return transducerValid && channelsValid;
@@ -164,7 +164,7 @@ namespace ZennoRia.PA
 				CropTypeChanges();
 			// Focus length is editable only while a focus type is set; this is checked after every
 			// bound change.
-			valFocusLength.Enabled = _beamset.FocusType != FocusTypes.Off;
+			valFocusLength.Enabled = _beamset.FocusType != FocusTypes.None;
 			RequestRender();
 		} // binder_BoundPropertyChanged
 
@@ -218,7 +218,7 @@ namespace ZennoRia.PA
 			else
 				valRefractedAngle.Text = SYTAREX.UI.Services.StaticLocalization.GetLocalizedString("$1079 Refracted Angle");
 
-			valFocusLength.Enabled = _beamset.FocusType != FocusTypes.Off;
+			valFocusLength.Enabled = _beamset.FocusType != FocusTypes.None;
 
 			this.Refresh();
 		} // UpdateParameterBounds

@@ -12,8 +12,6 @@ using System.Runtime.CompilerServices;
 
 using MathUtils;
 using static MathUtils.Extensions;
-using static SYTAREX.Services.Extensions.VariousExtensions;
-using static SYTAREX.Services.Extensions.ImmutableExtensions;
 
 namespace AssistedAnalysis {
 	/// <summary>
@@ -134,8 +132,8 @@ namespace AssistedAnalysis {
 		/// </summary>
 		public VPoint2I WorldToPixel2D(double x, double y) {
 			// This is a linear scan over every column; on a tie MinBy keeps the lower index.
-			int xIndex = XIndices.MinBy(i => Math.Abs(x - XPositions[i]));
-			int yIndex = YIndices.MinBy(i => Math.Abs(y - YPositions[i]));
+			int xIndex = XIndices.MinBy(i => Math.Abs(x - XPositions[i])).First();
+			int yIndex = YIndices.MinBy(i => Math.Abs(y - YPositions[i])).First();
 			return new VPoint2I(xIndex, yIndex);
 		}
 		/// <summary>
@@ -154,8 +152,8 @@ namespace AssistedAnalysis {
 		/// Convert a 3D world position to the closest pixel 3D position.
 		/// </summary>
 		public Point3I WorldToPixel3D(double x, double y, double z) {
-			int xIndex = XIndices.MinBy(i => Math.Abs(x - XPositions[i]));
-			int yIndex = YIndices.MinBy(i => Math.Abs(y - YPositions[i]));
+			int xIndex = XIndices.MinBy(i => Math.Abs(x - XPositions[i])).First();
+			int yIndex = YIndices.MinBy(i => Math.Abs(y - YPositions[i])).First();
 			int zIndex = WorldToPixel_Z(z, true);
 			return new Point3I(xIndex, yIndex, zIndex);
 		}
@@ -166,8 +164,8 @@ namespace AssistedAnalysis {
 			// Sorted_FindClosest relies on XPositions rising with index, which the constructor
 			// guarantees for a positive spacing.
 			var closest = XIndices.Sorted_FindClosest(x, i => XPositions[i]);
-			int under = closest.under, over = closest.over;
-			double dunder = closest.underPos, dover = closest.overPos;
+			int under = closest.Item1, over = closest.Item2;
+			double dunder = closest.Item3, dover = closest.Item4;
 			// On an exact tie between the two neighbours the upper index is returned.
 			if(Math.Abs(dunder - x) < Math.Abs(dover - x)){
 				return under;
@@ -179,8 +177,8 @@ namespace AssistedAnalysis {
 		/// </summary>
 		public int WorldToPixel_Y(double y){
 			var closest = YIndices.Sorted_FindClosest(y, i => YPositions[i]);
-			int under = closest.under, over = closest.over;
-			double dunder = closest.underPos, dover = closest.overPos;
+			int under = closest.Item1, over = closest.Item2;
+			double dunder = closest.Item3, dover = closest.Item4;
 			if(Math.Abs(dunder - y) < Math.Abs(dover - y)){
 				return under;
 			}
@@ -237,8 +235,8 @@ namespace AssistedAnalysis {
 		/// </summary>
 		private static int FindFirstPos(ImmutableArray<int> indices, ImmutableArray<double> positions, double position){
 			var c = indices.Sorted_FindClosest(position, i => positions[i]);
-			int under = c.under, over = c.over;
-			double underpos = c.underPos, overpos = c.overPos;
+			int under = c.Item1, over = c.Item2;
+			double underpos = c.Item3, overpos = c.Item4;
 			// A position before the first sample yields under; one past the last sample yields -1.
 			if(underpos < position){
 				if(overpos < position)
@@ -253,8 +251,8 @@ namespace AssistedAnalysis {
 		/// </summary>
 		private static int FindLastPos(ImmutableArray<int> indices, ImmutableArray<double> positions, double position){
 			var c = indices.Sorted_FindClosest(position, i => positions[i]);
-			int under = c.under, over = c.over;
-			double underpos = c.underPos, overpos = c.overPos;
+			int under = c.Item1, over = c.Item2;
+			double underpos = c.Item3, overpos = c.Item4;
 			// A position past the last sample yields over; one before the first sample yields -1.
 			if(overpos > position){
 				if(underpos > position)
@@ -326,6 +324,10 @@ namespace AssistedAnalysis {
 			// Only 0, 1 and 2 (X, Y, Z) are accepted.
 			throw new ArgumentException();
 		}
+		/// <summary>
+		/// The XY box (dimensions 0 and 1), the plane of the beams.
+		/// </summary>
+		public BoundingBox2D GetBoundingBox2D() => GetBoundingBox2D((0, 1));
 		/// <summary>
 		/// Returns a BoundingBox2D for a given set of 2 dimensions.
 		/// </summary>

@@ -1,17 +1,13 @@
 using ZennoRia.Controls;
-using SYTAREX.Graphic;
 using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
-using SYTAREX.UI.GraphiteNeutral;
 using SYTAREX.UI.Services;
-using SYTAREX.UI.UIServices;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ZennoRia.CalBlock;
-using ZennoRia.Graphic;
 using ZennoRia.Properties;
 using static SYTAREX.UI.Graphite.SpinSlider;
 
@@ -469,7 +465,7 @@ namespace ZennoRia.UTObjects.CalBlock
             this.valThickness.ValueIN = 7.87402F;
             this.valThickness.ValueM = 0.2F;
             this.valThickness.ValueMM = 200F;
-            this.valThickness.LockStateChanged += new SYTAREX.Graphic.SimpleEventHandler(this.valThickness_LockStateChanged);
+            this.valThickness.LockStateChanged += new SimpleEventHandler(this.valThickness_LockStateChanged);
             this.valThickness.Changed += new System.EventHandler(this.valThickness_Changed);
             // 
             // valWidth
@@ -481,7 +477,7 @@ namespace ZennoRia.UTObjects.CalBlock
             this.valWidth.CaptionWidth = 120;
             this.valWidth.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.SpinOnly;
             this.valWidth.Factor = 0.5F;
-            this.valWidth.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+            this.valWidth.FactorMode = ZennoRia.FactorModes.Absolute;
             this.valWidth.FillVisible = true;
             this.valWidth.Format = "0.00";
             this.valWidth.HardMax = 10000000F;
@@ -526,7 +522,7 @@ namespace ZennoRia.UTObjects.CalBlock
             this.valLength.CaptionWidth = 120;
             this.valLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.SpinOnly;
             this.valLength.Factor = 0.5F;
-            this.valLength.FactorMode = ZennoRia.Controls.FactorModes.Absolute;
+            this.valLength.FactorMode = ZennoRia.FactorModes.Absolute;
             this.valLength.FillVisible = true;
             this.valLength.Format = "0.00";
             this.valLength.HardMax = 10000000F;
@@ -640,7 +636,7 @@ namespace ZennoRia.UTObjects.CalBlock
             this.ShowCollapse = true;
             this.Size = new System.Drawing.Size(435, 180);
             this.tips.SetToolTipImage(this, null);
-            this.CaptionChanged += new SYTAREX.Graphic.SimpleEventHandler(this.CalBlockParams_CaptionChanged);
+            this.CaptionChanged += new SimpleEventHandler(this.CalBlockParams_CaptionChanged);
             this.ResumeLayout(false);
 
         }

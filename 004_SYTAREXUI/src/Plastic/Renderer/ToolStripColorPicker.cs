@@ -3,9 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Style;
-using SYTAREX.UI.Style.StyleColor;
+using static SYTAREX.UI.Style.StyleColor;
 
-namespace SYTAREX.UI.Plastic.Renderer
+namespace SYTAREX.UI.Plastic
 {
     /// <summary>
     /// The drop-down is a palette popup. Edits are previewed, and only committed values survive
