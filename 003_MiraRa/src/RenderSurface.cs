@@ -14,7 +14,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO.Compression;
-using MiraRa.Forms;
 using SYTAREX;
 using SYTAREX.Services;
 using SYTAREX.UI.Services;
@@ -63,7 +62,7 @@ namespace MiraRa
         // Last Tool Event Args
         internal ToolEventArgs _LastToolEventArgs;
         // Scale mode between USMetric and Metric
-        internal ScaleUnits _ScaleMode = ScaleUnits.Metric;
+        internal SYTAREX.Services.UnitsSystems _ScaleMode = SYTAREX.Services.UnitsSystems.Metric;
         // This is the shift-crtl-drag target selection box; used to determine what geometries could be
         // selected if the selection area were to be finalized
         internal bool _blnSelectionBox;
@@ -370,7 +369,7 @@ namespace MiraRa
                 }
             }
 
-        public ScaleUnits ScaleMode
+        public SYTAREX.Services.UnitsSystems ScaleMode
         {
             get => _ScaleMode;
             set => _ScaleMode = value;
@@ -477,6 +476,23 @@ namespace MiraRa
             {
                 return "";
             }
+        }
+
+        internal string GetDimensionFormat(float Measurement)
+        {
+            if (GetFormatDimension != null) // external handler
+            {
+                return GetFormatDimension(this, Measurement);
+            }
+
+            // Legacy support for CADSurface
+            CADSurface cadsurface = this.CADSurface;
+
+            if (cadsurface != null)
+            {
+                return cadsurface.GetDimensionFormat(Measurement);
+            }
+            return FormatDimension(Measurement);
         }
 
         internal string GetPolyDimensionFormat(double Length, float VelocityShear=-1, float VelocityLong = -1)
@@ -613,9 +629,9 @@ namespace MiraRa
             int RulerSize = RULER_SIZE;
             int TicSize;
 
-            float MajorTicIncrement = _ScaleMode == ScaleUnits.Imperial ? 25.4F : 1F;
-            float MinorTicIncrement = _ScaleMode == ScaleUnits.Imperial ? 1F : 10F;
-            float MinorStep = _ScaleMode == ScaleUnits.Imperial ? 0.0625F : 1F;
+            float MajorTicIncrement = _ScaleMode == SYTAREX.Services.UnitsSystems.Imperial ? 25.4F : 1F;
+            float MinorTicIncrement = _ScaleMode == SYTAREX.Services.UnitsSystems.Imperial ? 1F : 10F;
+            float MinorStep = _ScaleMode == SYTAREX.Services.UnitsSystems.Imperial ? 0.0625F : 1F;
 
             PointF Zero = TransWorldToView(new esgPoint(0, 0));
             Zero.X -= dc.VisibleClipBounds.X;
@@ -687,7 +703,7 @@ namespace MiraRa
         {
             float result = Increment;
 
-            if (_ScaleMode == ScaleUnits.Metric)
+            if (_ScaleMode == SYTAREX.Services.UnitsSystems.Metric)
             {
                 if (Scale > 30.0F)
                 {
@@ -735,7 +751,7 @@ namespace MiraRa
                 }
 
             }
-            else if (_ScaleMode == ScaleUnits.Imperial)
+            else if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 if (Scale < 20.0F)
                 {
@@ -807,7 +823,7 @@ namespace MiraRa
 
                 TicIncrement = AdjustTicIncrement(TicIncrement, Scale);
 
-                if (_ScaleMode == ScaleUnits.Imperial && TicIncrement >= 100 || _ScaleMode == ScaleUnits.Metric && TicIncrement >= 5000)
+                if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial && TicIncrement >= 100 || _ScaleMode == SYTAREX.Services.UnitsSystems.Metric && TicIncrement >= 5000)
                 {
                     return;
                 }
@@ -848,7 +864,7 @@ namespace MiraRa
                     {
                         if (TicSpace > 15)
                         {
-                            if (_ScaleMode == ScaleUnits.Imperial)
+                            if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
                             {
                                 dc.DrawString(LabelStart.ToString(), Font, myBrush, i, 1, labelFormat);
                             }
@@ -870,7 +886,7 @@ namespace MiraRa
         {
             TicIncrement = AdjustTicIncrement(TicIncrement, Scale);
 
-            if (_ScaleMode == ScaleUnits.Imperial && TicIncrement >= 100 || _ScaleMode == ScaleUnits.Metric && TicIncrement >= 5000)
+            if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial && TicIncrement >= 100 || _ScaleMode == SYTAREX.Services.UnitsSystems.Metric && TicIncrement >= 5000)
             {
                 return;
             }
@@ -924,7 +940,7 @@ namespace MiraRa
                         {
                             if (TicSpace > 15F)
                             {
-                                if (_ScaleMode == ScaleUnits.Imperial)
+                                if (_ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
                                 {
                                     dc.DrawString(LabelStart.ToString(), Font, myBrush, i, 1, StringFormat);
                                 }
@@ -2532,7 +2548,7 @@ namespace MiraRa
             // The image geometry uses the Width and Height arguments as given, so a default of -1
             // gives a negative size even though the bitmap took the control size.
             esgImage theImage = new esgImage(0,0,(double)Width, (double)Height);
-            theImage.Image = new MiraRa.Geometry.CompressedImage();
+            theImage.Image = new SYTAREX.UI.Misc.CompressedImage();
             
 
             using (MemoryStream msOutput = new MemoryStream())
@@ -2633,7 +2649,7 @@ namespace MiraRa
                 if (_ImageFormat == System.Drawing.Imaging.ImageFormat.Emf || _ImageFormat == System.Drawing.Imaging.ImageFormat.Wmf)
                 {
 
-                    System.Drawing.Graphics gfx = CreatlandaNo();
+                    System.Drawing.Graphics gfx = CreateGraphics();
                     // The metafile takes its reference device context from this control's screen,
                     // and ReleaseHdc must follow its use.
                     System.Drawing.Imaging.Metafile mf = new System.Drawing.Imaging.Metafile(FileName, gfx.GetHdc());
@@ -2785,7 +2801,7 @@ namespace MiraRa
         /// </summary>
         public string FormatDistance(double Value)
         {
-            if (this._ScaleMode == ScaleUnits.Imperial)
+            if (this._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 return string.Format("{0:0.00}\"", Value / 25.4F);
             }
@@ -2807,7 +2823,7 @@ namespace MiraRa
         /// <returns></returns>
         internal double ScaleDistanceValue(double Value)
         {
-            if (this._ScaleMode == ScaleUnits.Imperial)
+            if (this._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 return Value * 25.4F;
             }
@@ -2817,7 +2833,7 @@ namespace MiraRa
 
         internal double ScaleDistanceWorldToUser(double Value)
         {
-            if (this._ScaleMode == ScaleUnits.Imperial)
+            if (this._ScaleMode == SYTAREX.Services.UnitsSystems.Imperial)
             {
                 return Value / 25.4F;
             }
@@ -3935,7 +3951,7 @@ namespace MiraRa
 
         public void ShowPrintPreview(Control Form)
         {
-            frmPrintPreview P = new frmPrintPreview();
+            MiraRa.Printing.PrintPreviewDialog P = new MiraRa.Printing.PrintPreviewDialog();
             P.Size = Form.Size;
             P.Document = this.PrintDocument;
 
