@@ -41,8 +41,8 @@ namespace ZennoRia.PA
 
         public bool CatchLabel
         {
-            // True for any receive mode other than SAME.
-            get { return ReceiveMode != CatchReceive.SAME; }
+            // True for any receive mode other than pulse-echo.
+            get { return ReceiveMode != PAReceiveModes.PulseEcho; }
         }
 
         public override PABeamset Clone()

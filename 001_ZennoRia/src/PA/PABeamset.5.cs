@@ -265,7 +265,7 @@ namespace ZennoRia.PA
                 {
                     // Unfocused laws with a finder type need the parallel-path search as well. It
                     // is cached separately on the same cache object.
-                    if (FocusTypeUnfocused && FocusType != FocalLawFinderType.None)
+                    if (FocusTypeUnfocused && FocusType != FocusTypes.None)
                     {
 
                         cache.FoundPathsParallel = cache.FoundPathsParallel ?? finder.FindPathsToProbe(bnp, this, true, iterations);

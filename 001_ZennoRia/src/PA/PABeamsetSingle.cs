@@ -793,7 +793,7 @@ namespace ZennoRia.PA
             
             // Added as the first attribute so that the type tag leads the element that the parser
             // checks.
-            subNode.AddFirstAttribute("BeamsetType", utBeamsetTypes.utBeamsetSingle.ToString());
+            subNode.AddFirstAttribute("BeamsetType", "utBeamsetSingle");
             subNode.AddAttribute("RefractedAngle", RefractedAngle);
             subNode.AddAttribute("TxTargetDistance", TxTargetDistance);
             subNode.AddAttribute("RxTargetDistance", RxTargetDistance);
@@ -811,7 +811,7 @@ namespace ZennoRia.PA
             NumBeams = 1;
             // A node of another beamset type is ignored completely, and the current settings stay
             // unchanged.
-            if (String.Compare(node.GetAttribute("BeamsetType"), utBeamsetTypes.utBeamsetSingle.ToString()) != 0)
+            if (String.Compare(node.GetAttribute("BeamsetType"), "utBeamsetSingle") != 0)
                 return;
 
             ParseXMLBaseNode(node);

@@ -233,10 +233,10 @@ namespace ZennoRia.UTObjects
             deltaY = newP.Y - oldP.Y;
 
             _probe.FrontPosition += (float)deltaX;
-            // The vertical shift only applies when the probe pin mode is Free or the piece is not
+            // The vertical shift only applies when the probe pin mode is none (free) or the piece is not
             // axial. A pinned probe on an axial piece keeps FrontY and moves only along its front
             // position.
-            if (_probe.PinMode == PinTypes.Free || !(Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial))
+            if (_probe.PinMode == ProbePinModes.PinNone || !(Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial))
             {
                 _probe.FrontY += (float)deltaY;
             }

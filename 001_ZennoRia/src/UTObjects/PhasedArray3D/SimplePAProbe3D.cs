@@ -24,8 +24,8 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 
 		public SimplePAProbe3D(PA.PAProbe probe)
 		{
-			// Only simple wedges are accepted; any other kind throws.
-			if (probe.Wedge.WedgeType != WedgeType.Simple) throw new ArgumentException();
+			// Only simple (single, not dual-mode) wedges are accepted; any other kind throws.
+			if (probe.Wedge.DualModeWedge) throw new ArgumentException();
 
 			_probe = probe;
 			_wedge3D = new SimplePAWedge3D(_probe);

@@ -35,12 +35,12 @@ namespace ZennoRia.UTObjects.TOFD
 
             // Elevation offset is locked only when all three hold: axial piece, a pin mode other
             // than None, and wedge mode Wedge.
-            bool WedgeMode = ((Controller.Document.SubjectPiece.PieceMode == UTComponents.PieceTypeEnum.Axial) &&
+            bool WedgeMode = ((Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial) &&
                                        (Probe.PinMode != ProbePinModes.None) && (Probe.WedgeMode == ProbeWedgeModes.Wedge));
             valWedgeElevation.Enabled = !WedgeMode;
             // Backwall depth is editable only for Custom pieces; other piece types leave it
             // disabled.
-            valBackwallDepth.Enabled = Controller.Document.SubjectPiece.PieceMode == UTComponents.PieceTypeEnum.Custom;
+            valBackwallDepth.Enabled = Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Custom;
         }
 
         protected override void LoadProbe()
@@ -99,7 +99,7 @@ namespace ZennoRia.UTObjects.TOFD
             double thickness = Controller.Document.SubjectPiece.Thickness;
             // Custom pieces take their thickness from the backwall depth slider rather than the
             // piece. For example, a 30 mm backwall with the 66 item gives 30 * 66 / 100 = 19.8 mm.
-            if (Controller.Document.SubjectPiece.PieceMode == UTComponents.PieceTypeEnum.Custom)
+            if (Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Custom)
             {
                 thickness = valBackwallDepth.Value;
             }

@@ -126,7 +126,7 @@ namespace ZennoRia.UTObjects.TOFD
 
 			// Enable/disable wedge offset (axial, square 0 degree probe only)
 			// Wedge offset only applies to axial shear transducer scanning on square probe blocks
-			bool locked = Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode != PinWedgeModes.None && Probe.WedgeMode == ProbeWedgeModes.Wedge;
+			bool locked = Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial && Probe.PinMode != ProbePinModes.PinNone && Probe.WedgeMode == ProbeWedgeModes.Wedge;
 			valWedgeElevation.Enabled = !locked;
 
 			// Enable lock backwall depth..

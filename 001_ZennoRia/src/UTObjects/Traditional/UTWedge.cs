@@ -89,7 +89,7 @@ namespace ZennoRia.UTObjects.Traditional
             {
                 // On an axial piece pinned to the ID the front lies on the opposite side of the
                 // exit point, so the ExitPoint offset is subtracted rather than added.
-                if(Controller.Document.SubjectPiece.PieceMode == ZennoRia.UTObjects.UTPieceGeometry.PieceTypeEnum.Axial 
+                if(Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial 
                     && Probe.PinMode==ProbePinModes.PinID) return ExitPosition - ExitPoint * Probe.Flip;
                 else
                     if (Probe.HasWedge) return ExitPosition + ExitPoint * Probe.Flip;
@@ -109,7 +109,7 @@ namespace ZennoRia.UTObjects.Traditional
         {
             get
             {
-                if(Controller.Document.SubjectPiece.PieceMode == ZennoRia.UTObjects.UTPieceGeometry.PieceTypeEnum.Axial 
+                if(Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial 
                     && Probe.PinMode == ProbePinModes.PinOD)
                 {
                     esgPoint center = Controller.Document.SubjectPiece.IDODCenter;
@@ -121,7 +121,7 @@ namespace ZennoRia.UTObjects.Traditional
                 // 314.16, so FrontPosition 31.4 sits about 36° away, at about 54°.
                 return center.Project(OD / 2, (float)(90 - 360 * FrontPosition / (2 * Math.PI * r)));
 
-                } else if (Controller.Document.SubjectPiece.PieceMode == ZennoRia.UTObjects.UTPieceGeometry.PieceTypeEnum.Axial
+                } else if (Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial
                   && Probe.PinMode == ProbePinModes.PinID)
                 {
                     esgPoint center = Controller.Document.SubjectPiece.IDODCenter;
