@@ -29,7 +29,9 @@ namespace ZennoRia.Modules.OnScale
 
             var info = new ProcessStartInfo()
             {
-                FileName = "OnScaleConsole.exe",
+                // The console sits next to the program; naming its folder lets it be found where
+                // the current directory is elsewhere.
+                FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OnScaleConsole.exe"),
                 Arguments = pipeNameGuid,
                 CreateNoWindow = true,
                 RedirectStandardError = true,
