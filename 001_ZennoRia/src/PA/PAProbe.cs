@@ -1304,8 +1304,8 @@ namespace ZennoRia.PA
             PAProbe simpleProbe = ClonePAProbe(false);
             simpleProbe.ResetPosition();
             
-            var simpleWedge = simpleProbe.Wedge.SideViewOutline(ignoreForwardProbeOffset: false);
-            var tot = Wedge.SideViewOutline(ignoreForwardProbeOffset: false);
+            var simpleWedge = simpleProbe.Wedge.SideViewOutline(false);
+            var tot = Wedge.SideViewOutline(false);
             var lineToMatch = TransducerBaseLine();
             var origPT1 = simpleWedge.Points[1];
             var origPT0 = simpleWedge.Points[0];

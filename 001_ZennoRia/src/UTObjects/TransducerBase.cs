@@ -17,6 +17,11 @@ namespace ZennoRia.UTObjects
         /// </summary>
         public ProbeBase _Probe;
 
+        public abstract esgPolygon SideViewOutline();
+        public abstract esgGraphic TopViewOutline();
+        public abstract esgLine TransducerBaseline();
+        public abstract esgPoint TransducerBaseLineNormalVector();
+
         /// <summary>
         /// Used to define the part number for the Transducer
         /// </summary>        

@@ -24,6 +24,8 @@ namespace ZennoRia.UTObjects
                 CarbideShow = this.CarbideShow
             };
         public HighTempWedgeObject HighTempWedgeObject = null;
+        public abstract esgPolygon SideViewOutline(bool includeAODOverlap = false);
+        public abstract esgRectangle TopViewOutline();
         public float FrontSlope;
         public System.Drawing.Color FillColor = System.Drawing.Color.FromArgb(50, System.Drawing.Color.Blue);      
         public float ActualVelocity = 2.4f;
