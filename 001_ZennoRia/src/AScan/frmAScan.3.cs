@@ -80,12 +80,12 @@ namespace ZennoRia.AScan
 
         private void mnuTimeAxisTime_Click(object sender, EventArgs e)
         {
-            NewVizSetting(s => s.With(velocityMode: AScanTimeDistanceModes.SoundPath));
+            NewVizSetting(s => s.With(AScanTimeDistanceMode: AScanTimeDistanceModes.Time));
         }
 
         private void mnuTimeAxisDistance_Click(object sender, EventArgs e)
         {
-            NewVizSetting(s => s.With(velocityMode: AScanTimeDistanceModes.Depth));
+            NewVizSetting(s => s.With(AScanTimeDistanceMode: AScanTimeDistanceModes.Distance));
         }
 
         private void valBeamNumber_Changed(object sender, EventArgs e)
