@@ -8,7 +8,6 @@ using System.Text;
 using SYTAREX.Services;
 using System.IO;
 using SYTAREX.UI.Dialogs;
-using SYTAREX.Services.XSDBase.SYTAREX;
 using static SYTAREX.Services.Utility;
 
 namespace SYTAREX.UI.WebUpdate
@@ -21,7 +20,7 @@ namespace SYTAREX.UI.WebUpdate
         public string XMLUpdateURL = "";
         public string SetupParameters = "";
         public string UpdateDownloadAttribute = "URL";
-        public UpdateCompareLevel VersionCompare = UpdateCompareLevel.MajorMinor;
+        public UpdateCompareLevel VersionCompare = UpdateCompareLevel.Minor;
 
         public sytarexWebUpdate(string ProductName, string ProductVersion,
             string XMLUpdateURL, string SetupParameters, UpdateCompareLevel VersionCompare)
