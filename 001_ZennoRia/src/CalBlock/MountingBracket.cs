@@ -76,7 +76,6 @@ namespace ZennoRia.CalBlock
             this.valHoleDiameter.Text = "Hole Diameter";
             this.valHoleDiameter.UnitLabel = "mm";
             this.valHoleDiameter.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valHoleDiameter.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valHoleDiameter.UnitWidth = 26;
             // 
             // valOuterOuterX
@@ -105,7 +104,6 @@ namespace ZennoRia.CalBlock
             this.valOuterOuterX.Text = "Outer Outer X";
             this.valOuterOuterX.UnitLabel = "mm";
             this.valOuterOuterX.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valOuterOuterX.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valOuterOuterX.UnitWidth = 26;
             // 
             // valOuterOuterY
@@ -134,7 +132,6 @@ namespace ZennoRia.CalBlock
             this.valOuterOuterY.Text = "Outer Outer Y";
             this.valOuterOuterY.UnitLabel = "mm";
             this.valOuterOuterY.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valOuterOuterY.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valOuterOuterY.UnitWidth = 26;
             // 
             // valOuterInnerX
@@ -163,7 +160,6 @@ namespace ZennoRia.CalBlock
             this.valOuterInnerX.Text = "Outer Inner X";
             this.valOuterInnerX.UnitLabel = "mm";
             this.valOuterInnerX.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valOuterInnerX.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valOuterInnerX.UnitWidth = 26;
             // 
             // valOuterInnerY
@@ -192,7 +188,6 @@ namespace ZennoRia.CalBlock
             this.valOuterInnerY.Text = "Outer Inner Y";
             this.valOuterInnerY.UnitLabel = "mm";
             this.valOuterInnerY.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valOuterInnerY.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valOuterInnerY.UnitWidth = 26;
             // 
             // valInnerOuterX
@@ -221,7 +216,6 @@ namespace ZennoRia.CalBlock
             this.valInnerOuterX.Text = "Inner Outer X";
             this.valInnerOuterX.UnitLabel = "mm";
             this.valInnerOuterX.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valInnerOuterX.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valInnerOuterX.UnitWidth = 26;
             // 
             // valInnerOuterY
@@ -250,7 +244,6 @@ namespace ZennoRia.CalBlock
             this.valInnerOuterY.Text = "Inner Outer Y";
             this.valInnerOuterY.UnitLabel = "mm";
             this.valInnerOuterY.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valInnerOuterY.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valInnerOuterY.UnitWidth = 26;
             // 
             // valInnerInnerX
@@ -279,7 +272,6 @@ namespace ZennoRia.CalBlock
             this.valInnerInnerX.Text = "Inner Inner X";
             this.valInnerInnerX.UnitLabel = "mm";
             this.valInnerInnerX.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valInnerInnerX.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valInnerInnerX.UnitWidth = 26;
             // 
             // valInnerInnerY
@@ -308,7 +300,6 @@ namespace ZennoRia.CalBlock
             this.valInnerInnerY.Text = "Inner Inner Y";
             this.valInnerInnerY.UnitLabel = "mm";
             this.valInnerInnerY.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valInnerInnerY.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valInnerInnerY.UnitWidth = 26;
             // 
             // MountingBracket

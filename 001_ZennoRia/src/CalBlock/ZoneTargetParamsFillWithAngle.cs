@@ -53,7 +53,6 @@ namespace ZennoRia.CalBlock
             this.valWidth.Text = "$1188 Diameter";
             this.valWidth.UnitLabel = "mm";
             this.valWidth.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valWidth.UnitWidth = 26;
             // 
             // valAngle
@@ -82,7 +81,6 @@ namespace ZennoRia.CalBlock
             this.valAngle.Text = "$1211 Angle";
             this.valAngle.UnitLabel = "°";
             this.valAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valAngle.UnitWidth = 26;
             // 
             // ZoneTargetParamsFillWithAngle

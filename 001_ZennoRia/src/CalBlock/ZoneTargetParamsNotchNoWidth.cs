@@ -53,7 +53,6 @@ namespace ZennoRia.CalBlock
             this.valLength.Text = "$1184 Length";
             this.valLength.UnitLabel = "mm";
             this.valLength.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valLength.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valLength.UnitWidth = 26;
             // 
             // valDepth
@@ -82,7 +81,6 @@ namespace ZennoRia.CalBlock
             this.valDepth.Text = "$1536 Depth";
             this.valDepth.UnitLabel = "mm";
             this.valDepth.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valDepth.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valDepth.UnitWidth = 26;
             // 
             // ZoneTargetParamsNotchNoWidth

@@ -59,7 +59,6 @@ namespace ZennoRia.CalBlock
             this.valWidth.Text = "$1185 Width";
             this.valWidth.UnitLabel = "mm";
             this.valWidth.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valWidth.UnitWidth = 26;
             // 
             // valDepth
@@ -88,7 +87,6 @@ namespace ZennoRia.CalBlock
             this.valDepth.Text = "$1536 Depth";
             this.valDepth.UnitLabel = "mm";
             this.valDepth.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valDepth.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valDepth.UnitWidth = 26;
             // 
             // valLength
@@ -117,7 +115,6 @@ namespace ZennoRia.CalBlock
             this.valLength.Text = "$1184 Length";
             this.valLength.UnitLabel = "mm";
             this.valLength.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valLength.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valLength.UnitWidth = 26;
             // 
             // valNotchAngle
@@ -146,7 +143,6 @@ namespace ZennoRia.CalBlock
             this.valNotchAngle.Text = "$1900 Notch Angle";
             this.valNotchAngle.UnitLabel = "°";
             this.valNotchAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valNotchAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valNotchAngle.UnitWidth = 26;
             // 
             // ZoneTargetParamsTofd

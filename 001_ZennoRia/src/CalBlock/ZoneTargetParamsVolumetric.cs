@@ -59,7 +59,6 @@ namespace ZennoRia.CalBlock
             this.valWidth.Text = "$1188 Diameter";
             this.valWidth.UnitLabel = "mm";
             this.valWidth.UnitMode = SYTAREX.UI.UnitModes.Distance;
-            this.valWidth.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valWidth.UnitWidth = 26;
             // 
             // valAngle
@@ -88,7 +87,6 @@ namespace ZennoRia.CalBlock
             this.valAngle.Text = "Angle V1";
             this.valAngle.UnitLabel = "°";
             this.valAngle.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valAngle.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valAngle.UnitWidth = 26;
             // 
             // valAngle2
@@ -117,7 +115,6 @@ namespace ZennoRia.CalBlock
             this.valAngle2.Text = "Angle V2";
             this.valAngle2.UnitLabel = "°";
             this.valAngle2.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valAngle2.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valAngle2.UnitWidth = 26;
             // 
             // valAngle3
@@ -146,7 +143,6 @@ namespace ZennoRia.CalBlock
             this.valAngle3.Text = "Angle V3+";
             this.valAngle3.UnitLabel = "°";
             this.valAngle3.UnitMode = SYTAREX.UI.UnitModes.Angle;
-            this.valAngle3.UnitSystem = SYTAREX.Services.UnitsSystems.Decimal;
             this.valAngle3.UnitWidth = 26;
             // 
             // ZoneTargetParamsVolumetric
