@@ -187,7 +187,7 @@ namespace ZennoRia.UTObjects.Base
         /// Copy UI to probe - to be overriden by derived classes
         /// </summary>
         /// <param name="probe"></param>
-        protected virtual void CopyUIToProbe(TOFD.TOFDProbe probe)
+        protected virtual void CopyUIToProbe(ZennoRia.TOFD.TOFDProbe probe)
         {
         }
 
