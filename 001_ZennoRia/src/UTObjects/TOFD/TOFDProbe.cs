@@ -52,6 +52,9 @@ namespace ZennoRia.TOFD
         {
             Name = StaticLocalization.GetLocalizedString("$1253 Time-of-Flight Diffraction");
             Wedge.DefaultTOFD();
+            // The pair starts centred on the index (the weld centre); FrontPosition follows the
+            // index offset, as the edit panel keeps them.
+            FrontPosition = IndexOffset;
             Usage = Usages.TOFD;
             _tofdProbe3D = new TOFDProbe3D(this);
         }
