@@ -15,10 +15,7 @@ using ZennoRia.UTObjects.Weld.Regions;
 using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
-using MiraRa.Forms;
-using MiraRa.PathSolvingProblems;
 using SYTAREX.Services;
-using SYTAREX.Services.Privilege;
 
 namespace ZennoRia
 {
@@ -601,9 +598,9 @@ namespace ZennoRia
                     // and density remain in place.
                     if (node != null)
                     {
-                        _VelocityLongClad = sytarexXML.GetAttributeFloat(node, "LongVelocity").ToFloat(0.0f);
-                        _VelocityShearClad = node.GetAttributeFloat("ShearVelocity", 0.0f).ToFloat(0.0f);
-                        _DensityClad = node.GetAttributeFloat("Density", 0.0f).ToFloat(0.0f);
+                        _VelocityLongClad = SafeDataCaster.ToFloat(sytarexXML.GetAttributeFloat(node, "LongVelocity"), 0.0f);
+                        _VelocityShearClad = SafeDataCaster.ToFloat(node.GetAttributeFloat("ShearVelocity", 0.0f), 0.0f);
+                        _DensityClad = SafeDataCaster.ToFloat(node.GetAttributeFloat("Density", 0.0f), 0.0f);
                     }
                 }
             }

@@ -17,14 +17,12 @@ using MiraRa._3D.RayTracing;
 using MiraRa.Utilities;
 using SYTAREX.Services;
 using SYTAREX.Services.Extensions;
-using SYTAREXServices.View._3D.Renders;
 using MathUtils;
 using MathUtils.Geometry;
 using MoreLinq;
 using NDTLib;
 using NDTLib.Imaging;
 using static ZennoRia.ESBConstants;
-using ES3DVisualizer;
 
 namespace ZennoRia.Modules.AScan
 {
@@ -454,9 +452,8 @@ namespace ZennoRia.Modules.AScan
 									.Range(0, numAngles)
 									.Select(i => ((i - numAngles / 2.0) / (numAngles / 2.0)));
 
-			var angles = angleFactors
-						.Select(x => x * oneSidedAngleRange)
-						.ToHashSet();
+			var angles = Enumerable.ToHashSet(angleFactors
+						.Select(x => x * oneSidedAngleRange));
 			if (enforce0degrees) angles.Add(0.0);
 
 			requiredOffsetAngleByElementIndex = requiredOffsetAngleByElementIndex ?? Array.Empty<MathUtils.Angle>();
