@@ -27,6 +27,7 @@ using MathUtils;
 using MathUtils.Geometry;
 using MathUtils.Geometry.Primitives;
 using MoreLinq;
+using NDTDataAccess;
 using NDTLib;
 using NDTLib.Imaging;
 using devDept.Eyeshot.Entities;

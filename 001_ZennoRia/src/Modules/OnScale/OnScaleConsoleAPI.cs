@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using ZennoRia.Modules.OnScale.Structures;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

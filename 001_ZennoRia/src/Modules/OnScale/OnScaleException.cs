@@ -1,4 +1,5 @@
 using System;
+using ZennoRia.Modules.OnScale.Structures;
 using Newtonsoft.Json.Linq;
 
 namespace ZennoRia.Modules.OnScale
