@@ -9,9 +9,7 @@ using MathUtils.Geometry;
 using NDTLib;
 using SYTAREX.Services.Extensions;
 using static SYTAREX.Services.Extensions.DictionaryExtensions;
-using MiraRa.Algorithm.NDT3D;
 using MiraRa.Utilities;
-using SYTAREX.Utils;
 
 namespace MiraRa._3D.RayTracing
 {
@@ -48,7 +46,7 @@ namespace MiraRa._3D.RayTracing
 		/// </summary>
 		private readonly bool useIntersectRayResultEsgForInterationHack;
 
-		public CommonEsgWrapper(SceneBuilder3D builder, IEnumerable<Mesh> meshes, Func<esgPoint, double, IEnumerable<ValueTuple<esgRay2D, double, esgGraphic>>> intersectRay, bool isClosed, bool? isClockwiseIfClosed, double y1, double y2, esgGraphic baseEsg, Func<esgPoint, bool> canRefractAtPoint, bool useIntersectRayResultEsgForInterationHack)
+		public CommonEsgWrapper(SceneBuilder3D builder, IEnumerable<Mesh> meshes, Func<esgPoint, double, IEnumerable<ValueTuple<esgRay2D, double, esgGraphic>>> intersectRay, bool isClosed, bool? isClockwiseIfClosed, double y1, double y2, esgGraphic baseEsg, Func<esgPoint, bool> canRefractAtPoint = null, bool useIntersectRayResultEsgForInterationHack = false)
 		{
 			this.baseEsg = baseEsg;
 			curve = baseEsg.GetCurve2D();
@@ -69,7 +67,7 @@ namespace MiraRa._3D.RayTracing
 		/// Unlike the other constructor this leaves curve unset, so ContainsPoint falls back to
 		/// baseEsg.ContainsPoint.
 		/// </summary>
-		public CommonEsgWrapper(SceneBuilder3D builder, Mesh mesh, Func<esgPoint, double, IEnumerable<ValueTuple<esgRay2D, double, esgGraphic>>> intersectRay, bool isClosed, bool? isClockwiseIfClosed, double y1, double y2, esgGraphic baseEsg, Func<esgPoint, bool> canRefractAtPoint, bool useIntersectRayResultEsgForInterationHack)
+		public CommonEsgWrapper(SceneBuilder3D builder, Mesh mesh, Func<esgPoint, double, IEnumerable<ValueTuple<esgRay2D, double, esgGraphic>>> intersectRay, bool isClosed, bool? isClockwiseIfClosed, double y1, double y2, esgGraphic baseEsg, Func<esgPoint, bool> canRefractAtPoint = null, bool useIntersectRayResultEsgForInterationHack = false)
 		{
 			this.baseEsg = baseEsg;
 			this.meshes = new List<Mesh> { mesh };
@@ -177,7 +175,7 @@ namespace MiraRa._3D.RayTracing
 
 			esgPoint origin = ray.Point.ToEsgPointXZ();
 			esgPoint end = ray.Direction.ToEsgPointXZ();
-			var line = new esgLine(origin, origin.Project(LONG_LINE_LENGTH, end.AngleWithXAxis, PointTypes.Vertex), geomCat: GeometryCategories.None);
+			var line = new esgLine(origin, origin.Project(LONG_LINE_LENGTH, end.AngleWithXAxis, PointTypes.Vertex), Category: GeometryCategories.None);
 
 			var intersects = intersectRay.Invoke(origin, end.AngleWithXAxis);
 			foreach (var intersect in intersects)
@@ -207,9 +205,9 @@ namespace MiraRa._3D.RayTracing
 						var esgRay = new esgRay2D(intersect.Item1.Point, entryAngle);
 
 						double dot = esgRay.ToRay3DXZ(p.Y).Direction.Dot(r.Direction);
-						// A normal along the entry direction is reported as Away, an opposed one
-						// as Positive, and a perpendicular one as Unknown.
-						var surfNormDir = dot == 0 ? SurfaceNormalDirection.Unknown : dot > 0 ? SurfaceNormalDirection.Away : SurfaceNormalDirection.Positive;
+						// A ray along the entry direction is entering (Outward, as RayTracer3D
+						// reads it), an opposed one leaving (Inward), a perpendicular one Unknown.
+						var surfNormDir = dot == 0 ? SurfaceNormalDirection.Unknown : dot > 0 ? SurfaceNormalDirection.Outward : SurfaceNormalDirection.Inward;
 						yield return new RayIntersectResult(r, t, resultEsgForMaterial, surfNormDir);
 					}
 					else
@@ -258,9 +256,9 @@ namespace MiraRa._3D.RayTracing
 
 		public static CommonEsgWrapper BuildFrom(SceneBuilder3D builder, esgCircle c, Func<esgPoint, bool> canRefractAtPoint = null)
 		{
-			// Coarse 50-degree tessellation affects only the display mesh; intersections use the
+			// The 50-segment tessellation affects only the display mesh; intersections use the
 			// exact circle polygon.
-			return CommonEsgWrapper.BuildFrom(builder, builder.LoadGraphic(c, degreeStep: 50), c, c.ToCompositePolygon(), canRefractAtPoint);
+			return CommonEsgWrapper.BuildFrom(builder, builder.LoadGraphic(c, segments: 50), c, c.ToCompositePolygon(), canRefractAtPoint);
 		}
 
 		public static CommonEsgWrapper BuildFrom(SceneBuilder3D builder, esgPolygon pg, Func<esgPoint, bool> canRefractAtPoint = null)
