@@ -79,7 +79,7 @@ namespace ZennoRia
     /// module flags read from the hardware key, and catalog access. Most calls forward to the view
     /// and do nothing while it is null.
     /// </summary>
-    internal static class Controller
+    internal static partial class Controller
     {
         internal const string UPDATE_URL = @"http://download.vendor.example/BeamTool9.xml";
         internal const string UPDATE_URL_CATALOG = @"http://download.vendor.example/BeamTool9CatalogV3.xml";
