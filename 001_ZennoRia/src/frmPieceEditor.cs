@@ -229,7 +229,7 @@ namespace ZennoRia
 
         public void InitVelocityMenu(ToolStripItemCollection ContextMenu, SpinSlider valLong, SpinSlider valShear, TextBox txtName)
         {
-            foreach (ZennoRia.Controls.Material material in ZennoRia.Controls.MaterialsHelper.GetMergedMaterialsList())
+            foreach (ZennoRia.Material material in ZennoRia.Controls.MaterialsHelper.GetMergedMaterialsList())
             {
                 var button = ContextMenu.Add(material.Name);
                 button.Tag = material;

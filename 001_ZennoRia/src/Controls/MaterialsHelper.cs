@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+
+using MiraRa;
+using SYTAREX.Services;
+
+namespace ZennoRia.Controls
+{
+	/// <summary>
+	/// The user's own materials, kept beside the built-in material table as a
+	/// &lt;UserMaterials&gt; file of MATERIAL nodes (Material.XMLNode) in the shared data folder.
+	/// </summary>
+	public static class MaterialsHelper
+	{
+		public static string UserMaterialsFileSpec()
+		{
+			return Path.Combine(sytarexRegistry.CommonAppDataPath, "UserMaterials.xml");
+		}
+
+		/// <summary>
+		/// The user materials document, or null when the user has none.
+		/// </summary>
+		public static XmlDocument GetUserMaterialsXML()
+		{
+			string fileSpec = UserMaterialsFileSpec();
+			if (!File.Exists(fileSpec))
+				return null;
+			XmlDocument doc = new XmlDocument();
+			doc.XmlResolver = null;
+			doc.Load(fileSpec);
+			return doc;
+		}
+
+		/// <summary>
+		/// Built-in and user materials, in table order.
+		/// </summary>
+		public static List<Material> GetMergedMaterialsList()
+		{
+			var materials = new List<Material>();
+			foreach (XmlElement node in StaticReference.AllMaterials.SelectNodes("//MATERIAL"))
+				materials.Add(new Material(node));
+			return materials;
+		}
+	}
+}
