@@ -1,0 +1,99 @@
+using System;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+
+using ZennoRia.PA;
+using ZennoRia.UTObjects;
+
+namespace ZennoRia.Reporting
+{
+	/// <summary>
+	/// Shows a report: a template's sections filled with the workspace's values (ReportService
+	/// "[[Property]]" tags), in a browser that also prints, previews and saves it.
+	/// A template (.btr) is XML: &lt;ReportTemplate&gt; with &lt;Section Source="..."&gt; elements
+	/// whose text is HTML. Source is Workspace (document information), Piece, Weld, Probes (the
+	/// section repeated for each probe) or Beamsets (repeated for each phased-array beamset).
+	/// </summary>
+	public class ReportPreview : UserControl
+	{
+		private WebBrowser browser;
+
+		public ReportPreview()
+		{
+			browser = new WebBrowser();
+			browser.Dock = DockStyle.Fill;
+			browser.AllowWebBrowserDrop = false;
+			browser.IsWebBrowserContextMenuEnabled = false;
+			Controls.Add(browser);
+		}
+
+		public string DocumentText
+		{
+			get { return browser.DocumentText; }
+			set { browser.DocumentText = value; }
+		}
+
+		public void BuildReport(XmlDocument template)
+		{
+			DocumentText = BuildHTML(template);
+		}
+
+		/// <summary>
+		/// The report's HTML from a template, with the current workspace's values.
+		/// </summary>
+		public static string BuildHTML(XmlDocument template)
+		{
+			ReportService.CopyCompanyLogo();
+			Document doc = Controller.Document;
+			var html = new StringBuilder();
+			foreach (XmlElement section in template.DocumentElement.SelectNodes("Section"))
+			{
+				string source = section.GetAttribute("Source");
+				string text = section.InnerText;
+				switch (source)
+				{
+					case "Piece":
+						html.Append(ReportService.FillHTML(text, doc.SubjectPiece));
+						break;
+					case "Weld":
+						html.Append(ReportService.FillHTML(text, doc.SubjectPiece.AdvancedWeldBevel));
+						break;
+					case "Probes":
+						foreach (ProbeBase probe in doc.Probes)
+							html.Append(ReportService.FillHTML(text, probe));
+						break;
+					case "Beamsets":
+						foreach (PAProbe probe in doc.PAProbes)
+							foreach (PABeamset beamset in probe.Beamsets)
+								html.Append(ReportService.FillHTML(text, beamset));
+						break;
+					default:
+						html.Append(ReportService.FillHTML(text, doc.DrawingInfo));
+						break;
+				}
+			}
+			return html.ToString();
+		}
+
+		public void ShowPageSetupDialog()
+		{
+			browser.ShowPageSetupDialog();
+		}
+
+		public void ShowPrintPreviewDialog()
+		{
+			browser.ShowPrintPreviewDialog();
+		}
+
+		public void ShowSaveAsDialog()
+		{
+			browser.ShowSaveAsDialog();
+		}
+
+		public void ShowPrintDialog()
+		{
+			browser.ShowPrintDialog();
+		}
+	}
+}
