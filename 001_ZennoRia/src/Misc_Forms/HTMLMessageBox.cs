@@ -32,7 +32,8 @@ namespace ZennoRia.Misc_Forms
 				{
 					var button = new Button() { Text = result.ToString(), DialogResult = result };
 					panelButtons.Controls.Add(button);
-					if (form.AcceptButton == null) form.AcceptButton = button;
+					// The last button added (the leftmost: OK, Yes, Abort) is the default.
+					form.AcceptButton = button;
 				}
 				form.Controls.Add(browser);
 				form.Controls.Add(panelButtons);
@@ -40,8 +41,6 @@ namespace ZennoRia.Misc_Forms
 				form.ClientSize = new Size(460, 200);
 				form.ShowInTaskbar = false;
 				form.StartPosition = FormStartPosition.CenterParent;
-				if (icon == MessageBoxIcon.Error || icon == MessageBoxIcon.Warning)
-					System.Media.SystemSounds.Exclamation.Play();
 				return form.ShowDialog(Controller.View);
 			}
 		}

@@ -1,0 +1,26 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZennoRia
+{
+	/// <summary>
+	/// What a Popover shows; derived controls say how big the popover is and can close it.
+	/// </summary>
+	public class PopoverContent : UserControl
+	{
+		/// <summary>
+		/// The popover showing this content, null while none does.
+		/// </summary>
+		public Popover Popover { get; internal set; }
+
+		public virtual Size GetPopupSize(Popover Parent)
+		{
+			return Size;
+		}
+
+		public void ClosePopover()
+		{
+			Popover?.Close();
+		}
+	}
+}
