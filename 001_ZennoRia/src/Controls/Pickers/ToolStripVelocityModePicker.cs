@@ -42,14 +42,14 @@ namespace ZennoRia
 
 		public bool ShowBoth
 		{
-			get { return _itemBoth.Visible; }
-			set { _itemBoth.Visible = value; }
+			get { return _itemBoth.Available; }
+			set { _itemBoth.Available = value; }
 		}
 
 		public bool ShowCustom
 		{
-			get { return _itemCustom.Visible; }
-			set { _itemCustom.Visible = value; }
+			get { return _itemCustom.Available; }
+			set { _itemCustom.Available = value; }
 		}
 
 		/// <summary>
