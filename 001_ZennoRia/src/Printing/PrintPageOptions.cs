@@ -18,6 +18,7 @@ namespace ZennoRia.Printing
 		private FlowLayoutPanel panelOptions;
 		public PictureBox preview;
 		private bool _loading;
+		private bool _showPrintOptions = true;
 
 		public PrintPageOptions()
 		{
@@ -61,8 +62,8 @@ namespace ZennoRia.Printing
 
 		public bool ShowPrintOptions
 		{
-			get { return panelOptions.Visible; }
-			set { panelOptions.Visible = value; }
+			get { return _showPrintOptions; }
+			set { _showPrintOptions = panelOptions.Visible = value; }
 		}
 
 		public bool ShowSideView
