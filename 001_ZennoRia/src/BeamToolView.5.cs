@@ -238,16 +238,18 @@ namespace ZennoRia
 		private void OpenWorkspace()
 		{
 			if (!SaveChanges()) return;
-			using (var dlg = new OpenFileDialog())
+			// The dialog shows the workspace's preview picture before it is opened.
+			using (var dlg = new ZennoRia.Controls.OpenFileDialogPreview())
 			{
-				dlg.InitialDirectory = sytarexRegistry.AppSetting.Load("LastOpenFolder", Controller.DataPath);
-				dlg.DefaultExt = dlgFileSave.DefaultExt;
-				dlg.Filter = dlgFileSave.Filter;
-				dlg.Title = "Open Workspace";
+				dlg.OpenDialog.InitialDirectory = sytarexRegistry.AppSetting.Load("LastOpenFolder", Controller.DataPath);
+				dlg.OpenDialog.DefaultExt = dlgFileSave.DefaultExt;
+				dlg.OpenDialog.Filter = dlgFileSave.Filter;
+				dlg.OpenDialog.Title = "Open Workspace";
 				if (dlg.ShowDialog(this) != DialogResult.OK)
 					return;
-				sytarexRegistry.AppSetting.Save("LastOpenFolder", Path.GetDirectoryName(dlg.FileName));
-				WorkspaceOpen(new FileInfo(dlg.FileName));
+				string fileName = dlg.OpenDialog.FileName;
+				sytarexRegistry.AppSetting.Save("LastOpenFolder", Path.GetDirectoryName(fileName));
+				WorkspaceOpen(new FileInfo(fileName));
 			}
 		}
 
