@@ -12,35 +12,40 @@ namespace ZennoRia
 {
 	static class Program
 	{
-		/// <summary>
-		/// Sets up what BeamToolView.LoadAsControl sets for a hosted view, hands the command line to
-		/// the view (a workspace file named on it is opened at start) and runs the main window.
-		/// </summary>
 		[STAThread]
 		static void Main(string[] args)
 		{
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			using (frmApplication frm = CreateMainWindow(args, Application.StartupPath, Application.ExecutablePath))
+				Application.Run(frm);
+		}
+
+		/// <summary>
+		/// Sets up what BeamToolView.LoadAsControl sets for a hosted view (culture, product
+		/// information, paths, the string table), counts the start, and makes the main window with
+		/// the command line handed to its view: a workspace named first on it is opened at start.
+		/// </summary>
+		internal static frmApplication CreateMainWindow(string[] args, string startupPath, string executablePath)
+		{
 			// Number parsing and formatting stay en-US whatever the machine's culture.
 			Application.CurrentCulture = new CultureInfo("en-US", true);
 			Assembly a = typeof(Program).Assembly;
 			sytarexRegistry.ProductName = a.GetProductName();
 			sytarexRegistry.CompanyName = a.GetCompanyName();
 			sytarexRegistry.ProductVersion = a.GetProductVersion();
-			sytarexRegistry.StartupPath = Application.StartupPath;
-			sytarexRegistry.ExecutablePath = Application.ExecutablePath;
-			string locPath = Path.Combine(Application.StartupPath, "BeamTool.xmloc");
+			sytarexRegistry.StartupPath = startupPath;
+			sytarexRegistry.ExecutablePath = executablePath;
+			string locPath = Path.Combine(startupPath, "BeamTool.xmloc");
 			StaticLocalization.LoadLocale(locPath, sytarexRegistry.AppSetting.Load("Locale", "English", ""));
 			sytarexRegistry.AppSetting.SaveInt("TimesLaunched", Controller.TimesLaunched + 1);
 
-			using (frmApplication frm = new frmApplication())
-			{
-				frm.View.ProgramArgs = args;
-				// The first argument, when it is not an option, names the workspace to open.
-				if (args.Length > 0 && !args[0].StartsWith("-"))
-					frm.View.StartupWorkspace = Path.GetFullPath(args[0]);
-				Application.Run(frm);
-			}
+			frmApplication frm = new frmApplication();
+			frm.View.ProgramArgs = args;
+			// The first argument, when it is not an option, names the workspace to open.
+			if (args.Length > 0 && !args[0].StartsWith("-"))
+				frm.View.StartupWorkspace = Path.GetFullPath(args[0]);
+			return frm;
 		}
 
 		/// <summary>

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ZennoRia.Tests
+{
+    public class ZennoRiaTests
+    {
+        // The program starts the way Main starts it (settings, string table, main window with its
+        // view) and, with no hardware key attached, comes up locked: menu, toolbar and status bar
+        // disabled and the lock panel in place of the drawing; it then closes cleanly.
+        [Fact]
+        public void MainWindowStartsLockedWithoutKeyAndCloses()
+        {
+            string exeDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+            using (frmApplication frm = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe")))
+            {
+                frm.Show();
+                Application.DoEvents();
+
+                BeamToolView view = frm.View;
+                Assert.True(view.IsInternal);
+                Assert.True(Controller.TimesLaunched > 0);
+                Assert.All(view.Controls.OfType<ToolStrip>(), strip => Assert.False(strip.Enabled));
+                Assert.Contains(view.Controls.OfType<Control>(), c => c is Misc_Forms.HardLocked && c.Visible);
+                Assert.False(view.CadSurface.Visible);
+                // A new workspace is open and unchanged, so closing asks nothing.
+                Assert.False(Controller.Document.Changed);
+
+                frm.Close();
+                Application.DoEvents();
+                Assert.True(frm.IsDisposed || !frm.Visible);
+            }
+        }
+    }
+}
