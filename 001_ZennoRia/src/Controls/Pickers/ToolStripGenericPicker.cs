@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
+using SYTAREX.UI;
 using SYTAREX.UI.Plastic.Gallery;
 using SYTAREX.UI.Services;
 

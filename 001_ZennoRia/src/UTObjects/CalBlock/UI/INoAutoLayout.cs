@@ -1,7 +1,7 @@
 namespace ZennoRia.UTObjects.CalBlock.UI
 {
 	/// <summary>
-	/// Marks a control that places itself, so a panel laying out its children leaves it alone.
+	/// Marks a control that places and sizes itself.
 	/// </summary>
 	public interface INoAutoLayout
 	{
