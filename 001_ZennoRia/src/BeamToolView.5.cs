@@ -6,6 +6,7 @@ using System.Xml;
 using MiraRa;
 using SYTAREX.Services;
 using SYTAREX.UI.WebUpdate;
+using ZennoRia.CalBlock;
 using ZennoRia.Defects;
 using ZennoRia.UTObjects;
 
@@ -65,15 +66,19 @@ namespace ZennoRia
 		#region Workspace file
 
 		/// <summary>
-		/// Points the view at the document's (new) piece and probe list.
+		/// Points the view at the document's (new) pieces and probe list. The view stays on the
+		/// kind of piece it showed, subject or calibration block.
 		/// </summary>
 		private void ShowDocument()
 		{
 			Document doc = Controller.Document;
-			doc.CurrentPiece = doc.SubjectPiece;
+			if (doc.CurrentPiece is CalBlockPiece)
+				doc.CurrentPiece = doc.CalBlock;
+			else
+				doc.CurrentPiece = doc.SubjectPiece;
 			doc.SubjectPiece.TopViewGeometryLayers.AxisYLabel = "Z";
 			if (doc.DrawingSet.CurrentDrawing == null)
-				CadSurface.GeometryLayers = _ViewMode == ViewModes.Top ? doc.SubjectPiece.TopViewGeometryLayers : doc.SubjectPiece.SideViewGeometryLayers;
+				CadSurface.GeometryLayers = _ViewMode == ViewModes.Top ? doc.CurrentPiece.TopViewGeometryLayers : doc.CurrentPiece.SideViewGeometryLayers;
 			LoadPieceParameters();
 			ProbeList.ReloadList();
 		}
