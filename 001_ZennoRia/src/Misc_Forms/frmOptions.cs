@@ -197,13 +197,15 @@ namespace ZennoRia
 			StartPosition = FormStartPosition.CenterParent;
 			Controls.Add(grid);
 			Controls.Add(panelButtons);
-			Load += frmOptions_Load;
+			VisibleChanged += frmOptions_VisibleChanged;
 			ResumeLayout(false);
 		}
 
-		private void frmOptions_Load(object sender, EventArgs e)
+		private void frmOptions_VisibleChanged(object sender, EventArgs e)
 		{
-			// The grid edits a copy, so Cancel leaves the options as they were.
+			// The one instance is shown again and again; each time the grid edits a fresh copy,
+			// so Cancel leaves the options as they were.
+			if (!Visible) return;
 			_edit = _values.Clone();
 			grid.SelectedObject = _edit;
 		}
