@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -9,6 +10,7 @@ using SYTAREX.UI.WebUpdate;
 using ZennoRia.CalBlock;
 using ZennoRia.Defects;
 using ZennoRia.UTObjects;
+using ZennoRia.UTObjects.Base3D;
 
 namespace ZennoRia
 {
@@ -59,6 +61,14 @@ namespace ZennoRia
 				Controller.Document.WorkspaceXML = value;
 				ShowDocument();
 			}
+		}
+
+		/// <summary>
+		/// The transducer faces of every probe's 3-D model, for a host through the public API.
+		/// </summary>
+		public IEnumerable<ITransducerFace3D> TransducerFaces3D
+		{
+			get { return Controller.TransducerFaces3D; }
 		}
 
 		#endregion
