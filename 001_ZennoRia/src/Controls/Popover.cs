@@ -29,10 +29,11 @@ namespace ZennoRia
 		}
 
 		/// <summary>
-		/// Opens under the owner control.
+		/// Opens under the owner control, which the content then knows as its parent.
 		/// </summary>
 		public void ShowBelow(Control owner)
 		{
+			Content._Parent = owner;
 			Size size = Content.GetPopupSize(this);
 			_host.Size = size;
 			Size = size;

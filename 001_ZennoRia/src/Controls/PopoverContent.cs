@@ -9,6 +9,11 @@ namespace ZennoRia
 	public class PopoverContent : UserControl
 	{
 		/// <summary>
+		/// The control the popover opens from (a probe panel), set when it is shown.
+		/// </summary>
+		protected internal Control _Parent;
+
+		/// <summary>
 		/// The popover showing this content, null while none does.
 		/// </summary>
 		public Popover Popover { get; internal set; }
