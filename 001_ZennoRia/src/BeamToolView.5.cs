@@ -269,8 +269,8 @@ namespace ZennoRia
 		}
 
 		/// <summary>
-		/// Writes the workspace with the per-beam instrument output (the same file as a workspace
-		/// save) for TD-Scan or instrument import.
+		/// Writes the workspace with every phased-array beam's focal law added (as the XML focal
+		/// law export does for one beamset), for TD-Scan or instrument import.
 		/// </summary>
 		public void TDScanExportConfiguration(string FileName)
 		{
@@ -279,6 +279,7 @@ namespace ZennoRia
 				Controller.IsWorkspaceFileSave = true;
 				XmlDocument doc = new XmlDocument();
 				doc.LoadXml(Controller.Document.BuildWorkspaceXML());
+				ZennoRia.Modules.FocalLaw.FocalLawHelper.AddFocalLaws(doc);
 				doc.Save(FileName);
 			}
 			catch (Exception ex)
