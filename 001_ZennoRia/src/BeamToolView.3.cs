@@ -12,43 +12,25 @@ using System.Windows.Forms;
 
 using devDept.Geometry;
 using ValriVik;
-using ZennoRia.AddOn_Analysis;
 using ZennoRia.CalBlock;
-using ZennoRia.CAO_AddOn.Data;
-using ZennoRia.CAO_AddOn.ToolboxMethods;
-using ZennoRia.DecayCurve;
-using ZennoRia.DefectResults;
-using ZennoRia.DrawingObjects;
-using ZennoRia.GainSettings;
-using ZennoRia.Local;
 using ZennoRia.Misc_Forms;
-using ZennoRia.NearFieldTable;
 using ZennoRia.Properties;
-using ZennoRia.Serialization;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Base;
-using ZennoRia.UTObjects.CAO;
-using ZennoRia.UTObjects.Probes;
-using ZennoRia.UTObjects.Transducer;
 using ZennoRia.UTObjects.Weld;
-using ZennoRia.Weld;
-using ZennoRia.Zonal;
 using MiraRa;
 using TelmeTra;
 using SYTAREX.Services;
-using SYTAREX.Services.Dialogs;
-using SYTAREX.Services.sytarexRegistry;
+using static SYTAREX.Services.sytarexRegistry;
 using SYTAREX.UI;
 using SYTAREX.UI.Dialogs;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Services;
-using SYTAREX.UI.SimpleGrid;
 using SYTAREX.UI.WebUpdate;
 using MathNet.Numerics.LinearAlgebra;
 using MoreLinq;
 using Newtonsoft.Json;
 using NDTLib;
-using NDTLib.Compute;
 using OneOf;
 
 using static ZennoRia.Common;
@@ -129,7 +111,7 @@ namespace ZennoRia {
                     string UpdateURL = AppSetting.Load("UpdateURLHighTempCatalog",
                         "http://updates.example/BeamTool9HighTempCatalogV3.xml", "");
                     if (Controller.MODULE_HighTemp) {
-                        var autoUpdaterHTC = new sytarexWebResourceUpdate(owner, "the High Temp Catalog", sytarexRegistry.ProductName, sytarexRegistry.ProductVersion, "HighTempCatalog", catId, MetaData, UpdateURL, "-u", (Utility.UpdateCompareLevel)3, autoDownload);
+                        var autoUpdaterHTC = new sytarexWebResourceUpdate(owner, "the High Temp Catalog", sytarexRegistry.ProductName, sytarexRegistry.ProductVersion, "HighTempCatalog", catId, MetaData, UpdateURL, "-u", (SYTAREX.Services.Utility.UpdateCompareLevel)3, autoDownload);
                         autoUpdaterHTC.CheckForUpdate(Silent);
                     }
                 }
@@ -151,7 +133,7 @@ namespace ZennoRia {
             var updateUrl =
                    sytarexRegistry.AppSetting.Load("UpdateURL", "http://updates.example/BeamTool9.xml", "");
             var autoUpdater = new sytarexWebUpdate(sytarexRegistry.ProductName,
-                   sytarexRegistry.ProductVersion, updateUrl, "-u", (Utility.UpdateCompareLevel)3);
+                   sytarexRegistry.ProductVersion, updateUrl, "-u", (SYTAREX.Services.Utility.UpdateCompareLevel)3);
 
             throw new Exception("ShowReleaseHistory() Not implemented");
         }
@@ -546,7 +528,7 @@ namespace ZennoRia {
                     for (int i = 1; i < Lines.Length; i++) {
                         Params = Lines[i].Split(',');
                         if (Params.Length == 2 && !string.IsNullOrEmpty(Params[0]) && !string.IsNullOrEmpty(Params[1])) {
-                            poly.Append(Params[0].ToDouble(0), Params[1].ToDouble(0));
+                            poly.Append(SafeDataCaster.ToDouble(Params[0], 0), SafeDataCaster.ToDouble(Params[1], 0));
                         }
                     }
                 }
@@ -555,7 +537,7 @@ namespace ZennoRia {
                     var B = Lines[2].Split(',');
                     for (int i = 1; i < A.Length; i++) {
                         if (!(string.IsNullOrEmpty(A[i]) || string.IsNullOrEmpty(B[i]))) {
-                            poly.Append(A[i].ToDouble(0), B[i].ToDouble(0));
+                            poly.Append(SafeDataCaster.ToDouble(A[i], 0), SafeDataCaster.ToDouble(B[i], 0));
                         }
                     }
                 }

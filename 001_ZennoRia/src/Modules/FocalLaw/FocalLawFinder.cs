@@ -8,12 +8,10 @@ using System.Drawing;
 using MiraRa._3D.RayTracing;
 using System.Collections.Generic;
 using Accord.Math.Optimization;
-using NDTLib.Math.RayProjection;
 using MiraRa._3D;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
 using MoreLinq;
-using sValueHelpers2;
 using System.Runtime.CompilerServices;
 
 namespace ZennoRia.Modules.FocalLaw
@@ -264,7 +262,7 @@ namespace ZennoRia.Modules.FocalLaw
 
         private bool GeometryExistsInRange(esgPoint start, double angle, esgLine rangeBound)
         {
-            rangeBound = new InfiniteLine(rangeBound, LineExtensions.Both);
+            rangeBound = new InfiniteLine(rangeBound, LineExtensions.Start | LineExtensions.End);
             esgLine ln = esgLine.ProjectLine(start, FocalLawFinder.LONG_LINE_LENGTH, (float)angle);
             esgPoint intPt;
             double range;

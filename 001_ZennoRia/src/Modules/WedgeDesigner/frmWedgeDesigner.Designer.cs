@@ -1185,7 +1185,7 @@ namespace ZennoRia.Modules.WedgeDesigner
             this.drawing.Name = "drawing";
             this.drawing.OrthoTolerance = 45F;
             this.drawing.RetainTool = false;
-            this.drawing.ScaleMode = MiraRa.ScaleUnits.Millimeters;
+            this.drawing.ScaleMode = SYTAREX.Services.UnitsSystems.Metric;
             this.drawing.SelectionBox = false;
             this.drawing.ShowAlignmentMarker = false;
             this.drawing.ShowAnnotations = true;
@@ -1352,7 +1352,7 @@ namespace ZennoRia.Modules.WedgeDesigner
             // binder
             // 
             this.binder.BoundPropertyChanged += new SYTAREX.UI.Services.ObjectBinder.BoundPropertyChangedHandler(this.binder_BoundPropertyChanged);
-            this.binder.DiagOptions = SYTAREX.UI.Services.ObjectBinder.DiagOption.NoDiag;
+            this.binder.DiagOptions = SYTAREX.UI.Services.ObjectBinder.DiagOption.None;
             // 
             // frmWedgeDesigner
             // 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
-using ZennoRia.Data;
-using ZennoRia.UTObjects.Configurations;
 using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
@@ -150,7 +148,7 @@ namespace ZennoRia.UTObjects.Piece
 			// thickness is projected first and then extended on both ends, so the cap spans the
 			// full plate thickness.
 			lnCap = esgLine.ProjectLine(lineCenter.End, piece.TThickness / 2, (float)lineCenter.Angle + 90);
-			lnCap.Extend(piece.TThickness / 2, LineExtensions.Both);
+			lnCap.Extend(piece.TThickness / 2, LineExtensions.Start | LineExtensions.End);
 			lnCap.Name = "LineCap";
 
 			// The face is projected twice the plate height back toward the base, which is long
