@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -10,7 +9,6 @@ using SYTAREX.UI.WebUpdate;
 using ZennoRia.CalBlock;
 using ZennoRia.Defects;
 using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.Base3D;
 
 namespace ZennoRia
 {
@@ -61,14 +59,6 @@ namespace ZennoRia
 				Controller.Document.WorkspaceXML = value;
 				ShowDocument();
 			}
-		}
-
-		/// <summary>
-		/// The transducer faces of every probe's 3-D model, for a host through the public API.
-		/// </summary>
-		public IEnumerable<ITransducerFace3D> TransducerFaces3D
-		{
-			get { return Controller.TransducerFaces3D; }
 		}
 
 		#endregion
