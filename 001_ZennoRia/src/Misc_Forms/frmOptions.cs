@@ -58,7 +58,7 @@ namespace ZennoRia
 			public Color[] BeamColors { get; set; } = { Color.Red, Color.DarkOrange, Color.Gold, Color.Green, Color.Blue, Color.Indigo, Color.Violet };
 
 			[Category("Drawing"), DisplayName("Mouse wheel zoom")]
-			public MouseZoomModes MouseZoomMode { get; set; } = MouseZoomModes.CenterMouse;
+			public MouseZoomModes MouseZoomMode { get; set; } = MouseZoomModes.ZoomOnly;
 			[Category("Drawing"), DisplayName("Keep drawing tool after use")]
 			public bool RetainTool { get; set; } = false;
 			[Category("Drawing"), DisplayName("Visualization quality")]
@@ -243,9 +243,9 @@ namespace ZennoRia
 			return _values.ExtraDecimals;
 		}
 
-		public ScaleUnits DrawingScaleUnits()
+		public UnitsSystems DrawingScaleUnits()
 		{
-			return _values.Units == ValueScaleUnit.IN ? ScaleUnits.Imperial : ScaleUnits.Metric;
+			return _values.Units == ValueScaleUnit.IN ? UnitsSystems.Imperial : UnitsSystems.Metric;
 		}
 
 		/// <summary>
