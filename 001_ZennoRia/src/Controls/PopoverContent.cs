@@ -23,9 +23,16 @@ namespace ZennoRia
 			return Size;
 		}
 
+		/// <summary>
+		/// Closes the drop-down this content is shown in (a Popover, or the Popup a probe panel
+		/// opens).
+		/// </summary>
 		public void ClosePopover()
 		{
-			Popover?.Close();
+			Control host = Parent;
+			while (host != null && !(host is ToolStripDropDown))
+				host = host.Parent;
+			(host as ToolStripDropDown)?.Close();
 		}
 	}
 }
