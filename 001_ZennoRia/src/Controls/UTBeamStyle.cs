@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using SYTAREX.UI.Plastic;
-using SYTAREX.UI.Plastic.Renderer;
 using SYTAREX.UI.Services;
 
 namespace ZennoRia.Controls
