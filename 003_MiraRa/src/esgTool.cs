@@ -10,6 +10,12 @@ namespace MiraRa
   /// </summary>
   public abstract class esgTool
   {
+    public enum PointPlacementTypes
+    {
+      Relative,
+      Absolute
+    }
+
     protected bool _blnComplete;
     protected bool _blnLeftMouseDown;
     protected internal RenderSurface Surface;
@@ -206,7 +212,16 @@ namespace MiraRa
     {
     }
 
-    protected void Finalize(bool Cancel = false)
+    /// <summary>
+    /// Draws from a typed command holding all the points at once; true when it did. Tools that
+    /// take such commands override it.
+    /// </summary>
+    protected virtual bool ProcessDrawCommand(string Command, bool Cancel = false)
+    {
+      return false;
+    }
+
+    protected void Finalize(bool _blnCanceled = false)
     {
       _blnComplete = true;
       Surface.RemoveConstraints();
@@ -215,7 +230,7 @@ namespace MiraRa
       Surface.RefreshDrawing();
       // Cancel, or a surface that does not keep tools, returns to the default tool. Otherwise the
       // active tool restarts. Listeners are notified after the switch.
-      if (Cancel | !Surface._blnRetainTool) {
+      if (_blnCanceled | !Surface._blnRetainTool) {
         Surface.StartDefaultTool();
       } else {
         Surface.StartTool(Surface._ActiveTool, "");
