@@ -1,0 +1,15 @@
+namespace MiraRa
+{
+    /// <summary>
+    /// The plane a 3-D beam tree is read or drawn in: the beam's own plane, or its projection on one
+    /// of the world planes (XZ is the side view the 2-D drawing shows, XY the top view, YZ the
+    /// front view).
+    /// </summary>
+    public enum BeamTreeViewPoints
+    {
+        BeamPlane = 0,
+        XZPlane = 1,
+        XYPlane = 2,
+        YZPlane = 3,
+    }
+}
