@@ -162,6 +162,11 @@ namespace ZennoRia.UTObjects.Weld
             ParameterChanged?.Invoke(this);
         }
 
+        /// <summary>
+        /// The tallest a region may be, the piece thickness; editors with a height slider cap it.
+        /// </summary>
+        public virtual float MaxHeightValue { set { } }
+
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
