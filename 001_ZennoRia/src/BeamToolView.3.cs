@@ -157,7 +157,7 @@ namespace ZennoRia {
             if (_ViewMode == ViewModes.ISO)
                 viewport3D.CopyToClipboardVector();
             else
-                CadSurface.CopyMetafileToClipboard();
+                CadSurface.CopyMetafileToClipboard(EmfType.EmfPlusDual);
         }
 
         // Clear and create a new workspace
@@ -317,7 +317,7 @@ namespace ZennoRia {
             viewport3D.ShowAxisLabels = CadSurface.ShowAxisLabels;
             Update2DToolButtons(false);
             UpdateToolbarState();
-            viewport3D.SetActiveTool(ESViewport.VPTools.Dynamic);
+            viewport3D.SetActiveTool(ESViewport.VPTools.Rotate);
 
             Render3DView(this.Drawing.RenderSurface);
             viewport3D.ViewTrimetric();

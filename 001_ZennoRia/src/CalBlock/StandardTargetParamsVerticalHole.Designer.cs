@@ -23,7 +23,7 @@ namespace ZennoRia.CalBlock
             // 
             // Anchor
             // 
-            this.Anchor.AnchorTypes = Controls.Misc_IU.TargetAnchorTypes.Notch;
+            this.Anchor.AnchorTypes = ZennoRia.Controls.Misc_IU.TargetAnchorTypes.Notch;
             this.Anchor.Location = new System.Drawing.Point(0, 29);
             this.Anchor.MinimumSize = new System.Drawing.Size(23, 23);
             this.Anchor.Size = new System.Drawing.Size(63, 77);

@@ -68,7 +68,7 @@ namespace ZennoRia.Controls
                     frm.filterBuilder.Visible = true;
                     foreach (FilterField fld in FilterFields)
                     {
-                        frm.filterBuilder.AddField(fld.Name, fld.Type, "", null);
+                        frm.filterBuilder.AddField(fld.Name, fld.Type, "");
                     }
                     foreach (string strDefaultField in DefaultFields.Keys) 
                     {

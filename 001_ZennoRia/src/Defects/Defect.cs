@@ -597,7 +597,7 @@ namespace ZennoRia.Defects
             // Length as its height.
             var rect = new esgRectangle(outerFlawBounds.Left, y1 - d2, outerFlawBounds.Right, y1 + d2);
             var col = esgIndication2.CalculateColor(MaxAmplitude);
-            var grf = new esgIndication2(MaxAmplitude, new esgEllipse2(rect))
+            var grf = new esgIndication2((float)MaxAmplitude, new esgEllipse2(rect))
             {
                 Hilighted = defectGrf.Hilighted,
                 LineColor = col,

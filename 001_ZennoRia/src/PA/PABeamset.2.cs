@@ -78,7 +78,7 @@ namespace ZennoRia.PA
 			Func<double, double> f = (angl) =>
 			{
 				// Asin(0) is zero, so this only wraps the trial angle into -180..180.
-				Angle res = Angle.FromRadians(Math.Asin(0) + Angle.FromDegrees(angl).Radians).DegreesPlusMinus180;
+				Angle res = Angle.FromRadians(Math.Asin(0) + Angle.FromDegrees(angl).Radians).ToPlusMinus180;
 				// A zero trial angle gives a line through the centre with no useful incidence, so
 				// it is scored as the worst case, the full desired angle.
 				if (Math.Abs(res.DegreesPlusMinus180) < 1e-5)
@@ -90,7 +90,7 @@ namespace ZennoRia.PA
 				// The second intersection is the one taken on the outer surface; the ID solver
 				// uses the first.
 				esgPoint inter = sect[1];
-				esgLine seg = new esgLine(inter, inter + new esgPoint(inter - esgCirc.Center, true));
+				esgLine seg = new esgLine(inter, inter + new esgPoint(inter - esgCirc.Center));
 				// find angle inc->seg
 				double ang = seg.RelativeAngle(inc);
 				// refract
@@ -142,7 +142,7 @@ namespace ZennoRia.PA
 
 			Func<double, double> f = (angl) =>
 			{
-				Angle res = Angle.FromRadians(Math.Asin(0) + Angle.FromDegrees(angl).Radians).DegreesPlusMinus180;
+				Angle res = Angle.FromRadians(Math.Asin(0) + Angle.FromDegrees(angl).Radians).ToPlusMinus180;
 				if (Math.Abs(res.DegreesPlusMinus180) < 1E-5)
 				{
 					return Math.Abs(desiredRefracted.Degrees);
@@ -150,7 +150,7 @@ namespace ZennoRia.PA
 				esgLine inc = new esgLine(esgOrigin, esgOrigin - new esgPoint((float)MathUtils.Angles.Cos(res), (float)MathUtils.Angles.Sin(res)));
 				esgCirc.LineIntersections(inc, out List<esgPoint> sect);
 				esgPoint inter = sect[0];
-				esgLine seg = new esgLine(inter, inter + new esgPoint(inter - esgCirc.Center, true));
+				esgLine seg = new esgLine(inter, inter + new esgPoint(inter - esgCirc.Center));
 				// find angle inc->seg
 				double ang = seg.RelativeAngle(inc);
 				// refract

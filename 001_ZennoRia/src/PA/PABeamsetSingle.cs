@@ -623,7 +623,7 @@ namespace ZennoRia.PA
 
         public esgArcCenter MakeWaveletArc(IEnumerable<esgGraphic> graphics, esgLine segment, double angleWidth)
         {
-            var arc = new esgArcCenter(segment.StartPoint, segment.Length, segment.Angle - angleWidth, segment.Angle + angleWidth);
+            var arc = new esgArcCenter(segment.StartPoint, segment.Length, segment.Angle - angleWidth, segment.Angle + angleWidth, MathUtils.ArcDirections.Clockwise);
 
             // Integer division makes larger apertures fainter: aperture 16 gives 255/16 = 15,
             // times 5 = 75. Aperture 1 is capped at 255, and apertures above 255 give 0.

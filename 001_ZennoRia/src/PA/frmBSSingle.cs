@@ -100,7 +100,7 @@ namespace ZennoRia.PA
         }
         void InitDBDropMenu()
         {
-            float[] ar = Controller.srvTableLookup.DBDropVaues;
+            float[] ar = Controller.srvTableLookup.DBDropVaues.ToArray();
             foreach (float n in ar)
             {
                 ToolStripItem it = valDBDrop.AddMenuItem(n.ToString());

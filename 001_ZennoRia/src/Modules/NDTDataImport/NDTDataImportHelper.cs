@@ -253,7 +253,7 @@ namespace ZennoRia.Modules.NDTDataImport
                 // 12.0 and the scan enters at X = 9.5, then xoffset is 2.5 and every scan segment
                 // moves right by 2.5 mm.
                 xoffset = bsSegmentsOrdered.First().Item2.End.X - paramSegmentsOrdered.First().Item2.End.X;
-                paramSegmentsOrderedOffset = paramSegmentsOrdered.Select(x => (x.Item1, new esgLine(x.Item2.Start.Offset(xoffset), x.Item2.End.Offset(xoffset)))).ToArray();
+                paramSegmentsOrderedOffset = paramSegmentsOrdered.Select(x => (x.Item1, new esgLine(x.Item2.Start.Offset(xoffset, 0), x.Item2.End.Offset(xoffset, 0)))).ToArray();
 
                 // The beam counts must match before the distance and mapping steps, because those
                 // index the two arrays in step. When this returns early, MaxSegment*Distance stays

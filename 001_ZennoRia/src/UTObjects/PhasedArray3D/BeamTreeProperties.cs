@@ -14,7 +14,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 	/// Ties a <see cref="MiraRa.BeamTreeViewPoints"/> to property accessors
 	/// that get that property for the given view point.
 	/// </summary>
-	public class BeamTreeProperties : IBeamTreeProperties
+	public class BeamTreeProperties : MiraRa.IBeamTreeProperties
 	{
 		/// <summary>
 		/// Maps a view point to its localization key; the "$nnnn" prefix is part of the key passed

@@ -314,8 +314,8 @@ namespace ZennoRia.UTObjects.Piece
                 var leftArc_rl = BuildArcCCW("CladLeft", 0, drawProps.SweepLeft, drawProps.CladRadius);
                 var rightArc_rl = BuildArcCCW("CladRight", drawProps.SweepRight, 0, drawProps.CladRadius);
 
-                esgCompositPolygon leftPolyLine = null;
-                esgCompositPolygon rightPolyLine = null;
+                esgCompositPolyline leftPolyLine = null;
+                esgCompositPolyline rightPolyLine = null;
 
                 if (Piece.ShowWeld)
                 {

@@ -527,7 +527,7 @@ namespace ZennoRia.UTObjects.Piece
                     BackerTopLeftBlocker.Reflective = true;
                     BackerTopLeftBlocker.Refractive = false;
 
-                    FullBackerPolylineCW = new esgCompositPolyline(BackerRectangle.TopRight, BackerRectangle.BottomRight, BackerRectangle.BottomLeft, BackerRectangle.TopLeft);
+                    FullBackerPolylineCW = new esgCompositPolyline(new[] { BackerRectangle.TopRight, BackerRectangle.BottomRight, BackerRectangle.BottomLeft, BackerRectangle.TopLeft });
 
                     ChoppedBackerPolylineCW = FullBackerPolylineCW.Clone() as esgCompositPolyline;
 
