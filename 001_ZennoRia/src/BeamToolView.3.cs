@@ -330,7 +330,7 @@ namespace ZennoRia {
                 viewport3D.OnHandleException += (o, e) => Controller.HandleException(e);
                 viewport3D.OnHandleException2 += (o, e) => Controller.HandleException(e.Item1, e.Item2, e.Item3, e.Item4);
 
-                viewport3D.SceneBuilder = Controller.Document.SubjectPiece.GetSceneBuilder();
+                viewport3D.SceneBuilder = Controller.Document.SubjectPiece.GetSceneBuilder(false);
 
                 viewport3D.Location = new Point(667, 247);
                 viewport3D.Name = "viewport3D";

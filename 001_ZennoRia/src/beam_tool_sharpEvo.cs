@@ -29,7 +29,6 @@ using MathUtils;
 using OneOf;
 
 using devDept.Eyeshot.Entities;
-using ESDocManager = ZennoRia.UTObjects.Document;
 using SYTAREX.UI.Dialogs;
 using SYTAREX.UI.Services;
 using Newtonsoft.Json;

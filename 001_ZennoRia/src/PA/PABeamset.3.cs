@@ -119,7 +119,7 @@ namespace ZennoRia.PA
                 return;
 
             FocusPoint3D.CropBeamAtFocusPoint(
-                this.GetFocusMarkerType(this.FocusType),
+                GetFocusMarkerType(this.FocusType),
                 this.GetFrontCenterCoordinateFrame(bt3d),
                 node,
                 FocusLength);

@@ -225,7 +225,7 @@ namespace ZennoRia.PA
 			// Beam Tree - Repopulate with a new set of beam properties
 			valViewPlane.Visible = Beamset.Is3DMode;
 			List<BeamTreeProperties> beamPropsList = Beamset.RenderedBeams.Select(b => new BeamTreeProperties(b, Beamset.BeamTreeViewPoint,
-																											  Beamset.SubjectPiece)).ToList();
+																											  Beamset.SubjectPiece.GetConfig())).ToList();
 			// With no rendered beams, the readouts keep the beamset-level values set above;
 			// otherwise per-beam values replace them.
 			if (beamPropsList.Any())

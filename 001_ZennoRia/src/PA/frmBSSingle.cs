@@ -377,7 +377,7 @@ namespace ZennoRia.PA
             if (Beamset.RenderedBeams.Any())
             {
                 var firstBeam = Beamset.RenderedBeams.First();
-                var firstProps = new BeamTreeProperties(firstBeam, Beamset.BeamTreeViewPoint,Beamset.SubjectPiece);
+                var firstProps = new BeamTreeProperties(firstBeam, Beamset.BeamTreeViewPoint,Beamset.SubjectPiece.GetConfig());
                 valRxAngle.Value = (float)firstProps.GetRXAngle();
                 valNearFieldMin.Value = (float)firstProps.GetNearField();
                 valAlphaAngle.Value = (float)firstProps.GetAlphaAngle();

@@ -202,7 +202,7 @@ namespace ZennoRia.UTObjects
             // For this probe type, the wedge exit position moves along with the front position by
             // the same deltaX.
             if (_probe is ZennoRia.UTObjects.Traditional.UTProbe) {
-                ((_probe as ZennoRia.UTObjects.Traditional.UTProbe).Wedge.ExitPosition += (float) deltaX);
+                (_probe as ZennoRia.UTObjects.Traditional.UTProbe).Wedge.ExitPosition += (float) deltaX;
             }
 
                 // Setting this rebuilds the shapes from the updated probe and makes the overlay

@@ -917,7 +917,7 @@ namespace ZennoRia.Modules.NDTDataImport
                     // Child nodes continue from this node's end time, so reflections add up time
                     // along each path.
                     return newStartTime;
-                }, 0, includeStartNode: false);
+                }, 0.0, includeStartNode: false);
 
 
             return result;

@@ -106,7 +106,7 @@ namespace ZennoRia.UTObjects.Piece
 
 		public TGeometry(SubjectPiece piece)
 		{
-			var builder = piece.GetSceneBuilder(withDefaultLight: true);
+			var builder = piece.GetSceneBuilder(forRayTrace: true);
 
 			Piece = piece;
 			// The top spans at least half the width on each side of the centre, so the full top

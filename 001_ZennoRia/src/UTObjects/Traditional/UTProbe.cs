@@ -654,7 +654,7 @@ namespace ZennoRia.UTObjects.Traditional
             if (IgnoreWeld)
                 opts.GetUsableGeometry = pm => pm.Beam.Scene.Geometry.Where(g => g.UnderlyingEsg.Tag != "WeldBevel");
 
-            var scene = SubjectPiece.GetSceneBuilder(includeGrid: true);
+            var scene = SubjectPiece.GetSceneBuilder(forRayTrace: true);
 
 
             // Without an explicit ray, the trace starts from the element ray of the face. The
@@ -1751,7 +1751,7 @@ namespace ZennoRia.UTObjects.Traditional
                 ID = RenderIDCounter,
                 SubjectPieceConfig = Controller.Document.SubjectPiece.GetConfig(),
                 UTProbeConfig = GetConfig(),
-                SubjectPieceSceneBuilder = Controller.Document.SubjectPiece.GetSceneBuilder(includeGrid: true),
+                SubjectPieceSceneBuilder = Controller.Document.SubjectPiece.GetSceneBuilder(forRayTrace: true),
                 BeamTree = _lastRenderedBeamTree,
                 
                 DefaultFrontCenterCoordinateFrame = this.GetFrontCenterCoordinateFrame(_lastRenderedBeamTree),
