@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using devDept.Eyeshot.Entities;
-using G3;
 
 namespace MiraRa
 {
@@ -114,7 +113,7 @@ namespace MiraRa
             segment = calcSegment(segment);
             if (this[segment+1].SoundMode == SoundModes.Compression)
             {
-                return VelocityModes.Longitudinal;
+                return VelocityModes.Compression;
             }
             if (this[segment + 1].SoundMode == SoundModes.Shear)
             {

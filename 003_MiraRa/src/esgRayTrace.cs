@@ -556,7 +556,7 @@ namespace MiraRa
 
             var results = intersections.Select(x => (dst: x.IntersectPoint.Distance(Beam.StartPoint), isect: x)).ToArray();
 
-            var min = results.MinBy(x => x.dst);
+            var min = results.MinBy(x => x.dst).First();
             // All hits within THRESHOLD_INTERSECT of the nearest one are gathered. More than one
             // such hit marks a shared intersection, which ModifyStack handles as a swap.
             var asdf = results.Where(x => x.dst - min.dst < THRESHOLD_INTERSECT).ToArray();
@@ -669,7 +669,7 @@ namespace MiraRa
                     .Where(p => p.Point.IsValid && p.Point.Distance(beamSegment.StartPoint) > BUFFER).ToList();
 
                 if (intersects.Count == 0) return false;
-                var closest = intersects.MinBy(p => p.Point.Distance(beamSegment.StartPoint));
+                var closest = intersects.MinBy(p => p.Point.Distance(beamSegment.StartPoint)).First();
 
                 IntersectPoint = closest.Point.ToEsgPoint();
                 // The tangent is built as the left perpendicular of the reflection normal, 1000
@@ -864,7 +864,7 @@ namespace MiraRa
                     .ToArray();
 
                 if (nurbsIntersects.Length == 0) return false;
-                IntersectPoint = nurbsIntersects.MinBy(v => v.dst).p.point;
+                IntersectPoint = nurbsIntersects.MinBy(v => v.dst).First().p.point;
                 // The NURBS tangent line is centred on the hit point, along the curve's tangent
                 // there.
                 IntersectLine = esgLine.FromCenterPoint(IntersectPoint, openNURBSCurve.TangentAngleAtPoint_deg(IntersectPoint), 1000);
