@@ -2,7 +2,9 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Xml;
 using System.Threading;
 using MiraRa;
 using Xunit;
@@ -144,6 +146,177 @@ namespace ZennoRia.Tests
             Assert.Equal(new esgPoint(3, 0), foot);
             Assert.Equal(0, esgMath.DistancePointLine(new esgPoint(12, 4), new esgPoint(0, 0), new esgPoint(10, 0), ref distance, ref foot));
             Assert.Equal(0, esgMath.DistancePointLine(new esgPoint(3, 4), new esgPoint(2, 2), new esgPoint(2, 2), ref distance, ref foot));
+        }
+
+        private static esgLayers Drawing()
+        {
+            var piece = new esgLayer("Piece");
+            piece.Add(new esgLine(new esgPoint(0, 0), new esgPoint(100, 0)) { Reflective = true });
+            piece.Add(new esgArc3pt(new esgPoint(100, 0), new esgPoint(100, 40), new esgPoint(120, 20)));
+            piece.Add(new esgPolyline(new esgPoint(0, 0), new esgPoint(0, 40), new esgPoint(100.25, 40)));
+            var notes = new esgLayer("Notes") { Visible = false, Locked = true };
+            notes.Add(new esgDimension(new esgPoint(0, 0), new esgPoint(100, 0), -12.5, 0.8f, "L"));
+            return new esgLayers(piece, notes);
+        }
+
+        private static void SameLine(esgLine expected, esgLine actual)
+        {
+            Assert.Equal(expected.Start.X, actual.Start.X, 9);
+            Assert.Equal(expected.Start.Y, actual.Start.Y, 9);
+            Assert.Equal(expected.End.X, actual.End.X, 9);
+            Assert.Equal(expected.End.Y, actual.End.Y, 9);
+        }
+
+        // Job "Export/import layers (.btrl)": the layers written by Export and read by Import
+        // give back every layer with its flags and every graphic with its type and geometry;
+        // Import adds to the layers already there, and a file that cannot be read is refused.
+        [Fact]
+        public void LayersExportedToBtrlImportBackWithTheSameGeometry()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".btrl");
+            try
+            {
+                esgLayers saved = Drawing();
+                saved.Export(file);
+
+                var read = new esgLayers(new esgLayer("Existing"));
+                Assert.True(read.Import(file, true));
+
+                Assert.Equal(new[] { "Existing", "Piece", "Notes" }, read.Select(l => l.Name).ToArray());
+                esgLayer piece = read[1], notes = read[2];
+                Assert.True(piece.Visible);
+                Assert.False(notes.Visible);
+                Assert.True(notes.Locked);
+                Assert.Equal(new[] { typeof(esgLine), typeof(esgArc3pt), typeof(esgPolyline) }, piece.Select(g => g.GetType()).ToArray());
+
+                var line = (esgLine)piece[0];
+                SameLine((esgLine)saved[0][0], line);
+                Assert.True(line.Reflective);
+
+                var arc = (esgArc3pt)piece[1];
+                var arcSaved = (esgArc3pt)saved[0][1];
+                SameLine(arcSaved, arc);
+                Assert.Equal(arcSaved.ArcDirection, arc.ArcDirection);
+                Assert.Equal(20, arc.Radius, 9);
+                Assert.Equal(100, arc.CenterCircle.X, 9);
+                Assert.Equal(20, arc.CenterCircle.Y, 9);
+
+                var poly = (esgPolyline)piece[2];
+                Assert.Equal(((esgPolyline)saved[0][2]).Points.ToArray(), poly.Points.ToArray());
+
+                var dim = Assert.IsType<esgDimension>(Assert.Single(notes));
+                SameLine((esgLine)saved[1][0], dim);
+                Assert.Equal(-12.5, dim.BarHeight, 9);
+                Assert.Equal("L", dim.Text);
+
+                Assert.False(read.Import(file + ".missing", true));
+                Assert.Equal(3, read.Count);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // Job "Export SVG": the surface's layers become one SVG group per layer holding a line or
+        // polyline element per such graphic at its world coordinates, and the document saves to a
+        // file an SVG reader can load.
+        [Fact]
+        public void SvgDocumentOfTheSurfaceHoldsAnElementPerGraphic()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".svg");
+            using (var surface = new RenderSurface())
+            {
+                try
+                {
+                    surface.Layers.Add(Drawing());
+                    XmlDocument doc = surface.Layers.SVGDocument();
+                    doc.Save(file);
+
+                    var svg = new XmlDocument();
+                    svg.Load(file);
+                    var ns = new XmlNamespaceManager(svg.NameTable);
+                    ns.AddNamespace("s", "http://www.w3.org/2000/svg");
+                    Assert.Equal("svg", svg.DocumentElement.LocalName);
+                    Assert.Equal("http://www.w3.org/2000/svg", svg.DocumentElement.NamespaceURI);
+                    var groups = svg.SelectNodes("/s:svg/s:g", ns).Cast<XmlElement>().ToArray();
+                    Assert.Equal(new[] { "Piece", "Notes" }, groups.Select(g => g.GetAttribute("id")).ToArray());
+
+                    var line = (XmlElement)groups[0].SelectSingleNode("s:line", ns);
+                    Assert.Equal("100", line.GetAttribute("x2"));
+                    Assert.Equal("0", line.GetAttribute("y2"));
+                    var poly = (XmlElement)groups[0].SelectSingleNode("s:polyline", ns);
+                    Assert.Equal("0,0 0,40 100.25,40", poly.GetAttribute("points"));
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        // Job "Export simplified DXF": the surface writes each graphic of the chosen layers as DXF
+        // entities (lines, arcs); simplified, everything becomes straight LINEs; SwapXY exchanges
+        // the axes.
+        [Fact]
+        public void DxfExportWritesEntitiesOfTheChosenLayers()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dxf");
+            using (var surface = new RenderSurface())
+            {
+                try
+                {
+                    var layers = Drawing().Take(1).ToList();
+
+                    surface.ExportDXF(file, layers, false, false);
+                    string[] dxf = File.ReadAllLines(file);
+                    Assert.Equal(new[] { "0", "SECTION", "2", "ENTITIES" }, dxf.Take(4).ToArray());
+                    Assert.Equal(new[] { "0", "ENDSEC", "0", "EOF" }, dxf.Skip(dxf.Length - 4).ToArray());
+                    Assert.Equal(3, dxf.Count(l => l == "LINE"));
+                    Assert.Equal(1, dxf.Count(l => l == "ARC"));
+                    int arc = Array.IndexOf(dxf, "ARC");
+                    int radius = Array.IndexOf(dxf, "40", arc);
+                    Assert.Equal(20, double.Parse(dxf[radius + 1], CultureInfo.InvariantCulture), 9);
+                    int firstLine = Array.IndexOf(dxf, "LINE");
+                    int x2 = Array.IndexOf(dxf, "11", firstLine);
+                    Assert.Equal("100", dxf[x2 + 1]);
+
+                    surface.ExportDXF(file, layers, true, true);
+                    dxf = File.ReadAllLines(file);
+                    Assert.DoesNotContain("ARC", dxf);
+                    Assert.True(dxf.Count(l => l == "LINE") > 4);
+                    firstLine = Array.IndexOf(dxf, "LINE");
+                    x2 = Array.IndexOf(dxf, "11", firstLine);
+                    Assert.Equal("0", dxf[x2 + 1]);
+                    int y2 = Array.IndexOf(dxf, "21", firstLine);
+                    Assert.Equal("100", dxf[y2 + 1]);
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        // Tools > Simplify Poly-Geometry: on the selected polylines a vertex lying on the chord of
+        // its neighbours goes, corners and arc points stay, and unselected polylines are untouched.
+        [Fact]
+        public void SimplifyDropsStraightVerticesOfSelectedPolylinesOnly()
+        {
+            using (var surface = new RenderSurface())
+            {
+                var selected = new esgPolyline(new esgPoint(0, 0), new esgPoint(50, 0.2), new esgPoint(100, 0),
+                    new esgPoint(100, 50), new esgPoint(110, 60, PointTypes.Arc), new esgPoint(120, 50));
+                var other = new esgPolyline(new esgPoint(0, 0), new esgPoint(50, 0), new esgPoint(100, 0));
+                selected.Selected = true;
+                surface.Layers.Add(new esgLayer(selected, other));
+
+                surface.SimplifySelectedPolylines();
+
+                Assert.Equal(new[] { new esgPoint(0, 0), new esgPoint(100, 0), new esgPoint(100, 50), new esgPoint(110, 60), new esgPoint(120, 50) },
+                    selected.Points.ToArray());
+                Assert.Equal(3, other.Points.Count);
+            }
         }
     }
 }
