@@ -1078,8 +1078,7 @@ namespace MiraRa
 
 			// Circle Radius
 			Buffer.AppendLine("40");
-			// ToString uses the current culture, which may write a comma as the decimal separator.
-			Buffer.AppendLine(this.Radius.ToString());
+			Buffer.AppendLine(this.Radius.ToString(esgMath.NeutralNumberFormat));
 
 			// DXF arcs run counterclockwise from code 50 to code 51. A counterclockwise arc here
 			// is traversed downward, so its end angle goes first.
@@ -1087,21 +1086,21 @@ namespace MiraRa
 			{
 				// Start Angle
 				Buffer.AppendLine("50");
-				Buffer.AppendLine(this.CenterCircle.Angle(this.End).ToString());
+				Buffer.AppendLine(this.CenterCircle.Angle(this.End).ToString(esgMath.NeutralNumberFormat));
 
 				// End Angle
 				Buffer.AppendLine("51");
-				Buffer.AppendLine(this.CenterCircle.Angle(this.Start).ToString());
+				Buffer.AppendLine(this.CenterCircle.Angle(this.Start).ToString(esgMath.NeutralNumberFormat));
 			}
 			else
 			{
 				// Start Angle
 				Buffer.AppendLine("50");
-				Buffer.AppendLine(this.CenterCircle.Angle(this.Start).ToString());
+				Buffer.AppendLine(this.CenterCircle.Angle(this.Start).ToString(esgMath.NeutralNumberFormat));
 
 				// End Angle
 				Buffer.AppendLine("51");
-				Buffer.AppendLine(this.CenterCircle.Angle(this.End).ToString());
+				Buffer.AppendLine(this.CenterCircle.Angle(this.End).ToString(esgMath.NeutralNumberFormat));
 			}
 		}
 

@@ -356,7 +356,7 @@ namespace MiraRa
       Buffer.AppendLine("8"); // All geometry drawn on Default layer
       Buffer.AppendLine("0");
       Buffer.AppendLine(DXF.ExportPoint(0, this.Center));
-      Buffer.AppendLine("40"); Buffer.AppendLine((Width / 2).ToString()); // Radius
+      Buffer.AppendLine("40"); Buffer.AppendLine((Width / 2).ToString(esgMath.NeutralNumberFormat)); // Radius
     }
     #endregion
 

@@ -152,7 +152,7 @@ namespace ZennoRia.Tests
         {
             var piece = new esgLayer("Piece");
             piece.Add(new esgLine(new esgPoint(0, 0), new esgPoint(100, 0)) { Reflective = true });
-            piece.Add(new esgArc3pt(new esgPoint(100, 0), new esgPoint(100, 40), new esgPoint(120, 20)));
+            piece.Add(new esgArc3pt(new esgPoint(100, 0), new esgPoint(100, 45), new esgPoint(122.5, 22.5)));
             piece.Add(new esgPolyline(new esgPoint(0, 0), new esgPoint(0, 40), new esgPoint(100.25, 40)));
             var notes = new esgLayer("Notes") { Visible = false, Locked = true };
             notes.Add(new esgDimension(new esgPoint(0, 0), new esgPoint(100, 0), -12.5, 0.8f, "L"));
@@ -197,9 +197,9 @@ namespace ZennoRia.Tests
                 var arcSaved = (esgArc3pt)saved[0][1];
                 SameLine(arcSaved, arc);
                 Assert.Equal(arcSaved.ArcDirection, arc.ArcDirection);
-                Assert.Equal(20, arc.Radius, 9);
+                Assert.Equal(22.5, arc.Radius, 9);
                 Assert.Equal(100, arc.CenterCircle.X, 9);
-                Assert.Equal(20, arc.CenterCircle.Y, 9);
+                Assert.Equal(22.5, arc.CenterCircle.Y, 9);
 
                 var poly = (esgPolyline)piece[2];
                 Assert.Equal(((esgPolyline)saved[0][2]).Points.ToArray(), poly.Points.ToArray());
@@ -256,17 +256,20 @@ namespace ZennoRia.Tests
         }
 
         // Job "Export simplified DXF": the surface writes each graphic of the chosen layers as DXF
-        // entities (lines, arcs); simplified, everything becomes straight LINEs; SwapXY exchanges
-        // the axes.
+        // entities (lines, arcs, circles) with '.' decimals whatever the user's culture;
+        // simplified, everything becomes straight LINEs; SwapXY exchanges the axes.
         [Fact]
         public void DxfExportWritesEntitiesOfTheChosenLayers()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dxf");
+            CultureInfo saved = Thread.CurrentThread.CurrentCulture;
             using (var surface = new RenderSurface())
             {
                 try
                 {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                     var layers = Drawing().Take(1).ToList();
+                    layers[0].Add(new esgEllipse(new esgPoint(50, 20), 7.5f));
 
                     surface.ExportDXF(file, layers, false, false);
                     string[] dxf = File.ReadAllLines(file);
@@ -276,7 +279,9 @@ namespace ZennoRia.Tests
                     Assert.Equal(1, dxf.Count(l => l == "ARC"));
                     int arc = Array.IndexOf(dxf, "ARC");
                     int radius = Array.IndexOf(dxf, "40", arc);
-                    Assert.Equal(20, double.Parse(dxf[radius + 1], CultureInfo.InvariantCulture), 9);
+                    Assert.Equal(22.5, double.Parse(dxf[radius + 1], CultureInfo.InvariantCulture), 9);
+                    int circle = Array.IndexOf(dxf, "CIRCLE");
+                    Assert.Equal(7.5, double.Parse(dxf[Array.IndexOf(dxf, "40", circle) + 1], CultureInfo.InvariantCulture), 9);
                     int firstLine = Array.IndexOf(dxf, "LINE");
                     int x2 = Array.IndexOf(dxf, "11", firstLine);
                     Assert.Equal("100", dxf[x2 + 1]);
@@ -293,6 +298,7 @@ namespace ZennoRia.Tests
                 }
                 finally
                 {
+                    Thread.CurrentThread.CurrentCulture = saved;
                     File.Delete(file);
                 }
             }
