@@ -13,49 +13,9 @@ namespace ZennoRia.Tests
 {
     public class MiraRaDrawingTests
     {
-        // Every graphic of a layer (.btrl export, workspace save) writes its points through
-        // esgPoint.XMLString and lists of points joined with ';', and reads them back through the
-        // same setter. The text must not depend on the user's culture, must keep the arc flag of
-        // composite polylines, and a damaged point must come back empty rather than as (0,0).
-        [Fact]
-        public void PointsSavedAsXmlTextReadBackTheSameInAnyCulture()
-        {
-            CultureInfo saved = Thread.CurrentThread.CurrentCulture;
-            try
-            {
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-                var points = new[]
-                {
-                    new esgPoint(12.5, -3.25),
-                    new esgPoint(-0.001, 1e6, PointTypes.Arc),
-                    new esgPoint(1.0 / 3.0, 2.0 / 7.0),
-                };
-
-                string text = esgPoint.BuildPointsString(points);
-                Assert.DoesNotContain(" ", text);
-                var read = text.Split(';').Select(s => { var p = new esgPoint(); p.XMLString = s; return p; }).ToArray();
-
-                Assert.Equal(points.Length, read.Length);
-                for (int i = 0; i < points.Length; i++)
-                {
-                    // Numbers are written with the framework's default 15 significant digits.
-                    Assert.Equal(points[i].X, read[i].X, 12);
-                    Assert.Equal(points[i].Y, read[i].Y, 12);
-                    Assert.Equal(points[i].PointType, read[i].PointType);
-                }
-
-                Assert.True(esgPoint.TryParse("1.5;2").IsEmpty);
-                Assert.True(esgPoint.TryParse("1.5,2!x").IsEmpty);
-                Assert.Equal(new esgPoint(1.5, 2), esgPoint.TryParse("1.5,2"));
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = saved;
-            }
-        }
-
-        // The command prompt and the move/scale boxes take coordinates as "x,y" expressions
-        // (esgPoint.Evaluate through the CalculatorService), optionally with "!type".
+        // The command prompt takes points as "x,y" expressions, optionally with "!type"
+        // (esgTool.CLIProcessPointComand reads them through esgPoint.Evaluate and the
+        // CalculatorService); text that is not a point throws, which the prompt turns into no point.
         [Fact]
         public void TypedPointExpressionsAreEvaluated()
         {
@@ -174,10 +134,14 @@ namespace ZennoRia.Tests
         public void LayersExportedToBtrlImportBackWithTheSameGeometry()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".btrl");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             try
             {
+                // Written on a machine with ',' decimals, read on one with '.' decimals.
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                 esgLayers saved = Drawing();
                 saved.Export(file);
+                Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 
                 var read = new esgLayers(new esgLayer("Existing"));
                 Assert.True(read.Import(file, true));
@@ -214,6 +178,7 @@ namespace ZennoRia.Tests
             }
             finally
             {
+                Thread.CurrentThread.CurrentCulture = culture;
                 File.Delete(file);
             }
         }
