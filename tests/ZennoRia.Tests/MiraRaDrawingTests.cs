@@ -183,9 +183,9 @@ namespace ZennoRia.Tests
             }
         }
 
-        // Job "Export SVG": the surface's layers become one SVG group per layer holding a line or
-        // polyline element per such graphic at its world coordinates, and the document saves to a
-        // file an SVG reader can load.
+        // Job "Export SVG": the surface's layers become one SVG group per layer holding an element
+        // per graphic at its world coordinates (arcs and dimensions as their chord line), and the
+        // document saves to a file an SVG reader can load.
         [Fact]
         public void SvgDocumentOfTheSurfaceHoldsAnElementPerGraphic()
         {
@@ -206,6 +206,7 @@ namespace ZennoRia.Tests
                     Assert.Equal("http://www.w3.org/2000/svg", svg.DocumentElement.NamespaceURI);
                     var groups = svg.SelectNodes("/s:svg/s:g", ns).Cast<XmlElement>().ToArray();
                     Assert.Equal(new[] { "Piece", "Notes" }, groups.Select(g => g.GetAttribute("id")).ToArray());
+                    Assert.Equal(new[] { 3, 1 }, groups.Select(g => g.ChildNodes.Count).ToArray());
 
                     var line = (XmlElement)groups[0].SelectSingleNode("s:line", ns);
                     Assert.Equal("100", line.GetAttribute("x2"));
@@ -264,6 +265,8 @@ namespace ZennoRia.Tests
                 finally
                 {
                     Thread.CurrentThread.CurrentCulture = saved;
+                    DXF.SwapXY = false;
+                    DXF.SimpleExport = false;
                     File.Delete(file);
                 }
             }
