@@ -292,5 +292,49 @@ namespace ZennoRia.Tests
                 Assert.Equal(3, other.Points.Count);
             }
         }
+
+        // Flip and rotate tools of the CAD surface: the selection is mirrored about the centre of
+        // its own extents (arcs keep their bulge on the mirrored side, flipping twice restores
+        // the drawing, unselected graphics stay), and each graphic turns clockwise about the
+        // rotation centre.
+        [Fact]
+        public void FlipAndRotateMoveSelectedGraphicsTogether()
+        {
+            esgLayers layers = Drawing();
+            var line = (esgLine)layers[0][0];
+            var arc = (esgArc3pt)layers[0][1];
+            var poly = (esgPolyline)layers[0][2];
+            line.Selected = arc.Selected = true;
+
+            layers.FlipSelectedH();
+            double c = line.Start.X / 2;                 // the line started at x 0
+            Assert.Equal(2 * c - 100, line.End.X, 9);
+            Assert.Equal(2 * c - 122.5, arc.CenterArc.X, 9);
+            Assert.Equal(22.5, arc.CenterArc.Y, 9);
+            Assert.Equal(22.5, arc.Radius, 9);
+            Assert.Equal(new esgPoint(0, 40), poly.Points[1]);
+
+            layers.FlipSelectedV();
+            double cy = line.Start.Y / 2;                // the line lay on y 0
+            Assert.Equal(2 * c - 122.5, arc.CenterArc.X, 9);
+            Assert.Equal(2 * cy - 22.5, arc.CenterArc.Y, 9);
+
+            layers.FlipSelectedV();
+            layers.FlipSelectedH();
+            Assert.Equal(0, line.Start.X, 9);
+            Assert.Equal(100, line.End.X, 9);
+            Assert.Equal(122.5, arc.CenterArc.X, 9);
+            Assert.Equal(22.5, arc.CenterArc.Y, 9);
+
+            var pivot = new esgPoint(100, 0);
+            foreach (esgGraphic g in layers[0])
+                g.Rotate(pivot, 90, MathUtils.ArcDirections.Clockwise);
+            Assert.Equal(100, line.Start.X, 9);
+            Assert.Equal(100, line.Start.Y, 9);
+            Assert.Equal(122.5, arc.CenterArc.X, 9);
+            Assert.Equal(-22.5, arc.CenterArc.Y, 9);
+            Assert.Equal(140, poly.Points[1].X, 9);
+            Assert.Equal(100, poly.Points[1].Y, 9);
+        }
     }
 }
