@@ -1324,8 +1324,9 @@ namespace MiraRa
             this.Start = s;
 	        this.End = e;
             this.CenterArc = centerArc;
-            // The transform is assumed to mirror, so the winding is reversed.
-            this.ArcDirection =  this.ArcDirection == ArcDirections.Clockwise ? ArcDirections.CounterClockwise : ArcDirections.Clockwise;
+            // A reflection reverses the winding.
+            if (m.ContainsFlip())
+                this.ArcDirection =  this.ArcDirection == ArcDirections.Clockwise ? ArcDirections.CounterClockwise : ArcDirections.Clockwise;
         }
         
         public esgPoint ClosestPointToArc(esgPoint p)

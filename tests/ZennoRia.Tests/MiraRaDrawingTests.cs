@@ -29,8 +29,8 @@ namespace ZennoRia.Tests
         }
 
         // Move, rotate, scale and mirror act on geometry through Matrix2: Prepend makes the new
-        // step act first, the inverse undoes the whole chain, and the System.Drawing copy used to
-        // paint maps points where the geometry itself goes.
+        // step act first, the inverse undoes the whole chain, the System.Drawing copy used to
+        // paint maps points where the geometry itself goes, and graphics keep their shape.
         [Fact]
         public void Matrix2ChainsStepsInOrderAndItsInverseUndoesThem()
         {
@@ -79,6 +79,20 @@ namespace ZennoRia.Tests
             var singular = new Matrix2();
             singular.Scale(0, 1);
             Assert.Throws<InvalidOperationException>(() => singular.Invert());
+
+            // A graphic carried by a matrix keeps its shape: an arc's midpoint goes where the
+            // matrix takes it, whether the matrix mirrors or not.
+            var mirror = new Matrix2();
+            mirror.Scale(-1, 1);
+            foreach (Matrix2 t in new[] { a, mirror })
+            {
+                var arc = new esgArc3pt(new esgPoint(100, 0), new esgPoint(100, 45), new esgPoint(122.5, 22.5));
+                esgPoint mid = arc.CenterArc.CloneAndTransform(t);
+                arc.Transform(t);
+                Assert.Equal(mid.X, arc.CenterArc.X, 9);
+                Assert.Equal(mid.Y, arc.CenterArc.Y, 9);
+                Assert.Equal(22.5, arc.Radius, 9);
+            }
         }
 
         // Snaps, handles and dimensions place points along directions and drop perpendiculars to
