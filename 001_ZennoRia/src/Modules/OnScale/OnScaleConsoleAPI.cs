@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using ZennoRia.Modules.OnScale.Structures;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -28,7 +29,9 @@ namespace ZennoRia.Modules.OnScale
 
             var info = new ProcessStartInfo()
             {
-                FileName = "OnScaleConsole.exe",
+                // The console sits next to the program; naming its folder lets it be found where
+                // the current directory is elsewhere.
+                FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "OnScaleConsole.exe"),
                 Arguments = pipeNameGuid,
                 CreateNoWindow = true,
                 RedirectStandardError = true,
