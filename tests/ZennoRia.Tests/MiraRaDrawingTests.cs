@@ -130,6 +130,7 @@ namespace ZennoRia.Tests
             piece.Add(new esgPolyline(new esgPoint(0, 0), new esgPoint(0, 40), new esgPoint(100.25, 40)));
             var notes = new esgLayer("Notes") { Visible = false, Locked = true };
             notes.Add(new esgDimension(new esgPoint(0, 0), new esgPoint(100, 0), -12.5, 0.8f, "L"));
+            notes.Add(new esgCompositPolyline(new[] { new esgPoint(0, 0), new esgPoint(5, 5, PointTypes.Arc), new esgPoint(10, 0) }));
             return new esgLayers(piece, notes);
         }
 
@@ -142,8 +143,9 @@ namespace ZennoRia.Tests
         }
 
         // Job "Export/import layers (.btrl)": the layers written by Export and read by Import
-        // give back every layer with its flags and every graphic with its type and geometry;
-        // Import adds to the layers already there, and a file that cannot be read is refused.
+        // give back every layer with its flags and every graphic with its type and geometry
+        // (composite polylines keep their arc points), whatever the decimal separator of the
+        // writer; Import adds to the layers already there, and a file that cannot be read is refused.
         [Fact]
         public void LayersExportedToBtrlImportBackWithTheSameGeometry()
         {
@@ -182,10 +184,14 @@ namespace ZennoRia.Tests
                 var poly = (esgPolyline)piece[2];
                 Assert.Equal(((esgPolyline)saved[0][2]).Points.ToArray(), poly.Points.ToArray());
 
-                var dim = Assert.IsType<esgDimension>(Assert.Single(notes));
+                Assert.Equal(2, notes.Count);
+                var dim = Assert.IsType<esgDimension>(notes[0]);
                 SameLine((esgLine)saved[1][0], dim);
                 Assert.Equal(-12.5, dim.BarHeight, 9);
                 Assert.Equal("L", dim.Text);
+                var composite = Assert.IsType<esgCompositPolyline>(notes[1]);
+                Assert.Equal(new[] { PointTypes.Vertex, PointTypes.Arc, PointTypes.Vertex }, composite.Points.Select(q => q.PointType).ToArray());
+                Assert.Equal(((esgPolyline)saved[1][1]).Points.ToArray(), composite.Points.ToArray());
 
                 Assert.False(read.Import(file + ".missing", true));
                 Assert.Equal(3, read.Count);
@@ -220,7 +226,7 @@ namespace ZennoRia.Tests
                     Assert.Equal("http://www.w3.org/2000/svg", svg.DocumentElement.NamespaceURI);
                     var groups = svg.SelectNodes("/s:svg/s:g", ns).Cast<XmlElement>().ToArray();
                     Assert.Equal(new[] { "Piece", "Notes" }, groups.Select(g => g.GetAttribute("id")).ToArray());
-                    Assert.Equal(new[] { 3, 1 }, groups.Select(g => g.ChildNodes.Count).ToArray());
+                    Assert.Equal(new[] { 3, 2 }, groups.Select(g => g.ChildNodes.Count).ToArray());
 
                     var line = (XmlElement)groups[0].SelectSingleNode("s:line", ns);
                     Assert.Equal("100", line.GetAttribute("x2"));
