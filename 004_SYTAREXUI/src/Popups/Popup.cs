@@ -48,7 +48,7 @@ namespace SYTAREX.UI.Popups
 
             // When the content is disposed the popup disposes itself too, so a popup never
             // outlives the control it hosts.
-            content.Disposed += (sender, e) => { content = null; this.Dispose(true); };
+            content.Disposed += (sender, e) => { _content = null; this.Dispose(true); };
         }
 
         protected override void Dispose(bool disposing)
