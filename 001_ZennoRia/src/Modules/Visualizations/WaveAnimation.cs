@@ -61,7 +61,7 @@ namespace ZennoRia.Modules.Visualizations
         /// Where the sound of one element is at the given time, or null before it fires or after
         /// it has left its path.
         /// </summary>
-        static esgPoint PointAtTime(BeamNodePath path, double delay, double time)
+        static esgPoint? PointAtTime(BeamNodePath path, double delay, double time)
         {
             double elapsed = time - delay;
             if (elapsed < 0) return null;
@@ -86,7 +86,8 @@ namespace ZennoRia.Modules.Visualizations
         {
             var front = _pathsAndDelays
                 .Select(kv => PointAtTime(kv.Key, kv.Value, position))
-                .Where(p => p != null)
+                .Where(p => p.HasValue)
+                .Select(p => p.Value)
                 .ToList();
 
             _myTempLayer = new esgLayer("");
