@@ -1,0 +1,38 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZennoRia
+{
+	/// <summary>
+	/// What a Popover shows; derived controls say how big the popover is and can close it.
+	/// </summary>
+	public class PopoverContent : UserControl
+	{
+		/// <summary>
+		/// The control the popover opens from (a probe panel), set when it is shown.
+		/// </summary>
+		protected internal Control _Parent;
+
+		/// <summary>
+		/// The popover showing this content, null while none does.
+		/// </summary>
+		public Popover Popover { get; internal set; }
+
+		public virtual Size GetPopupSize(Popover Parent)
+		{
+			return Size;
+		}
+
+		/// <summary>
+		/// Closes the drop-down this content is shown in (a Popover, or the Popup a probe panel
+		/// opens).
+		/// </summary>
+		public void ClosePopover()
+		{
+			Control host = Parent;
+			while (host != null && !(host is ToolStripDropDown))
+				host = host.Parent;
+			(host as ToolStripDropDown)?.Close();
+		}
+	}
+}
