@@ -186,6 +186,13 @@ namespace ZennoRia.UTObjects.TOFD3D
 			return CoordinateFrame.OriginFrame().Transformed(WorldTransform * transform);
 		}
 
+		/// <summary>
+		/// The face's front-centre frame moved back down by the probe's FrontY, as for the other
+		/// probes.
+		/// </summary>
+		public CoordinateFrame GetFrontCenterCoordinatesNoY(ITransducerFace3D face) =>
+			GetFrontCenterCoordinates(face).Transformed(new Translation(0, 0, -TOFDProbe.FrontY));
+
 		public ProbeBase Probe => TOFDProbe;
 
 		public IEnumerable<ITransducer3D> Transducers => _transducers.Values;
