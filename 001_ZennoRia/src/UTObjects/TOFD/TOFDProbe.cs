@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Xml;
 using MiraRa;
 using SYTAREX.Services;
@@ -200,6 +202,73 @@ namespace ZennoRia.TOFD
                 var surface = new esgPoint(IndexOffsetWithOffset, FrontY);
                 Common.AddStandardDimension(Layer, surface, surface.Project(CrossoverDepth, 270), 3);
             }
+
+            // The zones are worked out for a flat surface, so a pair pinned to a pipe shows none.
+            bool pinnedToPipe = Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Axial && PinMode != ProbePinModes.PinNone;
+            if (!Simple && !pinnedToPipe)
+                RenderZones(Layer);
+        }
+
+        /// <summary>
+        /// Depth of the part below the pair: the piece thickness, or the back-wall depth on a
+        /// custom piece, which has no thickness of its own.
+        /// </summary>
+        float PartDepth => Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Custom ? BackWallDepth : Controller.Document.SubjectPiece.Thickness;
+
+        /// <summary>
+        /// Length of the pulse, µs: two cycles at the transducer frequency.
+        /// </summary>
+        double PulseLength_us => 2.0 / Transducer.Frequency;
+
+        /// <summary>
+        /// The dead zones (tips near the surface arrive within one pulse of the lateral wave, tips
+        /// near the back wall within one pulse of its echo), the depth resolution at the crossover
+        /// depth, and the locus of tips with the crossover point's time of flight (an ellipse with
+        /// the exit points as foci), each when shown.
+        /// </summary>
+        void RenderZones(esgLayer Layer)
+        {
+            double s = PCS / 2, c = PieceVelocity, tp = PulseLength_us, depth = PartDepth;
+            double x0 = IndexOffsetWithOffset, surface = FrontY, dc = CrossoverDepth;
+
+            if (ShowDeadZones)
+            {
+                double lateral = Math.Sqrt(Math.Pow(c * tp / 2, 2) + c * tp * s);
+                Layer.Add(Zone(x0 - s, surface, x0 + s, surface - Math.Min(lateral, depth), Color.FromArgb(60, Color.Red)));
+                double r = Math.Sqrt(s * s + depth * depth) - c * tp / 2;
+                double backWall = r > s ? Math.Sqrt(r * r - s * s) : 0;
+                if (backWall < depth)
+                    Layer.Add(Zone(x0 - s, surface - backWall, x0 + s, surface - depth, Color.FromArgb(60, Color.Red)));
+            }
+
+            if (ShowSpatialResolution && dc > 0)
+            {
+                double resolution = c * tp * Math.Sqrt(s * s + dc * dc) / (2 * dc);
+                Layer.Add(Zone(x0 - s, surface - dc + resolution / 2, x0 + s, surface - dc - resolution / 2, Color.FromArgb(60, Color.Blue)));
+            }
+
+            if (ShowLocusCurve && dc > 0)
+            {
+                double a = Math.Sqrt(s * s + dc * dc);
+                var locus = new esgPolyline(new esgPoint(x0 + a, surface));
+                for (int i = 1; i <= 90; i++)
+                {
+                    double t = Math.PI * i / 90;
+                    locus.AddPoint(new esgPoint(x0 + a * Math.Cos(t), surface - Math.Min(dc * Math.Sin(t), depth)));
+                }
+                locus.LineStyle = new Pen(Color.Blue) { DashStyle = DashStyle.Dash };
+                locus.Snappable = false;
+                Layer.Add(locus);
+            }
+        }
+
+        static esgRectangle Zone(double x1, double y1, double x2, double y2, Color color)
+        {
+            var zone = new esgRectangle(x1, y1, x2, y2);
+            zone.LineStyle = new Pen(color);
+            zone.FillStyle = new SolidBrush(color);
+            zone.Snappable = false;
+            return zone;
         }
 
         public override ProbeBase Clone()
