@@ -7,10 +7,9 @@ using System.Linq;
 using ZennoRia.PA;
 using ZennoRia.UTObjects.Base3D;
 using static MiraRa.MiraRaExtensions3D;
-using static MathUtils.UnitConversions;
 using MathUtils.Geometry;
 using static MathUtils.DevDeptStuff;
-using static ZennoRia.UTObjects.Base3D.Probe3DHelpers;
+using static ZennoRia.UTObjects.PhasedArray3D.Probe3DHelpers;
 
 using DDG = devDept.Geometry;
 using DDE = devDept.Eyeshot.Entities;

@@ -6,10 +6,9 @@ using MathUtils;
 using ZennoRia.PA;
 using ZennoRia.UTObjects.Base3D;
 using static MiraRa.MiraRaExtensions3D;
-using static MathUtils.UnitConversions;
 using MathUtils.Geometry;
 using static MathUtils.DevDeptStuff;
-using static ZennoRia.UTObjects.Base3D.Probe3DHelpers;
+using static ZennoRia.UTObjects.PhasedArray3D.Probe3DHelpers;
 
 using DDG = devDept.Geometry;
 using DDE = devDept.Eyeshot.Entities;
@@ -93,10 +92,37 @@ namespace ZennoRia.UTObjects.PhasedArray3D
         }
 
         public MiraRa._3D.RayTracing.IRayTraceableFace BottomFace =>
-            Probe3DHelpers.CalcBottomFace(PAWedge, adjustDegrees:false);
+            Probe3DHelpers.CalcBottomFace(PAWedge, forceFlat: false);
 
         public MiraRa._3D.RayTracing.IRayTraceableFace BottomFaceFlat =>
-            Probe3DHelpers.CalcBottomFace(PAWedge, adjustDegrees: true);
+            Probe3DHelpers.CalcBottomFace(PAWedge, forceFlat: true);
+
+        /// <summary>
+        /// Tells whether a straight travel path meets the wedge bottom within its length (hits up
+        /// to 50 before its start count too), as the simple wedge does: on a curved bottom a hit
+        /// counts within 5 past the path's end and must also lie within the flat bottom's outline.
+        /// </summary>
+        public System.Func<ITravelPath, bool> GetIntersectsBottomFace(ITransducerFace3D face)
+        {
+            var bottomFace = BottomFace;
+            var bottomFaceFlat = BottomFaceFlat;
+            bool curved = PAWedge.BottomFaceShape == "AOD" || PAWedge.BottomFaceShape == "COD";
+            return path =>
+            {
+                switch (path.PathCurve)
+                {
+                    case DDE.Line line:
+                        var ray = MathUtils.DevDeptStuff.ToRay(line).AddedDistance(-50);
+                        if (bottomFaceFlat.RayIntersect_NormalRays(ray).Any(res => res.Distance <= line.Length() + 50))
+                            return true;
+                        return curved && bottomFace.RayIntersect_NormalRays(ray)
+                            .Any(res => res.Distance <= line.Length() + 5 && bottomFaceFlat.ContainsPoint(res.NormalRay.Point));
+                    default:
+                        // Only straight path curves can be tested.
+                        throw new System.NotImplementedException();
+                }
+            };
+        }
 
         public IEnumerable<DDG.Segment3D> SegmentOutline
         {
@@ -123,7 +149,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
                 // FromPlanarPolygon expects the points in clockwise order. ClonePoints is used so
                 // the WedgePoints data is not handed to the mesh directly.
                 var face = new DDE.Mesh((DDE.Mesh.natureType)5);
-                face.FromPlanarPolygon(ClonePoints(pts), true); // assume clockwise points
+                face.FromPlanarPolygon(pts.ClonePoints(), true); // assume clockwise points
                 return face;
             }
 
@@ -145,7 +171,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
             var symmetric = new[] { bottom, front, back };
 
             // The merged faces must form a closed shell for ConvertToSolid to give a valid solid.
-            var wedgeMesh = MergeMeshes(symmetric.Concat(right).Concat(left));
+            var wedgeMesh = symmetric.Concat(right).Concat(left).MergeMeshes();
 
             var solid = wedgeMesh.ConvertToSolid();
 
