@@ -30,6 +30,8 @@ namespace ZennoRia.PA
         public PAProbePropertiesForm()
         {
             InitializeComponent();
+            StaticLocalization.LocalizeControls(this, toolTipProvider);
+            StaticLocalization.LocalizeComponents(components);
         }
 
         /// <summary>
@@ -104,9 +106,13 @@ namespace ZennoRia.PA
             UpdateDialogState();
         }
 
+        /// <summary>
+        /// Nothing is written while the model is being copied to the controls: the sliders the
+        /// designer wires straight to UpdateDrawing fire then too.
+        /// </summary>
         public override void CopyUIToModel()
         {
-            if (Probe == null)
+            if (Probe == null || _copyingToUI)
                 return;
 
             PAWedge wedge = Probe.Wedge;
