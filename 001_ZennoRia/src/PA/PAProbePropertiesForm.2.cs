@@ -181,7 +181,7 @@ namespace ZennoRia.PA
 
         /// <summary>
         /// Shows the controls the probe's wedge mode and wedge type use: the dual (DLA/DMA) wedge
-        /// shape, the second transducer axis and the TX side only for dual wedges, the radius
+        /// shape and the TX side only for dual wedges, the radius
         /// only for a curved bottom.
         /// </summary>
         void UpdateDialogState()
@@ -194,9 +194,6 @@ namespace ZennoRia.PA
             valSquintAngle.Visible = dual;
             valY.Visible = dual;
             valYt.Visible = dual;
-            lblSecondaryAxis.Visible = dual;
-            valAxis2TransducerTotalElements.Visible = dual;
-            valAxis2TransducerElementPitch.Visible = dual;
             lblTXTransducer.Visible = dual;
             rdoLeftTransducer.Visible = dual;
             rdoRightTransducer.Visible = dual;
@@ -291,6 +288,14 @@ namespace ZennoRia.PA
                 recentWedges.DropDown = null;
                 recentWedgesDualPA.DropDown = cmdWedge;
             }
+            // The recent items services list the recent files below their own separator; the
+            // designer's placeholder items and separators before them stay hidden.
+            foreach (ToolStripItem item in cmdWedge.DropDownItems.Cast<ToolStripItem>().Concat(cmdTransducer.DropDownItems.Cast<ToolStripItem>()))
+                if (item is SYTAREX.UI.ToolStripMenuRecentItem)
+                    item.Visible = false;
+            toolStripSeparator5.Visible = false;
+            toolStripSeparator6.Visible = false;
+            toolStripSeparator7.Visible = false;
 
             CopyModelToUI();
         }
