@@ -603,7 +603,6 @@ namespace ZennoRia.PA
         {
             ImportTableList.Caption = cmdTransducerImport.Text;
             ImportTableList.TableName = "PATransducers";
-            ImportTableList.Sort = "PartNo";
             ImportTableList.ClearFilterList();
             ImportTableList.AddFilterField("PartNo", SYTAREX.UI.FieldTypes.String);
             ImportTableList.AddFilterField("Manufacturer", SYTAREX.UI.FieldTypes.String);
