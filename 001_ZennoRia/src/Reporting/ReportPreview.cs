@@ -11,9 +11,10 @@ namespace ZennoRia.Reporting
 	/// <summary>
 	/// Shows a report: a template's sections filled with the workspace's values (ReportService
 	/// "[[Property]]" tags), in a browser that also prints, previews and saves it.
-	/// A template (.btr) is XML: &lt;ReportTemplate&gt; with &lt;Section Source="..."&gt; elements
-	/// whose text is HTML. Source is Workspace (document information), Piece, Weld, Probes (the
-	/// section repeated for each probe) or Beamsets (repeated for each phased-array beamset).
+	/// A template (.btr) is XML: &lt;Report Name="..."&gt; with &lt;HTML Source="..."&gt; sections
+	/// whose text is HTML. Source is Workspace (document information, the default), Piece, Weld,
+	/// Probes (the section repeated for each probe) or Beamsets (repeated for each phased-array
+	/// beamset).
 	/// </summary>
 	public class ReportPreview : UserControl
 	{
@@ -47,7 +48,7 @@ namespace ZennoRia.Reporting
 			ReportService.CopyCompanyLogo();
 			Document doc = Controller.Document;
 			var html = new StringBuilder();
-			foreach (XmlElement section in template.DocumentElement.SelectNodes("Section"))
+			foreach (XmlElement section in template.DocumentElement.SelectNodes("HTML"))
 			{
 				string source = section.GetAttribute("Source");
 				string text = section.InnerText;

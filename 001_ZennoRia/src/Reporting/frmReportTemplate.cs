@@ -12,7 +12,7 @@ using ZennoRia.Reporting;
 namespace ZennoRia
 {
 	/// <summary>
-	/// Edits a report template (.btr, see ReportPreview): its sections, each an HTML text with
+	/// Edits a report template (.btr, see ReportPreview): its HTML sections, each a text with
 	/// "[[Property]]" tags and the object it is filled from. Preview shows the template in the
 	/// report window; saving into the template folder updates the report list.
 	/// </summary>
@@ -73,7 +73,7 @@ namespace ZennoRia
 			txtHTML.ScrollBars = ScrollBars.Both;
 			txtHTML.WordWrap = false;
 			txtHTML.Font = new Font(FontFamily.GenericMonospace, 9F);
-			txtHTML.TextChanged += (o, e) => { if (!_loading && SelectedSection != null) SelectedSection.InnerText = txtHTML.Text; };
+			txtHTML.TextChanged += (o, e) => { if (!_loading && SelectedSection != null) SetSectionText(SelectedSection, txtHTML.Text); };
 
 			split.Dock = DockStyle.Fill;
 			split.SplitterDistance = 160;
@@ -105,11 +105,12 @@ namespace ZennoRia
 		public void NewDocument()
 		{
 			docTemplate = new XmlDocument();
-			XmlElement root = docTemplate.CreateElement("ReportTemplate");
+			XmlElement root = docTemplate.CreateElement("Report");
+			root.SetAttribute("Name", "New Report");
 			docTemplate.AppendChild(root);
-			XmlElement section = docTemplate.CreateElement("Section");
+			XmlElement section = docTemplate.CreateElement("HTML");
 			section.SetAttribute("Source", "Workspace");
-			section.InnerText = Properties.Resources.ReportTemplate;
+			SetSectionText(section, Properties.Resources.ReportTemplate);
 			root.AppendChild(section);
 			_fileName = "";
 			RefreshSectionList();
@@ -129,7 +130,7 @@ namespace ZennoRia
 			get
 			{
 				if (lstSections.SelectedIndex < 0) return null;
-				return docTemplate.DocumentElement.SelectNodes("Section")[lstSections.SelectedIndex] as XmlElement;
+				return docTemplate.DocumentElement.SelectNodes("HTML")[lstSections.SelectedIndex] as XmlElement;
 			}
 		}
 
@@ -139,8 +140,8 @@ namespace ZennoRia
 			_loading = true;
 			lstSections.Items.Clear();
 			int n = 1;
-			foreach (XmlElement section in docTemplate.DocumentElement.SelectNodes("Section"))
-				lstSections.Items.Add(n++ + ". " + section.GetAttribute("Source"));
+			foreach (XmlElement section in docTemplate.DocumentElement.SelectNodes("HTML"))
+				lstSections.Items.Add(n++ + ". " + SourceOf(section));
 			_loading = false;
 			if (lstSections.Items.Count > 0)
 				lstSections.SelectedIndex = Math.Min(selected, lstSections.Items.Count - 1);
@@ -154,14 +155,31 @@ namespace ZennoRia
 			_loading = true;
 			XmlElement section = SelectedSection;
 			cboSource.Enabled = txtHTML.Enabled = section != null;
-			cboSource.Text = section?.GetAttribute("Source") ?? "";
+			cboSource.Text = section == null ? "" : SourceOf(section);
 			txtHTML.Text = section?.InnerText ?? "";
 			_loading = false;
 		}
 
+		/// <summary>
+		/// A section without a Source is filled from the document information.
+		/// </summary>
+		private static string SourceOf(XmlElement section)
+		{
+			string source = section.GetAttribute("Source");
+			return source == "" ? "Workspace" : source;
+		}
+
+		private void SetSectionText(XmlElement section, string html)
+		{
+			section.RemoveAll();
+			string source = section.GetAttribute("Source");
+			if (source != "") section.SetAttribute("Source", source);
+			section.AppendChild(docTemplate.CreateCDataSection(html));
+		}
+
 		private void AddSection()
 		{
-			XmlElement section = docTemplate.CreateElement("Section");
+			XmlElement section = docTemplate.CreateElement("HTML");
 			section.SetAttribute("Source", "Workspace");
 			docTemplate.DocumentElement.AppendChild(section);
 			RefreshSectionList();
@@ -184,7 +202,7 @@ namespace ZennoRia
 			XmlElement section = SelectedSection;
 			if (section == null) return;
 			object source;
-			switch (section.GetAttribute("Source"))
+			switch (SourceOf(section))
 			{
 				case "Piece": source = Controller.Document.SubjectPiece; break;
 				case "Weld": source = Controller.Document.SubjectPiece.AdvancedWeldBevel; break;
@@ -214,6 +232,7 @@ namespace ZennoRia
 					_fileName = dlg.FileName;
 				}
 			}
+			docTemplate.DocumentElement.SetAttribute("Name", Path.GetFileNameWithoutExtension(_fileName));
 			docTemplate.Save(_fileName);
 			RefreshSectionList();
 			UpdateList?.Invoke(this, EventArgs.Empty);
