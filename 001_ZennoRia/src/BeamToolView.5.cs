@@ -420,7 +420,7 @@ namespace ZennoRia
 		{
 			var updateURL = sytarexRegistry.AppSetting.Load("UpdateURL", Controller.UPDATE_URL, "");
 			var updater = new sytarexWebUpdate(sytarexRegistry.ProductName, sytarexRegistry.ProductVersion, updateURL,
-				"-u", SYTAREX.Services.Utility.UpdateCompareLevel.Release);
+				"-u", SYTAREX.Services.Utility.UpdateCompareLevel.Patch);
 			updater.UpdateDownloadAttribute = "URLHL";
 			return updater;
 		}

@@ -18,13 +18,13 @@ namespace ZennoRia
 
 		public ToolStripCropPicker()
 		{
-			AddCropType(BeamCropTypes.Skip, "Skips");
+			AddCropType(BeamCropTypes.Skips, "Skips");
 			AddCropType(BeamCropTypes.Distance, "Distance from Transducer");
-			AddCropType(BeamCropTypes.CustomDistance, "Distance from Wedge");
-			AddCropType(BeamCropTypes.CustomDistanceWaterPath, "Depth from Wedge");
+			AddCropType(BeamCropTypes.DistanceFromWedge, "Distance from Wedge");
+			AddCropType(BeamCropTypes.DepthDistanceFromWedge, "Depth from Wedge");
 			AddCropType(BeamCropTypes.Time, "Time from Transducer");
-			AddCropType(BeamCropTypes.CustomTime, "Time from Wedge");
-			AddCropType(BeamCropTypes.CustomSignalAmp, "Signal");
+			AddCropType(BeamCropTypes.TimeFromWedge, "Time from Wedge");
+			AddCropType(BeamCropTypes.Signal, "Signal");
 			Image = Properties.Resources.CropOn;
 		}
 
