@@ -34,12 +34,9 @@ using NDTLib;
 using OneOf;
 
 using static ZennoRia.Common;
-using static MiraRa.Globals;
-using static MiraRa.Methods;
 using static SYTAREX.Services.Utility;
 using static SYTAREX.Services.sytarexRegistry.AppSetting;
 using static SYTAREX.Services.sytarexRegistry.AppSetting.SettingsAreas;
-using static SYTAREX.UI.Services.MiscExtensions;
 
 namespace ZennoRia {
     public partial class BeamToolView {
@@ -160,7 +157,7 @@ namespace ZennoRia {
             if (_ViewMode == ViewModes.ISO)
                 viewport3D.CopyToClipboardVector();
             else
-                CadSurface.CopyMetafileToClipboard();
+                CadSurface.CopyMetafileToClipboard(EmfType.EmfPlusDual);
         }
 
         // Clear and create a new workspace
@@ -320,7 +317,7 @@ namespace ZennoRia {
             viewport3D.ShowAxisLabels = CadSurface.ShowAxisLabels;
             Update2DToolButtons(false);
             UpdateToolbarState();
-            viewport3D.SetActiveTool(ESViewport.VPTools.Dynamic);
+            viewport3D.SetActiveTool(ESViewport.VPTools.Rotate);
 
             Render3DView(this.Drawing.RenderSurface);
             viewport3D.ViewTrimetric();

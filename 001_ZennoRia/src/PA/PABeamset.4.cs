@@ -7,7 +7,6 @@ using devDept.Graphics;
 using System.Xml;
 using ZennoRia.Modules.Visualizations;
 using System.Linq;
-using static MiraRa.Curve3D;
 using MiraRa;
 using ZennoRia.UTObjects.Base;
 using MiraRa._3D;
@@ -365,7 +364,7 @@ namespace ZennoRia.PA
         {
             get
             {
-                if (_velocityMode == VelocityModes.Long)
+                if (_velocityMode == VelocityModes.Compression)
                     return "Long";
                 else
                     return "Shear";
@@ -436,8 +435,8 @@ namespace ZennoRia.PA
         /// </summary>
         protected void srvRayTraceHack()
         {
-            Controller.srvRayTrace.options.RenderShear = (VelocityMode == VelocityModes.Shear || VelocityMode == VelocityModes.Mode2) || VelocityMode == VelocityModes.Custom;
-            Controller.srvRayTrace.options.RenderCompress = ((VelocityMode == VelocityModes.Long || VelocityMode == VelocityModes.Mode2) || VelocityMode == VelocityModes.Custom);
+            Controller.srvRayTrace.options.RenderShear = (VelocityMode == VelocityModes.Shear || VelocityMode == VelocityModes.Both) || VelocityMode == VelocityModes.Custom;
+            Controller.srvRayTrace.options.RenderCompress = ((VelocityMode == VelocityModes.Compression || VelocityMode == VelocityModes.Both) || VelocityMode == VelocityModes.Custom);
             Controller.srvRayTrace.options.DefaultVelocityShear = this.SubjectPiece.VelocityShear;
             Controller.srvRayTrace.options.DefaultVelocityLong = this.SubjectPiece.VelocityLong;
             Controller.srvRayTrace.options.Z = Probe.SidePosition;

@@ -24,7 +24,7 @@ namespace ZennoRia.PA
 			cmdShowHighlightedBeam.Visible = true;
 
 			// Each item carries its enum value as the tag, which SaveBeamsetProperties casts back.
-			foreach (BeamTreeViewPoints viewPoint in new[] { BeamTreeViewPoints.Side, BeamTreeViewPoints.Top, BeamTreeViewPoints.Front, BeamTreeViewPoints.Default })
+			foreach (BeamTreeViewPoints viewPoint in new[] { BeamTreeViewPoints.XZPlane, BeamTreeViewPoints.XYPlane, BeamTreeViewPoints.YZPlane, BeamTreeViewPoints.BeamPlane })
 				valViewPlane.AddMenuItem(BeamTreeProperties.ViewPointUserString(viewPoint), viewPoint);
 		}
 
@@ -86,7 +86,7 @@ namespace ZennoRia.PA
 
 		private void frmBSLinear_Load(object sender, EventArgs e)
 		{
-			this.LocalizeControls(null);
+			SYTAREX.UI.Services.StaticLocalization.LocalizeControls(this, null);
 			StaticLocalization.LocalizeComponents(components);
 			cmdShowDimVPath.Visible = false;
 			cmdShowDimSurfaceDistance.Visible = false;

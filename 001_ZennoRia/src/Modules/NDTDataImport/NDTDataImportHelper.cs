@@ -32,7 +32,6 @@ using NDTLib;
 using NDTLib.Imaging;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
-using ColoredFaceSet = MiraRa._3D.ColoredFaceSet;
 
 namespace ZennoRia.Modules.NDTDataImport
 {
@@ -163,7 +162,7 @@ namespace ZennoRia.Modules.NDTDataImport
 
             var transducerNode = tree.RootNode.RefractShear;
 
-            if (!UTBeam3D.BeamSegmentRefractsToFace(transducerNode, origTransducerFace, SoundModes.Longitudinal, out var refractSegment, out var intersectionNode))
+            if (!UTBeam3D.BeamSegmentRefractsToFace(transducerNode, origTransducerFace, SoundModes.Compression, out var refractSegment, out var intersectionNode))
                 return null;
 
             // Axis1Index is the element nearest to where the back-traced ray reaches the
@@ -254,7 +253,7 @@ namespace ZennoRia.Modules.NDTDataImport
                 // 12.0 and the scan enters at X = 9.5, then xoffset is 2.5 and every scan segment
                 // moves right by 2.5 mm.
                 xoffset = bsSegmentsOrdered.First().Item2.End.X - paramSegmentsOrdered.First().Item2.End.X;
-                paramSegmentsOrderedOffset = paramSegmentsOrdered.Select(x => (x.Item1, new esgLine(x.Item2.Start.Offset(xoffset), x.Item2.End.Offset(xoffset)))).ToArray();
+                paramSegmentsOrderedOffset = paramSegmentsOrdered.Select(x => (x.Item1, new esgLine(x.Item2.Start.Offset(xoffset, 0), x.Item2.End.Offset(xoffset, 0)))).ToArray();
 
                 // The beam counts must match before the distance and mapping steps, because those
                 // index the two arrays in step. When this returns early, MaxSegment*Distance stays
@@ -295,8 +294,8 @@ namespace ZennoRia.Modules.NDTDataImport
                 // the beamset's in-piece ray as its origin.
                 var beams = beamsetToParamBeamMapping.Select(i => scanParamsToUpdate.Beams[paramSegmentsOrdered[i].Item1]
                                                                                     .WithOriginRay(InPieceRays[i])).ToImmutableArray();
-                scanParamsToUpdate = scanParamsToUpdate.With(beams: beams, 
-                    beamSkew: beamsetRenderResult.PAProbeConfig.Probe.Mirrored ? BeamSkews.Skew270_Right : BeamSkews.Skew90_Left);
+                scanParamsToUpdate = scanParamsToUpdate.With(Beams: beams, 
+                    BeamSkew: beamsetRenderResult.PAProbeConfig.Probe.Mirrored ? BeamSkews.Skew270_Right : BeamSkews.Skew90_Left);
                 return scanParamsToUpdate;
             }
         }
@@ -694,7 +693,7 @@ namespace ZennoRia.Modules.NDTDataImport
                               .Beams.Select((b, i) => new NDTBeamSegment(b, 0, i, b.OriginToGate_s, b.GateLength_s, null))
                               .ToList();
 
-            var builder = beamset.GetBuildUTBeam3D(renderingExecButton: false);
+            var builder = beamset.GetBuildUTBeam3D(isForTransducerTransmit: false);
 
             var beamSegmentsFolded = scanParams
                                     .Beams
@@ -767,7 +766,7 @@ namespace ZennoRia.Modules.NDTDataImport
                                       originalGroupBeams = scanParams.Beams;
                                   }
 
-                                  var scanParamsForSegment = scanParams.With(beams: groupBeamsToUse);
+                                  var scanParamsForSegment = scanParams.With(Beams: groupBeamsToUse);
                                   var builderParams = new PAScanBuilderParams(gridVol, groupBeamsToUse, scanParams.ScanPositions);
 
                                   var newAscans = groupBeams.Select(vals =>
@@ -871,7 +870,7 @@ namespace ZennoRia.Modules.NDTDataImport
             var ray1 = plainRay.ToVRay3D()
                                .SwapYZ();
             var utBeam = getUTBeam(ray1);
-            var utBeam2 = utBeam.With(soundMode: SoundModes.Shear);
+            var utBeam2 = utBeam.With(SoundMode: SoundModes.Shear);
             var tree = RayTracer3D.TraceRay(utBeam2);
 
             var result = new List<NDTBeamSegment>();
@@ -918,7 +917,7 @@ namespace ZennoRia.Modules.NDTDataImport
                     // Child nodes continue from this node's end time, so reflections add up time
                     // along each path.
                     return newStartTime;
-                }, 0, withParent: false);
+                }, 0, includeStartNode: false);
 
 
             return result;
