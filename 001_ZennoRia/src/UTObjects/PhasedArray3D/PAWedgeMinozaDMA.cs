@@ -92,10 +92,37 @@ namespace ZennoRia.UTObjects.PhasedArray3D
         }
 
         public MiraRa._3D.RayTracing.IRayTraceableFace BottomFace =>
-            Probe3DHelpers.CalcBottomFace(PAWedge, adjustDegrees:false);
+            Probe3DHelpers.CalcBottomFace(PAWedge, forceFlat: false);
 
         public MiraRa._3D.RayTracing.IRayTraceableFace BottomFaceFlat =>
-            Probe3DHelpers.CalcBottomFace(PAWedge, adjustDegrees: true);
+            Probe3DHelpers.CalcBottomFace(PAWedge, forceFlat: true);
+
+        /// <summary>
+        /// Tells whether a straight travel path meets the wedge bottom within its length (hits up
+        /// to 50 before its start count too), as the simple wedge does: on a curved bottom a hit
+        /// counts within 5 past the path's end and must also lie within the flat bottom's outline.
+        /// </summary>
+        public System.Func<ITravelPath, bool> GetIntersectsBottomFace(ITransducerFace3D face)
+        {
+            var bottomFace = BottomFace;
+            var bottomFaceFlat = BottomFaceFlat;
+            bool curved = PAWedge.BottomFaceShape == "AOD" || PAWedge.BottomFaceShape == "COD";
+            return path =>
+            {
+                switch (path.PathCurve)
+                {
+                    case DDE.Line line:
+                        var ray = MathUtils.DevDeptStuff.ToRay(line).AddedDistance(-50);
+                        if (bottomFaceFlat.RayIntersect_NormalRays(ray).Any(res => res.Distance <= line.Length() + 50))
+                            return true;
+                        return curved && bottomFace.RayIntersect_NormalRays(ray)
+                            .Any(res => res.Distance <= line.Length() + 5 && bottomFaceFlat.ContainsPoint(res.NormalRay.Point));
+                    default:
+                        // Only straight path curves can be tested.
+                        throw new System.NotImplementedException();
+                }
+            };
+        }
 
         public IEnumerable<DDG.Segment3D> SegmentOutline
         {
