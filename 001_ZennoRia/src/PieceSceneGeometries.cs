@@ -64,7 +64,7 @@ namespace ZennoRia
     /// </summary>
     public class PieceGeometry2D
     {
-        public PieceGeometry2D( SceneMaterial Material, IOpenCurve2D TopLine_cw, IOpenCurve2D BottomLine_cw, IClosedCurve2D TotalBoundary, esgGraphic BoundaryEsg)
+        public PieceGeometry2D( SceneMaterial Material, IOpenCurve2D TopLine_cw, IOpenCurve2D BottomLine_cw, IClosedCurve2D TotalBoundary, esgGraphic BoundaryEsg = null)
         {
             this.Material = Material;
             this.TopLine_cw = TopLine_cw;

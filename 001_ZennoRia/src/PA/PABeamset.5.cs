@@ -158,7 +158,7 @@ namespace ZennoRia.PA
                     //  annoying bit:
                     //  i pass in this probe's position property update NDTImport,
                     //  but NDTImport requires a probe position update to set up
-                    NDTImport = NDTImport.With(probePositionOnAxis: (double)Probe.SidePosition);
+                    NDTImport = NDTImport.With(ProbeScanPosition: (double)Probe.SidePosition);
 
                     if (NDTImport.ShowOnCAD)
                     {
@@ -569,7 +569,7 @@ namespace ZennoRia.PA
                         try
                         {
                             var exEntryAngle = GetTransducerTangentAngleHack();
-                            tempBeamTree = beam.ProjectBeam(VelocityMode, entryAngle: exEntryAngle);
+                            tempBeamTree = beam.ProjectBeam(VelocityMode, transducerTangentWorldAngle: exEntryAngle);
                         }
                         catch (Exception ex)
                         {

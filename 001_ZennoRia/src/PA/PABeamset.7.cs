@@ -431,7 +431,7 @@ public abstract partial class PABeamset : IBeamTreeProviderContext
                         return new TaskWrapperFactory<PABeamsetFocalLawFinder3DResults, PABeamsetRenderResult>
                         (
                             name: $"FocalLaw3D {i}",
-                            state => PAFocalLawHelper.GetCalculateFocalLaws3D(state, beam, finderSettings ?? new(), [.. bottomFace], cutoff: 2_000),
+                            state => PAFocalLawHelper.GetCalculateFocalLaws3D(state, beam, finderSettings ?? new(), [.. bottomFace], iterations: 2_000),
                             () => parent.GetCurrRenderResult(),
                             (a, b) => a == b
                         );

@@ -357,7 +357,7 @@ namespace ZennoRia.UTObjects.Piece
 				DrawGraphics.ToImmutableList(),
 				ForegroundLayer.ToImmutableList());
 			
-			PieclandaNo overlayGraphics = PieclandaNo.Empty.With(overlay: OverlayLayer.ToImmutableList());
+			PieclandaNo overlayGraphics = PieclandaNo.Empty.With(Foreground: OverlayLayer.ToImmutableList());
 
 			PieceGeometry2D pieceGeometry2D = new PieceGeometry2D(
 				piece.Material, 

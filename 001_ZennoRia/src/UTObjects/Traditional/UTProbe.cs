@@ -1682,7 +1682,7 @@ namespace ZennoRia.UTObjects.Traditional
             LongRunningUT.AScanSimulationData.OnExternalStateChange();
 
             // The context is captured before the simulation starts.
-            AscanValues = AscanValues.With(SimulationContext: GetAScanSimulationContext(),
+            AscanValues = AscanValues.With(AscanContext: GetAScanSimulationContext(),
                 AscanData: LongRunningUT.AScanSimulationData.RunAsync());
         }
 
