@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 
 using MiraRa;
+using MiraRa._3D.RayTracing;
 using SYTAREX.Services;
 using SYTAREX.UI.WebUpdate;
 using ZennoRia.CalBlock;
@@ -80,6 +83,8 @@ namespace ZennoRia
 			if (doc.DrawingSet.CurrentDrawing == null)
 				CadSurface.GeometryLayers = _ViewMode == ViewModes.Top ? doc.CurrentPiece.TopViewGeometryLayers : doc.CurrentPiece.SideViewGeometryLayers;
 			LoadPieceParameters();
+			// The probe panels trace their beams through the new document's scene.
+			Controller.AllGeometry = BuildWorkspaceScene();
 			ProbeList.ReloadList();
 		}
 
@@ -312,6 +317,48 @@ namespace ZennoRia
 		#region Render
 
 		/// <summary>
+		/// What beams are traced through: the subject piece's scene with the reflective geometry
+		/// of the visible side-view layers and of the indications added. Built on first use after
+		/// a change (Controller.AllGeometry is cleared on new documents and imports) and again at
+		/// every render.
+		/// </summary>
+		public SceneGeometryWorkspace WorkspaceScene
+		{
+			get
+			{
+				if (Controller.AllGeometry == null)
+					Controller.AllGeometry = BuildWorkspaceScene();
+				return Controller.AllGeometry;
+			}
+		}
+
+		/// <summary>
+		/// The graphics of a layer that reflect beams; indications are left out, they come from
+		/// the indication table.
+		/// </summary>
+		public List<esgGraphic> ExtractReflectiveGeometries(esgLayer layer)
+		{
+			return layer.Where(g => g.Reflective && !(g.TagObject is Defect)).ToList();
+		}
+
+		private SceneGeometryWorkspace BuildWorkspaceScene()
+		{
+			Document doc = Controller.Document;
+			SubjectPiece piece = doc.SubjectPiece;
+			PieceSceneGeometries pieceScene = piece.RenderScene();
+			var layers = new SceneGeometryLayers(piece.SideViewGeometryLayers, (l, g) => l.Visible && g.Reflective && !(g.TagObject is Defect));
+			SceneGeometryLayer defects = doc.Defects.Visible ? new SceneGeometryLayer(doc.Defects.GetReflectiveGeometries(), doc.Defects.Reflective) : SceneGeometryLayer.Empty;
+			List<esgGraphic> reflective = layers.Layers.Concat(new[] { defects })
+				.SelectMany(l => l.Graphics).Where(g => g.Raytraceable).Select(g => g.Graphic).ToList();
+
+			RayTraceScene2D scene2D = pieceScene?.RayTraceScene2D ?? RayTraceScene2D.Empty;
+			foreach (esgGraphic graphic in reflective)
+				scene2D = scene2D.With(graphic);
+			RayTraceScene3D scene3D = pieceScene?.RayTraceScene3D.WithGeometries(pieceScene.Builder.GetRayTraceObjects(reflective));
+			return new SceneGeometryWorkspace(pieceScene, layers, defects, SceneGeometryLayer.Empty, scene2D, scene3D);
+		}
+
+		/// <summary>
 		/// Redraws the current view from the document. A drawing sheet holds its own geometry and
 		/// is only refreshed.
 		/// </summary>
@@ -320,6 +367,8 @@ namespace ZennoRia
 			if (SuspendRender || Controller.Document == null)
 				return;
 			RenderID++;
+			// The beams are traced through the scene as it is now.
+			_lastScene = Controller.AllGeometry = BuildWorkspaceScene();
 			if (Controller.Document.DrawingSet.CurrentDrawing != null)
 			{
 				CadSurface.RefreshDrawing();

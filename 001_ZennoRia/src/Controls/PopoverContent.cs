@@ -18,6 +18,21 @@ namespace ZennoRia
 		/// </summary>
 		public Popover Popover { get; internal set; }
 
+		/// <summary>
+		/// Changes the content's height, and the drop-down showing it with it.
+		/// </summary>
+		public void SetHeight(int height)
+		{
+			Height = height;
+			Control host = Parent;
+			while (host != null && !(host is ToolStripDropDown))
+				host = host.Parent;
+			if (host is SYTAREX.UI.Popups.Popup popup)
+				popup.ResizeContents(Size);
+			else if (host is ToolStripDropDown dropDown)
+				dropDown.Height = height;
+		}
+
 		public virtual Size GetPopupSize(Popover Parent)
 		{
 			return Size;
