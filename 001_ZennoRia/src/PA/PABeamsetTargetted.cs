@@ -546,7 +546,7 @@ namespace ZennoRia.PA {
                         _txFocusPoint = lSnappedPoint; //If FocusPoint is closer to BeamPath.FirstPoint than BeamPath.LastPoint, use the LastPoint to calculate the FocusDistance below (see Eyeshot doc) 
                         // Distance is measured back from the end of the path (reverse), which
                         // FocalLawForceFocusAtEndOfBeamPath expects as the focus length.
-                        _beamPath.DistanceAlongPath(ref lSnappedPoint, out double distanceALongPath, out double totalPathLength, reverse: true, after: false);
+                        _beamPath.DistanceAlongPath(ref lSnappedPoint, out double distanceALongPath, out double totalPathLength, ignoreFirstSegment: true, ignoreLastSegment: false);
                         FocusType = FocusTypes.HalfPath;
                         FocusLength = (float)distanceALongPath; //if FocalLawForceFocusAtEndOfBeamPath it must be the distance
 
@@ -605,7 +605,7 @@ namespace ZennoRia.PA {
                 // The copied beam is traced in compressional mode first. The primary mode keeps
                 // the TX mode, so the tree can still yield the shear or compressional branch that
                 // hits the target face.
-                single.VelocityMode = VelocityModes.Compressional; //We want to find the compressional mode first!
+                single.VelocityMode = VelocityModes.Compression; //We want to find the compressional mode first!
                 single.VelocityModePrimary = this.VelocityMode;
                 esgRayTrace lrt2 = lRT.CloneForParallelRayTrace();
                 lrt2._layerScene = lrt2._layerScene.With(lLine);
@@ -753,7 +753,7 @@ namespace ZennoRia.PA {
                                 lSnappedPoint = _rxBeamPath.LastPoint;
 
                             _rxFocusPoint = lSnappedPoint; //If FocusPoint is closer to BeamPath.FirstPoint than BeamPath.LastPoint, use the LastPoint to calculate the FocusDistance below (see Eyeshot doc) 
-                            _rxBeamPath.DistanceAlongPath(ref lSnappedPoint, out double distanceALongPath, out double totalPathLength, reverse: true, after: false);
+                            _rxBeamPath.DistanceAlongPath(ref lSnappedPoint, out double distanceALongPath, out double totalPathLength, ignoreFirstSegment: true, ignoreLastSegment: false);
 
                             _rx.FocusType = FocusTypes.HalfPath;
                             _rx.FocusLength = (float)distanceALongPath; //if FocalLawForceFocusAtEndOfBeamPath it must be the distance

@@ -289,15 +289,15 @@ namespace ZennoRia.Modules.FocalLaw
             bool rayExited;
             ISceneSolidObject2D obstacle;
             if (srvRayTrace.LocateClosestIntersectGeometry(
-                startPointWorld: start,
-                angle: angle,
-                closestLineWorld: out closestLine,
-                closestGeomWorld: out closestGeom,
-                closestCollisionPointWorld: out collisionPoint,
-                nearestLineWorld: out nearestLine,
-                rayExitedGeometry: out rayExited,
-                obstacleThatWillCauseTotalInternalReflection: out obstacle,
-                exceptGeom: null))
+                Start: start,
+                Angle: angle,
+                Beam: out closestLine,
+                IntersectGeometry: out closestGeom,
+                IntersectPoint: out collisionPoint,
+                IntersectLine: out nearestLine,
+                sharedIntersect: out rayExited,
+                solidObject: out obstacle,
+                currentGeometry: null))
             {
                 // Only a collision strictly closer than range counts.
                 if (esgMath.Distance(start, collisionPoint) < range)
@@ -739,11 +739,11 @@ namespace ZennoRia.Modules.FocalLaw
 
             // Matching on a constant only to use the guards: several distinct sound modes give
             // Mixed, a single Shear gives Shear, and anything else gives Longitudinal.
-            VelocityModes velocityMode = SoundModes.Longitudinal switch
+            VelocityModes velocityMode = SoundModes.Compression switch
             {
                 var x when modes.Count > 1 => VelocityModes.Mixed,
                 var x when modes[0] == SoundModes.Shear => VelocityModes.Shear,
-                _ => VelocityModes.Longitudinal
+                _ => VelocityModes.Compression
             };
             float pieceVelocity = modes.Last() == SoundModes.Shear ? Controller.Document.SubjectPiece.VelocityLong : Controller.Document.SubjectPiece.VelocityShear;
 
@@ -876,7 +876,7 @@ namespace ZennoRia.Modules.FocalLaw
                     // 2 or more.
                     double offset = positions[1] - positions[0];
 
-                    int bestIndex = hitIndices.MinBy(i => hits[i].Value);
+                    int bestIndex = hitIndices.MinBy(i => hits[i].Value).First();
                     double bestPosition = positions[bestIndex];
 
                     // The wrap is taken relative to range.Item1, so positions past the end fold
@@ -941,7 +941,7 @@ namespace ZennoRia.Modules.FocalLaw
                 if (hitIndices.Count > 0) {
                     double offset = positions[1] - positions[0];
 
-					int bestIndex = hitIndices.MinBy(i => hits[i].Value);
+					int bestIndex = hitIndices.MinBy(i => hits[i].Value).First();
 					double bestPosition = positions[bestIndex];
                     // A distance under tolerance ends the search at once; it is the accepted
                     // answer.

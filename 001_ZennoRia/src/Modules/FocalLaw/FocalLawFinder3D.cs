@@ -115,10 +115,10 @@ namespace ZennoRia.Modules.FocalLaw
 					{
 						UTBeam3D beam = BuildUTBeamFromBeamPath(txPath, renderResult);
 
-						var reproj = beam.With(startRay: v, numSkips: skips, scene: scene);
+						var reproj = beam.With(Ray: v, Skips: skips, Scene: scene);
 
 						if (Settings.FromTransducerBeamCorrection != null)
-							reproj = reproj.With(transducerBeamCorrection: Settings.FromTransducerBeamCorrection);
+							reproj = reproj.With(Correction: Settings.FromTransducerBeamCorrection);
 
 
 						var traced = RayTracer3D.TraceRay(reproj);
@@ -135,7 +135,7 @@ namespace ZennoRia.Modules.FocalLaw
 							{
 								// The curve can cross the plane more than once; the crossing
 								// nearest the segment midpoint is taken as the matching one.
-								Point3D iPoint = iPoints.MinBy(p => p.DistanceTo(planeRay.Point));
+								Point3D iPoint = iPoints.MinBy(p => p.DistanceTo(planeRay.Point)).First();
 
 								double t2 = ttt.tAtClosestPoint(iPoint);
 
@@ -369,10 +369,10 @@ namespace ZennoRia.Modules.FocalLaw
 		{
 			UTBeam3D beam = BuildUTBeamFromBeamPath(sourcePath, renderResult);
 			// A skip count of -1 means use every segment of the source path.
-			var reproj = beam.With(numSkips: skips == -1 ? sourcePath.NumSegments : skips, scene: scene);
+			var reproj = beam.With(Skips: skips == -1 ? sourcePath.NumSegments : skips, Scene: scene);
 
 			if (Settings.FromTransducerBeamCorrection != null)
-				reproj = reproj.With(transducerBeamCorrection: Settings.FromTransducerBeamCorrection);
+				reproj = reproj.With(Correction: Settings.FromTransducerBeamCorrection);
 
 
 
@@ -507,7 +507,7 @@ namespace ZennoRia.Modules.FocalLaw
 
 				// The last segment must refract into the transducer face as a longitudinal wave;
 				// otherwise the candidate is discarded.
-				bool fromResult1 = UTBeam3D.BeamSegmentRefractsToFace(returnPath.Last(), face, SoundModes.Longitudinal, out ImmutableRay3D startRay, out node, Settings.ToTransducerBeamCorrection);
+				bool fromResult1 = UTBeam3D.BeamSegmentRefractsToFace(returnPath.Last(), face, SoundModes.Compression, out ImmutableRay3D startRay, out node, Settings.ToTransducerBeamCorrection);
 
 				if (!fromResult1) return false;
 
