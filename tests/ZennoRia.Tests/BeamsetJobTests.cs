@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using TelmeTra;
+using Xunit;
+using ZennoRia.Modules.FocalLaw;
+using ZennoRia.PA;
+using ZennoRia.UTObjects;
+using ZennoRia.UTObjects.PhasedArray;
+
+namespace ZennoRia.Tests
+{
+    /// <summary>
+    /// One main window for the job tests, started the way Main starts it and run on its own UI
+    /// thread: each test runs its body on that thread (Run), so the program's modal dialogs nest
+    /// in the same message loop as the window.
+    /// </summary>
+    public sealed class MainWindowFixture : IDisposable
+    {
+        private readonly Thread _thread;
+        private readonly ManualResetEventSlim _ready = new ManualResetEventSlim();
+        private frmApplication _frm;
+        private Exception _startError;
+
+        public MainWindowFixture()
+        {
+            _thread = new Thread(() =>
+            {
+                try
+                {
+                    string exeDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+                    _frm = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe"));
+                    _frm.Shown += (s, e) => _ready.Set();
+                    Application.Run(_frm);
+                }
+                catch (Exception ex)
+                {
+                    _startError = ex;
+                    _ready.Set();
+                }
+            });
+            _thread.SetApartmentState(ApartmentState.STA);
+            _thread.IsBackground = true;
+            _thread.Start();
+            _ready.Wait(TimeSpan.FromMinutes(3));
+            if (_startError != null) ExceptionDispatchInfo.Capture(_startError).Throw();
+        }
+
+        public BeamToolView View => _frm.View;
+
+        public void Run(Action body)
+        {
+            Exception error = null;
+            _frm.Invoke((MethodInvoker)(() =>
+            {
+                try { body(); }
+                catch (Exception ex) { error = ex; }
+            }));
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        public void Dispose()
+        {
+            if (_frm == null || _frm.IsDisposed) return;
+            _frm.Invoke((MethodInvoker)(() =>
+            {
+                Controller.Document.Changed = false;
+                _frm.Close();
+            }));
+            _thread.Join(TimeSpan.FromSeconds(30));
+        }
+    }
+
+    [CollectionDefinition("Main window")]
+    public class MainWindowCollection : ICollectionFixture<MainWindowFixture> { }
+
+    /// <summary>What the job tests do as the user: click handlers, answer dialogs.</summary>
+    internal static class Ui
+    {
+        /// <summary>Calls a (private) click handler of a form or control as its button does.</summary>
+        public static void Click(object target, string handler)
+        {
+            MethodInfo m = target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            try { m.Invoke(target, new object[] { null, EventArgs.Empty }); }
+            catch (TargetInvocationException ex) { ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f != null) return (T)f.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+
+        /// <summary>
+        /// Runs an action and answers each modal window it opens (by default: closes it with
+        /// Cancel); returns the windows that were opened.
+        /// </summary>
+        public static List<Form> Dialogs(Action run, Action<Form> answer = null)
+        {
+            var seen = new List<Form>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!f.Modal || !f.Visible || seen.Contains(f)) continue;
+                    seen.Add(f);
+                    if (answer != null) answer(f);
+                    else f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { run(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        /// <summary>A new workspace with one phased-array probe added as the toolbar does.</summary>
+        public static PAProbe NewWorkspaceWithPAProbe(BeamToolView view)
+        {
+            Controller.Document.Changed = false;
+            view.WorkspaceNew();
+            Controller.Options.AutoOpenNewBeamsetParameterForms = false;
+            return (PAProbe)view.AddProbe(ProbeTypes.PA);
+        }
+
+        /// <summary>The probe's panel in the probe bar, whose beamset list adds beamsets.</summary>
+        public static PAProbeEditSidePanel Panel(BeamToolView view, PAProbe probe) =>
+            view.ProbeList.Controls.OfType<PAProbeEditSidePanel>().Single(p => p.Probe == probe);
+    }
+
+    [Collection("Main window")]
+    public class BeamsetJobTests
+    {
+        private readonly MainWindowFixture _app;
+        public BeamsetJobTests(MainWindowFixture app) { _app = app; }
+
+        // Job 21 "Add beamset": each type offered by the beamset gallery goes on the probe with a
+        // label numbered within its type, and its beams are traced into the piece; a zonal
+        // beamset needs the ZONAL module: without a key the module dialog shows and nothing is added.
+        [Fact]
+        public void BeamsetsOfEachTypeAreAddedAndZonalIsRefusedWithoutKey()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
+
+                foreach (BeamsetTypes type in new[] { BeamsetTypes.Linear, BeamsetTypes.Sectorial, BeamsetTypes.Single,
+                    BeamsetTypes.Spread, BeamsetTypes.FMC, BeamsetTypes.Reference, BeamsetTypes.Linear, BeamsetTypes.Reference })
+                    panel.AddBeamset(type);
+
+                Assert.Equal(new[] { "Linear Beamset 1", "Sectorial Beamset 1", "Single Beamset 1", "Spread Beamset 1",
+                    "FMC Beamset 1", "Reference Beamset 1", "Linear Beamset 2", "Reference Beamset 2" },
+                    probe.Beamsets.Select(b => b.Label));
+                Assert.IsType<PABeamsetSectorial>(probe.Beamsets[1]);
+                Assert.IsType<PABeamsetFMC>(probe.Beamsets[4]);
+
+                _app.View.Render();
+                var linear = (PABeamsetLinear)probe.Beamsets[0];
+                Assert.Equal(linear.NumBeams, linear.RenderedBeams.Count());
+                var sectorial = probe.Beamsets[1];
+                Assert.True(sectorial.RenderedBeams.Count() > 1);
+
+                List<Form> shown = Ui.Dialogs(() => panel.AddBeamset(BeamsetTypes.Zonal));
+                Assert.Contains(shown, f => f is frmZonal);
+                Assert.Equal(8, probe.Beamsets.Count);
+                Assert.DoesNotContain(probe.Beamsets, b => b is PABeamsetZonal);
+            });
+        }
+
+        // Job 22 "Edit beamset parameters": what the linear beamset form does on a change
+        // (RequestRender) traces the beams again with the new count, step and angle; the
+        // aperture that no longer fits the array is refused as invalid.
+        [Fact]
+        public void EditedLinearParametersRetraceItsBeams()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
+                var linear = (PABeamsetLinear)probe.Beamsets[0];
+
+                linear.ShowProperties();
+                frmBSLinear2 form = Application.OpenForms.OfType<frmBSLinear2>().Single(f => f.Beamset == linear);
+                linear.NumBeams = 9;
+                linear.ElementStep = 2;
+                linear.RefractedAngle = 45;
+                form.RequestRender();
+                form.Close();
+                Assert.True(linear.IsValid());
+                Assert.Equal(9, linear.RenderedBeams.Count());
+                Assert.Equal(1 + 8 * 2 + linear.ApertureElements - 1, linear.LastElementUsed);
+
+                linear.NumBeams = probe.Transducer.TotalElements;
+                Assert.False(linear.IsValid());
+            });
+        }
+
+        // Job 23 "Show/hide all beams": the probe tools items set every beamset of the probe
+        // hidden or shown, and the drawing loses or regains their beams.
+        [Fact]
+        public void HideAndShowAllBeamsOfAProbe()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
+                panel.AddBeamset(BeamsetTypes.Linear);
+                panel.AddBeamset(BeamsetTypes.Sectorial);
+
+                Ui.Click(panel, "mnuHideAllBeams");
+                Assert.All(probe.Beamsets, b => Assert.False(b.DisplayOnDrawing));
+                Ui.Click(panel, "mnuShowAllBeams");
+                Assert.All(probe.Beamsets, b => Assert.True(b.DisplayOnDrawing));
+            });
+        }
+
+        // Job 24 "Export focal laws": the laws made for a linear beamset (one per beam, the
+        // aperture's elements each with a delay, the outer ones fired in the wedge's order) are
+        // written as V5.0 and V5.2 .law files that read back the same; the .fxml export puts
+        // each beam's law in the single-beamset workspace XML, and an FMC beamset gets none.
+        [Fact]
+        public void FocalLawsAreWrittenAsLawFilesAndFxml()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ZennoRiaLaw" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                _app.Run(() =>
+                {
+                    PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                    PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
+                    panel.AddBeamset(BeamsetTypes.Linear);
+                    panel.AddBeamset(BeamsetTypes.FMC);
+                    var linear = (PABeamsetLinear)probe.Beamsets[0];
+
+                    var options = new frmSaveFocalLaw();
+                    options.LoadBeamset(linear);
+                    Assert.False(options.AnyOptions());
+                    foreach (LawFileVersion version in new[] { LawFileVersion.V5, LawFileVersion.V5_2 })
+                    {
+                        LawFile made = FocalLawHelper.MakeFocalLaws(linear, linear.RenderedBeams, options.MyOptions, version, 100, 10000);
+                        string file = Path.Combine(dir, version + ".law");
+                        made.SaveLawFile(file, version, true);
+
+                        var read = new LawFile();
+                        read.OpenLawFile(file);
+                        Assert.Equal(version, read.Version);
+                        Assert.Equal(linear.NumBeams, read.Count);
+                        for (int i = 0; i < read.Count; i++)
+                        {
+                            Assert.Equal(linear.ApertureElements, read[i].Count);
+                            Assert.Equal(made[i].Select(d => d.TxDelay), read[i].Select(d => d.TxDelay));
+                            Assert.Equal(made[i].StartElement, read[i].StartElement);
+                        }
+                        // A 60° linear beamset on a 36° wedge steers: the delays differ across the aperture.
+                        Assert.True(read[0].Max(d => d.TxDelay) > read[0].Min(d => d.TxDelay));
+                        Assert.Equal(1 + linear.ElementStep, read[1].StartElement);
+                    }
+
+                    foreach (PABeamset bs in probe.Beamsets)
+                    {
+                        XmlDocument export = Controller.Document.GetSingleBeamsetWorkspaceXML(bs);
+                        FocalLawHelper.AddFocalLaws(export);
+                        export.Save(Path.Combine(dir, bs.Label + ".fxml"));
+                    }
+                    var fxml = new XmlDocument();
+                    fxml.Load(Path.Combine(dir, "Linear Beamset 1.fxml"));
+                    XmlNodeList beams = fxml.SelectNodes("/Workspace/Probe/Beamset/Beams/Beam");
+                    Assert.Equal(linear.NumBeams, beams.Count);
+                    foreach (XmlElement beam in beams)
+                        Assert.Equal(linear.ApertureElements, beam.SelectNodes(".//Delay").Count);
+                    fxml.Load(Path.Combine(dir, "FMC Beamset 1.fxml"));
+                    Assert.Empty(fxml.SelectNodes("//Delay").Cast<XmlNode>());
+                });
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        // Jobs 25, 29, 31, 34, 37 behind the licence modules: with no key the add-on manager
+        // shows no key and no active module; the A-scan form, the high-temperature wedge and the
+        // zonal calibration block designer are refused (add-on manager or module message) and
+        // nothing opens; a workspace holding a zonal beamset loads without it.
+        [Fact]
+        public void ModuleJobsAreRefusedWithoutKey()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
+
+                Controller.RefreshActiveSoftwareFeatures();
+                Assert.False(Controller.MODULE_Zonal || Controller.MODULE_AScan || Controller.MODULE_HighTemp || Controller.MODULE_ZonalCalBlock);
+
+                string keyShown = null;
+                bool anyActive = true;
+                List<Form> shown = Ui.Dialogs(() => _app.View.ShowAddonManager(), f =>
+                {
+                    if (f is Misc_Forms.frmAddOnManager)
+                    {
+                        keyShown = Ui.Field<ToolStripStatusLabel>(f, "txtSerial").Text;
+                        anyActive = new[] { "addOnZonal", "addOnCalBlock", "addOnHighTemp", "addOnAScan" }
+                            .Any(n => Ui.Field<Misc_Forms.AddOnStatus>(f, n).IsActive);
+                    }
+                    f.Close();
+                });
+                Assert.Single(shown);
+                Assert.True(string.IsNullOrEmpty(keyShown));
+                Assert.False(anyActive);
+
+                frmAScan ascan = null;
+                shown = Ui.Dialogs(() => ascan = Controller.GetAScanForm());
+                Assert.Null(ascan);
+                Assert.Contains(shown, f => f is Misc_Forms.frmAddOnManager);
+
+                shown = Ui.Dialogs(() => Controller.AttachHighTempWedge(probe));
+                Assert.Contains(shown, f => f is Misc_Forms.frmAddOnManager);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is Modules.HighTemp.frmHighTempWedge);
+
+                shown = Ui.Dialogs(() => Controller.ShowZonalCalBlockDesigner());
+                Assert.Contains(shown, f => f is CalBlock.frmCalBlockModuleMessage);
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is CalBlock.frmZonalCalBlockDesigner && f.Visible);
+
+                // A saved zonal beamset (as a licensed copy writes it) is dropped on load.
+                var doc = new XmlDocument();
+                doc.LoadXml(_app.View.WorkspaceXML);
+                XmlElement bsNode = (XmlElement)doc.SelectSingleNode("//Probe/Beamset");
+                bsNode.SetAttribute("BeamsetType", "utBeamsetZonal");
+                _app.View.WorkspaceXML = doc.OuterXml;
+                Assert.Empty(Controller.Document.PAProbes.Single().Beamsets);
+            });
+        }
+    }
+}

@@ -1,0 +1,312 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZennoRia.CalBlock;
+using ZennoRia.Defects;
+using ZennoRia.Modules.OnScale;
+using ZennoRia.PA;
+using ZennoRia.UTObjects;
+
+namespace ZennoRia.Tests
+{
+    [Collection("Main window")]
+    public class OutputJobTests
+    {
+        private readonly MainWindowFixture _app;
+        public OutputJobTests(MainWindowFixture app) { _app = app; }
+
+        private static string TempDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ZennoRiaOut" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        // Job 32 "Standard calibration block": Auto Cal Block loads the template for the block's
+        // thickness from CalblockTemplates (up to 25 mm the 19 mm block, up to 51 the 38 mm, up
+        // to 102 the 76 mm, above that the 125 mm), asks before replacing existing targets, and
+        // keeps the user's thickness.
+        [Fact]
+        public void AutoCalBlockLoadsTheTemplateForTheThickness()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspaceWithPAProbe(_app.View);
+                _app.View.ActivateDrawing("BLOCK");
+                Controller.ShowStandardCalBlockDesigner(Point.Empty);
+                frmStandardCalBlockDesigner designer = Controller.StandardCalBlockEditor;
+                CalBlockPiece block = Controller.Document.CalBlock;
+
+                block.AutoThickness = false;
+                block.Thickness = 51;
+                Ui.Click(designer, "cmdAutoBlock_Click");
+                Assert.Equal("38mmT", block.BlockID);
+                Assert.Equal(new[] { "SDH T/4", "SDH T/2", "SDH 3T/4" }, block._targets.Select(t => t.Name));
+                Assert.Equal(51f, block.Thickness);
+                Assert.False(block.AutoThickness);
+
+                // Targets exist now: the user is asked first, and a refusal changes nothing.
+                block.Thickness = 110;
+                var asked = Ui.Dialogs(() => Ui.Click(designer, "cmdAutoBlock_Click"));
+                Assert.Single(asked);
+                Assert.Equal("38mmT", block.BlockID);
+                Ui.Dialogs(() => Ui.Click(designer, "cmdAutoBlock_Click"), f => f.DialogResult = DialogResult.OK);
+                Assert.Equal("125mmT", block.BlockID);
+
+                block.Thickness = 25;
+                Ui.Dialogs(() => Ui.Click(designer, "cmdAutoBlock_Click"), f => f.DialogResult = DialogResult.OK);
+                Assert.Equal("19mmT", block.BlockID);
+                Assert.Equal(3, block._targets.Count);
+                Controller.CloseParameterForms();
+                _app.View.ActivateDrawing("PIECE");
+            });
+        }
+
+        // Job 33 "Defect table": Add puts an indication in the table, and the table exported to
+        // .ebi imports back with its indications, flags and columns; a file without columns gets
+        // the default columns.
+        [Fact]
+        public void DefectTableAddsAndRoundTripsThroughEbi()
+        {
+            string dir = TempDir();
+            try
+            {
+                _app.Run(() =>
+                {
+                    Ui.NewWorkspaceWithPAProbe(_app.View);
+                    Controller.ShowDefectEditor();
+                    Ui.Click(Controller.DefectEditor, "cmdAdd_Click");
+                    DefectCollection defects = Controller.Document.Defects;
+                    Assert.Single(defects);
+                    defects[0].Name = "Crack 1";
+                    defects.Add(new Defect("Porosity", 10, 12, 1, 2, 8, 9, 70));
+                    defects.AnnotationVisible = true;
+                    int columns = defects.Columns.Count;
+
+                    string file = Path.Combine(dir, "indications.ebi");
+                    defects.XMLFileSave(file);
+                    defects.ClearAll();
+                    defects.XMLFileLoad(file);
+                    Assert.Equal(new[] { "Crack 1", "Porosity" }, defects.Select(d => d.Name));
+                    Assert.Equal(70, defects[1].MaxAmplitude);
+                    Assert.True(defects.AnnotationVisible);
+                    Assert.Equal(columns, defects.Columns.Count);
+
+                    var doc = new XmlDocument();
+                    doc.Load(file);
+                    doc.DocumentElement.RemoveChild(doc.DocumentElement.SelectSingleNode("DefectColumns"));
+                    doc.Save(file);
+                    defects.XMLFileLoad(file);
+                    Assert.Equal(2, defects.Count);
+                    Assert.Equal(columns, defects.Columns.Count);
+                    Controller.HideDefectEditor();
+                });
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        // Job 38 "Drawing set": Add Drawing names a new drawing in its properties dialog and shows
+        // it in place of the piece (probe bar hidden); it is saved in the workspace; Remove asks,
+        // deletes it and goes back to the piece.
+        [Fact]
+        public void DrawingsAreAddedSavedAndRemoved()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.Dialogs(() => Ui.Click(_app.View, "cmdDrawingAdd_Click"), f =>
+                {
+                    Ui.Field<TextBox>(f, "txtName").Text = "Weld detail";
+                    Ui.Click(f, "cmdOK_Click");
+                });
+                Drawing drawing = Controller.Document.DrawingSet.Single();
+                Assert.Equal("Weld detail", drawing.Name);
+                Assert.Same(drawing, Controller.Document.DrawingSet.CurrentDrawing);
+                Assert.Same(drawing.Layers, _app.View.CadSurface.Layers);
+                Assert.False(_app.View.ProbeList.Visible);
+
+                var saved = new XmlDocument();
+                saved.LoadXml(Controller.Document.BuildWorkspaceXML());
+                Assert.NotNull(saved.SelectSingleNode("//DrawingSet/Drawing[@Name='Weld detail']"));
+
+                Ui.Dialogs(() => Ui.Click(_app.View, "cmdDrawingRemove_Click"), f => f.DialogResult = DialogResult.OK);
+                Assert.Empty(Controller.Document.DrawingSet);
+                Assert.Equal("PIECE", _app.View.GetCurrentDrawingKey());
+                Assert.True(_app.View.ProbeList.Visible);
+            });
+        }
+
+        // Job 39 "Print": the print window sends the subject page (side and top views with the
+        // title block) to the printer chosen in the print dialog: here the CUPS null printer.
+        [Fact]
+        public void DrawingsPrintToThePrinter()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
+                Controller.Document.DrawingInfo.Title = "Print test";
+                using (var frm = new PrintDrawings())
+                {
+                    frm.Show();
+                    Application.DoEvents();
+                    var document = Ui.Field<PrintDocument>(frm, "printDocument");
+                    int pages = 0;
+                    document.PrintPage += (s, e) => pages++;
+                    var dialogs = Ui.Dialogs(() => Ui.Click(frm, "cmdPrint_Click"), f => f.DialogResult = DialogResult.OK);
+                    Assert.Single(dialogs);
+                    Assert.True(pages >= 1);
+                    frm.Close();
+                }
+            });
+        }
+
+        // Job 40 "Report": the report window selects the default template (Scan Plan) and fills
+        // its [[Property]] tags from the document information.
+        [Fact]
+        public void ReportFillsTheDefaultTemplate()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspaceWithPAProbe(_app.View);
+                Controller.Document.DrawingInfo.Author = "J. Tester";
+                Controller.Document.DrawingInfo.JobNumber = "J-4711";
+                using (var frm = new frmReport())
+                {
+                    frm.Show();
+                    Application.DoEvents();
+                    frm.RenderReport();
+                    string html = Ui.Field<Reporting.ReportPreview>(frm, "htmlPreview").DocumentText;
+                    Assert.Contains("J. Tester", html);
+                    Assert.Contains("J-4711", html);
+                    Assert.DoesNotContain("[[Author]]", html);
+                    frm.Close();
+                }
+            });
+        }
+
+        // Jobs 41/42 "Snapshot" and "Export drawing": the drawing goes to the clipboard as a
+        // bitmap, and to an image file of the chosen size and format.
+        [Fact]
+        public void DrawingIsCopiedAndExportedAsImage()
+        {
+            string dir = TempDir();
+            try
+            {
+                _app.Run(() =>
+                {
+                    PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                    Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Sectorial);
+
+                    Ui.Click(_app.View, "cmdSnapshotImage_Click");
+                    Assert.True(Clipboard.ContainsImage());
+
+                    string png = Path.Combine(dir, "drawing.png");
+                    _app.View.CadSurface.ExportToFile(png, 640, 480);
+                    using (var image = Image.FromFile(png))
+                    {
+                        Assert.Equal(System.Drawing.Imaging.ImageFormat.Png, image.RawFormat);
+                        Assert.Equal(new Size(640, 480), image.Size);
+                    }
+                    string jpg = Path.Combine(dir, "drawing.jpg");
+                    _app.View.CadSurface.ExportToFile(jpg, 300);
+                    using (var image = Image.FromFile(jpg))
+                        Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg, image.RawFormat);
+                });
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        // Job 47 "Export TD-Scan / instrument configuration": the workspace is written with the
+        // focal law of every beam of every phased-array beamset.
+        [Fact]
+        public void TDScanConfigurationHoldsEachBeamsFocalLaw()
+        {
+            string dir = TempDir();
+            try
+            {
+                _app.Run(() =>
+                {
+                    PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                    PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
+                    panel.AddBeamset(BeamsetTypes.Linear);
+                    panel.AddBeamset(BeamsetTypes.Sectorial);
+
+                    string file = Path.Combine(dir, "config.tdsx");
+                    _app.View.TDScanExportConfiguration(file);
+                    var doc = new XmlDocument();
+                    doc.Load(file);
+                    foreach (PABeamset bs in probe.Beamsets)
+                    {
+                        XmlNodeList beams = doc.SelectNodes($"/Workspace/Probe/Beamset[@Label='{bs.Label}']/Beams/Beam");
+                        Assert.Equal(bs.RenderedBeams.Count(), beams.Count);
+                        Assert.All(beams.Cast<XmlElement>(), b => Assert.Equal(bs.ApertureElements, b.SelectNodes("FocalLaw/Delay").Count));
+                    }
+                });
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        // Job 35 "OnScale export": the model of a beamset is written as the .jfp JSON (built on
+        // the template) and the CSV of the element delays it refers to.
+        [Fact]
+        public void OnScaleModelIsWrittenForABeamset()
+        {
+            string dir = TempDir();
+            try
+            {
+                _app.Run(() =>
+                {
+                    PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                    Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
+                    PABeamset linear = probe.Beamsets[0];
+
+                    var check = OnScaleModelCreator.CheckModel(Controller.Document.OnScaleSettings, linear, Controller.Document.CurrentPiece);
+                    Assert.True(check.canSim, check.message);
+                    OnScaleModelCreator.BuildCurrentModel(linear, Controller.Document.CurrentPiece, dir, "model.jfp", "model.csv", Controller.Document.OnScaleSettings);
+
+                    string jfp = File.ReadAllText(Path.Combine(dir, "model.jfp"));
+                    JObject.Parse(jfp);
+                    Assert.Contains("VARElem1", jfp);
+                    // One row a beam: the delay of each element used, then its load factor.
+                    string[] csv = File.ReadAllLines(Path.Combine(dir, "model.csv"));
+                    Assert.Equal(linear.NumBeams, csv.Length);
+                    int elements = linear.LastElementUsed - (int)linear.StartElement + 1;
+                    Assert.All(csv, row => Assert.Equal(2 * elements, row.Split(',').Length));
+                });
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        // Job 49 "Views and zoom": Top shows the piece's top-view layers and Side its side-view
+        // layers; zoom in halves the visible region about its centre, zoom out restores it, and
+        // zoom fit frames the drawing.
+        [Fact]
+        public void SideAndTopViewsAndZoom()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspaceWithPAProbe(_app.View);
+                var surface = _app.View.CadSurface;
+                Ui.Click(_app.View, "cmdViewTop_Click");
+                Assert.Same(Controller.Document.SubjectPiece.TopViewGeometryLayers, surface.GeometryLayers);
+                Ui.Click(_app.View, "cmdViewSide_Click");
+                Assert.Same(Controller.Document.SubjectPiece.SideViewGeometryLayers, surface.GeometryLayers);
+
+                Ui.Click(_app.View, "cmdZoomFit_Click");
+                var fit = surface.Extents.Clone();
+                Ui.Click(_app.View, "cmdZoomIn_Click");
+                Assert.Equal(fit.Width / 2, surface.Extents.Width, 6);
+                Assert.Equal(fit.Center.X, surface.Extents.Center.X, 6);
+                Ui.Click(_app.View, "cmdZoomOut_Click");
+                Assert.Equal(fit.Width, surface.Extents.Width, 6);
+            });
+        }
+    }
+}
