@@ -288,6 +288,36 @@ namespace ZennoRia.Tests
             finally { Directory.Delete(dir, true); }
         }
 
+        // Job 30 "Import NDT data": a scan archive (.asa) is read only in its version 4 layout;
+        // an older archive, or a file of a kind not offered, gives no scan, and the beamset keeps
+        // no data.
+        [Fact]
+        public void OnlyVersion4ScanArchivesAreImported()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "ZennoRiaAsa" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string asa = Path.Combine(dir, "old.asa");
+                using (var zip = System.IO.Compression.ZipFile.Open(asa, System.IO.Compression.ZipArchiveMode.Create))
+                using (var w = new StreamWriter(zip.CreateEntry("Version.txt").Open()))
+                    w.Write("3");
+                string other = Path.Combine(dir, "scan.txt");
+                File.WriteAllText(other, "1,2,3");
+
+                _app.Run(() =>
+                {
+                    PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                    Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
+                    PABeamset linear = probe.Beamsets[0];
+                    Assert.Empty(Modules.NDTDataImport.NDTDataImportHelper.LoadScans(asa, linear));
+                    Assert.Empty(Modules.NDTDataImport.NDTDataImportHelper.LoadScans(other, linear));
+                    Assert.False(linear.NDTImport.HasData);
+                });
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
         // Jobs 25, 29, 31, 34, 37 behind the licence modules: with no key the add-on manager
         // shows no key and no active module; the A-scan form, the high-temperature wedge and the
         // zonal calibration block designer are refused (add-on manager or module message) and

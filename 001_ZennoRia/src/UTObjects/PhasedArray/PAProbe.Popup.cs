@@ -94,6 +94,8 @@ namespace ZennoRia.UTObjects.PhasedArray
 						PABeamsetSpreadNum++;
 					else if (Beamset is PABeamsetFMC)
 						PABeamsetFMCNum++;
+					else if (Beamset is PABeamsetReference)
+						PABeamsetReferenceNum++;
 				}
 			}
 		}

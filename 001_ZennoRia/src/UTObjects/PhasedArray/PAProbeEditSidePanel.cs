@@ -227,6 +227,8 @@ namespace ZennoRia.UTObjects.PhasedArray
                     PABeamsetSpreadNum++;
                 else if (beamset is PABeamsetFMC)
                     PABeamsetFMCNum++;
+                else if (beamset is PABeamsetReference)
+                    PABeamsetReferenceNum++;
             }
             
             PABeamset addBeamset = null;
