@@ -130,7 +130,8 @@ namespace ZennoRia.Tests
         {
             Controller.Document.Changed = false;
             view.WorkspaceNew();
-            Controller.Options.AutoOpenNewBeamsetParameterForms = false;
+            // The option "open the parameter form of a new beamset" off: the tests open forms themselves.
+            Field<frmOptions.OptionValues>(Controller.Options, "_values").AutoOpenNewBeamsetParameterForms = false;
             return (PAProbe)view.AddProbe(ProbeTypes.PA);
         }
 

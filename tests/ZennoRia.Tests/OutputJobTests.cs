@@ -284,6 +284,35 @@ namespace ZennoRia.Tests
             finally { Directory.Delete(dir, true); }
         }
 
+        // Job 36 "Options": units chosen in the options dialog decide how the drawing's
+        // dimensions read: inches alone, or millimetres with inches beneath.
+        [Fact]
+        public void OptionsUnitsDecideHowDimensionsRead()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspaceWithPAProbe(_app.View);
+                Action<ValueScaleUnit, bool> choose = (units, both) =>
+                    Ui.Dialogs(() => Ui.Click(_app.View, "cmdOptions_Click"), f =>
+                    {
+                        var edit = Ui.Field<frmOptions.OptionValues>(f, "_edit");
+                        edit.Units = units;
+                        edit.ShowSecondaryUnit = both;
+                        Ui.Click(f, "cmdOK_Click");
+                        f.DialogResult = DialogResult.OK;
+                    });
+                try
+                {
+                    choose(ValueScaleUnit.IN, false);
+                    Assert.Equal("2.000\"", _app.View.renderBox_FormatDimension(null, 50.8f));
+                    choose(ValueScaleUnit.mm, false);
+                    Assert.Equal("50.80 mm", _app.View.renderBox_FormatDimension(null, 50.8f));
+                }
+                finally { choose(ValueScaleUnit.mm, true); }
+                Assert.Equal("50.80 mm\r\n2.000\"", _app.View.renderBox_FormatDimension(null, 50.8f));
+            });
+        }
+
         // Job 49 "Views and zoom": Top shows the piece's top-view layers and Side its side-view
         // layers; zoom in halves the visible region about its centre, zoom out restores it, and
         // zoom fit frames the drawing.
