@@ -14,6 +14,10 @@ using ZennoRia.PA;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.PhasedArray;
 
+// The program keeps its state in the static Controller: tests that start a main window must not
+// run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZennoRia.Tests
 {
     /// <summary>
