@@ -233,6 +233,10 @@ namespace ZennoRia.UTObjects.
         {
             return new WeldBevelRegionParamsCap(this, _type);
         }
+        public override Color GetColor()
+        {
+            return Color;
+        }
         #endregion
 
         #region XML methods

@@ -455,6 +455,12 @@ namespace SYTAREX.UI
             {
                 return;
             }
+            StartCaptionEdit();
+        }
+
+        /// <summary>Opens the in-place editor over the caption.</summary>
+        public void StartCaptionEdit()
+        {
             if (_captionEditor == null)
             {
                 _captionEditor = new TextBox();

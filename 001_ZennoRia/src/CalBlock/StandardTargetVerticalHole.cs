@@ -237,10 +237,10 @@ namespace ZennoRia.CalBlock
 
 
                 // x indicator from tip
-                Layer.Add(circ.BuildXDimension(_anchor, X, Radius * 2, Depth));
+                Layer.Add(circ.BuildXDimension(_anchor, X, Radius * 2, Depth, false));
 
                 // y indicator from base
-                Layer.Add(circ.BuildYDimensionRect(_anchor, X, Radius * 2, Depth));
+                Layer.Add(circ.BuildYDimensionRect(_anchor, X, Radius * 2, Depth, false));
 
 
             }
@@ -371,7 +371,7 @@ namespace ZennoRia.CalBlock
             double angleCenterToXinterceptDeg = circ.CalcAngle(_anchor, X);
 
             // get x coordinate of boundary intercept at X position
-            var circleXinCircural = circ.CalcPointFromAngle(_anchor, angleCenterToXinterceptDeg)
+            var circleXinCircural = circ.CalcPointFromAngle(_anchor, angleCenterToXinterceptDeg, 0)
                 .X;
             var centerCircleXinRectCS = circleXinCircural;
             var centerCircleYinRectCS = GetYCenter(rectBlockTopView);
@@ -554,7 +554,7 @@ namespace ZennoRia.CalBlock
             var circ = Controller.Document.CalBlock.GetCalBlockCirc();
             // On a circumferential block the side-view target is clamped to the curved boundary,
             // so the polygon can differ from a plain rectangle of width 2*Radius and height Depth.
-            var geom = circ.ClampedSideViewRectTarget(_anchor, X, Radius * 2, Depth);
+            var geom = circ.ClampedSideViewRectTarget(_anchor, X, Radius * 2, Depth, false);
             var pg = geom.Polygon_ccw;
             var zCenter = GetYCenter(Controller.Document.CalBlock.BlockTopRegion);
             pg.ExtrudeDepth = Radius * 2;

@@ -963,8 +963,8 @@ namespace ZennoRia.CalBlock
                 return;
 
             layer.Add(target.TopTarget);
-            // Targets of type None are drawn without a name label.
-            if (target.Type != CalBlockTargetTypes.None)
+            // Targets of type Center are drawn without a name label.
+            if (target.Type != CalBlockTargetTypes.Center)
                 AddLabel(target, target.Position, align, ref positionLabels);
         }
 

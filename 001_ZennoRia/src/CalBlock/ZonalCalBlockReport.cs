@@ -1872,9 +1872,9 @@ namespace ZennoRia.CalBlock
                 surface.CurrentLayer.Add(new esgText(Color.Black, col10Left + depth / 2, -rowHeight * tableRow - rowHeight / 2, target.Depth.ToString("0.00mm"), TextAlignmentEnum.MiddleCenter, 0, 1));
                 surface.CurrentLayer.Add(new esgText(Color.Black, col11Left + angle / 2, -rowHeight * tableRow - rowHeight / 2, target.Angle.ToString("0.0°"), TextAlignmentEnum.MiddleCenter, 0, 1));
 
-                // Notch angle is left blank for non-notch targets and for straight-beam notches.
+                // Notch angle is left blank for non-notch targets and for the center notch.
                 if (ZoneTargetBuilder.IsTargetNotch(target.Type))
-                    if (target.Type != CalBlockTargetTypes.StraightBeam)
+                    if (target.Type != CalBlockTargetTypes.Center)
                         surface.CurrentLayer.Add(new esgText(Color.Black, col12Left + notchangle / 2, -rowHeight * tableRow - rowHeight / 2, target.NotchAngle.ToString("0.0°"), TextAlignmentEnum.MiddleCenter, 0, 1));
 
                 // The radiused flag applies only to notch types and is blank otherwise.

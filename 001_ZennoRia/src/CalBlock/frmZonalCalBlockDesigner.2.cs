@@ -13,7 +13,6 @@ using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
 using System.Drawing.Printing;
-using static ZennoRia.CalBlock.ZonalCalBlockHematiteSerializer;
 using ZennoRia.UTObjects;
 using MathUtils;
 using SYTAREX.UI;
@@ -94,7 +93,7 @@ namespace ZennoRia.CalBlock
             // Three-way radio choice collapses to one enum; if neither Center nor USEdge is
             // checked the value falls through to DSEdge, so DSEdge is also the default when no
             // radio is set.
-            _calBlock.PositionFrom = rdoCenter.Checked ? Lists.PositionFrom.Center : rdoUSEdge.Checked ? Lists.PositionFrom.USEdge : Lists.PositionFrom.DSEdge;
+            _calBlock.PositionFrom = rdoCenter.Checked ? PositionFrom.Center : rdoUSEdge.Checked ? PositionFrom.US : PositionFrom.DS;
 
             _calBlock.AutoPositioning = chkAutoPositioning.Checked;
             _calBlock.Symmetrical = chkSymmetrical.Checked;
@@ -227,9 +226,9 @@ namespace ZennoRia.CalBlock
                 if (dgvTargets.SelectedRows.Count > 0)
                 {
                     var selectedRow = (ZoneTarget)dgvTargets.SelectedRows[0].DataBoundItem;
-                    // Weld rows can be removed under the rule below but are never offered for
+                    // Center (weld) rows can be removed under the rule below but are never offered for
                     // cloning.
-                    if (selectedRow.Type != CalBlockSimpleTargetTypes.Weld)
+                    if (selectedRow.Type != CalBlockTargetTypes.Center)
                         cmdCloneManual.Enabled = true;
                     if (selectedRow.Manual || !_calBlock.AutoGenerate)
                         cmdRemoveManual.Enabled = true;
@@ -315,7 +314,7 @@ namespace ZennoRia.CalBlock
                 surface.CurrentLayer.Add(line);
 
                 // Build calblock
-                _calBlock.RenderSide(surface, allRadii: true);
+                _calBlock.RenderSide(surface, true, true, true, true);
                 surface.BringToFront();
             }
             else if (cmdTop.Checked)

@@ -458,8 +458,8 @@ namespace ZennoRia.CalBlock
             {
                 var targetType = (CalBlockTargetTypes)Enum.Parse(typeof(CalBlockTargetTypes), e.FormattedValue.ToString());
 
-                // Undefined and WTStrip cannot be chosen as a target type from the table.
-                if (targetType == CalBlockTargetTypes.Undefined || targetType == CalBlockTargetTypes.WTStrip)
+                // Center and WTStrip cannot be chosen as a target type from the table.
+                if (targetType == CalBlockTargetTypes.Center || targetType == CalBlockTargetTypes.WTStrip)
                 {
                     e.Cancel = true;
                 }
@@ -531,7 +531,7 @@ namespace ZennoRia.CalBlock
                     }
                     else if (fi.Extension == ".xls")
                     {
-                        if (ImportSPSTestPieceParameters(fi.FullName))
+                        if (ImportTORDALORTestPieceParameters(fi.FullName))
                         {
                             CopyModelToView();
                         }

@@ -1433,7 +1433,7 @@ namespace ZennoRia.UTObjects.Weld
                 {
                     // The merged face keeps the name and max length of the later face and drops
                     // any manual target.
-                    lastFace = new WeldFace(lastFace.Start, face.End, face.Name, face.MaxZoneLength, face.Type);
+                    lastFace = new WeldFace(lastFace.Start, face.End, face.Name, face.MaxZoneLength, face.Type, face.Side);
                 }
                 else
                 {
