@@ -2,6 +2,9 @@ namespace ZennoRia.CalBlock
 {
     public partial class frmZonalCalBlockDesigner
     {
+        /// <summary>The button for cmdAddDrawingSet_Click, which no field of the form declared.</summary>
+        private System.Windows.Forms.ToolStripButton cmdAddDrawingSet;
+
         /// <summary>
         /// Builds the tool bar, the parameter groups (each a tool strip over its controls, stacked
         /// top down), the offsets table, the target table and the drawing surface, and wires every
@@ -233,6 +236,7 @@ namespace ZennoRia.CalBlock
             this.cmdCollapseMounting = new System.Windows.Forms.ToolStripLabel();
             this.toolStripLabel10 = new System.Windows.Forms.ToolStripLabel();
             this.mountingBracket1 = new MountingBracket();
+            this.cmdAddDrawingSet = new System.Windows.Forms.ToolStripButton();
             this.SuspendLayout();
             // 
             // toolBar
@@ -243,6 +247,7 @@ namespace ZennoRia.CalBlock
             this.cmdSaveCalBlock,
             this.toolStripLabel5,
             this.cmdFileReport,
+            this.cmdAddDrawingSet,
             this.cmdRotaryPositions,
             this.cmdDetails,
             this.toolStripLabel4,
@@ -283,6 +288,9 @@ namespace ZennoRia.CalBlock
             this.cmdFileReport.Name = "cmdFileReport";
             this.cmdFileReport.Text = "Report";
             this.cmdFileReport.Click += new System.EventHandler(this.cmdFileReport_Click);
+            this.cmdAddDrawingSet.Name = "cmdAddDrawingSet";
+            this.cmdAddDrawingSet.Text = "Add Drawing Set";
+            this.cmdAddDrawingSet.Click += new System.EventHandler(this.cmdAddDrawingSet_Click);
             this.cmdRotaryPositions.Name = "cmdRotaryPositions";
             this.cmdRotaryPositions.Text = "Rotary Positions";
             this.cmdRotaryPositions.Click += new System.EventHandler(this.cmdRotaryPositions_Click);
@@ -350,6 +358,7 @@ namespace ZennoRia.CalBlock
             this.toolStripLabel6.Text = "|";
             this.cmdHelp.Name = "cmdHelp";
             this.cmdHelp.Text = "Help";
+            this.cmdHelp.Click += new System.EventHandler(this.cmdHelp_Click);
             // 
             // toolbarDimensions
             // 
@@ -547,6 +556,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupDimensions.Name = "groupDimensions";
             this.groupDimensions.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupDimensions.BarHeight = 30;
             this.groupDimensions.Height = 310;
             this.groupDimensions.Controls.Add(this.rdoSBlock);
             this.groupDimensions.Controls.Add(this.rdoZBlock);
@@ -701,6 +711,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupPositioning.Name = "groupPositioning";
             this.groupPositioning.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupPositioning.BarHeight = 30;
             this.groupPositioning.Height = 440;
             this.groupPositioning.Controls.Add(this.panelPositionOffsets);
             this.groupPositioning.Controls.Add(this.lblSpacing);
@@ -853,6 +864,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupDisplay.Name = "groupDisplay";
             this.groupDisplay.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupDisplay.BarHeight = 30;
             this.groupDisplay.Height = 330;
             this.groupDisplay.Controls.Add(this.txtDownstreamLabel);
             this.groupDisplay.Controls.Add(this.label2);
@@ -966,6 +978,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupNotches.Name = "groupNotches";
             this.groupNotches.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupNotches.BarHeight = 30;
             this.groupNotches.Height = 686;
             this.groupNotches.Controls.Add(this.rootNotchHAZParams);
             this.groupNotches.Controls.Add(this.rootNotch15Params);
@@ -1032,6 +1045,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupFills.Name = "groupFills";
             this.groupFills.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupFills.BarHeight = 30;
             this.groupFills.Height = 276;
             this.groupFills.Controls.Add(this.rootFillsParams);
             this.groupFills.Controls.Add(this.hotPassParams);
@@ -1085,6 +1099,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupVolumetrics.Name = "groupVolumetrics";
             this.groupVolumetrics.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupVolumetrics.BarHeight = 30;
             this.groupVolumetrics.Height = 194;
             this.groupVolumetrics.Controls.Add(this.volumetricRootsParams);
             this.groupVolumetrics.Controls.Add(this.volumetricsParams);
@@ -1145,6 +1160,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupTOFD.Name = "groupTOFD";
             this.groupTOFD.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupTOFD.BarHeight = 30;
             this.groupTOFD.Height = 276;
             this.groupTOFD.Controls.Add(this.TOFDIDParams);
             this.groupTOFD.Controls.Add(this.TOFDOD2Params);
@@ -1198,6 +1214,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupTransverse.Name = "groupTransverse";
             this.groupTransverse.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupTransverse.BarHeight = 30;
             this.groupTransverse.Height = 194;
             this.groupTransverse.Controls.Add(this.transIDParams);
             this.groupTransverse.Controls.Add(this.transODParams);
@@ -1259,6 +1276,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupMisc.Name = "groupMisc";
             this.groupMisc.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupMisc.BarHeight = 30;
             this.groupMisc.Height = 276;
             this.groupMisc.Controls.Add(this.sideDrilledHoleIDParams);
             this.groupMisc.Controls.Add(this.sideDrilledHoleODParams);
@@ -1296,6 +1314,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupSlots.Name = "groupSlots";
             this.groupSlots.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupSlots.BarHeight = 30;
             this.groupSlots.Height = 30;
             this.groupSlots.Controls.Add(this.toolbarSlots);
             // 
@@ -1326,6 +1345,7 @@ namespace ZennoRia.CalBlock
             // 
             this.groupMountingBracket.Name = "groupMountingBracket";
             this.groupMountingBracket.Dock = System.Windows.Forms.DockStyle.Top;
+            this.groupMountingBracket.BarHeight = 30;
             this.groupMountingBracket.Height = 180;
             this.groupMountingBracket.Controls.Add(this.mountingBracket1);
             this.groupMountingBracket.Controls.Add(this.plasticToolStrip1);
