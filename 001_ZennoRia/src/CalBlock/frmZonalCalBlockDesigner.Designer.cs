@@ -457,7 +457,7 @@ namespace ZennoRia.CalBlock
             this.valUSWingLength.Name = "valUSWingLength";
             this.valUSWingLength.Dock = System.Windows.Forms.DockStyle.Top;
             this.valUSWingLength.Height = 15;
-            this.valUSWingLength.CaptionWidth = 120;
+            this.valUSWingLength.CaptionWidth = 0;
             this.valUSWingLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.NumericSpinner;
             this.valUSWingLength.Format = "0.00";
             this.valUSWingLength.Max = 1000F;
@@ -478,7 +478,7 @@ namespace ZennoRia.CalBlock
             this.valUSCenterLength.Name = "valUSCenterLength";
             this.valUSCenterLength.Dock = System.Windows.Forms.DockStyle.Top;
             this.valUSCenterLength.Height = 15;
-            this.valUSCenterLength.CaptionWidth = 120;
+            this.valUSCenterLength.CaptionWidth = 0;
             this.valUSCenterLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.NumericSpinner;
             this.valUSCenterLength.Format = "0.00";
             this.valUSCenterLength.Max = 1000F;
@@ -499,7 +499,7 @@ namespace ZennoRia.CalBlock
             this.valDSCenterLength.Name = "valDSCenterLength";
             this.valDSCenterLength.Dock = System.Windows.Forms.DockStyle.Top;
             this.valDSCenterLength.Height = 15;
-            this.valDSCenterLength.CaptionWidth = 120;
+            this.valDSCenterLength.CaptionWidth = 0;
             this.valDSCenterLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.NumericSpinner;
             this.valDSCenterLength.Format = "0.00";
             this.valDSCenterLength.Max = 1000F;
@@ -520,7 +520,7 @@ namespace ZennoRia.CalBlock
             this.valDSWingLength.Name = "valDSWingLength";
             this.valDSWingLength.Dock = System.Windows.Forms.DockStyle.Top;
             this.valDSWingLength.Height = 15;
-            this.valDSWingLength.CaptionWidth = 120;
+            this.valDSWingLength.CaptionWidth = 0;
             this.valDSWingLength.DisplayMode = SYTAREX.UI.Graphite.SpinSlider.SpinSliderDisplayModes.NumericSpinner;
             this.valDSWingLength.Format = "0.00";
             this.valDSWingLength.Max = 1000F;
