@@ -43,6 +43,7 @@ namespace ZennoRia.CalBlock
 			// The left padding of 100 matches the caption width of the sliders placed at x = 100.
 			Padding = new Padding (100, 4, 4, 4);
 			InitToolbar();
+			CaptionChanged += new SimpleEventHandler(this.StandardTargetParams_CaptionChanged);
 		}
 		
 		private void InitToolbar()
@@ -270,6 +271,14 @@ namespace ZennoRia.CalBlock
 		{
 			if (FindForm() is frmStandardCalBlockDesigner)
 				(FindForm() as frmStandardCalBlockDesigner).Clone (Target);
+		}
+
+		private void StandardTargetParams_CaptionChanged(object Sender)
+		{
+			// The panel caption holds the target name, so renaming the panel renames the target.
+			_target.Name = Text;
+			Controller.UndoSnapshot ("Target changed", null);
+			Controller.RequestRender ();
 		}
 
 		private void mnuRename_Click (object sender, System.EventArgs e)
