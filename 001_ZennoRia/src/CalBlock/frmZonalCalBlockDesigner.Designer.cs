@@ -1790,7 +1790,9 @@ namespace ZennoRia.CalBlock
             this.Controls.Add(this.panelDetails);
             this.Controls.Add(this.panelParameters);
             this.Controls.Add(this.toolBar);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
             this.Name = "frmZonalCalBlockDesigner";
+            this.ShowInTaskbar = false;
             this.Text = "Zonal Calibration Block Designer";
             this.Load += new System.EventHandler(this.frmZonalCalBlockDesigner_Load);
             this.Shown += new System.EventHandler(this.frmZonalCalBlockDesigner_Shown);
