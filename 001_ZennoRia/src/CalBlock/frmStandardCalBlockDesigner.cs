@@ -270,9 +270,9 @@ namespace ZennoRia.CalBlock
 
             string notes = "Detail drawing for calibration block" ;
             Drawing dwg = Controller.Document.DrawingSet.NewDrawing(drawingName, notes,
-                inspectionParamsCopy: false, noraster: false,
-                dataRangeTrackbarVisible: false,
-                drawingSelectionDialog: true,
+                ShowRuler: false, ShowGrid: false,
+                ShowGridAxis: false,
+                ShowDialog: true,
                 "CalBlockDrawing") ;
 
             // A null drawing means none was created, so nothing is rendered or recorded.
@@ -280,7 +280,7 @@ namespace ZennoRia.CalBlock
             {
                 // Cleared first so the new drawing holds only the detailed block output.
                 dwg.ClearDrawing();
-                Controller.Document.CalBlock.RenderPrinterOutput(dwg.Layers.CurrentLayer, drawingView: true, forceDetailed: true);
+                Controller.Document.CalBlock.RenderPrinterOutput(dwg.Layers.CurrentLayer, ShowFront: true, ShowTop: true);
                 Controller.ActivateDrawing(dwg);
                 Controller.UndoSnapshot("Add drawing set"); 
             }

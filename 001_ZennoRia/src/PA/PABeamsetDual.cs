@@ -142,7 +142,7 @@ namespace ZennoRia.PA
                 // Target distances need the focus rendered first; elements and the beam path are
                 // drawn afterwards so they sit on top.
                 _rx.UpdateTargetDistances(rxBeamTree, _rxBeamPath, catchTransducerPoint, catchWedgePoint);
-                _rx.RenderElementsWithDelays(Layer, Layer);
+                _rx.RenderElementsWithDelays(Layer, Layer, 0);
                 _rx.RenderBeam(Layer, rxBeamTree, _rx.BeamLineColor);
             }
         }
@@ -176,7 +176,7 @@ namespace ZennoRia.PA
                 RenderDimensions(Layer, _beamPath);
 
                 // transducer elements - after everything else - so they are not obscured
-                this.RenderElementsWithDelays(Layer, Layer);
+                this.RenderElementsWithDelays(Layer, Layer, 0);
 
                 // ascans
                 RenderAScanCharts(Layer);

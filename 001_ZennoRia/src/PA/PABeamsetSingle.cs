@@ -302,7 +302,7 @@ namespace ZennoRia.PA
 
                 if (ShowElements || WaveletShow || ShowWaveVisualization || ShowPressureMap)
                     RenderFocusCalculations(layer, correction, finderSettings);
-                this.RenderElementsWithDelays(layer, elementLayer);
+                this.RenderElementsWithDelays(layer, elementLayer, 0);
                 RenderVisualizations(layer, singleResult2, correction, finderSettings);
                 RenderAScanCharts(layer);
             }

@@ -512,7 +512,7 @@ namespace ZennoRia.PA {
                         // The beam is recalculated forward from the probe with the target face
                         // added to the scene, so the forward path ends on the face instead of
                         // running past the target.
-                        lBT = CalculateBeam(BeamCenter, NumSkips, RefractedAngle, Probe.SidePosition, beamTree: null, rt: lrt2);
+                        lBT = CalculateBeam(BeamCenter, NumSkips, RefractedAngle, Probe.SidePosition, Correction: null, rayTrace: lrt2);
 
                         if (lBT == null)
                             return BeamsetRenderResult.From(lBeamLayer);
@@ -611,7 +611,7 @@ namespace ZennoRia.PA {
                 lrt2._layerScene = lrt2._layerScene.With(lLine);
                 // RxMaxSkips is added to the TX skip count so the trace can run past the target
                 // face and come back to the probe.
-                BeamTree bt2 = single.CalculateBeam(single.BeamCenter, RxMaxSkips + NumSkips, single.RefractedAngle, single.Probe.SidePosition, beamTree: null, rt: lrt2);
+                BeamTree bt2 = single.CalculateBeam(single.BeamCenter, RxMaxSkips + NumSkips, single.RefractedAngle, single.Probe.SidePosition, Correction: null, rayTrace: lrt2);
 
                 if (bt2 == null)
                     return BeamsetRenderResult.From(lBeamLayer);
@@ -731,7 +731,7 @@ namespace ZennoRia.PA {
                             _rx.Ghosted = base.Ghosted;
                             esgRayTrace lrt2 = lRT.CloneForParallelRayTrace();
                             lrt2._layerScene = lrt2._layerScene.With(TargetFace);
-                            lBT_RX = _rx.CalculateBeam(_rx.BeamCenter, _rx.NumSkips, _rx.RefractedAngle, _rx.Probe.SidePosition, beamTree: null, rt: lrt2);
+                            lBT_RX = _rx.CalculateBeam(_rx.BeamCenter, _rx.NumSkips, _rx.RefractedAngle, _rx.Probe.SidePosition, Correction: null, rayTrace: lrt2);
 
                             if (lBT_RX == null)
                                 return BeamsetRenderResult.From(lBeamLayer);
