@@ -7,7 +7,6 @@ using System.Text;
 using System.Xml;
 using System.Linq;
 using SYTAREX.Services;
-using static ZennoRia.Viewer3D;
 using System.Dynamic;
 
 namespace ZennoRia.Defects

@@ -205,7 +205,7 @@ namespace ZennoRia.PA
                 beam.TargetSide = zone.Side;
                 beam.ZoneName = zone.Name;
                 beam.Label = zone.Name;
-                beam.Usage = (zone.Type == WeldZone.ZoneTypes.Volumetric || zone.Type == WeldZone.ZoneTypes.VolumetricRoot) ? Usages.Detection : Usages.Sizing;
+                beam.Usage = (zone.Type == WeldZone.ZoneTypes.Volumetric || zone.Type == WeldZone.ZoneTypes.VolumetricRoot) ? Usages.Volumetric : Usages.Fusion;
                 beam.Gain = parameters.Gain;
                 beam.GlobalGain = parameters.GlobalGain;
                 beam.GateThreshold = parameters.GateThreshold;

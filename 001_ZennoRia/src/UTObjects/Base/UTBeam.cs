@@ -203,7 +203,7 @@ namespace ZennoRia.UTObjects.Base
             if (probe.SidePosition != beamTree.ExtrudeZ)
                continue;
 
-            if (catchMode == CatchModes.PitchCatch && !(probe == pitchProbe))
+            if (catchMode == CatchModes.Single && !(probe == pitchProbe))
                continue;
 
             // Probes facing the other way by FrontPosition sign are skipped. A FrontPosition of

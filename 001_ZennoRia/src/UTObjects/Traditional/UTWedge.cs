@@ -248,7 +248,7 @@ namespace ZennoRia.UTObjects.Traditional
             esgPoint p1 = PointExitBottom;
             // On contact wedges seated on a curved surface the path is a short ray from the exit
             // point, just over BackHeight long; slope intersection is not attempted.
-            if (Probe.WedgeMode == ProbeWedgeModes.Contact && Probe.PinMode != ProbePinModes.Flat) return new esgLine(p1, p1.Project(BackHeight + 0.1, 90 + (Probe.BaseAngle + Angle) * Probe.Flip));
+            if (Probe.WedgeMode == ProbeWedgeModes.Contact && Probe.PinMode != ProbePinModes.PinNone) return new esgLine(p1, p1.Project(BackHeight + 0.1, 90 + (Probe.BaseAngle + Angle) * Probe.Flip));
             if (Angle == 0 || FrontHeight == BackHeight) return new esgLine(p1.Project(BackHeight, 90 + (Probe.BaseAngle + Angle) * Probe.Flip), p1);
             // The ray is made 2 × FrontHeight long so it reaches the sloped top for any valid
             // geometry before it is cut at the intersection.
