@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using static ZennoRia.Modules.AScan.AScanValues;
 
 namespace ZennoRia.AScan
 {
@@ -71,7 +70,7 @@ namespace ZennoRia.AScan
                     // Switching to parallel goes through NewSetting, so the chart's own recompute
                     // behaviour applies.
                     NewSetting(
-                    s => s.With(buildSettings: s.AScanBuild.With(true, null, null, null, null, Math.Min(s.AScanBuild.NumSimulationBeams, 2000))));
+                    s => s.With(AScanBuild: s.AScanBuild.With(true, null, null, null, null, Math.Min(s.AScanBuild.NumSimulationBeams, 2000))));
 
                 }
                 else
@@ -98,7 +97,7 @@ namespace ZennoRia.AScan
         //Rather than most updates pulling directly.
         public MiraRa.Utilities.TaskWrapperFactory<AScanSimulationDataResults, (string key, OneOf.OneOf<NDTDataValues, UTAscanValues> ascanValueData)> buildAscan;
 
-        public event EventHandler<(NDTDataValues ndtTestValues, bool fromDependentEvent)> ValuesChangedNDT;
+        public event EventHandler<(NDTDataValues vals, bool recalculate)> ValuesChangedNDT;
         public event EventHandler<(UTAscanValues utValues, bool fromDependentEvent)> ValuesChangedUT;
 
         /// <summary>
@@ -106,7 +105,7 @@ namespace ZennoRia.AScan
         /// 
         /// Notably, compensation gain computations 
         /// </summary>
-        public Func<(NDTDataValues ndtDataValues, RecomputeOptions recompute), NDTDataValues> ProcessValuesChangedNDT = null;
+        public Func<(NDTDataValues vals, RecomputeOptions recalculate), NDTDataValues> ProcessValuesChangedNDT = null;
         /// <summary>
         /// An optional hook that adjusts incoming UT values as a group before they are applied, for
         /// example for compensation gain.
@@ -247,7 +246,7 @@ namespace ZennoRia.AScan
             }
 
 
-            return settings.With(visualizerSettings: visProps);
+            return settings.With(VisualizerProperties: visProps);
         }
 
         private void frmAScan_Load(object sender, EventArgs e)
@@ -271,9 +270,9 @@ namespace ZennoRia.AScan
         /// unchanged to NewRender.
         /// </summary>
         private void NewBuildSetting(Func<AScanBuildSettings, AScanBuildSettings> update, RecomputeOptions? recomputeSimulation = null, RecomputeOptions? recomputeLocalAscan = null) 
-            => NewRender(sett =>sett.With(buildSettings: update(sett.AScanBuild)), null, null, recomputeSimulation, recomputeLocalAscan);
+            => NewRender(sett =>sett.With(AScanBuild: update(sett.AScanBuild)), null, null, recomputeSimulation, recomputeLocalAscan);
         private void NewVizSetting(Func<AScanVisualizerSettings, AScanVisualizerSettings> update, RecomputeOptions? recomputeSimulation = null, RecomputeOptions? recomputeLocalAscan = null)
-            => NewRender(sett => sett.With(visualizerSettings: update(sett.VisualizerProperties)), null, null, recomputeSimulation, recomputeLocalAscan);
+            => NewRender(sett => sett.With(VisualizerProperties: update(sett.VisualizerProperties)), null, null, recomputeSimulation, recomputeLocalAscan);
         private void NewSetting(Func<AScanChartSettings, AScanChartSettings> update, RecomputeOptions? recomputeSimulation = null, RecomputeOptions? recomputeLocalAscan = null)
             => NewRender(update, null, null, recomputeSimulation, recomputeLocalAscan);
 
