@@ -13,7 +13,6 @@ using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
 using System.Drawing.Printing;
-using static ZennoRia.CalBlock.ZonalCalBlockHematiteSerializer;
 using ZennoRia.UTObjects;
 using MathUtils;
 using SYTAREX.UI;
@@ -94,7 +93,7 @@ namespace ZennoRia.CalBlock
             // Three-way radio choice collapses to one enum; if neither Center nor USEdge is
             // checked the value falls through to DSEdge, so DSEdge is also the default when no
             // radio is set.
-            _calBlock.PositionFrom = rdoCenter.Checked ? Lists.PositionFrom.Center : rdoUSEdge.Checked ? Lists.PositionFrom.USEdge : Lists.PositionFrom.DSEdge;
+            _calBlock.PositionFrom = rdoCenter.Checked ? PositionFrom.Center : rdoUSEdge.Checked ? PositionFrom.US : PositionFrom.DS;
 
             _calBlock.AutoPositioning = chkAutoPositioning.Checked;
             _calBlock.Symmetrical = chkSymmetrical.Checked;

@@ -8,7 +8,6 @@ using MiraRa;
 using MathUtils;
 using MoreLinq;
 using Newtonsoft.Json;
-using Settings = ZennoRia.Properties.Settings;
 
 using devDept.Graphics;
 

@@ -7,7 +7,6 @@ using MiraRa;
 using MiraRa._3D;
 using MiraRa._3D.RayTracing;
 using OneOf;
-using Scan = ZennoRia.UTObjects.Scan;
 using devDept.Geometry;
 using MathUtils;
 using System.Collections.Immutable;
