@@ -473,7 +473,7 @@ namespace ZennoRia.PA {
                     lRxBeamPath = lBT.GetBeamPath(VelocityMode);
 
                     //Check if the beam is within roof angle
-                    lValid = CalculateCatchElements(this, item.Probe, item.TransducerPoint);
+                    lValid = CalculateCatchElements(this, (PAProbe)item.Probe, item.TransducerPoint);
 
                     if (lValid)
                     {
@@ -701,7 +701,7 @@ namespace ZennoRia.PA {
                         lRxBeamPath = lRxBeamTree.GetBeamPath(lVelocityModeRx);
 
                         //Check if the beam is within roof angle
-                        lValid = CalculateCatchElements(Rx, item.Probe, item.TransducerPoint);
+                        lValid = CalculateCatchElements(Rx, (PAProbe)item.Probe, item.TransducerPoint);
 
                         if (lValid)
                         {
