@@ -265,7 +265,7 @@ public class AScanChart : AScanVisualizer
                             // The timebase is passed both in µs and as a count in ns.
                             var simData = AScanSimHelpers.BuildAscan(_dataResults, ascanBeams, 0, _twoWayTimebaseMax_ns / 1000.0
                                 , _twoWayTimebaseMax_ns
-                                , pulse, pulseLength);
+                                , pulse, pulseLength, false);
 
                             AScanSimHelpers.Rectify(simData);
 

@@ -9,7 +9,6 @@ using MathUtils;
 using MoreLinq;
 using ZennoRia.Modules.AScan;
 using OneOf;
-using static ZennoRia.Modules.AScan.NDTDataValuesPublic;
 
 namespace ZennoRia.AScan
 {
@@ -46,7 +45,7 @@ namespace ZennoRia.AScan
 
                 // Gain is copied back from the visualizer settings after both updates run, so the
                 // top-level Gain always matches what the chart shows, whichever update changed it.
-                p = p.With(Gain: p.AScanSettings.VisualizerProperties.Gain);
+                p = p.With(UIGain: p.AScanSettings.VisualizerProperties.Gain);
 
                 // When no handler is attached, the edited values are used as they are. The handler
                 // gets the recompute choice for the simulation, while the local A-scan choice goes
@@ -64,7 +63,7 @@ namespace ZennoRia.AScan
                     p = updateUTValues(p);
 
 
-                p = p.With(Gain: p.AScanSettings.VisualizerProperties.Gain);
+                p = p.With(UIGain: p.AScanSettings.VisualizerProperties.Gain);
 
                 var val = ProcessValuesChangedUT?.Invoke((p, recomputeSimulation!.Value)) ?? p;
                 SetAScanData(val, recomputeLocalAscan!.Value);
@@ -343,14 +342,14 @@ namespace ZennoRia.AScan
             // A new pulse width always rebuilds the local A-scan.
             NewSetting
                 ( s => s.With(PulseProprties: s.PulseProprties.With(PulseWidth: spinPulseWidth.ValueInt)),
-                RecomputeLocalAscan : RecomputeOptions.Always);
+                recomputeLocalAscan : RecomputeOptions.Always);
         }
 
         private void spinSpreadDensity_Changed(object sender, EventArgs e)
         {
             // A change in beam density re-runs the simulation only when auto refresh allows it.
             NewBuildSetting(s => s.With(NumSimulationBeams: spinSpreadDensity.ValueInt),
-                RecomputeSimulation: RecomputeOptions.OnAutoRefresh);
+                recomputeSimulation: RecomputeOptions.OnAutoRefresh);
 
         }
 

@@ -27,7 +27,7 @@ namespace ZennoRia.AScan
         /// division, so small values are not truncated to zero.
         /// </summary>
         private void valAttenuation_Changed(object sender, EventArgs e) =>
-            NewBuildSetting(s => s.With(attenuationPerMm: valAttenuation.Value / 1000));
+            NewBuildSetting(s => s.With(MaterialAttenuation_db_per_mm: valAttenuation.Value / 1000));
 
         private void spinSliderZeroOffset_Changed(object sender, EventArgs e) =>
             NewVizSetting(s => s.With(zeroOffset_us: spinZeroOffset.Value));
@@ -37,7 +37,7 @@ namespace ZennoRia.AScan
         /// microsecond. The decimal part is dropped before scaling, so 2.7 gives 2000 samples.
         /// </summary>
         private void spinTimeBase_Changed(object sender, EventArgs e) =>
-            NewBuildSetting(s => s.With(numSamples: (int)spinTimeBase.Value * 1000));
+            NewBuildSetting(s => s.With(TwoWayTimebaseMax_ns: (int)spinTimeBase.Value * 1000));
         /// <summary>
         /// Range is the one-way distance in mm, so it is doubled for the round trip and divided by
         /// velocity in mm/us to give microseconds. The factor 1000 assumes 1000 samples per
@@ -45,13 +45,13 @@ namespace ZennoRia.AScan
         /// 16949 samples.
         /// </summary>
         private void spinRange_Changed(object sender, EventArgs e) =>
-            NewSetting(s => s.With(aScanBuild: s.AScanBuild.With(numSamples: Convert.ToInt32((spinRange.Value * 2 * 1000) / s.VisualizerProperties.Velocity_mm_per_us))));
+            NewSetting(s => s.With(AScanBuild: s.AScanBuild.With(TwoWayTimebaseMax_ns: Convert.ToInt32((spinRange.Value * 2 * 1000) / s.VisualizerProperties.Velocity_mm_per_us))));
         /// <summary>
         /// The same conversion as range in mm, with inches turned into mm by the factor 25.4. For
         /// example, 1 in at 5.9 mm/us gives about 8610 samples.
         /// </summary>
         private void spinRangeInches_Changed(object sender, EventArgs e) => 
-            NewSetting(s => s.With(aScanBuild: s.AScanBuild.With(numSamples: Convert.ToInt32(((spinRangeInches.Value * 2 * 1000) / s.VisualizerProperties.Velocity_mm_per_us) * 25.4))));
+            NewSetting(s => s.With(AScanBuild: s.AScanBuild.With(TwoWayTimebaseMax_ns: Convert.ToInt32(((spinRangeInches.Value * 2 * 1000) / s.VisualizerProperties.Velocity_mm_per_us) * 25.4))));
 
 
 
@@ -59,12 +59,12 @@ namespace ZennoRia.AScan
 
         private void cmdShearVelocity_Click(object sender, EventArgs e)
         {
-            NewBuildSetting(s => s.With(soundMode: SoundModes.Shear));
+            NewBuildSetting(s => s.With(VelocityChoice: SoundModes.Shear));
         }
 
         private void cmdCompressionVelocity_Click(object sender, EventArgs e)
         {
-            NewBuildSetting(s => s.With(soundMode: SoundModes.Compression));
+            NewBuildSetting(s => s.With(VelocityChoice: SoundModes.Compression));
         }
 
         private void mnuTimeAxisTime_Click(object sender, EventArgs e)
@@ -80,12 +80,12 @@ namespace ZennoRia.AScan
         private void valBeamNumber_Changed(object sender, EventArgs e)
         {
             //it will only change if there is an existing focalLaw with the new beamNumber, which needs to be regenerated. No need to recompute range based on it changing. 
-            NewBuildSetting(s => s.With(beamNumber: valBeamNumber.ValueInt), recompute: RecomputeOptions.Always);
+            NewBuildSetting(s => s.With(BeamNumber: valBeamNumber.ValueInt), recomputeLocalAscan: RecomputeOptions.Always);
         }
 
         private void chkApplyGate_Changed(object sender, EventArgs e)
         {
-            NewSetting(s => s.With(applyGate: chkApplyGate.Checked));
+            NewSetting(s => s.With(UseGate: chkApplyGate.Checked));
         }
 
 
@@ -95,11 +95,11 @@ namespace ZennoRia.AScan
             if (chkLockZeroOffset.Checked)
                 NewSetting(s =>
                     s.With(
-                        visualizerProperties: s.VisualizerProperties.With(zeroOffset_us: (float)(CurrAScanContext?.OneWayTimeInWedge_us ?? 0) * 2),
-                        lockZeroOffset: true
+                        VisualizerProperties: s.VisualizerProperties.With(zeroOffset_us: (float)(CurrAScanContext?.OneWayTimeInWedge_us ?? 0) * 2),
+                        LockZeroOffset: true
                     ));
             else
-                NewSetting(s => s.With(lockZeroOffset: false));
+                NewSetting(s => s.With(LockZeroOffset: false));
         }
 
         private void cmdSScan_Click(object sender, EventArgs e)
@@ -122,22 +122,22 @@ namespace ZennoRia.AScan
             // The simulation is recomputed when its settings changed because the beam count was
             // raised. Otherwise it is recomputed only if no simulation exists yet.
             NewRender(
-                newSettings: s => increaseSim ?
+                updateSettings: s => increaseSim ?
                 s.With(
-                    aScanBuild: s.AScanBuild.With(numSimulationBeams: 15000)
+                    AScanBuild: s.AScanBuild.With(NumSimulationBeams: 15000)
                 ) :
                 s,
-                newDataValues: s => s.With(sScan: cmdSScan.Checked),
-                recompute: increaseSim ? RecomputeOptions.IfNewAscanSimSettings : RecomputeOptions.IfMissingAscanSim
+                updateNDTValues: s => s.With(ShowOnCAD: cmdSScan.Checked),
+                recomputeSimulation: increaseSim ? RecomputeOptions.IfNewAscanSimSettings : RecomputeOptions.IfMissingAscanSim
                 );
         }
 
 
         private void cmdRegenerate_Click(object sender, EventArgs e) =>
-            NewRender(recompute: RecomputeOptions.Always);
+            NewRender(recomputeSimulation: RecomputeOptions.Always, recomputeLocalAscan: RecomputeOptions.Always);
 
         private void chkAutoRegenerate_Changed(object sender, EventArgs e) =>
-            NewSetting(s => s.With(autoRegenerate: chkAutoRegenerate.Checked));
+            NewSetting(s => s.With(AutoRefresh: chkAutoRegenerate.Checked));
 
         #endregion
 

@@ -9,7 +9,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using static ZennoRia.Modules.AScan.AScanValues;
 
 namespace ZennoRia.AScan
 {
@@ -71,7 +70,7 @@ namespace ZennoRia.AScan
                     // Switching to parallel goes through NewSetting, so the chart's own recompute
                     // behaviour applies.
                     NewSetting(
-                    s => s.With(buildSettings: s.AScanBuild.With(true, null, null, null, null, Math.Min(s.AScanBuild.NumSimulationBeams, 2000))));
+                    s => s.With(AScanBuild: s.AScanBuild.With(true, null, null, null, null, Math.Min(s.AScanBuild.NumSimulationBeams, 2000))));
 
                 }
                 else
@@ -247,7 +246,7 @@ namespace ZennoRia.AScan
             }
 
 
-            return settings.With(visualizerSettings: visProps);
+            return settings.With(VisualizerProperties: visProps);
         }
 
         private void frmAScan_Load(object sender, EventArgs e)
@@ -271,9 +270,9 @@ namespace ZennoRia.AScan
         /// unchanged to NewRender.
         /// </summary>
         private void NewBuildSetting(Func<AScanBuildSettings, AScanBuildSettings> update, RecomputeOptions? recomputeSimulation = null, RecomputeOptions? recomputeLocalAscan = null) 
-            => NewRender(sett =>sett.With(buildSettings: update(sett.AScanBuild)), null, null, recomputeSimulation, recomputeLocalAscan);
+            => NewRender(sett =>sett.With(AScanBuild: update(sett.AScanBuild)), null, null, recomputeSimulation, recomputeLocalAscan);
         private void NewVizSetting(Func<AScanVisualizerSettings, AScanVisualizerSettings> update, RecomputeOptions? recomputeSimulation = null, RecomputeOptions? recomputeLocalAscan = null)
-            => NewRender(sett => sett.With(visualizerSettings: update(sett.VisualizerProperties)), null, null, recomputeSimulation, recomputeLocalAscan);
+            => NewRender(sett => sett.With(VisualizerProperties: update(sett.VisualizerProperties)), null, null, recomputeSimulation, recomputeLocalAscan);
         private void NewSetting(Func<AScanChartSettings, AScanChartSettings> update, RecomputeOptions? recomputeSimulation = null, RecomputeOptions? recomputeLocalAscan = null)
             => NewRender(update, null, null, recomputeSimulation, recomputeLocalAscan);
 

@@ -197,10 +197,10 @@ namespace ZennoRia.PA
 
 				form.ValuesChangedNDT += (o, e) =>
 				{
-					NDTImport = e.vals;
+					NDTImport = e.ndtTestValues;
 
 					// Only a simulated import is rebuilt. Imported data is just stored.
-					if (e.recalculate && NDTImport.IsSimulated)
+					if (e.fromDependentEvent && NDTImport.IsSimulated)
 					{
 						LoadNDTDataSimulation();
 						AscanForm.SetAScanData(NDTImport, RecomputeOptions.Always);
@@ -209,11 +209,12 @@ namespace ZennoRia.PA
 				
 				AscanForm.ProcessValuesChangedNDT = vals =>
 				{
-					NDTImport = vals.vals;
+					var prevBuild = NDTImport.AScanSettings.AScanBuild;
+					NDTImport = vals.ndtDataValues;
 
-					// This recomputes when forced, or when auto-refresh is on and an auto-refresh
-					// was requested.
-					if (vals.recalculate == RecomputeOptions.Always || (vals.recalculate == RecomputeOptions.OnAutoRefresh && vals.vals.AScanSettings.AutoRefresh) )
+					// This recomputes when forced, when auto-refresh is on and an auto-refresh
+					// was requested, when asked for on new build settings, or when asked for on a missing simulation.
+					if (vals.recompute == RecomputeOptions.Always || (vals.recompute == RecomputeOptions.OnAutoRefresh && vals.ndtDataValues.AScanSettings.AutoRefresh) || (vals.recompute == RecomputeOptions.IfNewAscanSimSettings && NDTImport.AScanSettings.AScanBuild != prevBuild) || (vals.recompute == RecomputeOptions.IfMissingAscanSim && !NDTImport.HasData))
 					{
 						LoadNDTDataSimulation();
 					}

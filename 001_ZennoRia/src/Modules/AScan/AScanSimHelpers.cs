@@ -339,7 +339,7 @@ namespace ZennoRia.Modules.AScan
 			return ascan;
 		}
 
-		public static (float[] values, int peakIndex) BuildPulseSymmetric(double centerFrequency_mhz, int nSamples, double samplingFreq_hz, double widthFactor, double amplitude = 1)
+		public static (float[] values, int peakIndex) BuildPulseSymmetric(double centerFrequency_mhz, int nSamples, double samplingFreq_hz, double widthFactor, double amplitude = 1, double spreadN = 0.25)
 		{
 			double sampleSpacing_us = (1 / samplingFreq_hz) * 1e6;
 			// Pulse width scales with the period: widthFactor 1 at 5 MHz gives a sigma of 0.2 us.
@@ -348,9 +348,9 @@ namespace ZennoRia.Modules.AScan
 			//  place values so that 3 * sigma hits make 1 - e-1 exp(-1), 3 sigma points are 20~ of peak
 			// so that negatives aren't too much = mgh < 0.2
 			double A = sigma * sigma * Math.PI * Math.PI / (4 * Math.Log(2));
-			// This value replaces the one computed on the previous line, so only the Gaussian with
-			// full width at half maximum sigma is used.
-			A = 4 * Math.Log(2) / (sigma * sigma);
+			// This value replaces the one computed on the previous line: the Gaussian's full width at
+			// half maximum is 2 * sigma * sqrt(spreadN), so the default spreadN of 0.25 gives sigma.
+			A = Math.Log(2) / (spreadN * sigma * sigma);
 			double B = Math.PI * 2 * centerFrequency_mhz;
 			Func<double, double> pulse = t_us => Math.Exp(-A * t_us * t_us) * Math.Cos(B * t_us);
 

@@ -5,6 +5,8 @@ namespace ZennoRia.Modules.AScan {
     public enum RecomputeOptions {
         None = 0,
         OnAutoRefresh = 1,
-        Always = 2
+        Always = 2,
+        IfNewAscanSimSettings = 3,
+        IfMissingAscanSim = 4
     }
 }
