@@ -5,6 +5,7 @@ using MiraRa.Geometry;
 using TelmeTra;
 using TelmeTra.Palette;
 using SYTAREX.Services;
+using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Popups;
 using SYTAREX.UI.Style;
@@ -843,12 +844,12 @@ namespace ZennoRia.Modules.HighTemp
             foreach (DataRow r in dt.Rows)
             {
                 var doc = new XmlDocument();
-                doc.LoadXml(r.GetString("CellData"));
+                doc.LoadXml(r.GetString("CellData", ""));
                 // The name is the folder followed by PartNo.TempAir.TempPiece.hts, for example
                 // "PartNo.50.100.hts". The folder is concatenated directly, so it must end with a
                 // separator. Rows that trim to the same three values overwrite each other's file.
                 doc.Save(string.Format(@"{0}{1}.{2}.{3}.hts", Common.HighTempSolutionsFolder(),
-                    r.GetString("PartNo").Trim(), r.GetString("TempAir").Trim(), r.GetString("TempPiece").Trim()));
+                    r.GetString("PartNo", "").Trim(), r.GetString("TempAir", "").Trim(), r.GetString("TempPiece", "").Trim()));
             }
         }
 
