@@ -80,7 +80,7 @@ namespace ZennoRia.AScan
         private void valBeamNumber_Changed(object sender, EventArgs e)
         {
             //it will only change if there is an existing focalLaw with the new beamNumber, which needs to be regenerated. No need to recompute range based on it changing. 
-            NewBuildSetting(s => s.With(BeamNumber: valBeamNumber.ValueInt), recomputeLocalAscan: RecomputeOptions.Always);
+            NewBuildSetting(s => s.With(BeamNumber: valBeamNumber.ValueInt), recomputeSimulation: RecomputeOptions.Always);
         }
 
         private void chkApplyGate_Changed(object sender, EventArgs e)
@@ -134,7 +134,7 @@ namespace ZennoRia.AScan
 
 
         private void cmdRegenerate_Click(object sender, EventArgs e) =>
-            NewRender(recomputeSimulation: RecomputeOptions.Always, recomputeLocalAscan: RecomputeOptions.Always);
+            NewRender(recomputeSimulation: RecomputeOptions.Always);
 
         private void chkAutoRegenerate_Changed(object sender, EventArgs e) =>
             NewSetting(s => s.With(AutoRefresh: chkAutoRegenerate.Checked));

@@ -97,7 +97,7 @@ namespace ZennoRia.AScan
         //Rather than most updates pulling directly.
         public MiraRa.Utilities.TaskWrapperFactory<AScanSimulationDataResults, (string key, OneOf.OneOf<NDTDataValues, UTAscanValues> ascanValueData)> buildAscan;
 
-        public event EventHandler<(NDTDataValues ndtTestValues, bool fromDependentEvent)> ValuesChangedNDT;
+        public event EventHandler<(NDTDataValues vals, bool recalculate)> ValuesChangedNDT;
         public event EventHandler<(UTAscanValues utValues, bool fromDependentEvent)> ValuesChangedUT;
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace ZennoRia.AScan
         /// 
         /// Notably, compensation gain computations 
         /// </summary>
-        public Func<(NDTDataValues ndtDataValues, RecomputeOptions recompute), NDTDataValues> ProcessValuesChangedNDT = null;
+        public Func<(NDTDataValues vals, RecomputeOptions recalculate), NDTDataValues> ProcessValuesChangedNDT = null;
         /// <summary>
         /// An optional hook that adjusts incoming UT values as a group before they are applied, for
         /// example for compensation gain.

@@ -197,10 +197,10 @@ namespace ZennoRia.PA
 
 				form.ValuesChangedNDT += (o, e) =>
 				{
-					NDTImport = e.ndtTestValues;
+					NDTImport = e.vals;
 
 					// Only a simulated import is rebuilt. Imported data is just stored.
-					if (e.fromDependentEvent && NDTImport.IsSimulated)
+					if (e.recalculate && NDTImport.IsSimulated)
 					{
 						LoadNDTDataSimulation();
 						AscanForm.SetAScanData(NDTImport, RecomputeOptions.Always);
@@ -210,11 +210,11 @@ namespace ZennoRia.PA
 				AscanForm.ProcessValuesChangedNDT = vals =>
 				{
 					var prevBuild = NDTImport.AScanSettings.AScanBuild;
-					NDTImport = vals.ndtDataValues;
+					NDTImport = vals.vals;
 
 					// This recomputes when forced, when auto-refresh is on and an auto-refresh
 					// was requested, when asked for on new build settings, or when asked for on a missing simulation.
-					if (vals.recompute == RecomputeOptions.Always || (vals.recompute == RecomputeOptions.OnAutoRefresh && vals.ndtDataValues.AScanSettings.AutoRefresh) || (vals.recompute == RecomputeOptions.IfNewAscanSimSettings && NDTImport.AScanSettings.AScanBuild != prevBuild) || (vals.recompute == RecomputeOptions.IfMissingAscanSim && !NDTImport.HasData))
+					if (vals.recalculate == RecomputeOptions.Always || (vals.recalculate == RecomputeOptions.OnAutoRefresh && vals.vals.AScanSettings.AutoRefresh) || (vals.recalculate == RecomputeOptions.IfNewAscanSimSettings && NDTImport.AScanSettings.AScanBuild != prevBuild) || (vals.recalculate == RecomputeOptions.IfMissingAscanSim && !NDTImport.HasData))
 					{
 						LoadNDTDataSimulation();
 					}
