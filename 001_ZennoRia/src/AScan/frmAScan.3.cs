@@ -122,13 +122,13 @@ namespace ZennoRia.AScan
             // The simulation is recomputed when its settings changed because the beam count was
             // raised. Otherwise it is recomputed only if no simulation exists yet.
             NewRender(
-                newSettings: s => increaseSim ?
+                updateSettings: s => increaseSim ?
                 s.With(
-                    aScanBuild: s.AScanBuild.With(numSimulationBeams: 15000)
+                    AScanBuild: s.AScanBuild.With(NumSimulationBeams: 15000)
                 ) :
                 s,
-                newDataValues: s => s.With(sScan: cmdSScan.Checked),
-                recompute: increaseSim ? RecomputeOptions.IfNewAscanSimSettings : RecomputeOptions.IfMissingAscanSim
+                updateNDTValues: s => s.With(ShowOnCAD: cmdSScan.Checked),
+                recomputeSimulation: increaseSim ? RecomputeOptions.IfNewAscanSimSettings : RecomputeOptions.IfMissingAscanSim
                 );
         }
 

@@ -209,11 +209,12 @@ namespace ZennoRia.PA
 				
 				AscanForm.ProcessValuesChangedNDT = vals =>
 				{
+					var prevBuild = NDTImport.AScanSettings.AScanBuild;
 					NDTImport = vals.vals;
 
-					// This recomputes when forced, or when auto-refresh is on and an auto-refresh
-					// was requested.
-					if (vals.recalculate == RecomputeOptions.Always || (vals.recalculate == RecomputeOptions.OnAutoRefresh && vals.vals.AScanSettings.AutoRefresh) )
+					// This recomputes when forced, when auto-refresh is on and an auto-refresh
+					// was requested, when asked for on new build settings, or when asked for on a missing simulation.
+					if (vals.recalculate == RecomputeOptions.Always || (vals.recalculate == RecomputeOptions.OnAutoRefresh && vals.vals.AScanSettings.AutoRefresh) || (vals.recalculate == RecomputeOptions.IfNewAscanSimSettings && NDTImport.AScanSettings.AScanBuild != prevBuild) || (vals.recalculate == RecomputeOptions.IfMissingAscanSim && !NDTImport.HasData))
 					{
 						LoadNDTDataSimulation();
 					}
