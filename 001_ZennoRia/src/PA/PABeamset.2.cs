@@ -94,7 +94,7 @@ namespace ZennoRia.PA
 				// find angle inc->seg
 				double ang = seg.RelativeAngle(inc);
 				// refract
-				Angle rang = Probe.RefractionLaw.CalcRefractedAngle(Angle.FromDegrees(ang - 90).Radians);
+				Angle rang = Angle.FromDegrees(CalculateRefractedAngle(ang - 90));
 				double diff = rang.Degrees - Math.Abs(desiredRefracted.Degrees);
 				return Math.Abs(diff);
 			};
@@ -154,7 +154,7 @@ namespace ZennoRia.PA
 				// find angle inc->seg
 				double ang = seg.RelativeAngle(inc);
 				// refract
-				Angle rang = Probe.RefractionLaw.CalcRefractedAngle(Angle.FromDegrees(ang - 90).Radians);
+				Angle rang = Angle.FromDegrees(CalculateRefractedAngle(ang - 90));
 				double diff = rang.Degrees - Math.Abs(desiredRefracted.Degrees);
 				return Math.Abs(diff);
 			};

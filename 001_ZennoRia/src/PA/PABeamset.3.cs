@@ -189,6 +189,26 @@ namespace ZennoRia.PA
             }
         }
 
+        // Spread per leg for the 3D spread trees: the probe spread on the first leg (in the wedge),
+        // the piece spread after the first refraction. The values take the beamset's piece spread,
+        // as the 2D values do; the drawing takes it per sound mode, as the 2D drawing does.
+        private double SpreadAngleDegreesForValues(MiraRa._3D.RayTracing.RayTraceParameters pm, BeamTree3D originalBeamTree) =>
+            pm.Skip == 1 ? BeamSpreadProbe : BeamSpreadPiece;
+
+        private double SpreadAngleDegreesForRender(MiraRa._3D.RayTracing.RayTraceParameters pm, BeamTree3D originalBeamTree) =>
+            pm.Skip == 1 ? BeamSpreadProbe : pm.SoundMode == SoundModes.Shear
+                ? BeamSpreadPieceShear(CalculateRefractedAngle(originalBeamTree.Beam.BeamAngle))
+                : BeamSpreadPieceCompress(CalculateRefractedAngle(originalBeamTree.Beam.BeamAngle));
+
+        // A spread boundary is drawn as the wide round-joined line UTBeam gives spread trees, in the
+        // boundary colour.
+        private static void CompleteSpreadBeam(BeamTree tree, Color boundaryColour)
+        {
+            tree.LineStyle.Width = tree.LineStyle2.Width = 5;
+            tree.LineStyle.LineJoin = tree.LineStyle2.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
+            tree.LineStyle.Color = tree.LineStyle2.Color = boundaryColour;
+        }
+
         protected internal void RenderBeamSpread(esgLayer Layer, double refractedAngleMin, double refractedAngleMax)
         {
             if (ShowBeamSpread)
@@ -245,11 +265,11 @@ namespace ZennoRia.PA
                                 CropBeam3D(bt);
 
 
-                            BeamTree[] boundaryTrees = mResult.Boundaries.Select(bt => bt.ToSingleIncidenceBeamTree(ProbeCoordinateFrames3D.RightHandFrameFromXUpZAlongEmitter(bt.Beam.BeamAngle))).ToArray();
+                            BeamTree[] boundaryTrees = mResult.Boundaries.Select(bt => bt.ToSingleIncidenceBeamTree(CoordinateFrame.OriginFrame())).ToArray();
                             foreach (BeamTree bt in boundaryTrees)
                                 completeSpreadBeam?.Invoke(bt);
 
-                            BeamTree[] innerTrees = mResult.Inner.Select(bt => bt.ToSingleIncidenceBeamTree(ProbeCoordinateFrames3D.RightHandFrameFromXUpZAlongEmitter(bt.Beam.BeamAngle))).ToArray();
+                            BeamTree[] innerTrees = mResult.Inner.Select(bt => bt.ToSingleIncidenceBeamTree(CoordinateFrame.OriginFrame())).ToArray();
                             // Inner trees take the faint wide pen, while boundary trees take the
                             // boundary colour through CompleteSpreadBeam.
                             foreach (BeamTree bt in innerTrees)

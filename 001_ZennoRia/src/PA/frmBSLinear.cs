@@ -202,12 +202,12 @@ namespace ZennoRia.PA
 		/// </summary>
 		public override void UpdateCalculatedProperties()
 		{
-			valAlphaAngle.Value = Beamset.AlphaAngle;
-			valBeamSweep.Value = Beamset.BeamSweep;
+			valAlphaAngle.Value = (float)Beamset.AlphaAngle;
+			valBeamSweep.Value = (float)Beamset.BeamSweep;
 			valUsedAperture.Value = Beamset.UsedAperture;
-			valNearFieldMin.Value = Beamset.NearFieldMin;
-			valNearFieldMax.Value = Beamset.NearFieldMax;
-			valRefractedAngleReadout.Value = Beamset.RefractedAngle; // this is for 3D beams, which needs a readout
+			valNearFieldMin.Value = (float)Beamset.NearFieldMin;
+			valNearFieldMax.Value = (float)Beamset.NearFieldMax;
+			valRefractedAngleReadout.Value = (float)Beamset.RefractedAngle; // this is for 3D beams, which needs a readout
 
 			valRxStartElement.Enabled = Beamset.Receiving;
 			valRxElements.Enabled = Beamset.Receiving;
@@ -230,9 +230,9 @@ namespace ZennoRia.PA
 			// otherwise per-beam values replace them.
 			if (beamPropsList.Any())
 			{
-				valNearFieldMin.Value = beamPropsList.Min(p => p.GetNearField());
-				valNearFieldMax.Value = beamPropsList.Max(p => p.GetNearField());
-				valAlphaAngle.Value = beamPropsList.Average(p => p.GetAlphaAngle());
+				valNearFieldMin.Value = (float)beamPropsList.Min(p => p.GetNearField());
+				valNearFieldMax.Value = (float)beamPropsList.Max(p => p.GetNearField());
+				valAlphaAngle.Value = (float)beamPropsList.Average(p => p.GetAlphaAngle());
 
 				// Only the default branch exists, so every view point takes the same path.
 				switch (Beamset.BeamTreeViewPoint)
@@ -245,7 +245,7 @@ namespace ZennoRia.PA
 
 						if (refractedAngleRange.Count() == 1)
 						{
-							valRefractedAngleReadout.Value = beamPropsList.First().GetRefractedAngle();
+							valRefractedAngleReadout.Value = (float)beamPropsList.First().GetRefractedAngle();
 						}
 						else
 						{
@@ -258,7 +258,7 @@ namespace ZennoRia.PA
 
 						break;
 				}
-				valBeamSpread.Value = beamPropsList.Average(p => p.BeamSpreadDegrees());
+				valBeamSpread.Value = (float)beamPropsList.Average(p => p.BeamSpreadDegrees());
 			}
 		}
 

@@ -520,6 +520,11 @@ namespace ZennoRia.PA
         }
 
         /// <summary>
+        /// Writes the UI back to the beam currently selected in the beam list
+        /// </summary>
+        public virtual void SaveBeamsetProperties() => SaveBeamsetProperties(_selectedBeam);
+
+        /// <summary>
         /// I need to expose an overload so the BeamSetDockWnd can write the whole beamset
         /// parameters to the selected beam.
         /// </summary>
@@ -819,7 +824,7 @@ namespace ZennoRia.PA
             beam.TxInspectionAngle = (double)valTxInspectionAngle.Value;
 
             beam.GateOffset = (double)valGateOffset.Value;
-            beam.GateLength = (double)valGateLength.Value;
+            beam.GateLength = (float)valGateLength.Value;
             // DBDrop round-trips through text. float.Parse throws FormatException if the combo
             // text is not a number, and it uses the current culture.
             beam.DBDrop = float.Parse(valTxDBDrop.Value);
