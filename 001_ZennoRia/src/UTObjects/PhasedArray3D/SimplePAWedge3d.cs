@@ -300,7 +300,6 @@ namespace ZennoRia.UTObjects.PhasedArray3D
       var bottomFaceFlat = Probe3DHelpers.CalcBottomFace(this.PAWedge, true);
       var ut = CoordinateFrame.Global();
       var wp = new Probe3DHelpers.WedgePoints(this.PAWedge);
-      var mesh = Probe3DHelpers.GetWedgeMesh_ForFindingProbeIntersect(this.PAWedge, wp, ut);
       var t = this.Probe3D.WorldTransform;
 
       bool IntersectsBottomFace(ITravelPath path)

@@ -23,9 +23,9 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
             switch (beamsetType)
             {
-                case BeamsetTypes.Volumetric:
-                case BeamsetTypes.Weld:
-                case BeamsetTypes.Corrosion:
+                case BeamsetTypes.Sectorial:
+                case BeamsetTypes.Zonal:
+                case BeamsetTypes.Linear:
                 case BeamsetTypes.Spread:
                     return true;
                 // Any kind not listed above is refused on a dual-mode wedge; callers checking
