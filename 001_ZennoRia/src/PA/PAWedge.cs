@@ -21,7 +21,7 @@ namespace ZennoRia.PA
     /// coordinates in the drawing. RoofAngle, SquintAngle, Yt and YPos shape the dual (DLA/DMA)
     /// wedges in 3D.
     /// </summary>
-    public class PAWedge : WedgeBase
+    public class PAWedge : WedgeBase, IRayTrackBlackBoxProvider
     {
         /// <summary>
         /// What the dimension labels show.
@@ -374,6 +374,11 @@ namespace ZennoRia.PA
                 return ((RayTraceBlackBoxSettings)correction.ObjectSettings[this]).Enabled;
             return true;
         }
+
+        /// <summary>
+        /// The high-temperature wedge traces the beam through its own velocity field.
+        /// </summary>
+        public IRayTraceRefractBlackBox GetBlackBox() => HighTempWedgeObject;
 
         #region Config, copy, catalog
 

@@ -520,11 +520,6 @@ namespace ZennoRia.PA
         }
 
         /// <summary>
-        /// Writes the UI back to the beam currently selected in the beam list
-        /// </summary>
-        public virtual void SaveBeamsetProperties() => SaveBeamsetProperties(_selectedBeam);
-
-        /// <summary>
         /// I need to expose an overload so the BeamSetDockWnd can write the whole beamset
         /// parameters to the selected beam.
         /// </summary>
