@@ -226,9 +226,9 @@ namespace ZennoRia.CalBlock
                 if (dgvTargets.SelectedRows.Count > 0)
                 {
                     var selectedRow = (ZoneTarget)dgvTargets.SelectedRows[0].DataBoundItem;
-                    // Weld rows can be removed under the rule below but are never offered for
+                    // Center (weld) rows can be removed under the rule below but are never offered for
                     // cloning.
-                    if (selectedRow.Type != CalBlockSimpleTargetTypes.Weld)
+                    if (selectedRow.Type != CalBlockTargetTypes.Center)
                         cmdCloneManual.Enabled = true;
                     if (selectedRow.Manual || !_calBlock.AutoGenerate)
                         cmdRemoveManual.Enabled = true;
@@ -314,7 +314,7 @@ namespace ZennoRia.CalBlock
                 surface.CurrentLayer.Add(line);
 
                 // Build calblock
-                _calBlock.RenderSide(surface, allRadii: true);
+                _calBlock.RenderSide(surface, true, true, true, true);
                 surface.BringToFront();
             }
             else if (cmdTop.Checked)
