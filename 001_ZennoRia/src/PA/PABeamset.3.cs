@@ -200,13 +200,14 @@ namespace ZennoRia.PA
                 ? BeamSpreadPieceShear(CalculateRefractedAngle(originalBeamTree.Beam.BeamAngle))
                 : BeamSpreadPieceCompress(CalculateRefractedAngle(originalBeamTree.Beam.BeamAngle));
 
-        // A spread boundary is drawn as the wide round-joined line UTBeam gives spread trees, in the
-        // boundary colour.
+        // A spread boundary is drawn as the wide, round-joined, solid line UTBeam gives spread trees,
+        // in the boundary colour.
         private static void CompleteSpreadBeam(BeamTree tree, Color boundaryColour)
         {
             tree.LineStyle.Width = tree.LineStyle2.Width = 5;
             tree.LineStyle.LineJoin = tree.LineStyle2.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
             tree.LineStyle.Color = tree.LineStyle2.Color = boundaryColour;
+            tree.LineStyle2.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
         }
 
         protected internal void RenderBeamSpread(esgLayer Layer, double refractedAngleMin, double refractedAngleMax)
