@@ -69,7 +69,7 @@ namespace ZennoRia {
                 bool autoDownload = false;
                 if (Controller.CatalogFileExists()) {
                     DataTable tbl = Controller.GetCatalogTable("Version");
-                    catId = tbl.Rows[0].GetInt("ID");  // latest versio in the catalog file. 
+                    catId = SafeDataCaster.ToInt(tbl.Rows[0]["ID"]);  // latest versio in the catalog file. 
                 }
                 else {
                     autoDownload = autoDownloadIfMissing;

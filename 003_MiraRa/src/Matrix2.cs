@@ -191,6 +191,14 @@ namespace MiraRa
             return ToTransformation2D().ContainsFlip();
         }
 
+        /// <summary>
+        /// The 3-D transform that acts in the XZ plane as this matrix does in XY.
+        /// </summary>
+        public devDept.Geometry.Transformation Make3DTransformFromXZ()
+        {
+            return ToTransformation2D().Make3DTransformFromXZ();
+        }
+
         private Transformation2D ToTransformation2D()
         {
             return Transformation2D.From6ColumnElements(_elements);

@@ -26,6 +26,14 @@ namespace MiraRa
             return Point1.Angle(Point2);
         }
 
+        /// <summary>
+        /// Direction in degrees of the offset (X, Y), counter-clockwise from +X.
+        /// </summary>
+        public static double Angle(double X, double Y)
+        {
+            return Math.Atan2(Y, X) * 180.0 / Math.PI;
+        }
+
         public static double Radians(double Degrees)
         {
             return Degrees * Math.PI / 180.0;

@@ -7,7 +7,7 @@ namespace MiraRa;
 /// Pans the view while the left button is held, the way the middle button pans under any tool.
 /// A right click or Escape returns to the default tool.
 /// </summary>
-internal class esgToolPan : esgTool
+public class esgToolPan : esgTool
 {
     private PointF ptMouseDown;
 

@@ -15,7 +15,7 @@ namespace TelmeTra
         /// <summary>
         /// Gain already applied by the data source, dB; the shown gain is Gain minus this.
         /// </summary>
-        public double DataSourceGain { get; } = 0;
+        public float DataSourceGain { get; } = 0;
         public double DataSourceBlankingDB { get; } = 0;
         public float Min { get; } = 0f;
         public float Max { get; } = 1f;
@@ -29,7 +29,7 @@ namespace TelmeTra
         public AScanVisualizerSettings() { }
 
         public AScanVisualizerSettings(float Gain, float GrassCutOff, AScanTimeDistanceModes AScanTimeDistanceMode, bool ShowGridX, bool ShowGridY,
-            double DataSourceGain, double DataSourceBlankingDB, float Min, float Max, bool Rectified, float ScaleX, float ScaleY,
+            float DataSourceGain, double DataSourceBlankingDB, float Min, float Max, bool Rectified, float ScaleX, float ScaleY,
             double Velocity_mm_per_us, double ZeroOffset_ns, bool UseInches)
         {
             this.Gain = Gain;
@@ -53,7 +53,7 @@ namespace TelmeTra
         /// The zero offset is given in microseconds.
         /// </summary>
         public AScanVisualizerSettings With(float? Gain = null, float? GrassCutOff = null, AScanTimeDistanceModes? AScanTimeDistanceMode = null,
-            bool? ShowGridX = null, bool? ShowGridY = null, double? DataSourceGain = null, double? DataSourceBlankingDB = null,
+            bool? ShowGridX = null, bool? ShowGridY = null, float? DataSourceGain = null, double? DataSourceBlankingDB = null,
             float? Min = null, float? Max = null, bool? Rectified = null, float? ScaleX = null, float? ScaleY = null,
             double? Velocity_mm_per_us = null, double? zeroOffset_us = null, bool? UseInches = null)
             => new AScanVisualizerSettings(

@@ -72,7 +72,7 @@ namespace ZennoRia.Controls
                     }
                     foreach (string strDefaultField in DefaultFields.Keys) 
                     {
-                        frm.filterBuilder.SetCriteria(strDefaultField, DefaultFields[strDefaultField]);
+                        frm.filterBuilder.AddCriteria(strDefaultField).Value = DefaultFields[strDefaultField];
                     }
                 }
                 else frm.filterBuilder.Visible = false;

@@ -279,7 +279,7 @@ namespace ZennoRia.UTObjects.PhasedArray
            
             if (Controller.Options.AutoOpenNewBeamsetParameterForms)
                 addBeamset.ShowProperties(PointToScreen(new Point(0, Height)));
-            LayoutProbeBoxes();
+            Controller.View.ProbeList.LayoutProbeBoxes();
             ClosePopover();
 
             Controller.RequestRender();

@@ -29,7 +29,7 @@ namespace ZennoRia.UTObjects.Piece
         public CircGeometry(SubjectPiece piece)
         {
             this.Piece = piece;
-            this.PlateGeom = new PlateGeometry(piece, buildBottLine3D: false);
+            this.PlateGeom = new PlateGeometry(piece);
             this.Builder = piece.GetSceneBuilder(true);
             this.BuildScene3D(this.Builder);
             this.Scene = new PieceSceneGeometries(PlateGeom.Scene.BasicPieceMaterialGeometry, PlateGeom.Scene.MainGraphics2D, PlateGeom.Scene.Details2D, PlateGeom.Scene.MainGraphics3D, PlateGeom.Scene.RayTraceScene2D, this.RayTraceScene3D, this.Builder);
