@@ -47,6 +47,14 @@ namespace ZennoRia.PA
             valRxApertureElements.Max = maxAperture;
         }
 
+        /// <summary>
+        /// Writes the UI to the beam selected in the beam list, as LoadBeamsetProperties reads it.
+        /// </summary>
+        public virtual void SaveBeamsetProperties()
+        {
+            SaveBeamsetProperties(_selectedBeam);
+        }
+
         public void UpdateReadoutUnits()
         {
             UpdateReadoutUnits(this);
