@@ -21,7 +21,7 @@ namespace ZennoRia.UTObjects.Weld
         private bool _combinable = true;
 
 
-        public WeldFace(esgPoint start, esgPoint end, string prefix, double maxZoneLength, esgPoint target, WeldZone.ZoneTypes type, WeldZone.ZoneSides side) : base(start, end)
+        public WeldFace(esgPoint start, esgPoint end, string prefix, double maxZoneLength, esgPoint target, WeldZone.ZoneTypes type, WeldZone.ZoneSides side = WeldZone.ZoneSides.Left) : base(start, end)
         {
             this._name = prefix;
             this._maxZoneLength = maxZoneLength;
@@ -31,9 +31,10 @@ namespace ZennoRia.UTObjects.Weld
         }
 
         /// <summary>
-        /// With no target supplied, the target defaults to the centre of the face.
+        /// With no target supplied, the target defaults to the centre of the face. Faces are built
+        /// for the left side; BuildWeldBevel sets the side of each face afterwards.
         /// </summary>
-        public WeldFace(esgPoint start, esgPoint end, string prefix, double maxZoneLength, WeldZone.ZoneTypes type, WeldZone.ZoneSides side) : base(start, end)
+        public WeldFace(esgPoint start, esgPoint end, string prefix, double maxZoneLength, WeldZone.ZoneTypes type, WeldZone.ZoneSides side = WeldZone.ZoneSides.Left) : base(start, end)
         {
             this._name = prefix;
             this._maxZoneLength = maxZoneLength;
