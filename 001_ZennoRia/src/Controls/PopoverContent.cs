@@ -19,14 +19,42 @@ namespace ZennoRia
 		public Popover Popover { get; internal set; }
 
 		/// <summary>
+		/// The drop-down showing this content, or null.
+		/// </summary>
+		private ToolStripDropDown HostDropDown
+		{
+			get
+			{
+				Control host = Parent;
+				while (host != null && !(host is ToolStripDropDown))
+					host = host.Parent;
+				return host as ToolStripDropDown;
+			}
+		}
+
+		/// <summary>
+		/// Keeps the popup open while the content edits in place (a rename box), until
+		/// ResumeBoundsCheck.
+		/// </summary>
+		protected void SuspendBoundsCheck()
+		{
+			if (HostDropDown is SYTAREX.UI.Popups.Popup popup)
+				popup.KeepOpen = true;
+		}
+
+		protected void ResumeBoundsCheck()
+		{
+			if (HostDropDown is SYTAREX.UI.Popups.Popup popup)
+				popup.KeepOpen = false;
+		}
+
+		/// <summary>
 		/// Changes the content's height, and the drop-down showing it with it.
 		/// </summary>
 		public void SetHeight(int height)
 		{
 			Height = height;
-			Control host = Parent;
-			while (host != null && !(host is ToolStripDropDown))
-				host = host.Parent;
+			ToolStripDropDown host = HostDropDown;
 			if (host is SYTAREX.UI.Popups.Popup popup)
 				popup.ResizeContents(Size);
 			else if (host is ToolStripDropDown dropDown)
@@ -44,10 +72,7 @@ namespace ZennoRia
 		/// </summary>
 		public void ClosePopover()
 		{
-			Control host = Parent;
-			while (host != null && !(host is ToolStripDropDown))
-				host = host.Parent;
-			(host as ToolStripDropDown)?.Close();
+			HostDropDown?.Close();
 		}
 	}
 }
