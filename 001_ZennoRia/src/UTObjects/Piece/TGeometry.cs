@@ -106,7 +106,7 @@ namespace ZennoRia.UTObjects.Piece
 
 		public TGeometry(SubjectPiece piece)
 		{
-			var builder = piece.GetSceneBuilder(withDefaultLight: true);
+			var builder = piece.GetSceneBuilder(forRayTrace: true);
 
 			Piece = piece;
 			// The top spans at least half the width on each side of the centre, so the full top
@@ -357,7 +357,7 @@ namespace ZennoRia.UTObjects.Piece
 				DrawGraphics.ToImmutableList(),
 				ForegroundLayer.ToImmutableList());
 			
-			PieclandaNo overlayGraphics = PieclandaNo.Empty.With(overlay: OverlayLayer.ToImmutableList());
+			PieclandaNo overlayGraphics = PieclandaNo.Empty.With(Foreground: OverlayLayer.ToImmutableList());
 
 			PieceGeometry2D pieceGeometry2D = new PieceGeometry2D(
 				piece.Material, 
