@@ -279,11 +279,6 @@ namespace ZennoRia.UTObjects.
         }
         public static readonly Color Color = Color.WhiteSmoke;
         #endregion
-
-        public override Color GetColor()
-        {
-            return Color;
-        }
     }
 
     /// <summary>
