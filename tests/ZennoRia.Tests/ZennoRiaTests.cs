@@ -4,6 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
+// The program's settings, document and view are static (sytarexRegistry, Controller): tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZennoRia.Tests
 {
     public class ZennoRiaTests
@@ -14,7 +17,7 @@ namespace ZennoRia.Tests
         [Fact]
         public void MainWindowStartsLockedWithoutKeyAndCloses()
         {
-            string exeDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+            string exeDir = AppDomain.CurrentDomain.BaseDirectory;
             using (frmApplication frm = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe")))
             {
                 frm.Show();

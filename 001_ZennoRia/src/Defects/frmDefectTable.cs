@@ -35,8 +35,11 @@ namespace ZennoRia.Defects
 		{
 			InitializeComponent();
 			// Reading Handle creates the window here, so registration happens before the form is
-			// first shown. From then on WndProc can track whether Paste is usable.
-			SetClipboardViewer(this.Handle);
+			// first shown. From then on WndProc can track whether Paste is usable. The viewer chain
+			// is Win32's (user32): elsewhere, as under Mono, there is none to join.
+			IntPtr handle = this.Handle;
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				SetClipboardViewer(handle);
 			gridDefects.AutoGenerateColumns = false;
 			UpdateToolbarState();
 			InitTable();
