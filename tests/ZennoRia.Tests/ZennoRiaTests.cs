@@ -23,7 +23,10 @@ namespace ZennoRia.Tests
                 BeamToolView view = frm.View;
                 Assert.True(view.IsInternal);
                 Assert.True(Controller.TimesLaunched > 0);
-                Assert.All(view.Controls.OfType<ToolStrip>(), strip => Assert.False(strip.Enabled));
+                // Menu, toolbar and status bar.
+                ToolStrip[] strips = view.Controls.OfType<ToolStrip>().ToArray();
+                Assert.Equal(3, strips.Length);
+                Assert.All(strips, strip => Assert.False(strip.Enabled));
                 Assert.Contains(view.Controls.OfType<Control>(), c => c is Misc_Forms.HardLocked && c.Visible);
                 Assert.False(view.CadSurface.Visible);
                 // A new workspace is open and unchanged, so closing asks nothing.
