@@ -15,8 +15,16 @@ namespace MiraRa
     class esgToolDrawTargetFlatHole : esgTool
     {
         private int intPoints;
-        private esgTargetFlatHole theLine;
+        private esgTargetLine theLine;
         private double _dblDistance;
+
+        /// <summary>
+        /// The target the tool places; the notch tool places a notch the same way.
+        /// </summary>
+        protected virtual esgTargetLine NewTarget()
+        {
+            return new esgTargetFlatHole();
+        }
 
         public override Cursor ToolCursor()
         {
@@ -29,7 +37,7 @@ namespace MiraRa
             intPoints = 0;
             _blnLeftMouseDown = false;
             Surface.ClearSelection();
-            theLine = new esgTargetFlatHole();
+            theLine = NewTarget();
             theLine.Copy(base.Surface.DefaultGraphicProperties);
             Surface.Layers.CurrentLayer.Add(theLine);
             theLine.InEdit = true;
