@@ -2,6 +2,7 @@ using SYTAREX.Services;
 using SYTAREX.UI;
 using SYTAREX.UI.Graphite;
 using SYTAREX.UI.Services;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ZennoRia.Tests
@@ -19,11 +20,8 @@ namespace ZennoRia.Tests
             {
                 StaticLocalization.UnitSystem = UnitsSystems.Metric;
                 var slider = new SpinSlider { UnitMode = UnitModes.Length, UnitLabel = "mm", Format = "0.00" };
-                int changed = 0;
-                slider.Changed += (o, e) => changed++;
 
                 slider.Value = 50.8f;
-                Assert.Equal(1, changed);
                 Assert.Equal(50.8f, slider.ScaleValue, 3);
                 Assert.Equal("mm", slider.DisplayUnit);
                 Assert.Equal(2f, slider.ValueIN, 4);
@@ -36,7 +34,6 @@ namespace ZennoRia.Tests
                 // A value typed in the display unit is stored in mm.
                 slider.ScaleValue = 1f;
                 Assert.Equal(25.4f, slider.Value, 3);
-                Assert.Equal(2, changed);
 
                 // Temperatures are stored in °C and shown in °F; modes without a unit rule show
                 // the stored value with the designer's label.
@@ -45,14 +42,41 @@ namespace ZennoRia.Tests
                 var angle = new SpinSlider { UnitMode = UnitModes.Angle, UnitLabel = "°", Value = 45f };
                 Assert.Equal(45f, angle.ScaleValue, 3);
                 Assert.Equal("°", angle.DisplayUnit);
-                // Setting the same value again is not a change.
-                slider.Value = 25.4f;
-                Assert.Equal(2, changed);
             }
             finally
             {
                 StaticLocalization.UnitSystem = saved;
             }
+        }
+
+        private class KeyedSlider : SpinSlider
+        {
+            public void Press(Keys key) { OnKeyDown(new KeyEventArgs(key)); }
+        }
+
+        // The beamset, probe, piece and defect editors fill their sliders from the model without
+        // a guard, and their Changed handlers save every slider back: only a user edit (typed,
+        // spun, dragged) raises Changed, after the Validate veto; a value set from code never does.
+        [Fact]
+        public void SpinSliderRaisesChangedForUserEditsOnly()
+        {
+            var slider = new KeyedSlider { Increment = 0.5f };
+            int changed = 0;
+            slider.Changed += (o, e) => changed++;
+
+            slider.Value = 10f;
+            slider.ScaleValue = 12f;
+            Assert.Equal(0, changed);
+
+            slider.Press(Keys.Up);
+            Assert.Equal(12.5f, slider.Value, 3);
+            Assert.Equal(1, changed);
+
+            // A vetoed edit goes back and raises nothing.
+            slider.Validate += (o, args) => args.Cancel = args.NewValue > 12.5f;
+            slider.Press(Keys.Up);
+            Assert.Equal(12.5f, slider.Value, 3);
+            Assert.Equal(1, changed);
         }
     }
 }

@@ -137,8 +137,9 @@ namespace SYTAREX.UI.Graphite
         }
 
         /// <summary>
-        /// The value in the stored unit. Setting a different value repaints and raises Changed;
-        /// it is not limited, so a model value always shows as it is.
+        /// The value in the stored unit. Setting it from code repaints but does not raise Changed
+        /// (forms fill their sliders from the model unguarded); only the user's edits do. It is
+        /// not limited, so a model value always shows as it is.
         /// </summary>
         [Category("Data"), Description("Specifies the value.")]
         public float Value
@@ -152,7 +153,6 @@ namespace SYTAREX.UI.Graphite
                 }
                 _value = value;
                 Invalidate();
-                OnChanged();
             }
         }
 
