@@ -22,8 +22,8 @@ namespace ZennoRia.PA
     public partial class PAProbePropertiesForm
     {
         /// <summary>
-        /// Setting a slider's value raises its Changed event; while the model is copied to the
-        /// controls the handlers must not copy the half-filled controls back.
+        /// Setting a radio button or colour from code raises its change event; while the model is
+        /// copied to the controls the handlers must not copy the half-filled controls back.
         /// </summary>
         bool _copyingToUI;
 
@@ -107,8 +107,7 @@ namespace ZennoRia.PA
         }
 
         /// <summary>
-        /// Nothing is written while the model is being copied to the controls: the sliders the
-        /// designer wires straight to UpdateDrawing fire then too.
+        /// Nothing is written while the model is being copied to the controls.
         /// </summary>
         public override void CopyUIToModel()
         {
