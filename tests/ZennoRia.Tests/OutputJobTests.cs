@@ -140,6 +140,31 @@ namespace ZennoRia.Tests
             });
         }
 
+        // Job 39 "Print": the print window sends the subject page (side and top views with the
+        // title block) to the printer: here the CUPS null printer.
+        [Fact]
+        public void DrawingsPrintToThePrinter()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
+                Controller.Document.DrawingInfo.Title = "Print test";
+                using (var frm = new PrintDrawings())
+                {
+                    frm.Show();
+                    Application.DoEvents();
+                    var document = Ui.Field<System.Drawing.Printing.PrintDocument>(frm, "printDocument");
+                    int pages = 0;
+                    document.PrintPage += (s, e) => pages++;
+                    var errors = Ui.Dialogs(() => document.Print());
+                    Assert.Empty(errors);
+                    Assert.True(pages >= 1);
+                    frm.Close();
+                }
+            });
+        }
+
         // Job 40 "Report": the report window lists the templates, selects the default one (Scan
         // Plan) and fills its [[Property]] tags from the document information.
         [Fact]
