@@ -406,6 +406,10 @@ namespace ZennoRia
 			{
 				foreach (ProbeBase probe in doc.Probes)
 					probe.RenderSideView(layer, false);
+				// Each probe traces its beamsets through the workspace scene and gives their graphics.
+				foreach (ProbeBase probe in doc.Probes)
+					foreach (esgGraphic graphic in probe.AddBeamsetsToDrawing().AllGraphics)
+						layer.Add(graphic);
 			}
 		}
 
@@ -424,6 +428,9 @@ namespace ZennoRia
 			{
 				foreach (ProbeBase probe in doc.Probes)
 					probe.RenderTopView(layer);
+				foreach (ProbeBase probe in doc.Probes)
+					foreach (esgGraphic graphic in probe.AddBeamsetsToDrawingTopView().AllGraphics)
+						layer.Add(graphic);
 			}
 		}
 
