@@ -1,0 +1,647 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using System.Xml;
+using MiraRa;
+using SYTAREX.Services;
+using SYTAREX.UI.Graphite;
+using Xunit;
+using ZennoRia.PA;
+using ZennoRia.TOFD;
+using ZennoRia.UTObjects;
+using ZennoRia.UTObjects.Base;
+using ZennoRia.UTObjects.PhasedArray;
+using ZennoRia.UTObjects.Traditional;
+
+namespace ZennoRia.Tests
+{
+    /// <summary>
+    /// One main window, started the way Main starts it, shared by the workspace, piece and probe
+    /// job tests; each test begins with a new workspace.
+    /// </summary>
+    public class MainWindowFixture : IDisposable
+    {
+        public readonly frmApplication Form;
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "ZennoRiaJobs" + Guid.NewGuid().ToString("N"));
+
+        public MainWindowFixture()
+        {
+            Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
+            string exeDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+            Form = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe"));
+            Form.Show();
+            Application.DoEvents();
+            Directory.CreateDirectory(Dir);
+        }
+
+        public BeamToolView View => Form.View;
+
+        public void Dispose()
+        {
+            Controller.Document.Changed = false;
+            Form.Close();
+            Form.Dispose();
+            Directory.Delete(Dir, true);
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal dialogs (message boxes, confirmations) that open while it lives with the
+    /// given result, as the user's click would.
+    /// </summary>
+    sealed class DialogAnswer : IDisposable
+    {
+        readonly Timer _timer = new Timer { Interval = 100 };
+        public int Answered;
+
+        public DialogAnswer(DialogResult result)
+        {
+            _timer.Tick += (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    Answered++;
+                    f.DialogResult = result;
+                }
+            };
+            _timer.Start();
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+        }
+    }
+
+    static class Reach
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        /// <summary>Calls a handler or other member the designer wires, by name.</summary>
+        public static object Call(object target, string name, params object[] args)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(All).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                if (m == null)
+                    continue;
+                try
+                {
+                    return m.Invoke(target, args);
+                }
+                catch (TargetInvocationException ex)
+                {
+                    ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                    throw;
+                }
+            }
+            throw new MissingMethodException(target.GetType().Name, name);
+        }
+
+        /// <summary>A control or other field of a form, by its designer name.</summary>
+        public static T Field<T>(object target, string name)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null)
+                    return (T)f.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
+    }
+
+    public class WorkspaceJobTests : IClassFixture<MainWindowFixture>
+    {
+        readonly MainWindowFixture _app;
+        readonly BeamToolView _view;
+
+        public WorkspaceJobTests(MainWindowFixture app)
+        {
+            _app = app;
+            _view = app.View;
+            _view.WorkspaceNew();
+        }
+
+        static Document Doc => Controller.Document;
+
+        string TempFile(string name) => Path.Combine(_app.Dir, name);
+
+        static double MinX(IEnumerable<esgGraphic> graphics) => graphics.SelectMany(g => g.BoundingPoints()).Min(p => p.X);
+
+        // Job 1, File > New: an edited workspace asks first; Cancel keeps it, No replaces it by
+        // an empty Plate workspace with the default author, unchanged and with a fresh history.
+        [Fact]
+        public void NewWorkspaceAsksForEditsAndStartsEmpty()
+        {
+            string oldAuthor = sytarexRegistry.AppSetting.Load("DefaultAuthor", Environment.UserName, "");
+            try
+            {
+                sytarexRegistry.AppSetting.Save("DefaultAuthor", "J. Inspector", "");
+                _view.AddProbe(ProbeTypes.PA);
+                _view.SetPieceMode(PieceTypeEnum.Axial);
+                Doc.DrawingInfo.Title = "Line 4";
+                Assert.True(Doc.Changed);
+
+                using (var answer = new DialogAnswer(DialogResult.Cancel))
+                {
+                    Reach.Call(_view, "cmdFileNewWorkspace_Click", null, EventArgs.Empty);
+                    Assert.Equal(1, answer.Answered);
+                }
+                Assert.Single(Doc.Probes);
+                Assert.Equal(PieceTypeEnum.Axial, Doc.PieceMode);
+
+                using (var answer = new DialogAnswer(DialogResult.No))
+                    Reach.Call(_view, "cmdFileNewWorkspace_Click", null, EventArgs.Empty);
+                Assert.Empty(Doc.Probes);
+                Assert.Empty(_view.ProbeList.Controls);
+                Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+                Assert.Same(Doc.SubjectPiece, Doc.CurrentPiece);
+                Assert.Equal("", Doc.DrawingInfo.Title);
+                Assert.Equal("J. Inspector", Doc.DrawingInfo.Author);
+                Assert.False(Doc.Changed);
+                Assert.Equal(1, Controller.UndoManager.UndoCount);
+            }
+            finally
+            {
+                sytarexRegistry.AppSetting.Save("DefaultAuthor", oldAuthor, "");
+            }
+        }
+
+        // Jobs 2 and 3: a saved .ebwk carries a preview picture for the open dialog and opens
+        // again with its piece, its probes in order and kind, and its document information.
+        [Fact]
+        public void SavedWorkspaceOpensAgainWithPieceProbesAndPreview()
+        {
+            _view.SetPieceMode(PieceTypeEnum.Axial);
+            Doc.SubjectPiece.Thickness = 12;
+            foreach (ProbeTypes t in new[] { ProbeTypes.PA, ProbeTypes.UT, ProbeTypes.TOFD, ProbeTypes.DUALPA })
+                _view.AddProbe(t);
+            Doc.Probes[0].Name = "Upstream";
+            Doc.Probes[0].FrontPosition = -40;
+            Doc.DrawingInfo.JobNumber = "J-17";
+            string file = TempFile("round.ebwk");
+
+            Assert.True(_view.WorkspaceSave(file));
+            Assert.False(Doc.Changed);
+            Assert.Contains("round.ebwk", _app.Form.Text);
+
+            using (var dlg = new ZennoRia.Controls.OpenFileDialogPreview())
+            {
+                dlg.OnFileNameChanged(file);
+                PictureBox preview = Reach.Field<PictureBox>(dlg, "picPreview");
+                Assert.NotNull(preview.Image);
+                Assert.Equal(new Size(200, 150), preview.Image.Size);
+            }
+
+            _view.WorkspaceNew();
+            Assert.True(_view.WorkspaceOpen(new FileInfo(file)));
+            Assert.Equal(PieceTypeEnum.Axial, Doc.PieceMode);
+            Assert.Equal(12f, Doc.SubjectPiece.Thickness);
+            Assert.Equal("J-17", Doc.DrawingInfo.JobNumber);
+            Assert.Collection(Doc.Probes,
+                p => { Assert.True(p is PAProbe pa && !pa.DualModeWedge); Assert.Equal("Upstream", p.Name); Assert.Equal(-40f, p.FrontPosition); },
+                p => Assert.Equal(typeof(UTProbe), p.GetType()),
+                p => Assert.IsType<TOFDProbe>(p),
+                p => Assert.True(p is PAProbe pa && pa.DualModeWedge));
+            Assert.Equal(4, _view.ProbeList.Controls.Count);
+            Assert.False(Doc.Changed);
+
+            // A file that is not a workspace is reported and leaves the open one as it was.
+            string bad = TempFile("bad.ebwk");
+            File.WriteAllText(bad, "not a workspace");
+            using (var answer = new DialogAnswer(DialogResult.OK))
+            {
+                Assert.False(_view.WorkspaceOpen(new FileInfo(bad)));
+                Assert.Equal(1, answer.Answered);
+            }
+            Assert.Equal(4, Doc.Probes.Count);
+        }
+
+        // Job 4: undo steps back through the snapshots, never past the first, redo steps forward
+        // again, and a new edit after an undo drops what could have been redone.
+        [Fact]
+        public void UndoAndRedoWalkTheSnapshots()
+        {
+            _view.AddProbe(ProbeTypes.PA);
+            Reach.Call(_view, "OnPieceTypeClicked", null, "T");
+            Assert.Equal("Change Piece Type", Controller.UndoManager.UndoCaption);
+
+            Reach.Call(_view, "PerformUndo", 1);
+            Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+            Assert.Single(Doc.Probes);
+            Reach.Call(_view, "PerformUndo", 5);
+            Assert.Empty(Doc.Probes);
+            Assert.Empty(_view.ProbeList.Controls);
+
+            Reach.Call(_view, "PerformRedo", 2);
+            Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
+            Assert.Single(Doc.Probes);
+            Assert.Single(_view.ProbeList.Controls);
+
+            Reach.Call(_view, "PerformUndo", 1);
+            _view.AddProbe(ProbeTypes.UT);
+            Reach.Call(_view, "PerformRedo", 1);
+            Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+            Assert.Equal(2, Doc.Probes.Count);
+
+            // Ten states are kept.
+            for (int i = 0; i < 12; i++)
+                _view.UndoSnapshot("Move " + i);
+            Assert.Equal(10, Controller.UndoManager.UndoCount);
+        }
+
+        // Job 5, File > Document Info: the form edits a copy; only OK writes it to the workspace,
+        // whose file then carries it.
+        [Fact]
+        public void DocumentInfoIsWrittenOnlyOnOK()
+        {
+            using (var frm = new frmWorkspaceInfo())
+            {
+                frm.DrawingInfo = Doc.DrawingInfo;
+                var edit = (WorkspaceInformation)frm.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+                edit.Owner = "Plant 3";
+                Assert.Equal("", Doc.DrawingInfo.Owner);
+
+                Reach.Call(frm, "cmdOK_Click", null, EventArgs.Empty);
+                Assert.True(frm.Changed);
+            }
+            Assert.Equal("Plant 3", Doc.DrawingInfo.Owner);
+            _view.WorkspaceXML = _view.WorkspaceXML;
+            Assert.Equal("Plant 3", Doc.DrawingInfo.Owner);
+        }
+
+        // Job 7, File > Exit: an edited workspace asks, and Cancel keeps the window open; an
+        // unchanged one closes without asking and stores the display settings read at start.
+        [Fact]
+        public void ExitAsksForEditsAndStoresSettings()
+        {
+            _view.AddProbe(ProbeTypes.UT);
+            using (var answer = new DialogAnswer(DialogResult.Cancel))
+            {
+                Reach.Call(_view, "exitToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(1, answer.Answered);
+            }
+            Assert.False(_app.Form.IsDisposed);
+            Assert.True(_app.Form.Visible);
+
+            _view.WorkspaceNew();
+            _view.ProbeList.DisplayMode = ProbeListDisplayMode.Compact;
+            var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+            using (var answer = new DialogAnswer(DialogResult.Cancel))
+            {
+                Reach.Call(_view, "ParentFormClosing", _app.Form, closing);
+                Assert.Equal(0, answer.Answered);
+            }
+            Assert.False(closing.Cancel);
+            _view.ProbeList.DisplayMode = ProbeListDisplayMode.Side;
+            _view.LoadAppSettings();
+            Assert.Equal(ProbeListDisplayMode.Compact, _view.ProbeList.DisplayMode);
+            _view.ProbeList.DisplayMode = ProbeListDisplayMode.Side;
+            _view.SaveAppSettings();
+        }
+
+        // Job 8, piece gallery: a known piece type is set and is an undo step; T hides the weld
+        // editor; an unknown key changes nothing.
+        [Fact]
+        public void PieceGallerySetsTheTypeAndClosesTheWeldEditorForT()
+        {
+            Controller.ShowWeldEditor(Point.Empty);
+            Assert.True(Controller.WeldEditor.Visible);
+
+            Reach.Call(_view, "OnPieceTypeClicked", null, "T");
+            Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
+            Assert.False(Controller.WeldEditor.Visible);
+            Assert.Equal("Change Piece Type", Controller.UndoManager.UndoCaption);
+            int steps = Controller.UndoManager.UndoCount;
+
+            Reach.Call(_view, "OnPieceTypeClicked", null, "Hexagon");
+            Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
+            Assert.Equal(steps, Controller.UndoManager.UndoCount);
+
+            Reach.Call(_view, "OnPieceTypeClicked", null, "Circumferential");
+            Assert.Equal(PieceTypeEnum.Circumferential, Doc.PieceMode);
+        }
+
+        // Job 9, piece editor: an axial wall slider writes the piece and shows its new OD; an OD
+        // that would leave the ID below its minimum is refused and the slider goes back.
+        [Fact]
+        public void PieceEditorWritesThePieceAndRefusesTooSmallAnOD()
+        {
+            _view.SetPieceMode(PieceTypeEnum.Axial);
+            frmPieceEditor editor = Controller.PieceEditor;
+            editor.CopyModelToView();
+            SubjectPiece piece = Doc.SubjectPiece;
+
+            Reach.Field<SpinSlider>(editor, "valAxialThickness").Value = 15;
+            Assert.Equal(15f, piece.Thickness);
+            SpinSlider od = Reach.Field<SpinSlider>(editor, "valAxialOD");
+            Assert.Equal(piece.OD, od.Value);
+            Assert.Equal(piece.ID, Reach.Field<SpinSlider>(editor, "valAxialID").Value);
+
+            float goodOD = piece.OD;
+            od.Value = 2 * piece.Thickness + Reach.Field<SpinSlider>(editor, "valAxialID").HardMin - 1;
+            Assert.Equal(goodOD, piece.OD);
+            Assert.Equal(goodOD, od.Value);
+        }
+
+        // Job 10: a piece exported to .ebp imports back into the piece with its dimensions.
+        [Fact]
+        public void PieceFileImportsBackTheExportedPiece()
+        {
+            SubjectPiece piece = Doc.SubjectPiece;
+            piece.Thickness = 22;
+            piece.Width = 300;
+            piece.Length = 180;
+            string file = TempFile("plate.ebp");
+            piece.SaveEBPFile(file);
+            Assert.Equal("Piece", XmlRoot(file).Name);
+
+            _view.SetPieceMode(PieceTypeEnum.Circumferential);
+            piece.Thickness = 5;
+            piece.Width = 100;
+            piece.Length = 100;
+            piece.LoadEBPFile(file);
+            Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+            Assert.Equal(22f, piece.Thickness);
+            Assert.Equal(300f, piece.Width);
+            Assert.Equal(180f, piece.Length);
+        }
+
+        static XmlElement XmlRoot(string file)
+        {
+            var doc = new XmlDocument();
+            doc.Load(file);
+            return doc.DocumentElement;
+        }
+
+        // Job 11, weld editor: choosing a bevel type replaces the weld, is saved with the
+        // workspace and can be undone.
+        [Fact]
+        public void WeldBevelTypeReplacesTheWeldAndIsAnUndoStep()
+        {
+            Func<string> weldXml = () =>
+            {
+                var doc = new XmlDocument();
+                doc.AppendChild(Doc.SubjectPiece.BuildXMLNode(doc));
+                return doc.DocumentElement.SelectSingleNode("WeldGeometry").OuterXml;
+            };
+            string vType = weldXml();
+            var bevelTypes = (ToolStripDropDownButton)Controller.WeldEditor.Controls.OfType<ToolStrip>().Single().Items[0];
+            bevelTypes.DropDownItems[2].PerformClick(); // J-Type
+
+            Assert.True(Doc.SubjectPiece.HasAdvancedWeld);
+            string jType = weldXml();
+            Assert.NotEqual(vType, jType);
+            Assert.True(Doc.Changed);
+            Assert.Equal("Weld Bevel Type", Controller.UndoManager.UndoCaption);
+
+            _view.WorkspaceXML = _view.WorkspaceXML;
+            Assert.Equal(jType, weldXml());
+            Reach.Call(_view, "PerformUndo", 1);
+            Assert.Equal(vType, weldXml());
+        }
+
+        // Job 12: a reflective line drawn on the side view is an undo step and becomes part of
+        // the scene the beams are traced through.
+        [Fact]
+        public void DrawnReflectorJoinsTheTracedScene()
+        {
+            var line = new esgLine(-20, -5, 20, -5) { Reflective = true };
+            _view.CadSurface.GeometryLayers.CurrentLayer.Add(line);
+            Reach.Call(_view, "renderBox_GeometriesChanged", _view.CadSurface, "Line", true);
+
+            Assert.True(Doc.Changed);
+            Assert.Equal("Geometry Line", Controller.UndoManager.UndoCaption);
+            Assert.Contains(_view.WorkspaceScene.GeometryLayers.Layers.SelectMany(l => l.Graphics), g => g.Graphic == line);
+        }
+
+        // Job 13: converting asks first; on OK the simple piece becomes editable geometry of a
+        // Custom piece, replacing what was drawn before.
+        [Fact]
+        public void ConvertToCustomTurnsThePieceIntoEditableGeometry()
+        {
+            var sketch = new esgLine(0, 0, 5, 5);
+            Doc.SubjectPiece.SideViewGeometryLayers.CurrentLayer.Add(sketch);
+            var item = Reach.Field<ToolStripMenuItem>(_view, "cmdToolConvertSimplePieceToCustom");
+
+            using (new DialogAnswer(DialogResult.Cancel))
+                Reach.Call(_view, "cmdToolConvertSimplePieceToCustom_Click", item, EventArgs.Empty);
+            Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+
+            using (new DialogAnswer(DialogResult.OK))
+                Reach.Call(_view, "cmdToolConvertSimplePieceToCustom_Click", item, EventArgs.Empty);
+            Assert.Equal(PieceTypeEnum.Custom, Doc.PieceMode);
+            List<esgGraphic> geometry = Doc.SubjectPiece.SideViewGeometryLayers.SelectMany(l => l).ToList();
+            Assert.NotEmpty(geometry);
+            Assert.DoesNotContain(sketch, geometry);
+            Assert.All(geometry, g => Assert.False(g.Locked));
+            Assert.Equal(item.Text, Controller.UndoManager.UndoCaption);
+        }
+
+        // Job 14: duplicate geometries are deleted; Construct Top View draws the top view from
+        // the reflective side-view extents, replacing what it drew before.
+        [Fact]
+        public void GeometryCleanUpDeletesDuplicatesAndConstructsTheTopView()
+        {
+            esgLayer layer = Doc.SubjectPiece.SideViewGeometryLayers.CurrentLayer;
+            layer.Add(new esgLine(10, 0, 10, -20) { Reflective = true });
+            layer.Add(new esgLine(10, 0, 10, -20) { Reflective = true });
+            layer.Add(new esgLine(50, 0, 50, -20) { Reflective = true });
+            using (new DialogAnswer(DialogResult.OK))
+                Reach.Call(_view, "cmdToolsDeleteDuplicateGeometries_Click", null, EventArgs.Empty);
+            Assert.Equal(2, layer.Count);
+
+            Func<List<esgGraphic>> constructed = () => Doc.SubjectPiece.TopViewGeometryLayers.SelectMany(l => l).Where(g => g.Tag == "ConstructedTopView").ToList();
+            using (new DialogAnswer(DialogResult.OK))
+            {
+                Reach.Call(_view, "mnuToolsConstructTopView_Click", null, EventArgs.Empty);
+                Reach.Call(_view, "mnuToolsConstructTopView_Click", null, EventArgs.Empty);
+            }
+            List<esgGraphic> lines = constructed();
+            Assert.Equal(4, lines.Count);
+            Assert.Equal(10d, MinX(lines));
+            Assert.Equal(50d, lines.SelectMany(g => g.BoundingPoints()).Max(p => p.X));
+        }
+
+        // Job 15, Add Probe gallery: each kind gets its probe, its panel and an undo step; an
+        // unknown key adds nothing.
+        [Fact]
+        public void AddProbeGalleryAddsEachKindWithItsPanel()
+        {
+            foreach (string key in new[] { "PA", "DUALPA", "TOFD", "UT", "EMAT" })
+                Reach.Call(_view, "OnAddProbe", null, key);
+
+            Assert.Collection(Doc.Probes,
+                p => Assert.False(((PAProbe)p).DualModeWedge),
+                p => { Assert.True(((PAProbe)p).IsDLAProbe); Assert.Equal(25f, p.SidePosition); },
+                p => Assert.IsType<TOFDProbe>(p),
+                p => Assert.Equal(typeof(UTProbe), p.GetType()));
+            Assert.Collection(_view.ProbeList.Controls.Cast<Control>(),
+                c => Assert.IsType<PAProbeEditSidePanel>(c),
+                c => Assert.IsType<PAProbeEditSidePanel>(c),
+                c => Assert.IsType<ZennoRia.UTObjects.TOFD.TOFDProbeEditPanel>(c),
+                c => Assert.IsType<UTProbeEditPanel>(c));
+            Assert.Equal("Add Probe", Controller.UndoManager.UndoCaption);
+            Assert.True(Doc.Changed);
+        }
+
+        // Job 16, probe panel: the front slider moves the drawn probe by as much; mirroring
+        // flips the front position; an ID-pinned probe on an axial piece turns its wedge over.
+        [Fact]
+        public void ProbePanelPlacesAndMirrorsTheProbe()
+        {
+            ProbeBase probe = _view.AddProbe(ProbeTypes.PA);
+            var panel = (ProbeEditPanel)_view.ProbeList.Controls[0];
+            SpinSlider front = Reach.Field<SpinSlider>(panel, "valFrontPosition");
+            Func<double> drawnX = () =>
+            {
+                var layer = new esgLayer("");
+                probe.RenderSideView(layer, false);
+                return MinX(layer);
+            };
+
+            front.Value = -30;
+            Assert.Equal(-30f, probe.FrontPosition);
+            double x30 = drawnX();
+            front.Value = -10;
+            Assert.Equal(20d, drawnX() - x30, 3);
+
+            Reach.Field<ToolStripButton>(panel, "optMirrorProbe").Checked = true;
+            Reach.Call(panel, "optMirrorProbe_Click", null, EventArgs.Empty);
+            Assert.True(probe.Mirrored);
+            Assert.Equal(10f, probe.FrontPosition);
+            Assert.Equal("Mirror Probe", Controller.UndoManager.UndoCaption);
+
+            probe.PinMode = ProbePinModes.PinID;
+            Assert.True(probe.WedgeMirrored);
+            _view.SetPieceMode(PieceTypeEnum.Axial);
+            Assert.False(probe.WedgeMirrored);
+        }
+
+        // Job 17, probe configuration: a wedge and a transducer opened from files replace the
+        // probe's and show in the form.
+        [Fact]
+        public void ProbeConfigurationOpensWedgeAndTransducerFiles()
+        {
+            var source = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+            source.Wedge.Angle = 41;
+            source.Transducer.TotalElements = 16;
+            string wedgeFile = TempFile("w.xml"), transducerFile = TempFile("t.xml");
+            File.WriteAllText(wedgeFile, source.Wedge.XML());
+            File.WriteAllText(transducerFile, source.Transducer.XML());
+
+            var probe = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+            probe.ShowProbeProperties(Point.Empty);
+            var form = Reach.Field<PAProbePropertiesForm>(probe, "_propertiesForm");
+            Reach.Call(form, "OpenWedge", wedgeFile);
+            Reach.Call(form, "OpenTransducer", transducerFile);
+
+            Assert.Equal(41f, probe.Wedge.Angle);
+            Assert.Equal(16, probe.Transducer.TotalElements);
+            Assert.Equal(41f, Reach.Field<SpinSlider>(form, "valAngle").Value);
+            Assert.Equal(16, Reach.Field<SpinSlider>(form, "valTransducerTotalElements").ValueInt);
+            Assert.NotSame(source.Wedge, probe.Wedge);
+            form.Hide();
+        }
+
+        // Job 18, probe tools: a clone is a separate probe with its own wedge; reorder keeps the
+        // ends in place; rename takes the typed name on Return only; delete asks first.
+        [Fact]
+        public void ProbeToolsCloneReorderRenameAndDelete()
+        {
+            var a = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+            a.Name = "A";
+            ProbeBase b = _view.AddProbe(ProbeTypes.UT);
+
+            Controller.CloneProbe(a);
+            var copy = (PAProbe)Doc.Probes[2];
+            Assert.Equal("A", copy.Name);
+            Assert.NotSame(a.Wedge, copy.Wedge);
+            Assert.Same(copy, copy.Wedge.Probe);
+            Assert.Equal(3, _view.ProbeList.Controls.Count);
+
+            _view.ProbeList.MoveProbeLeft(b);
+            _view.ProbeList.MoveProbeLeft(b);
+            _view.ProbeList.MoveProbeRight(copy);
+            Assert.Equal(new ProbeBase[] { b, a, copy }, Doc.Probes);
+
+            var panel = _view.ProbeList.Controls.OfType<ProbeEditPanel>().Single(p => p.Probe == a);
+            Reach.Call(panel, "cmdProbeRename_Click", null, EventArgs.Empty);
+            var box = Reach.Field<TextBox>(panel, "_textBoxRename");
+            box.Text = "Discarded";
+            Reach.Call(panel, "TextBoxRenameKeyDown", box, new KeyEventArgs(Keys.Escape));
+            Assert.Equal("A", a.Name);
+            Reach.Call(panel, "cmdProbeRename_Click", null, EventArgs.Empty);
+            box.Text = "Upstream";
+            Reach.Call(panel, "TextBoxRenameKeyDown", box, new KeyEventArgs(Keys.Return));
+            Assert.Equal("Upstream", a.Name);
+
+            using (new DialogAnswer(DialogResult.Cancel))
+                Controller.DeleteProbe(b);
+            Assert.Equal(3, Doc.Probes.Count);
+            using (new DialogAnswer(DialogResult.OK))
+                Controller.DeleteProbe(b);
+            Assert.Equal(new ProbeBase[] { a, copy }, Doc.Probes);
+            Assert.Equal(2, _view.ProbeList.Controls.Count);
+            Assert.Equal("Delete Probe", Controller.UndoManager.UndoCaption);
+        }
+
+        // Job 19: a probe exported to .btps imports into another probe with its placement and
+        // wedge; a conventional probe's file leaves a phased-array probe's wedge alone.
+        [Fact]
+        public void ProbeSetFileImportsIntoAnotherProbe()
+        {
+            var source = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+            source.Name = "Exported";
+            source.FrontPosition = -25;
+            source.Wedge.Angle = 39;
+            string file = TempFile("probe.btps");
+            source.SaveProbe(file);
+            Assert.Equal("PA", XmlRoot(file).GetAttribute("Type"));
+
+            var target = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+            target.LoadProbe(file);
+            Assert.Equal("Exported", target.Name);
+            Assert.Equal(-25f, target.FrontPosition);
+            Assert.Equal(39f, target.Wedge.Angle);
+
+            ProbeBase ut = _view.AddProbe(ProbeTypes.UT);
+            string utFile = TempFile("ut.btps");
+            ut.SaveProbe(utFile);
+            target.LoadProbe(utFile);
+            Assert.Equal(39f, target.Wedge.Angle);
+        }
+
+        // Job 20, probe bar: Full is shown as the compact read-out bar along the top, Side as the
+        // edit panels down the side; hide/show all sets every probe's visibility.
+        [Fact]
+        public void ProbeBarLayoutAndShowHideAll()
+        {
+            foreach (ProbeTypes t in new[] { ProbeTypes.PA, ProbeTypes.TOFD, ProbeTypes.UT })
+                _view.AddProbe(t, false);
+
+            Reach.Call(_view, "cmdProbeBarStateFull_Click", null, EventArgs.Empty);
+            Assert.Equal(ProbeListDisplayMode.Compact, _view.ProbeList.DisplayMode);
+            Assert.Equal(DockStyle.Top, _view.ProbeList.Dock);
+            Assert.Collection(_view.ProbeList.Controls.Cast<Control>(),
+                c => Assert.IsType<PAProbeReadoutPanel>(c),
+                c => Assert.IsType<ZennoRia.UTObjects.TOFD.TOFDProbeReadoutPanel>(c),
+                c => Assert.IsType<UTProbeReadoutPanel>(c));
+
+            Reach.Call(_view, "cmdProbeBarStateSide_Click", null, EventArgs.Empty);
+            Assert.Equal(DockStyle.Left, _view.ProbeList.Dock);
+            Assert.All(_view.ProbeList.Controls.Cast<Control>(), c => Assert.IsAssignableFrom<ProbeEditPanel>(c));
+
+            Reach.Call(_view, "cmdProbeBarHideAllProbes_Click", null, EventArgs.Empty);
+            Assert.All(Doc.Probes, p => Assert.False(p.DisplayOnDrawing));
+            Reach.Call(_view, "cmdProbeBarShowAllProbes_Click", null, EventArgs.Empty);
+            Assert.All(Doc.Probes, p => Assert.True(p.DisplayOnDrawing));
+        }
+    }
+}
