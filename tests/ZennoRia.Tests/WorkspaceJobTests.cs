@@ -116,6 +116,9 @@ namespace ZennoRia.Tests
         }
     }
 
+    // The program's state is static (Controller): test classes that start it share this
+    // collection, so they never run side by side.
+    [Collection("ZennoRia program")]
     public class WorkspaceJobTests : IClassFixture<MainWindowFixture>
     {
         readonly MainWindowFixture _app;
