@@ -314,7 +314,7 @@ namespace ZennoRia.Tests
         [Fact]
         public void PieceGallerySetsTheTypeAndClosesTheWeldEditorForT()
         {
-            Controller.ShowWeldEditor(Point.Empty);
+            _view.ShowWeldEditor();
             Assert.True(Controller.WeldEditor.Visible);
 
             Reach.Call(_view, "OnPieceTypeClicked", null, "T");
