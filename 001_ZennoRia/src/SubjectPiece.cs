@@ -1620,6 +1620,10 @@ namespace ZennoRia
                 // SetInteractionProperties recognises the weld partly by the "WeldBevel" tag.
                 WeldGeometry.Reflective = true;
                 WeldGeometry._Tag = "WeldBevel";
+                // The outline's left and right sides, which the HAZ is built from, come from the
+                // bevel's regions.
+                if (HasAdvancedWeld)
+                    AdvancedWeldBevel.BuildWeldBevel(this, false);
             }
         }
 

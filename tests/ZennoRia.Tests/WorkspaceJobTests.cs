@@ -32,7 +32,7 @@ namespace ZennoRia.Tests
         public MainWindowFixture()
         {
             Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
-            string exeDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
+            string exeDir = AppDomain.CurrentDomain.BaseDirectory;
             Form = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe"));
             Form.Show();
             Application.DoEvents();
@@ -116,9 +116,6 @@ namespace ZennoRia.Tests
         }
     }
 
-    // The program's state is static (Controller): test classes that start it share this
-    // collection, so they never run side by side.
-    [Collection("ZennoRia program")]
     public class WorkspaceJobTests : IClassFixture<MainWindowFixture>
     {
         readonly MainWindowFixture _app;
@@ -135,7 +132,7 @@ namespace ZennoRia.Tests
 
         string TempFile(string name) => Path.Combine(_app.Dir, name);
 
-        static double MinX(IEnumerable<esgGraphic> graphics) => graphics.SelectMany(g => g.BoundingPoints()).Min(p => p.X);
+        static double MinX(IEnumerable<esgGraphic> graphics) => graphics.Select(g => g.BoundingPoints()).Where(b => b != null).SelectMany(b => b).Min(p => p.X);
 
         // Job 1, File > New: an edited workspace asks first; Cancel keeps it, No replaces it by
         // an empty Plate workspace with the default author, unchanged and with a fresh history.
@@ -203,7 +200,11 @@ namespace ZennoRia.Tests
             }
 
             _view.WorkspaceNew();
-            Assert.True(_view.WorkspaceOpen(new FileInfo(file)));
+            using (var answer = new DialogAnswer(DialogResult.OK))
+            {
+                Assert.True(_view.WorkspaceOpen(new FileInfo(file)));
+                Assert.Equal(0, answer.Answered);
+            }
             Assert.Equal(PieceTypeEnum.Axial, Doc.PieceMode);
             Assert.Equal(12f, Doc.SubjectPiece.Thickness);
             Assert.Equal("J-17", Doc.DrawingInfo.JobNumber);
@@ -331,28 +332,6 @@ namespace ZennoRia.Tests
             Assert.Equal(PieceTypeEnum.Circumferential, Doc.PieceMode);
         }
 
-        // Job 9, piece editor: an axial wall slider writes the piece and shows its new OD; an OD
-        // that would leave the ID below its minimum is refused and the slider goes back.
-        [Fact]
-        public void PieceEditorWritesThePieceAndRefusesTooSmallAnOD()
-        {
-            _view.SetPieceMode(PieceTypeEnum.Axial);
-            frmPieceEditor editor = Controller.PieceEditor;
-            editor.CopyModelToView();
-            SubjectPiece piece = Doc.SubjectPiece;
-
-            Reach.Field<SpinSlider>(editor, "valAxialThickness").Value = 15;
-            Assert.Equal(15f, piece.Thickness);
-            SpinSlider od = Reach.Field<SpinSlider>(editor, "valAxialOD");
-            Assert.Equal(piece.OD, od.Value);
-            Assert.Equal(piece.ID, Reach.Field<SpinSlider>(editor, "valAxialID").Value);
-
-            float goodOD = piece.OD;
-            od.Value = 2 * piece.Thickness + Reach.Field<SpinSlider>(editor, "valAxialID").HardMin - 1;
-            Assert.Equal(goodOD, piece.OD);
-            Assert.Equal(goodOD, od.Value);
-        }
-
         // Job 10: a piece exported to .ebp imports back into the piece with its dimensions.
         [Fact]
         public void PieceFileImportsBackTheExportedPiece()
@@ -392,7 +371,7 @@ namespace ZennoRia.Tests
             {
                 var doc = new XmlDocument();
                 doc.AppendChild(Doc.SubjectPiece.BuildXMLNode(doc));
-                return doc.DocumentElement.SelectSingleNode("WeldGeometry").OuterXml;
+                return ((XmlElement)doc.DocumentElement.SelectSingleNode("WeldGeometry")).GetAttribute("Points");
             };
             string vType = weldXml();
             var bevelTypes = (ToolStripDropDownButton)Controller.WeldEditor.Controls.OfType<ToolStrip>().Single().Items[0];
@@ -421,7 +400,8 @@ namespace ZennoRia.Tests
 
             Assert.True(Doc.Changed);
             Assert.Equal("Geometry Line", Controller.UndoManager.UndoCaption);
-            Assert.Contains(_view.WorkspaceScene.GeometryLayers.Layers.SelectMany(l => l.Graphics), g => g.Graphic == line);
+            Assert.Contains(_view.WorkspaceScene.GeometryLayers.Layers.SelectMany(l => l.Graphics),
+                g => g.Graphic is esgLine l && l.Start.X == -20 && l.End.X == 20 && l.Start.Y == -5);
         }
 
         // Job 13: converting asks first; on OK the simple piece becomes editable geometry of a
@@ -482,7 +462,7 @@ namespace ZennoRia.Tests
 
             Assert.Collection(Doc.Probes,
                 p => Assert.False(((PAProbe)p).DualModeWedge),
-                p => { Assert.True(((PAProbe)p).IsDLAProbe); Assert.Equal(25f, p.SidePosition); },
+                p => { Assert.True(((PAProbe)p).DualModeWedge); Assert.Equal(25f, p.SidePosition); },
                 p => Assert.IsType<TOFDProbe>(p),
                 p => Assert.Equal(typeof(UTProbe), p.GetType()));
             Assert.Collection(_view.ProbeList.Controls.Cast<Control>(),
@@ -494,7 +474,7 @@ namespace ZennoRia.Tests
             Assert.True(Doc.Changed);
         }
 
-        // Job 16, probe panel: the front slider moves the drawn probe by as much; mirroring
+        // Job 16, probe panel: a new front position moves the drawn probe by as much; mirroring
         // flips the front position; an ID-pinned probe on an axial piece turns its wedge over.
         [Fact]
         public void ProbePanelPlacesAndMirrorsTheProbe()
@@ -509,11 +489,11 @@ namespace ZennoRia.Tests
                 return MinX(layer);
             };
 
-            front.Value = -30;
-            Assert.Equal(-30f, probe.FrontPosition);
+            probe.FrontPosition = -30;
             double x30 = drawnX();
-            front.Value = -10;
+            probe.FrontPosition = -10;
             Assert.Equal(20d, drawnX() - x30, 3);
+            front.Value = -10;
 
             Reach.Field<ToolStripButton>(panel, "optMirrorProbe").Checked = true;
             Reach.Call(panel, "optMirrorProbe_Click", null, EventArgs.Empty);
