@@ -406,10 +406,20 @@ namespace ZennoRia
 			{
 				foreach (ProbeBase probe in doc.Probes)
 					probe.RenderSideView(layer, false);
-				// Each probe traces its beamsets through the workspace scene and gives their graphics.
+				// Each probe traces its beamsets through the workspace scene and gives their graphics;
+				// as PAProbe does for each beamset, a probe whose beams fail is reported and skipped.
 				foreach (ProbeBase probe in doc.Probes)
-					foreach (esgGraphic graphic in probe.AddBeamsetsToDrawing().AllGraphics)
-						layer.Add(graphic);
+				{
+					try
+					{
+						foreach (esgGraphic graphic in probe.AddBeamsetsToDrawing().AllGraphics)
+							layer.Add(graphic);
+					}
+					catch (Exception ex)
+					{
+						Controller.HandleException("Error rendering beamset.", ex);
+					}
+				}
 			}
 		}
 

@@ -24,12 +24,12 @@ namespace ZennoRia.Tests
     /// One main window, started the way Main starts it, shared by the workspace, piece and probe
     /// job tests; each test begins with a new workspace.
     /// </summary>
-    public class MainWindowFixture : IDisposable
+    public class WorkspaceWindowFixture : IDisposable
     {
         public readonly frmApplication Form;
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "ZennoRiaJobs" + Guid.NewGuid().ToString("N"));
 
-        public MainWindowFixture()
+        public WorkspaceWindowFixture()
         {
             Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
             string exeDir = AppDomain.CurrentDomain.BaseDirectory;
@@ -116,12 +116,12 @@ namespace ZennoRia.Tests
         }
     }
 
-    public class WorkspaceJobTests : IClassFixture<MainWindowFixture>
+    public class WorkspaceJobTests : IClassFixture<WorkspaceWindowFixture>
     {
-        readonly MainWindowFixture _app;
+        readonly WorkspaceWindowFixture _app;
         readonly BeamToolView _view;
 
-        public WorkspaceJobTests(MainWindowFixture app)
+        public WorkspaceJobTests(WorkspaceWindowFixture app)
         {
             _app = app;
             _view = app.View;
