@@ -34,7 +34,7 @@ namespace ZennoRia.Tests
                 {
                     string exeDir = AppDomain.CurrentDomain.BaseDirectory;
                     _frm = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe"));
-                    _frm.Shown += (s, e) => _ready.Set();
+                    _frm.Shown += (s, e) => { StopKeyPoll(_frm.View); _ready.Set(); };
                     Application.Run(_frm);
                 }
                 catch (Exception ex)
@@ -51,6 +51,17 @@ namespace ZennoRia.Tests
         }
 
         public BeamToolView View => _frm.View;
+
+        /// <summary>
+        /// The key poll's blacklist check fails here (no certificate) and shows the error dialog on
+        /// its next tick, in the middle of the dialogs a test answers: the poll is stopped once the
+        /// window is up. The window stays locked; nothing is unlocked.
+        /// </summary>
+        public static void StopKeyPoll(BeamToolView view)
+        {
+            var timer = (System.Windows.Forms.Timer)typeof(BeamToolView).GetField("timerHASPCheck", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+            timer.Enabled = false;
+        }
 
         public void Run(Action body)
         {

@@ -36,6 +36,7 @@ namespace ZennoRia.Tests
             Form = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe"));
             Form.Show();
             Application.DoEvents();
+            MainWindowFixture.StopKeyPoll(Form.View);
             Directory.CreateDirectory(Dir);
         }
 
