@@ -342,7 +342,7 @@ namespace ZennoRia.Modules.AScan
 		public int TwoWayTimebaseMax_ns { get; } = 60_000;
 		public int BeamNumber { get; } = 1;
 
-		public SoundModes VelocityChoice { get; } = SoundModes.None;
+		public SoundModes VelocityChoice { get; } = SoundModes.Beam;
 		public AScanVisualizer.AScanDisplayModes AScanDisplayMode { get; } = AScanVisualizer.AScanDisplayModes.Waterfall;
 	}
 
