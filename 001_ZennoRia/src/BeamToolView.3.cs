@@ -36,7 +36,6 @@ using OneOf;
 using static ZennoRia.Common;
 using static SYTAREX.Services.Utility;
 using static SYTAREX.Services.sytarexRegistry.AppSetting;
-using static SYTAREX.Services.sytarexRegistry.AppSetting.SettingsAreas;
 
 namespace ZennoRia {
     public partial class BeamToolView {

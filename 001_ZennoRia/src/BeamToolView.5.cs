@@ -234,7 +234,7 @@ namespace ZennoRia
 		{
 			if (!Controller.Document.Changed)
 				return true;
-			switch (MessageBox.Show(this, "Do you want to save the changes to the workspace?", sytarexRegistry.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
+			switch (MessageBox.Show(this, SYTAREX.UI.Services.StaticLocalization.GetLocalizedString("$2338 Do you want to save the changes to the workspace?"), sytarexRegistry.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
 			{
 				case DialogResult.Yes:
 					return SaveWorkspace();
@@ -355,6 +355,8 @@ namespace ZennoRia
 			foreach (esgGraphic graphic in reflective)
 				scene2D = scene2D.With(graphic);
 			RayTraceScene3D scene3D = pieceScene?.RayTraceScene3D.WithGeometries(pieceScene.Builder.GetRayTraceObjects(reflective));
+			// The shared tracer starts from this scene (DefaultRayTrace adds a wedge damper to it).
+			Controller.srvRayTrace._layerScene = scene2D;
 			return new SceneGeometryWorkspace(pieceScene, layers, defects, SceneGeometryLayer.Empty, scene2D, scene3D);
 		}
 

@@ -50,6 +50,7 @@ namespace ZennoRia.Tests
             if (_startError != null) ExceptionDispatchInfo.Capture(_startError).Throw();
         }
 
+        public frmApplication Form => _frm;
         public BeamToolView View => _frm.View;
 
         /// <summary>
@@ -92,19 +93,31 @@ namespace ZennoRia.Tests
     /// <summary>What the job tests do as the user: click handlers, answer dialogs.</summary>
     internal static class Ui
     {
-        /// <summary>Calls a (private) click handler of a form or control as its button does.</summary>
-        public static void Click(object target, string handler)
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        /// <summary>
+        /// Calls a (private) handler or other member of a form or control by name, as its button
+        /// or menu item does; a handler given no arguments gets (null, EventArgs.Empty).
+        /// </summary>
+        public static object Call(object target, string name, params object[] args)
         {
-            MethodInfo m = target.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            try { m.Invoke(target, new object[] { null, EventArgs.Empty }); }
-            catch (TargetInvocationException ex) { ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
+            if (args.Length == 0) args = new object[] { null, EventArgs.Empty };
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(All).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                if (m == null) continue;
+                try { return m.Invoke(target, args); }
+                catch (TargetInvocationException ex) { ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
+            }
+            throw new MissingMethodException(target.GetType().Name, name);
         }
 
+        /// <summary>A control or other field of a form, by its designer name.</summary>
         public static T Field<T>(object target, string name)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                FieldInfo f = t.GetField(name, All);
                 if (f != null) return (T)f.GetValue(target);
             }
             throw new MissingFieldException(target.GetType().Name, name);
@@ -222,9 +235,9 @@ namespace ZennoRia.Tests
                 panel.AddBeamset(BeamsetTypes.Linear);
                 panel.AddBeamset(BeamsetTypes.Sectorial);
 
-                Ui.Click(panel, "mnuHideAllBeams");
+                Ui.Call(panel, "mnuHideAllBeams");
                 Assert.All(probe.Beamsets, b => Assert.False(b.DisplayOnDrawing));
-                Ui.Click(panel, "mnuShowAllBeams");
+                Ui.Call(panel, "mnuShowAllBeams");
                 Assert.All(probe.Beamsets, b => Assert.True(b.DisplayOnDrawing));
             });
         }

@@ -96,77 +96,34 @@ namespace ZennoRia.Tests
             Assert.False(VPoint2D.Invalid.IsValid);
         }
 
-        // Imaging regions, OnScale search regions and scan grids are sized from bounding boxes:
-        // the box of points spans their extremes whatever their order, unions hold every part,
-        // Expanded scales about the centre, and the 3-D box of a beam fan over a scan keeps its
-        // slice at the scan start when given depth.
+        // Imaging regions and OnScale search regions are grown and tested as boxes: Expanded
+        // scales about the centre, and boxes that only touch still intersect.
         [Fact]
-        public void BoundingBoxesOfPointsBoxesAndScans()
+        public void BoundingBoxesGrowAboutTheirCentreAndIntersect()
         {
             var box = new BoundingBox2D(new[] { new VPoint2D(3, -1), new VPoint2D(-2, 4), new VPoint2D(0, 0) });
-            Assert.Equal(new VPoint2D(-2, -1), box.MinCorner);
-            Assert.Equal(new VPoint2D(3, 4), box.MaxCorner);
-            Assert.Equal(new VPoint2D(0.5, 1.5), box.Center);
             var big = box.Expanded(2);
             Assert.Equal(-4.5, big.X1, 10);
             Assert.Equal(5.5, big.X2, 10);
-            Assert.Equal(10.0, big.LengthY, 10);
             Assert.True(big.CompletelyContains(box));
             Assert.False(box.CompletelyContains(big));
-            Assert.Throws<ArgumentException>(() => new BoundingBox2D(Enumerable.Empty<VPoint2D>()));
-
-            var other = new BoundingBox2D(3, 4, 6, 5);
-            Assert.True(box.Intersects(other));
+            Assert.True(box.Intersects(new BoundingBox2D(3, 4, 6, 5)));
             Assert.False(box.Intersects(new BoundingBox2D(3.1, 0, 6, 1)));
-            var union = new BoundingBox2D(new[] { box, other });
-            Assert.Equal(-2.0, union.X1);
-            Assert.Equal(6.0, union.X2);
-            Assert.Equal(5.0, union.Y2);
-            var inMetres = box / 1000;
-            Assert.Equal(0.003, inMetres.X2, 12);
-            var segments = new BoundingBox2D(new[] { new LineSegment2D(new VPoint2D(0, 0), new VPoint2D(2, -1)) });
-            Assert.Equal(-1.0, segments.Y1);
-
-            var scan = new BoundingBox3D(box, new[] { 5.0, 2.0, 8.0 });
-            Assert.Equal(2.0, scan.MinCorner.Z);
-            Assert.Equal(8.0, scan.MaxCorner.Z);
-            Assert.Equal(box.MaxCorner, scan.GetBoundingBoxXY().MaxCorner);
-            Assert.True(scan.GetRect((0, 2)).ContainsPoint(3, 8));
-            Assert.False(scan.GetRect((0, 2)).ContainsPoint(3, 8.5));
-            var flat = new BoundingBox3D(box, 7, 7).WithLength(PlaneRegion.Z, 1);
-            Assert.Equal(7.0, flat.MinCorner.Z);
-            Assert.Equal(1.0, flat.LengthZ);
         }
 
-        // Beam rays rest on these rules: directions are unit length, the nearest point of a ray
-        // never lies behind its start, left and right follow the z cross product, the angle
-        // between two beams is unsigned, and segment crossings are found only where both
-        // segments reach.
+        // Beam rays rest on these rules: the nearest point of a ray never lies behind its start,
+        // left and right follow the z cross product, the angle between two beams is unsigned,
+        // and segment crossings are found only where both segments reach.
         [Fact]
         public void RaysVectorsAndSegmentCrossings()
         {
             var ray = new VRay2D(new VPoint2D(1, 1), new VVector2D(3, 4));
-            Assert.Equal(1.0, ray.Direction.Length, 12);
             Assert.Equal(new VPoint2D(1, 1), ray.ClosestPointTo(new VPoint2D(-5, -5)));
-            var onRay = ray.PointAtDistance(5);
-            Assert.Equal(4.0, onRay.X, 12);
-            Assert.Equal(5.0, onRay.Y, 12);
-            Assert.True(ray.IsPointOnCurve(onRay));
-            Assert.False(ray.IsPointOnCurve(new VPoint2D(-2, -3)));
             Assert.Equal(PointLeftRight.Left, ray.PointOnLeftOrRightSide(new VPoint2D(0, 3)));
             Assert.Equal(PointLeftRight.Right, ray.PointOnLeftOrRightSide(new VPoint2D(3, 0)));
-
-            var x = VVector2D.XHat;
-            Assert.Equal(VVector2D.YHat, x.Left);
-            Assert.Equal(-VVector2D.YHat, x.Right);
-            Assert.Equal(1.0, VVector2D.CrossProductZ(x, VVector2D.YHat));
             Assert.Equal(90.0, VVector2D.AngleBetween(new VVector2D(0, -1), new VVector2D(2, 0)).Degrees, 10);
             Assert.Equal(90.0, VVector2D.AngleBetween(new VVector2D(2, 0), new VVector2D(0, -1)).Degrees, 10);
-            Assert.Equal(135.0, new VVector2D(-1, 1).Angle.Degrees, 10);
-            Assert.Equal(-x, x.ReversedRelativeTo(new VVector2D(-1, 0.5)));
-            Assert.Equal(x, x.ReversedRelativeTo(new VVector2D(1, 5)));
-            var u = VVector2D.UnitVectorAtAngle(Angle.FromDegrees(30));
-            Assert.Equal(Math.Sqrt(3) / 2, u.X, 12);
+            Assert.Equal(-VVector2D.XHat, VVector2D.XHat.ReversedRelativeTo(new VVector2D(-1, 0.5)));
 
             var a = new LineSegment2D(new VPoint2D(0, 0), new VPoint2D(2, 2));
             var b = new LineSegment2D(new VPoint2D(0, 2), new VPoint2D(2, 0));

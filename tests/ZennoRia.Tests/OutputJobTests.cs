@@ -43,7 +43,7 @@ namespace ZennoRia.Tests
 
                 block.AutoThickness = false;
                 block.Thickness = 51;
-                Ui.Click(designer, "cmdAutoBlock_Click");
+                Ui.Call(designer, "cmdAutoBlock_Click");
                 Assert.Equal("38mmT", block.BlockID);
                 Assert.Equal(new[] { "SDH T/4", "SDH T/2", "SDH 3T/4" }, block._targets.Select(t => t.Name));
                 Assert.Equal(51f, block.Thickness);
@@ -51,14 +51,14 @@ namespace ZennoRia.Tests
 
                 // Targets exist now: the user is asked first, and a refusal changes nothing.
                 block.Thickness = 110;
-                var asked = Ui.Dialogs(() => Ui.Click(designer, "cmdAutoBlock_Click"));
+                var asked = Ui.Dialogs(() => Ui.Call(designer, "cmdAutoBlock_Click"));
                 Assert.Contains(asked, f => f is SYTAREX.UI.Dialogs.DeleteMessageBox);
                 Assert.Equal("38mmT", block.BlockID);
-                Ui.Dialogs(() => Ui.Click(designer, "cmdAutoBlock_Click"), f => f.DialogResult = DialogResult.OK);
+                Ui.Dialogs(() => Ui.Call(designer, "cmdAutoBlock_Click"), f => f.DialogResult = DialogResult.OK);
                 Assert.Equal("125mmT", block.BlockID);
 
                 block.Thickness = 25;
-                Ui.Dialogs(() => Ui.Click(designer, "cmdAutoBlock_Click"), f => f.DialogResult = DialogResult.OK);
+                Ui.Dialogs(() => Ui.Call(designer, "cmdAutoBlock_Click"), f => f.DialogResult = DialogResult.OK);
                 Assert.Equal("19mmT", block.BlockID);
                 Assert.Equal(3, block._targets.Count);
                 Controller.CloseParameterForms();
@@ -79,7 +79,7 @@ namespace ZennoRia.Tests
                 {
                     Ui.NewWorkspaceWithPAProbe(_app.View);
                     Controller.ShowDefectEditor();
-                    Ui.Click(Controller.DefectEditor, "cmdAdd_Click");
+                    Ui.Call(Controller.DefectEditor, "cmdAdd_Click");
                     DefectCollection defects = Controller.Document.Defects;
                     Assert.Single(defects);
                     defects[0].Name = "Crack 1";
@@ -118,10 +118,10 @@ namespace ZennoRia.Tests
             _app.Run(() =>
             {
                 Ui.NewWorkspaceWithPAProbe(_app.View);
-                Ui.Dialogs(() => Ui.Click(_app.View, "cmdDrawingAdd_Click"), f =>
+                Ui.Dialogs(() => Ui.Call(_app.View, "cmdDrawingAdd_Click"), f =>
                 {
                     Ui.Field<TextBox>(f, "txtName").Text = "Weld detail";
-                    Ui.Click(f, "cmdOK_Click");
+                    Ui.Call(f, "cmdOK_Click");
                 });
                 Drawing drawing = Controller.Document.DrawingSet.Single();
                 Assert.Equal("Weld detail", drawing.Name);
@@ -133,7 +133,7 @@ namespace ZennoRia.Tests
                 saved.LoadXml(Controller.Document.BuildWorkspaceXML());
                 Assert.NotNull(saved.SelectSingleNode("//DrawingSet/Drawing[@Name='Weld detail']"));
 
-                Ui.Dialogs(() => Ui.Click(_app.View, "cmdDrawingRemove_Click"), f => f.DialogResult = DialogResult.OK);
+                Ui.Dialogs(() => Ui.Call(_app.View, "cmdDrawingRemove_Click"), f => f.DialogResult = DialogResult.OK);
                 Assert.Empty(Controller.Document.DrawingSet);
                 Assert.Equal("PIECE", _app.View.GetCurrentDrawingKey());
                 Assert.True(_app.View.ProbeList.Visible);
@@ -207,7 +207,7 @@ namespace ZennoRia.Tests
                     PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
                     Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Sectorial);
 
-                    Ui.Click(_app.View, "cmdSnapshotImage_Click");
+                    Ui.Call(_app.View, "cmdSnapshotImage_Click");
                     Assert.True(Clipboard.ContainsImage());
 
                     string png = Path.Combine(dir, "drawing.png");
@@ -235,12 +235,12 @@ namespace ZennoRia.Tests
             {
                 Ui.NewWorkspaceWithPAProbe(_app.View);
                 Action<ValueScaleUnit, bool> choose = (units, both) =>
-                    Ui.Dialogs(() => Ui.Click(_app.View, "cmdOptions_Click"), f =>
+                    Ui.Dialogs(() => Ui.Call(_app.View, "cmdOptions_Click"), f =>
                     {
                         var edit = Ui.Field<frmOptions.OptionValues>(f, "_edit");
                         edit.Units = units;
                         edit.ShowSecondaryUnit = both;
-                        Ui.Click(f, "cmdOK_Click");
+                        Ui.Call(f, "cmdOK_Click");
                         f.DialogResult = DialogResult.OK;
                     });
                 try
@@ -265,17 +265,17 @@ namespace ZennoRia.Tests
             {
                 Ui.NewWorkspaceWithPAProbe(_app.View);
                 var surface = _app.View.CadSurface;
-                Ui.Click(_app.View, "cmdViewTop_Click");
+                Ui.Call(_app.View, "cmdViewTop_Click");
                 Assert.Same(Controller.Document.SubjectPiece.TopViewGeometryLayers, surface.GeometryLayers);
-                Ui.Click(_app.View, "cmdViewSide_Click");
+                Ui.Call(_app.View, "cmdViewSide_Click");
                 Assert.Same(Controller.Document.SubjectPiece.SideViewGeometryLayers, surface.GeometryLayers);
 
-                Ui.Click(_app.View, "cmdZoomFit_Click");
+                Ui.Call(_app.View, "cmdZoomFit_Click");
                 var fit = surface.Extents.Clone();
-                Ui.Click(_app.View, "cmdZoomIn_Click");
+                Ui.Call(_app.View, "cmdZoomIn_Click");
                 Assert.Equal(fit.Width / 2, surface.Extents.Width, 6);
                 Assert.Equal(fit.Center.X, surface.Extents.Center.X, 6);
-                Ui.Click(_app.View, "cmdZoomOut_Click");
+                Ui.Call(_app.View, "cmdZoomOut_Click");
                 Assert.Equal(fit.Width, surface.Extents.Width, 6);
             });
         }

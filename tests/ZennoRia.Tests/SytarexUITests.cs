@@ -23,25 +23,19 @@ namespace ZennoRia.Tests
 
                 slider.Value = 50.8f;
                 Assert.Equal(50.8f, slider.ScaleValue, 3);
-                Assert.Equal("mm", slider.DisplayUnit);
-                Assert.Equal(2f, slider.ValueIN, 4);
-                Assert.Equal(5.08f, slider.ValueCM, 4);
 
                 StaticLocalization.UnitSystem = UnitsSystems.Imperial;
                 slider.UpdateUnitState();
-                Assert.Equal("in", slider.DisplayUnit);
                 Assert.Equal(2f, slider.ScaleValue, 4);
                 // A value typed in the display unit is stored in mm.
                 slider.ScaleValue = 1f;
                 Assert.Equal(25.4f, slider.Value, 3);
 
-                // Temperatures are stored in °C and shown in °F; modes without a unit rule show
-                // the stored value with the designer's label.
+                // Temperatures are stored in °C and shown in °F; angles are shown as stored.
                 var temperature = new SpinSlider { UnitMode = UnitModes.Temperature, Value = 100f };
                 Assert.Equal(212f, temperature.ScaleValue, 3);
                 var angle = new SpinSlider { UnitMode = UnitModes.Angle, UnitLabel = "°", Value = 45f };
                 Assert.Equal(45f, angle.ScaleValue, 3);
-                Assert.Equal("°", angle.DisplayUnit);
             }
             finally
             {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using System.Xml;
 using MiraRa;
@@ -20,118 +18,24 @@ using ZennoRia.UTObjects.Traditional;
 
 namespace ZennoRia.Tests
 {
-    /// <summary>
-    /// One main window, started the way Main starts it, shared by the workspace, piece and probe
-    /// job tests; each test begins with a new workspace.
-    /// </summary>
-    public class WorkspaceWindowFixture : IDisposable
+    [Collection("Main window")]
+    public class WorkspaceJobTests
     {
-        public readonly frmApplication Form;
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "ZennoRiaJobs" + Guid.NewGuid().ToString("N"));
-
-        public WorkspaceWindowFixture()
-        {
-            Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
-            string exeDir = AppDomain.CurrentDomain.BaseDirectory;
-            Form = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe"));
-            Form.Show();
-            Application.DoEvents();
-            MainWindowFixture.StopKeyPoll(Form.View);
-            Directory.CreateDirectory(Dir);
-        }
-
-        public BeamToolView View => Form.View;
-
-        public void Dispose()
-        {
-            Controller.Document.Changed = false;
-            Form.Close();
-            Form.Dispose();
-            Directory.Delete(Dir, true);
-        }
-    }
-
-    /// <summary>
-    /// Answers the modal dialogs (message boxes, confirmations) that open while it lives with the
-    /// given result, as the user's click would.
-    /// </summary>
-    sealed class DialogAnswer : IDisposable
-    {
-        readonly Timer _timer = new Timer { Interval = 100 };
-        public int Answered;
-
-        public DialogAnswer(DialogResult result)
-        {
-            _timer.Tick += (o, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    Answered++;
-                    f.DialogResult = result;
-                }
-            };
-            _timer.Start();
-        }
-
-        public void Dispose()
-        {
-            _timer.Dispose();
-        }
-    }
-
-    static class Reach
-    {
-        const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-
-        /// <summary>Calls a handler or other member the designer wires, by name.</summary>
-        public static object Call(object target, string name, params object[] args)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(All).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
-                if (m == null)
-                    continue;
-                try
-                {
-                    return m.Invoke(target, args);
-                }
-                catch (TargetInvocationException ex)
-                {
-                    ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
-                    throw;
-                }
-            }
-            throw new MissingMethodException(target.GetType().Name, name);
-        }
-
-        /// <summary>A control or other field of a form, by its designer name.</summary>
-        public static T Field<T>(object target, string name)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, All);
-                if (f != null)
-                    return (T)f.GetValue(target);
-            }
-            throw new MissingFieldException(target.GetType().Name, name);
-        }
-    }
-
-    public class WorkspaceJobTests : IClassFixture<WorkspaceWindowFixture>
-    {
-        readonly WorkspaceWindowFixture _app;
+        readonly MainWindowFixture _app;
         readonly BeamToolView _view;
+        readonly string _dir = Path.Combine(Path.GetTempPath(), "ZennoRiaJobs" + Guid.NewGuid().ToString("N"));
 
-        public WorkspaceJobTests(WorkspaceWindowFixture app)
+        public WorkspaceJobTests(MainWindowFixture app)
         {
             _app = app;
             _view = app.View;
-            _view.WorkspaceNew();
+            Directory.CreateDirectory(_dir);
+            app.Run(() => { Controller.Document.Changed = false; _view.WorkspaceNew(); });
         }
 
         static Document Doc => Controller.Document;
 
-        string TempFile(string name) => Path.Combine(_app.Dir, name);
+        string TempFile(string name) => Path.Combine(_dir, name);
 
         static double MinX(IEnumerable<esgGraphic> graphics) => graphics.Select(g => g.BoundingPoints()).Where(b => b != null).SelectMany(b => b).Min(p => p.X);
 
@@ -140,38 +44,36 @@ namespace ZennoRia.Tests
         [Fact]
         public void NewWorkspaceAsksForEditsAndStartsEmpty()
         {
-            string oldAuthor = sytarexRegistry.AppSetting.Load("DefaultAuthor", Environment.UserName, "");
-            try
+            _app.Run(() =>
             {
-                sytarexRegistry.AppSetting.Save("DefaultAuthor", "J. Inspector", "");
-                _view.AddProbe(ProbeTypes.PA);
-                _view.SetPieceMode(PieceTypeEnum.Axial);
-                Doc.DrawingInfo.Title = "Line 4";
-                Assert.True(Doc.Changed);
-
-                using (var answer = new DialogAnswer(DialogResult.Cancel))
+                string oldAuthor = sytarexRegistry.AppSetting.Load("DefaultAuthor", Environment.UserName, "");
+                try
                 {
-                    Reach.Call(_view, "cmdFileNewWorkspace_Click", null, EventArgs.Empty);
-                    Assert.Equal(1, answer.Answered);
-                }
-                Assert.Single(Doc.Probes);
-                Assert.Equal(PieceTypeEnum.Axial, Doc.PieceMode);
+                    sytarexRegistry.AppSetting.Save("DefaultAuthor", "J. Inspector", "");
+                    _view.AddProbe(ProbeTypes.PA);
+                    _view.SetPieceMode(PieceTypeEnum.Axial);
+                    Doc.DrawingInfo.Title = "Line 4";
+                    Assert.True(Doc.Changed);
 
-                using (var answer = new DialogAnswer(DialogResult.No))
-                    Reach.Call(_view, "cmdFileNewWorkspace_Click", null, EventArgs.Empty);
-                Assert.Empty(Doc.Probes);
-                Assert.Empty(_view.ProbeList.Controls);
-                Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
-                Assert.Same(Doc.SubjectPiece, Doc.CurrentPiece);
-                Assert.Equal("", Doc.DrawingInfo.Title);
-                Assert.Equal("J. Inspector", Doc.DrawingInfo.Author);
-                Assert.False(Doc.Changed);
-                Assert.Equal(1, Controller.UndoManager.UndoCount);
-            }
-            finally
-            {
-                sytarexRegistry.AppSetting.Save("DefaultAuthor", oldAuthor, "");
-            }
+                    Assert.Single(Ui.Dialogs(() => Ui.Call(_view, "cmdFileNewWorkspace_Click")));
+                    Assert.Single(Doc.Probes);
+                    Assert.Equal(PieceTypeEnum.Axial, Doc.PieceMode);
+
+                    Ui.Dialogs(() => Ui.Call(_view, "cmdFileNewWorkspace_Click"), f => f.DialogResult = DialogResult.No);
+                    Assert.Empty(Doc.Probes);
+                    Assert.Empty(_view.ProbeList.Controls);
+                    Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+                    Assert.Same(Doc.SubjectPiece, Doc.CurrentPiece);
+                    Assert.Equal("", Doc.DrawingInfo.Title);
+                    Assert.Equal("J. Inspector", Doc.DrawingInfo.Author);
+                    Assert.False(Doc.Changed);
+                    Assert.Equal(1, Controller.UndoManager.UndoCount);
+                }
+                finally
+                {
+                    sytarexRegistry.AppSetting.Save("DefaultAuthor", oldAuthor, "");
+                }
+            });
         }
 
         // Jobs 2 and 3: a saved .ebwk carries a preview picture for the open dialog and opens
@@ -179,53 +81,48 @@ namespace ZennoRia.Tests
         [Fact]
         public void SavedWorkspaceOpensAgainWithPieceProbesAndPreview()
         {
-            _view.SetPieceMode(PieceTypeEnum.Axial);
-            Doc.SubjectPiece.Thickness = 12;
-            foreach (ProbeTypes t in new[] { ProbeTypes.PA, ProbeTypes.UT, ProbeTypes.TOFD, ProbeTypes.DUALPA })
-                _view.AddProbe(t);
-            Doc.Probes[0].Name = "Upstream";
-            Doc.Probes[0].FrontPosition = -40;
-            Doc.DrawingInfo.JobNumber = "J-17";
-            string file = TempFile("round.ebwk");
-
-            Assert.True(_view.WorkspaceSave(file));
-            Assert.False(Doc.Changed);
-            Assert.Contains("round.ebwk", _app.Form.Text);
-
-            using (var dlg = new ZennoRia.Controls.OpenFileDialogPreview())
+            _app.Run(() =>
             {
-                dlg.OnFileNameChanged(file);
-                PictureBox preview = Reach.Field<PictureBox>(dlg, "picPreview");
-                Assert.NotNull(preview.Image);
-                Assert.Equal(new Size(200, 150), preview.Image.Size);
-            }
+                _view.SetPieceMode(PieceTypeEnum.Axial);
+                Doc.SubjectPiece.Thickness = 12;
+                foreach (ProbeTypes t in new[] { ProbeTypes.PA, ProbeTypes.UT, ProbeTypes.TOFD, ProbeTypes.DUALPA })
+                    _view.AddProbe(t);
+                Doc.Probes[0].Name = "Upstream";
+                Doc.Probes[0].FrontPosition = -40;
+                Doc.DrawingInfo.JobNumber = "J-17";
+                string file = TempFile("round.ebwk");
 
-            _view.WorkspaceNew();
-            using (var answer = new DialogAnswer(DialogResult.OK))
-            {
-                Assert.True(_view.WorkspaceOpen(new FileInfo(file)));
-                Assert.Equal(0, answer.Answered);
-            }
-            Assert.Equal(PieceTypeEnum.Axial, Doc.PieceMode);
-            Assert.Equal(12f, Doc.SubjectPiece.Thickness);
-            Assert.Equal("J-17", Doc.DrawingInfo.JobNumber);
-            Assert.Collection(Doc.Probes,
-                p => { Assert.True(p is PAProbe pa && !pa.DualModeWedge); Assert.Equal("Upstream", p.Name); Assert.Equal(-40f, p.FrontPosition); },
-                p => Assert.Equal(typeof(UTProbe), p.GetType()),
-                p => Assert.IsType<TOFDProbe>(p),
-                p => Assert.True(p is PAProbe pa && pa.DualModeWedge));
-            Assert.Equal(4, _view.ProbeList.Controls.Count);
-            Assert.False(Doc.Changed);
+                Assert.True(_view.WorkspaceSave(file));
+                Assert.False(Doc.Changed);
+                Assert.Contains("round.ebwk", _app.Form.Text);
 
-            // A file that is not a workspace is reported and leaves the open one as it was.
-            string bad = TempFile("bad.ebwk");
-            File.WriteAllText(bad, "not a workspace");
-            using (var answer = new DialogAnswer(DialogResult.OK))
-            {
-                Assert.False(_view.WorkspaceOpen(new FileInfo(bad)));
-                Assert.Equal(1, answer.Answered);
-            }
-            Assert.Equal(4, Doc.Probes.Count);
+                using (var dlg = new ZennoRia.Controls.OpenFileDialogPreview())
+                {
+                    dlg.OnFileNameChanged(file);
+                    PictureBox preview = Ui.Field<PictureBox>(dlg, "picPreview");
+                    Assert.NotNull(preview.Image);
+                    Assert.Equal(new Size(200, 150), preview.Image.Size);
+                }
+
+                _view.WorkspaceNew();
+                Assert.Empty(Ui.Dialogs(() => Assert.True(_view.WorkspaceOpen(new FileInfo(file)))));
+                Assert.Equal(PieceTypeEnum.Axial, Doc.PieceMode);
+                Assert.Equal(12f, Doc.SubjectPiece.Thickness);
+                Assert.Equal("J-17", Doc.DrawingInfo.JobNumber);
+                Assert.Collection(Doc.Probes,
+                    p => { Assert.True(p is PAProbe pa && !pa.DualModeWedge); Assert.Equal("Upstream", p.Name); Assert.Equal(-40f, p.FrontPosition); },
+                    p => Assert.Equal(typeof(UTProbe), p.GetType()),
+                    p => Assert.IsType<TOFDProbe>(p),
+                    p => Assert.True(p is PAProbe pa && pa.DualModeWedge));
+                Assert.Equal(4, _view.ProbeList.Controls.Count);
+                Assert.False(Doc.Changed);
+
+                // A file that is not a workspace is reported and leaves the open one as it was.
+                string bad = TempFile("bad.ebwk");
+                File.WriteAllText(bad, "not a workspace");
+                Assert.Single(Ui.Dialogs(() => Assert.False(_view.WorkspaceOpen(new FileInfo(bad)))));
+                Assert.Equal(4, Doc.Probes.Count);
+            });
         }
 
         // Job 4: undo steps back through the snapshots, never past the first, redo steps forward
@@ -233,32 +130,35 @@ namespace ZennoRia.Tests
         [Fact]
         public void UndoAndRedoWalkTheSnapshots()
         {
-            _view.AddProbe(ProbeTypes.PA);
-            Reach.Call(_view, "OnPieceTypeClicked", null, "T");
-            Assert.Equal("Change Piece Type", Controller.UndoManager.UndoCaption);
+            _app.Run(() =>
+            {
+                _view.AddProbe(ProbeTypes.PA);
+                Ui.Call(_view, "OnPieceTypeClicked", null, "T");
+                Assert.Equal("Change Piece Type", Controller.UndoManager.UndoCaption);
 
-            Reach.Call(_view, "PerformUndo", 1);
-            Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
-            Assert.Single(Doc.Probes);
-            Reach.Call(_view, "PerformUndo", 5);
-            Assert.Empty(Doc.Probes);
-            Assert.Empty(_view.ProbeList.Controls);
+                Ui.Call(_view, "PerformUndo", 1);
+                Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+                Assert.Single(Doc.Probes);
+                Ui.Call(_view, "PerformUndo", 5);
+                Assert.Empty(Doc.Probes);
+                Assert.Empty(_view.ProbeList.Controls);
 
-            Reach.Call(_view, "PerformRedo", 2);
-            Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
-            Assert.Single(Doc.Probes);
-            Assert.Single(_view.ProbeList.Controls);
+                Ui.Call(_view, "PerformRedo", 2);
+                Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
+                Assert.Single(Doc.Probes);
+                Assert.Single(_view.ProbeList.Controls);
 
-            Reach.Call(_view, "PerformUndo", 1);
-            _view.AddProbe(ProbeTypes.UT);
-            Reach.Call(_view, "PerformRedo", 1);
-            Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
-            Assert.Equal(2, Doc.Probes.Count);
+                Ui.Call(_view, "PerformUndo", 1);
+                _view.AddProbe(ProbeTypes.UT);
+                Ui.Call(_view, "PerformRedo", 1);
+                Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+                Assert.Equal(2, Doc.Probes.Count);
 
-            // Ten states are kept.
-            for (int i = 0; i < 12; i++)
-                _view.UndoSnapshot("Move " + i);
-            Assert.Equal(10, Controller.UndoManager.UndoCount);
+                // Ten states are kept.
+                for (int i = 0; i < 12; i++)
+                    _view.UndoSnapshot("Move " + i);
+                Assert.Equal(10, Controller.UndoManager.UndoCount);
+            });
         }
 
         // Job 5, File > Document Info: the form edits a copy; only OK writes it to the workspace,
@@ -266,19 +166,22 @@ namespace ZennoRia.Tests
         [Fact]
         public void DocumentInfoIsWrittenOnlyOnOK()
         {
-            using (var frm = new frmWorkspaceInfo())
+            _app.Run(() =>
             {
-                frm.DrawingInfo = Doc.DrawingInfo;
-                var edit = (WorkspaceInformation)frm.Controls.OfType<PropertyGrid>().Single().SelectedObject;
-                edit.Owner = "Plant 3";
-                Assert.Equal("", Doc.DrawingInfo.Owner);
+                using (var frm = new frmWorkspaceInfo())
+                {
+                    frm.DrawingInfo = Doc.DrawingInfo;
+                    var edit = (WorkspaceInformation)frm.Controls.OfType<PropertyGrid>().Single().SelectedObject;
+                    edit.Owner = "Plant 3";
+                    Assert.Equal("", Doc.DrawingInfo.Owner);
 
-                Reach.Call(frm, "cmdOK_Click", null, EventArgs.Empty);
-                Assert.True(frm.Changed);
-            }
-            Assert.Equal("Plant 3", Doc.DrawingInfo.Owner);
-            _view.WorkspaceXML = _view.WorkspaceXML;
-            Assert.Equal("Plant 3", Doc.DrawingInfo.Owner);
+                    Ui.Call(frm, "cmdOK_Click");
+                    Assert.True(frm.Changed);
+                }
+                Assert.Equal("Plant 3", Doc.DrawingInfo.Owner);
+                _view.WorkspaceXML = _view.WorkspaceXML;
+                Assert.Equal("Plant 3", Doc.DrawingInfo.Owner);
+            });
         }
 
         // Job 7, File > Exit: an edited workspace asks, and Cancel keeps the window open; an
@@ -286,29 +189,24 @@ namespace ZennoRia.Tests
         [Fact]
         public void ExitAsksForEditsAndStoresSettings()
         {
-            _view.AddProbe(ProbeTypes.UT);
-            using (var answer = new DialogAnswer(DialogResult.Cancel))
+            _app.Run(() =>
             {
-                Reach.Call(_view, "exitToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.Equal(1, answer.Answered);
-            }
-            Assert.False(_app.Form.IsDisposed);
-            Assert.True(_app.Form.Visible);
+                _view.AddProbe(ProbeTypes.UT);
+                Assert.Single(Ui.Dialogs(() => Ui.Call(_view, "exitToolStripMenuItem_Click")));
+                Assert.False(_app.Form.IsDisposed);
+                Assert.True(_app.Form.Visible);
 
-            _view.WorkspaceNew();
-            _view.ProbeList.DisplayMode = ProbeListDisplayMode.Compact;
-            var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
-            using (var answer = new DialogAnswer(DialogResult.Cancel))
-            {
-                Reach.Call(_view, "ParentFormClosing", _app.Form, closing);
-                Assert.Equal(0, answer.Answered);
-            }
-            Assert.False(closing.Cancel);
-            _view.ProbeList.DisplayMode = ProbeListDisplayMode.Side;
-            _view.LoadAppSettings();
-            Assert.Equal(ProbeListDisplayMode.Compact, _view.ProbeList.DisplayMode);
-            _view.ProbeList.DisplayMode = ProbeListDisplayMode.Side;
-            _view.SaveAppSettings();
+                _view.WorkspaceNew();
+                _view.ProbeList.DisplayMode = ProbeListDisplayMode.Compact;
+                var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                Assert.Empty(Ui.Dialogs(() => Ui.Call(_view, "ParentFormClosing", _app.Form, closing)));
+                Assert.False(closing.Cancel);
+                _view.ProbeList.DisplayMode = ProbeListDisplayMode.Side;
+                _view.LoadAppSettings();
+                Assert.Equal(ProbeListDisplayMode.Compact, _view.ProbeList.DisplayMode);
+                _view.ProbeList.DisplayMode = ProbeListDisplayMode.Side;
+                _view.SaveAppSettings();
+            });
         }
 
         // Job 8, piece gallery: a known piece type is set and is an undo step; T hides the weld
@@ -316,44 +214,50 @@ namespace ZennoRia.Tests
         [Fact]
         public void PieceGallerySetsTheTypeAndClosesTheWeldEditorForT()
         {
-            _view.ShowWeldEditor();
-            Assert.True(Controller.WeldEditor.Visible);
+            _app.Run(() =>
+            {
+                _view.ShowWeldEditor();
+                Assert.True(Controller.WeldEditor.Visible);
 
-            Reach.Call(_view, "OnPieceTypeClicked", null, "T");
-            Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
-            Assert.False(Controller.WeldEditor.Visible);
-            Assert.Equal("Change Piece Type", Controller.UndoManager.UndoCaption);
-            int steps = Controller.UndoManager.UndoCount;
+                Ui.Call(_view, "OnPieceTypeClicked", null, "T");
+                Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
+                Assert.False(Controller.WeldEditor.Visible);
+                Assert.Equal("Change Piece Type", Controller.UndoManager.UndoCaption);
+                int steps = Controller.UndoManager.UndoCount;
 
-            Reach.Call(_view, "OnPieceTypeClicked", null, "Hexagon");
-            Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
-            Assert.Equal(steps, Controller.UndoManager.UndoCount);
+                Ui.Call(_view, "OnPieceTypeClicked", null, "Hexagon");
+                Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
+                Assert.Equal(steps, Controller.UndoManager.UndoCount);
 
-            Reach.Call(_view, "OnPieceTypeClicked", null, "Circumferential");
-            Assert.Equal(PieceTypeEnum.Circumferential, Doc.PieceMode);
+                Ui.Call(_view, "OnPieceTypeClicked", null, "Circumferential");
+                Assert.Equal(PieceTypeEnum.Circumferential, Doc.PieceMode);
+            });
         }
 
         // Job 10: a piece exported to .ebp imports back into the piece with its dimensions.
         [Fact]
         public void PieceFileImportsBackTheExportedPiece()
         {
-            SubjectPiece piece = Doc.SubjectPiece;
-            piece.Thickness = 22;
-            piece.Width = 300;
-            piece.Length = 180;
-            string file = TempFile("plate.ebp");
-            piece.SaveEBPFile(file);
-            Assert.Equal("Piece", XmlRoot(file).Name);
+            _app.Run(() =>
+            {
+                SubjectPiece piece = Doc.SubjectPiece;
+                piece.Thickness = 22;
+                piece.Width = 300;
+                piece.Length = 180;
+                string file = TempFile("plate.ebp");
+                piece.SaveEBPFile(file);
+                Assert.Equal("Piece", XmlRoot(file).Name);
 
-            _view.SetPieceMode(PieceTypeEnum.Circumferential);
-            piece.Thickness = 5;
-            piece.Width = 100;
-            piece.Length = 100;
-            piece.LoadEBPFile(file);
-            Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
-            Assert.Equal(22f, piece.Thickness);
-            Assert.Equal(300f, piece.Width);
-            Assert.Equal(180f, piece.Length);
+                _view.SetPieceMode(PieceTypeEnum.Circumferential);
+                piece.Thickness = 5;
+                piece.Width = 100;
+                piece.Length = 100;
+                piece.LoadEBPFile(file);
+                Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+                Assert.Equal(22f, piece.Thickness);
+                Assert.Equal(300f, piece.Width);
+                Assert.Equal(180f, piece.Length);
+            });
         }
 
         static XmlElement XmlRoot(string file)
@@ -368,26 +272,29 @@ namespace ZennoRia.Tests
         [Fact]
         public void WeldBevelTypeReplacesTheWeldAndIsAnUndoStep()
         {
-            Func<string> weldXml = () =>
+            _app.Run(() =>
             {
-                var doc = new XmlDocument();
-                doc.AppendChild(Doc.SubjectPiece.BuildXMLNode(doc));
-                return ((XmlElement)doc.DocumentElement.SelectSingleNode("WeldGeometry")).GetAttribute("Points");
-            };
-            string vType = weldXml();
-            var bevelTypes = (ToolStripDropDownButton)Controller.WeldEditor.Controls.OfType<ToolStrip>().Single().Items[0];
-            bevelTypes.DropDownItems[2].PerformClick(); // J-Type
+                Func<string> weldXml = () =>
+                {
+                    var doc = new XmlDocument();
+                    doc.AppendChild(Doc.SubjectPiece.BuildXMLNode(doc));
+                    return ((XmlElement)doc.DocumentElement.SelectSingleNode("WeldGeometry")).GetAttribute("Points");
+                };
+                string vType = weldXml();
+                var bevelTypes = (ToolStripDropDownButton)Controller.WeldEditor.Controls.OfType<ToolStrip>().Single().Items[0];
+                bevelTypes.DropDownItems[2].PerformClick(); // J-Type
 
-            Assert.True(Doc.SubjectPiece.HasAdvancedWeld);
-            string jType = weldXml();
-            Assert.NotEqual(vType, jType);
-            Assert.True(Doc.Changed);
-            Assert.Equal("Weld Bevel Type", Controller.UndoManager.UndoCaption);
+                Assert.True(Doc.SubjectPiece.HasAdvancedWeld);
+                string jType = weldXml();
+                Assert.NotEqual(vType, jType);
+                Assert.True(Doc.Changed);
+                Assert.Equal("Weld Bevel Type", Controller.UndoManager.UndoCaption);
 
-            _view.WorkspaceXML = _view.WorkspaceXML;
-            Assert.Equal(jType, weldXml());
-            Reach.Call(_view, "PerformUndo", 1);
-            Assert.Equal(vType, weldXml());
+                _view.WorkspaceXML = _view.WorkspaceXML;
+                Assert.Equal(jType, weldXml());
+                Ui.Call(_view, "PerformUndo", 1);
+                Assert.Equal(vType, weldXml());
+            });
         }
 
         // Job 12: a reflective line drawn on the side view is an undo step and becomes part of
@@ -395,14 +302,17 @@ namespace ZennoRia.Tests
         [Fact]
         public void DrawnReflectorJoinsTheTracedScene()
         {
-            var line = new esgLine(-20, -5, 20, -5) { Reflective = true };
-            _view.CadSurface.GeometryLayers.CurrentLayer.Add(line);
-            Reach.Call(_view, "renderBox_GeometriesChanged", _view.CadSurface, "Line", true);
+            _app.Run(() =>
+            {
+                var line = new esgLine(-20, -5, 20, -5) { Reflective = true };
+                _view.CadSurface.GeometryLayers.CurrentLayer.Add(line);
+                Ui.Call(_view, "renderBox_GeometriesChanged", _view.CadSurface, "Line", true);
 
-            Assert.True(Doc.Changed);
-            Assert.Equal("Geometry Line", Controller.UndoManager.UndoCaption);
-            Assert.Contains(_view.WorkspaceScene.GeometryLayers.Layers.SelectMany(l => l.Graphics),
-                g => g.Graphic is esgLine l && l.Start.X == -20 && l.End.X == 20 && l.Start.Y == -5);
+                Assert.True(Doc.Changed);
+                Assert.Equal("Geometry Line", Controller.UndoManager.UndoCaption);
+                Assert.Contains(_view.WorkspaceScene.GeometryLayers.Layers.SelectMany(l => l.Graphics),
+                    g => g.Graphic is esgLine l && l.Start.X == -20 && l.End.X == 20 && l.Start.Y == -5);
+            });
         }
 
         // Job 13: converting asks first; on OK the simple piece becomes editable geometry of a
@@ -410,22 +320,23 @@ namespace ZennoRia.Tests
         [Fact]
         public void ConvertToCustomTurnsThePieceIntoEditableGeometry()
         {
-            var sketch = new esgLine(0, 0, 5, 5);
-            Doc.SubjectPiece.SideViewGeometryLayers.CurrentLayer.Add(sketch);
-            var item = Reach.Field<ToolStripMenuItem>(_view, "cmdToolConvertSimplePieceToCustom");
+            _app.Run(() =>
+            {
+                var sketch = new esgLine(0, 0, 5, 5);
+                Doc.SubjectPiece.SideViewGeometryLayers.CurrentLayer.Add(sketch);
+                var item = Ui.Field<ToolStripMenuItem>(_view, "cmdToolConvertSimplePieceToCustom");
 
-            using (new DialogAnswer(DialogResult.Cancel))
-                Reach.Call(_view, "cmdToolConvertSimplePieceToCustom_Click", item, EventArgs.Empty);
-            Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
+                Ui.Dialogs(() => Ui.Call(_view, "cmdToolConvertSimplePieceToCustom_Click", item, EventArgs.Empty));
+                Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
 
-            using (new DialogAnswer(DialogResult.OK))
-                Reach.Call(_view, "cmdToolConvertSimplePieceToCustom_Click", item, EventArgs.Empty);
-            Assert.Equal(PieceTypeEnum.Custom, Doc.PieceMode);
-            List<esgGraphic> geometry = Doc.SubjectPiece.SideViewGeometryLayers.SelectMany(l => l).ToList();
-            Assert.NotEmpty(geometry);
-            Assert.DoesNotContain(sketch, geometry);
-            Assert.All(geometry, g => Assert.False(g.Locked));
-            Assert.Equal(item.Text, Controller.UndoManager.UndoCaption);
+                Ui.Dialogs(() => Ui.Call(_view, "cmdToolConvertSimplePieceToCustom_Click", item, EventArgs.Empty), f => f.DialogResult = DialogResult.OK);
+                Assert.Equal(PieceTypeEnum.Custom, Doc.PieceMode);
+                List<esgGraphic> geometry = Doc.SubjectPiece.SideViewGeometryLayers.SelectMany(l => l).ToList();
+                Assert.NotEmpty(geometry);
+                Assert.DoesNotContain(sketch, geometry);
+                Assert.All(geometry, g => Assert.False(g.Locked));
+                Assert.Equal(item.Text, Controller.UndoManager.UndoCaption);
+            });
         }
 
         // Job 14: duplicate geometries are deleted; Construct Top View draws the top view from
@@ -433,24 +344,23 @@ namespace ZennoRia.Tests
         [Fact]
         public void GeometryCleanUpDeletesDuplicatesAndConstructsTheTopView()
         {
-            esgLayer layer = Doc.SubjectPiece.SideViewGeometryLayers.CurrentLayer;
-            layer.Add(new esgLine(10, 0, 10, -20) { Reflective = true });
-            layer.Add(new esgLine(10, 0, 10, -20) { Reflective = true });
-            layer.Add(new esgLine(50, 0, 50, -20) { Reflective = true });
-            using (new DialogAnswer(DialogResult.OK))
-                Reach.Call(_view, "cmdToolsDeleteDuplicateGeometries_Click", null, EventArgs.Empty);
-            Assert.Equal(2, layer.Count);
-
-            Func<List<esgGraphic>> constructed = () => Doc.SubjectPiece.TopViewGeometryLayers.SelectMany(l => l).Where(g => g.Tag == "ConstructedTopView").ToList();
-            using (new DialogAnswer(DialogResult.OK))
+            _app.Run(() =>
             {
-                Reach.Call(_view, "mnuToolsConstructTopView_Click", null, EventArgs.Empty);
-                Reach.Call(_view, "mnuToolsConstructTopView_Click", null, EventArgs.Empty);
-            }
-            List<esgGraphic> lines = constructed();
-            Assert.Equal(4, lines.Count);
-            Assert.Equal(10d, MinX(lines));
-            Assert.Equal(50d, lines.SelectMany(g => g.BoundingPoints()).Max(p => p.X));
+                esgLayer layer = Doc.SubjectPiece.SideViewGeometryLayers.CurrentLayer;
+                layer.Add(new esgLine(10, 0, 10, -20) { Reflective = true });
+                layer.Add(new esgLine(10, 0, 10, -20) { Reflective = true });
+                layer.Add(new esgLine(50, 0, 50, -20) { Reflective = true });
+                Ui.Dialogs(() => Ui.Call(_view, "cmdToolsDeleteDuplicateGeometries_Click"), f => f.DialogResult = DialogResult.OK);
+                Assert.Equal(2, layer.Count);
+
+                Func<List<esgGraphic>> constructed = () => Doc.SubjectPiece.TopViewGeometryLayers.SelectMany(l => l).Where(g => g.Tag == "ConstructedTopView").ToList();
+                for (int i = 0; i < 2; i++)
+                    Ui.Dialogs(() => Ui.Call(_view, "mnuToolsConstructTopView_Click"), f => f.DialogResult = DialogResult.OK);
+                List<esgGraphic> lines = constructed();
+                Assert.Equal(4, lines.Count);
+                Assert.Equal(10d, MinX(lines));
+                Assert.Equal(50d, lines.SelectMany(g => g.BoundingPoints()).Max(p => p.X));
+            });
         }
 
         // Job 15, Add Probe gallery: each kind gets its probe, its panel and an undo step; an
@@ -458,21 +368,24 @@ namespace ZennoRia.Tests
         [Fact]
         public void AddProbeGalleryAddsEachKindWithItsPanel()
         {
-            foreach (string key in new[] { "PA", "DUALPA", "TOFD", "UT", "EMAT" })
-                Reach.Call(_view, "OnAddProbe", null, key);
+            _app.Run(() =>
+            {
+                foreach (string key in new[] { "PA", "DUALPA", "TOFD", "UT", "EMAT" })
+                    Ui.Call(_view, "OnAddProbe", null, key);
 
-            Assert.Collection(Doc.Probes,
-                p => Assert.False(((PAProbe)p).DualModeWedge),
-                p => { Assert.True(((PAProbe)p).DualModeWedge); Assert.Equal(25f, p.SidePosition); },
-                p => Assert.IsType<TOFDProbe>(p),
-                p => Assert.Equal(typeof(UTProbe), p.GetType()));
-            Assert.Collection(_view.ProbeList.Controls.Cast<Control>(),
-                c => Assert.IsType<PAProbeEditSidePanel>(c),
-                c => Assert.IsType<PAProbeEditSidePanel>(c),
-                c => Assert.IsType<ZennoRia.UTObjects.TOFD.TOFDProbeEditPanel>(c),
-                c => Assert.IsType<UTProbeEditPanel>(c));
-            Assert.Equal("Add Probe", Controller.UndoManager.UndoCaption);
-            Assert.True(Doc.Changed);
+                Assert.Collection(Doc.Probes,
+                    p => Assert.False(((PAProbe)p).DualModeWedge),
+                    p => { Assert.True(((PAProbe)p).DualModeWedge); Assert.Equal(25f, p.SidePosition); },
+                    p => Assert.IsType<TOFDProbe>(p),
+                    p => Assert.Equal(typeof(UTProbe), p.GetType()));
+                Assert.Collection(_view.ProbeList.Controls.Cast<Control>(),
+                    c => Assert.IsType<PAProbeEditSidePanel>(c),
+                    c => Assert.IsType<PAProbeEditSidePanel>(c),
+                    c => Assert.IsType<ZennoRia.UTObjects.TOFD.TOFDProbeEditPanel>(c),
+                    c => Assert.IsType<UTProbeEditPanel>(c));
+                Assert.Equal("Add Probe", Controller.UndoManager.UndoCaption);
+                Assert.True(Doc.Changed);
+            });
         }
 
         // Job 16, probe panel: a new front position moves the drawn probe by as much; mirroring
@@ -480,32 +393,35 @@ namespace ZennoRia.Tests
         [Fact]
         public void ProbePanelPlacesAndMirrorsTheProbe()
         {
-            ProbeBase probe = _view.AddProbe(ProbeTypes.PA);
-            var panel = (ProbeEditPanel)_view.ProbeList.Controls[0];
-            SpinSlider front = Reach.Field<SpinSlider>(panel, "valFrontPosition");
-            Func<double> drawnX = () =>
+            _app.Run(() =>
             {
-                var layer = new esgLayer("");
-                probe.RenderSideView(layer, false);
-                return MinX(layer);
-            };
+                ProbeBase probe = _view.AddProbe(ProbeTypes.PA);
+                var panel = (ProbeEditPanel)_view.ProbeList.Controls[0];
+                SpinSlider front = Ui.Field<SpinSlider>(panel, "valFrontPosition");
+                Func<double> drawnX = () =>
+                {
+                    var layer = new esgLayer("");
+                    probe.RenderSideView(layer, false);
+                    return MinX(layer);
+                };
 
-            probe.FrontPosition = -30;
-            double x30 = drawnX();
-            probe.FrontPosition = -10;
-            Assert.Equal(20d, drawnX() - x30, 3);
-            front.Value = -10;
+                probe.FrontPosition = -30;
+                double x30 = drawnX();
+                probe.FrontPosition = -10;
+                Assert.Equal(20d, drawnX() - x30, 3);
+                front.Value = -10;
 
-            Reach.Field<ToolStripButton>(panel, "optMirrorProbe").Checked = true;
-            Reach.Call(panel, "optMirrorProbe_Click", null, EventArgs.Empty);
-            Assert.True(probe.Mirrored);
-            Assert.Equal(10f, probe.FrontPosition);
-            Assert.Equal("Mirror Probe", Controller.UndoManager.UndoCaption);
+                Ui.Field<ToolStripButton>(panel, "optMirrorProbe").Checked = true;
+                Ui.Call(panel, "optMirrorProbe_Click");
+                Assert.True(probe.Mirrored);
+                Assert.Equal(10f, probe.FrontPosition);
+                Assert.Equal("Mirror Probe", Controller.UndoManager.UndoCaption);
 
-            probe.PinMode = ProbePinModes.PinID;
-            Assert.True(probe.WedgeMirrored);
-            _view.SetPieceMode(PieceTypeEnum.Axial);
-            Assert.False(probe.WedgeMirrored);
+                probe.PinMode = ProbePinModes.PinID;
+                Assert.True(probe.WedgeMirrored);
+                _view.SetPieceMode(PieceTypeEnum.Axial);
+                Assert.False(probe.WedgeMirrored);
+            });
         }
 
         // Job 17, probe configuration: a wedge and a transducer opened from files replace the
@@ -513,25 +429,28 @@ namespace ZennoRia.Tests
         [Fact]
         public void ProbeConfigurationOpensWedgeAndTransducerFiles()
         {
-            var source = (PAProbe)_view.AddProbe(ProbeTypes.PA);
-            source.Wedge.Angle = 41;
-            source.Transducer.TotalElements = 16;
-            string wedgeFile = TempFile("w.xml"), transducerFile = TempFile("t.xml");
-            File.WriteAllText(wedgeFile, source.Wedge.XML());
-            File.WriteAllText(transducerFile, source.Transducer.XML());
+            _app.Run(() =>
+            {
+                var source = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+                source.Wedge.Angle = 41;
+                source.Transducer.TotalElements = 16;
+                string wedgeFile = TempFile("w.xml"), transducerFile = TempFile("t.xml");
+                File.WriteAllText(wedgeFile, source.Wedge.XML());
+                File.WriteAllText(transducerFile, source.Transducer.XML());
 
-            var probe = (PAProbe)_view.AddProbe(ProbeTypes.PA);
-            probe.ShowProbeProperties(Point.Empty);
-            var form = Reach.Field<PAProbePropertiesForm>(probe, "_propertiesForm");
-            Reach.Call(form, "OpenWedge", wedgeFile);
-            Reach.Call(form, "OpenTransducer", transducerFile);
+                var probe = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+                probe.ShowProbeProperties(Point.Empty);
+                var form = Ui.Field<PAProbePropertiesForm>(probe, "_propertiesForm");
+                Ui.Call(form, "OpenWedge", wedgeFile);
+                Ui.Call(form, "OpenTransducer", transducerFile);
 
-            Assert.Equal(41f, probe.Wedge.Angle);
-            Assert.Equal(16, probe.Transducer.TotalElements);
-            Assert.Equal(41f, Reach.Field<SpinSlider>(form, "valAngle").Value);
-            Assert.Equal(16, Reach.Field<SpinSlider>(form, "valTransducerTotalElements").ValueInt);
-            Assert.NotSame(source.Wedge, probe.Wedge);
-            form.Hide();
+                Assert.Equal(41f, probe.Wedge.Angle);
+                Assert.Equal(16, probe.Transducer.TotalElements);
+                Assert.Equal(41f, Ui.Field<SpinSlider>(form, "valAngle").Value);
+                Assert.Equal(16, Ui.Field<SpinSlider>(form, "valTransducerTotalElements").ValueInt);
+                Assert.NotSame(source.Wedge, probe.Wedge);
+                form.Hide();
+            });
         }
 
         // Job 18, probe tools: a clone is a separate probe with its own wedge; reorder keeps the
@@ -539,41 +458,42 @@ namespace ZennoRia.Tests
         [Fact]
         public void ProbeToolsCloneReorderRenameAndDelete()
         {
-            var a = (PAProbe)_view.AddProbe(ProbeTypes.PA);
-            a.Name = "A";
-            ProbeBase b = _view.AddProbe(ProbeTypes.UT);
+            _app.Run(() =>
+            {
+                var a = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+                a.Name = "A";
+                ProbeBase b = _view.AddProbe(ProbeTypes.UT);
 
-            Controller.CloneProbe(a);
-            var copy = (PAProbe)Doc.Probes[2];
-            Assert.Equal("A", copy.Name);
-            Assert.NotSame(a.Wedge, copy.Wedge);
-            Assert.Same(copy, copy.Wedge.Probe);
-            Assert.Equal(3, _view.ProbeList.Controls.Count);
+                Controller.CloneProbe(a);
+                var copy = (PAProbe)Doc.Probes[2];
+                Assert.Equal("A", copy.Name);
+                Assert.NotSame(a.Wedge, copy.Wedge);
+                Assert.Same(copy, copy.Wedge.Probe);
+                Assert.Equal(3, _view.ProbeList.Controls.Count);
 
-            _view.ProbeList.MoveProbeLeft(b);
-            _view.ProbeList.MoveProbeLeft(b);
-            _view.ProbeList.MoveProbeRight(copy);
-            Assert.Equal(new ProbeBase[] { b, a, copy }, Doc.Probes);
+                _view.ProbeList.MoveProbeLeft(b);
+                _view.ProbeList.MoveProbeLeft(b);
+                _view.ProbeList.MoveProbeRight(copy);
+                Assert.Equal(new ProbeBase[] { b, a, copy }, Doc.Probes);
 
-            var panel = _view.ProbeList.Controls.OfType<ProbeEditPanel>().Single(p => p.Probe == a);
-            Reach.Call(panel, "cmdProbeRename_Click", null, EventArgs.Empty);
-            var box = Reach.Field<TextBox>(panel, "_textBoxRename");
-            box.Text = "Discarded";
-            Reach.Call(panel, "TextBoxRenameKeyDown", box, new KeyEventArgs(Keys.Escape));
-            Assert.Equal("A", a.Name);
-            Reach.Call(panel, "cmdProbeRename_Click", null, EventArgs.Empty);
-            box.Text = "Upstream";
-            Reach.Call(panel, "TextBoxRenameKeyDown", box, new KeyEventArgs(Keys.Return));
-            Assert.Equal("Upstream", a.Name);
+                var panel = _view.ProbeList.Controls.OfType<ProbeEditPanel>().Single(p => p.Probe == a);
+                Ui.Call(panel, "cmdProbeRename_Click");
+                var box = Ui.Field<TextBox>(panel, "_textBoxRename");
+                box.Text = "Discarded";
+                Ui.Call(panel, "TextBoxRenameKeyDown", box, new KeyEventArgs(Keys.Escape));
+                Assert.Equal("A", a.Name);
+                Ui.Call(panel, "cmdProbeRename_Click");
+                box.Text = "Upstream";
+                Ui.Call(panel, "TextBoxRenameKeyDown", box, new KeyEventArgs(Keys.Return));
+                Assert.Equal("Upstream", a.Name);
 
-            using (new DialogAnswer(DialogResult.Cancel))
-                Controller.DeleteProbe(b);
-            Assert.Equal(3, Doc.Probes.Count);
-            using (new DialogAnswer(DialogResult.OK))
-                Controller.DeleteProbe(b);
-            Assert.Equal(new ProbeBase[] { a, copy }, Doc.Probes);
-            Assert.Equal(2, _view.ProbeList.Controls.Count);
-            Assert.Equal("Delete Probe", Controller.UndoManager.UndoCaption);
+                Ui.Dialogs(() => Controller.DeleteProbe(b));
+                Assert.Equal(3, Doc.Probes.Count);
+                Ui.Dialogs(() => Controller.DeleteProbe(b), f => f.DialogResult = DialogResult.OK);
+                Assert.Equal(new ProbeBase[] { a, copy }, Doc.Probes);
+                Assert.Equal(2, _view.ProbeList.Controls.Count);
+                Assert.Equal("Delete Probe", Controller.UndoManager.UndoCaption);
+            });
         }
 
         // Job 19: a probe exported to .btps imports into another probe with its placement and
@@ -581,25 +501,28 @@ namespace ZennoRia.Tests
         [Fact]
         public void ProbeSetFileImportsIntoAnotherProbe()
         {
-            var source = (PAProbe)_view.AddProbe(ProbeTypes.PA);
-            source.Name = "Exported";
-            source.FrontPosition = -25;
-            source.Wedge.Angle = 39;
-            string file = TempFile("probe.btps");
-            source.SaveProbe(file);
-            Assert.Equal("PA", XmlRoot(file).GetAttribute("Type"));
+            _app.Run(() =>
+            {
+                var source = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+                source.Name = "Exported";
+                source.FrontPosition = -25;
+                source.Wedge.Angle = 39;
+                string file = TempFile("probe.btps");
+                source.SaveProbe(file);
+                Assert.Equal("PA", XmlRoot(file).GetAttribute("Type"));
 
-            var target = (PAProbe)_view.AddProbe(ProbeTypes.PA);
-            target.LoadProbe(file);
-            Assert.Equal("Exported", target.Name);
-            Assert.Equal(-25f, target.FrontPosition);
-            Assert.Equal(39f, target.Wedge.Angle);
+                var target = (PAProbe)_view.AddProbe(ProbeTypes.PA);
+                target.LoadProbe(file);
+                Assert.Equal("Exported", target.Name);
+                Assert.Equal(-25f, target.FrontPosition);
+                Assert.Equal(39f, target.Wedge.Angle);
 
-            ProbeBase ut = _view.AddProbe(ProbeTypes.UT);
-            string utFile = TempFile("ut.btps");
-            ut.SaveProbe(utFile);
-            target.LoadProbe(utFile);
-            Assert.Equal(39f, target.Wedge.Angle);
+                ProbeBase ut = _view.AddProbe(ProbeTypes.UT);
+                string utFile = TempFile("ut.btps");
+                ut.SaveProbe(utFile);
+                target.LoadProbe(utFile);
+                Assert.Equal(39f, target.Wedge.Angle);
+            });
         }
 
         // Job 20, probe bar: Full is shown as the compact read-out bar along the top, Side as the
@@ -607,25 +530,28 @@ namespace ZennoRia.Tests
         [Fact]
         public void ProbeBarLayoutAndShowHideAll()
         {
-            foreach (ProbeTypes t in new[] { ProbeTypes.PA, ProbeTypes.TOFD, ProbeTypes.UT })
-                _view.AddProbe(t, false);
+            _app.Run(() =>
+            {
+                foreach (ProbeTypes t in new[] { ProbeTypes.PA, ProbeTypes.TOFD, ProbeTypes.UT })
+                    _view.AddProbe(t, false);
 
-            Reach.Call(_view, "cmdProbeBarStateFull_Click", null, EventArgs.Empty);
-            Assert.Equal(ProbeListDisplayMode.Compact, _view.ProbeList.DisplayMode);
-            Assert.Equal(DockStyle.Top, _view.ProbeList.Dock);
-            Assert.Collection(_view.ProbeList.Controls.Cast<Control>(),
-                c => Assert.IsType<PAProbeReadoutPanel>(c),
-                c => Assert.IsType<ZennoRia.UTObjects.TOFD.TOFDProbeReadoutPanel>(c),
-                c => Assert.IsType<UTProbeReadoutPanel>(c));
+                Ui.Call(_view, "cmdProbeBarStateFull_Click");
+                Assert.Equal(ProbeListDisplayMode.Compact, _view.ProbeList.DisplayMode);
+                Assert.Equal(DockStyle.Top, _view.ProbeList.Dock);
+                Assert.Collection(_view.ProbeList.Controls.Cast<Control>(),
+                    c => Assert.IsType<PAProbeReadoutPanel>(c),
+                    c => Assert.IsType<ZennoRia.UTObjects.TOFD.TOFDProbeReadoutPanel>(c),
+                    c => Assert.IsType<UTProbeReadoutPanel>(c));
 
-            Reach.Call(_view, "cmdProbeBarStateSide_Click", null, EventArgs.Empty);
-            Assert.Equal(DockStyle.Left, _view.ProbeList.Dock);
-            Assert.All(_view.ProbeList.Controls.Cast<Control>(), c => Assert.IsAssignableFrom<ProbeEditPanel>(c));
+                Ui.Call(_view, "cmdProbeBarStateSide_Click");
+                Assert.Equal(DockStyle.Left, _view.ProbeList.Dock);
+                Assert.All(_view.ProbeList.Controls.Cast<Control>(), c => Assert.IsAssignableFrom<ProbeEditPanel>(c));
 
-            Reach.Call(_view, "cmdProbeBarHideAllProbes_Click", null, EventArgs.Empty);
-            Assert.All(Doc.Probes, p => Assert.False(p.DisplayOnDrawing));
-            Reach.Call(_view, "cmdProbeBarShowAllProbes_Click", null, EventArgs.Empty);
-            Assert.All(Doc.Probes, p => Assert.True(p.DisplayOnDrawing));
+                Ui.Call(_view, "cmdProbeBarHideAllProbes_Click");
+                Assert.All(Doc.Probes, p => Assert.False(p.DisplayOnDrawing));
+                Ui.Call(_view, "cmdProbeBarShowAllProbes_Click");
+                Assert.All(Doc.Probes, p => Assert.True(p.DisplayOnDrawing));
+            });
         }
     }
 }

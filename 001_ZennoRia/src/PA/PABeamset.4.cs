@@ -494,7 +494,7 @@ namespace ZennoRia.PA
             var trace = Controller.srvRayTrace.CloneForParallelRayTrace();
             var wedgedamper = Probe.WedgeDamper;
             if (wedgedamper != null)
-                trace._layerScene = (trace._layerScene ?? Controller.AllGeometry.RayTraceScene2D).With(wedgedamper);
+                trace._layerScene = trace._layerScene.With(wedgedamper);
             return trace;
         }
 

@@ -447,15 +447,6 @@ namespace SYTAREX.UI.Graphite
         /// </summary>
         public string Key { get; set; }
 
-        /// <summary>
-        /// The unit text painted now.
-        /// </summary>
-        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public string DisplayUnit
-        {
-            get { return _displayUnit; }
-        }
-
         #endregion
 
         #region Units

@@ -108,13 +108,6 @@ namespace SYTAREX.Services
         /// </summary>
         public static class AppSetting
         {
-            /// <summary>
-            /// Named by a using static line in BeamToolView.3.cs; no caller names an area yet.
-            /// </summary>
-            public enum SettingsAreas
-            {
-            }
-
             public static string Load(string key, string defaultValue, string subKey = "")
             {
                 return LoadSetting(key, defaultValue, subKey);
