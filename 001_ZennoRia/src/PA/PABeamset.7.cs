@@ -96,8 +96,9 @@ public abstract partial class PABeamset : IBeamTreeProviderContext
             if (result != null)
             {
                 // Total gain is used both as data-source gain and blanking level so the displayed
-                // amplitude starts at the recorded gain; without total gain, zero is used.
-                var totalGain = paScanParameters.Gain.HasTotalGain ? (float)paScanParameters.Gain.TotalGain : 0f;
+                // amplitude starts at the recorded gain; without total gain, or without a gain at
+                // all (a simulated scan has none), zero is used.
+                var totalGain = paScanParameters.Gain?.HasTotalGain == true ? (float)paScanParameters.Gain.TotalGain : 0f;
                 var simulationContext = GetAScanSimulationContext();
 
                 NDTImport = NDTImport.With

@@ -1,4 +1,5 @@
 using MathUtils;
+using Newtonsoft.Json;
 
 namespace AssistedAnalysis
 {
@@ -15,6 +16,7 @@ namespace AssistedAnalysis
         public double TotalGain { get; }
         public double ReferenceGain { get; }
         public double ScanningGain { get; }
+        [JsonConstructor]
         private ScanGain(double totalGain, double referenceGain, double scanningGain, ScanGainTypes ScanGainType)
         {
             TotalGain = totalGain;
