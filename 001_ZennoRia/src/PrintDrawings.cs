@@ -146,6 +146,8 @@ namespace ZennoRia
             // _currentPage must not outrun _printPages. That holds only while the list is
             // unchanged during a run.
             PrintPageOptions options = _printPages[_currentPage];
+            // Where PageScale is ignored (Mono), the page is drawn through a bitmap instead.
+            if (MiraRa.Printing.QuarterScalePage.DrawnOnBitmap(sender, e, PrintDocument_PrintPage)) return;
 
             // Drawing coordinates are 4× finer than page units, matching _SCALE. ResetTransform
             // clears only the world transform, so this scale stays in force for every later
@@ -304,7 +306,7 @@ namespace ZennoRia
             e.Graphics.TranslateTransform(drawingPageOriginX, drawingPageOriginY);
             renderSurface.CurrentLayer.RefreshExtents();
             renderSurface.ZoomFit(FitAlignment.Center, 0, false, true);
-            renderSurface.Render(e.Graphics, false, true);
+            renderSurface.Render(e.Graphics, false, false);
 
             _currentPage++;
             // This is counted against _totalPages, which printDocument_BeginPrint sets. Every

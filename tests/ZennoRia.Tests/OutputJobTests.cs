@@ -141,7 +141,7 @@ namespace ZennoRia.Tests
         }
 
         // Job 39 "Print": the print window sends the subject page (side and top views with the
-        // title block) to the printer: here the CUPS null printer.
+        // title block) to the printer: here the CUPS null printer; a previewed page shows them.
         [Fact]
         public void DrawingsPrintToThePrinter()
         {
@@ -160,6 +160,17 @@ namespace ZennoRia.Tests
                     var errors = Ui.Dialogs(() => document.Print());
                     Assert.Empty(errors);
                     Assert.True(pages >= 1);
+
+                    // The page shows the drawing under its frame: the probes' blue is on it.
+                    var preview = new System.Drawing.Printing.PreviewPrintController();
+                    document.PrintController = preview;
+                    document.Print();
+                    var page = (Bitmap)preview.GetPreviewPageInfo()[0].Image;
+                    bool blue = false;
+                    for (int x = 0; x < page.Width; x += 4)
+                        for (int y = 0; y < page.Height; y += 4)
+                            blue |= page.GetPixel(x, y).B - page.GetPixel(x, y).R > 40;
+                    Assert.True(blue);
                     frm.Close();
                 }
             });
