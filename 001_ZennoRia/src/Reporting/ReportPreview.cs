@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -15,10 +16,13 @@ namespace ZennoRia.Reporting
 	/// whose text is HTML. Source is Workspace (document information, the default), Piece, Weld,
 	/// Probes (the section repeated for each probe) or Beamsets (repeated for each phased-array
 	/// beamset).
+	/// The control keeps the HTML it shows and saves it itself: Mono's browser keeps no text and
+	/// has no Save As.
 	/// </summary>
 	public class ReportPreview : UserControl
 	{
 		private WebBrowser browser;
+		private string html = "";
 
 		public ReportPreview()
 		{
@@ -31,8 +35,8 @@ namespace ZennoRia.Reporting
 
 		public string DocumentText
 		{
-			get { return browser.DocumentText; }
-			set { browser.DocumentText = value; }
+			get { return html; }
+			set { html = value; browser.DocumentText = value; }
 		}
 
 		public void BuildReport(XmlDocument template)
@@ -89,7 +93,13 @@ namespace ZennoRia.Reporting
 
 		public void ShowSaveAsDialog()
 		{
-			browser.ShowSaveAsDialog();
+			using (SaveFileDialog dialog = new SaveFileDialog())
+			{
+				dialog.Filter = "HTML (*.html)|*.html";
+				dialog.DefaultExt = "html";
+				if (dialog.ShowDialog(this) == DialogResult.OK)
+					File.WriteAllText(dialog.FileName, html);
+			}
 		}
 
 		public void ShowPrintDialog()

@@ -1,0 +1,51 @@
+using System;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MiraRa;
+using Xunit;
+
+namespace ZennoRia.Tests
+{
+    [Collection("Main window")]
+    public class PrintReportJobTests
+    {
+        private readonly MainWindowFixture _app;
+        public PrintReportJobTests(MainWindowFixture app) { _app = app; }
+
+        /// <summary>Answers Mono's file dialog as the user does: types the name and confirms.</summary>
+        private static void TypeFileName(Form dialog, string file)
+        {
+            dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            ((IButtonControl)dialog.AcceptButton).PerformClick();
+        }
+
+        // Job 40 "Report": Save As writes the report shown, filled with the workspace's values,
+        // to an .html file.
+        [Fact]
+        public void ReportIsSavedAsHtml()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
+            try
+            {
+                _app.Run(() =>
+                {
+                    Ui.NewWorkspaceWithPAProbe(_app.View);
+                    Controller.Document.DrawingInfo.JobNumber = "J-4711";
+                    using (var frm = new frmReport())
+                    {
+                        frm.Show();
+                        Application.DoEvents();
+                        Ui.Dialogs(() => Ui.Click(frm, "cmdSave_Click"), f => TypeFileName(f, file));
+                        frm.Close();
+                    }
+                });
+                string html = File.ReadAllText(file);
+                Assert.Contains("<td>J-4711</td>", html);
+                Assert.DoesNotContain("[[", html);
+            }
+            finally { File.Delete(file); }
+        }
+    }
+}
