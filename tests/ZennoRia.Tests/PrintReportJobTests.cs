@@ -47,5 +47,37 @@ namespace ZennoRia.Tests
             }
             finally { File.Delete(file); }
         }
+
+        // Job 31 "Zonal calibration block designer" (behind the ZonalCalBlock and Zonal module
+        // gates: the designer is made as ShowZonalCalBlockDesigner makes it once they pass): the
+        // report button's document renders every page in its frame, with no error box.
+        [Fact]
+        public void ZonalCalBlockReportRendersItsPages()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspaceWithPAProbe(_app.View);
+                _app.View.ShowWeldEditor();
+                var bevelTypes = (ToolStripDropDownButton)Controller.WeldEditor.Controls.OfType<ToolStrip>().Single().Items[0];
+                bevelTypes.DropDownItems[0].PerformClick();
+                Controller.WeldEditor.Hide();
+                using (var designer = new CalBlock.frmZonalCalBlockDesigner())
+                {
+                    designer.Show(_app.View);
+                    designer.Reset();
+                    PrintDocument report = null;
+                    Ui.Dialogs(() => Ui.Click(designer, "cmdFileReport_Click"), f =>
+                    {
+                        report = ((PrintPreviewDialog)f).Document;
+                        f.DialogResult = DialogResult.Cancel;
+                    });
+                    var pages = new PreviewPrintController();
+                    report.PrintController = pages;
+                    Assert.Empty(Ui.Dialogs(() => report.Print()));
+                    Assert.True(pages.GetPreviewPageInfo().Length >= 5);
+                    designer.Close();
+                }
+            });
+        }
     }
 }

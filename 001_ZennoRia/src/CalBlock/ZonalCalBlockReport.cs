@@ -84,6 +84,8 @@ namespace ZennoRia.CalBlock
 
         public void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
+            // Where PageScale is ignored (Mono), the page is drawn through a bitmap instead.
+            if (MiraRa.Printing.QuarterScalePage.DrawnOnBitmap(sender, e, PrintDocument_PrintPage)) return;
             // PageScale 0.25 makes one drawing unit a quarter of a page unit. Every size below is
             // multiplied by _SCALE (4) so a full page still fills the paper while drawing at four
             // times the resolution. ResetTransform further down does not clear PageScale.
@@ -194,7 +196,8 @@ namespace ZennoRia.CalBlock
 
             renderer2.Pad = 40;
             renderer2.ZoomFit(FitAlignment.None, 0, true, true);
-            renderer2.Render(e.Graphics);
+            // Not cleared: the frame is already on the page.
+            renderer2.Render(e.Graphics, renderer2.DrawBorder, false);
 
             // More pages follow until every stage flag is set. The flags are reset in
             // printDocument_BeginPrint, so a preview followed by a print starts again from page 1.
@@ -1912,7 +1915,10 @@ namespace ZennoRia.CalBlock
         /// </summary>
         private RectangleF GetPrintableRectangle()
         {
-            RectangleF rcPage = _printArgs.PageSettings.PrintableArea;
+            // Mono leaves PrintableArea empty; with its zero hard margins the printable area is the
+            // whole paper.
+            RectangleF rcPage = Environment.OSVersion.Platform == PlatformID.Win32NT ? _printArgs.PageSettings.PrintableArea
+                : new RectangleF(0, 0, _printArgs.PageSettings.PaperSize.Width, _printArgs.PageSettings.PaperSize.Height);
             // PrintableArea is given in portrait orientation, so X/Y and width/height are swapped
             // for landscape.
             RectangleF rcPaper = new RectangleF(
