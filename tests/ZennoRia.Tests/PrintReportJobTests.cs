@@ -79,5 +79,27 @@ namespace ZennoRia.Tests
                 }
             });
         }
+
+        // Job 48 "Import CAD": an arc of a KXL file comes in where it was: about (0,-20), radius
+        // 8, counterclockwise from 0° to 90°, so its midpoint is at 45°.
+        [Fact]
+        public void KxlArcComesInWhereItWas()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".kxl");
+            File.WriteAllText(file, "0\nSECTION\n2\nENTITIES\n0\nARC\n10\n0\n20\n-20\n40\n8\n50\n0\n51\n90\n0\nENDSEC\n0\nEOF\n");
+            try
+            {
+                _app.Run(() =>
+                {
+                    Ui.NewWorkspaceWithPAProbe(_app.View);
+                    Ui.Dialogs(() => Ui.Click(_app.View, "mnuFileImportKXL_Click"), f => TypeFileName(f, file));
+                    var arc = _app.View.CadSurface.GeometryLayers.CurrentLayer.OfType<esgArc3pt>().Single();
+                    Assert.Equal(5.657, arc.CenterArc.X, 3);
+                    Assert.Equal(-14.343, arc.CenterArc.Y, 3);
+                    Assert.Equal(8, arc.Radius, 6);
+                });
+            }
+            finally { File.Delete(file); }
+        }
     }
 }
