@@ -147,6 +147,13 @@ namespace ZennoRia.Tests
             return seen;
         }
 
+        /// <summary>Answers Mono's file dialog as the user does: types the name and confirms.</summary>
+        public static void TypeFileName(Form dialog, string file)
+        {
+            dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            ((IButtonControl)dialog.AcceptButton).PerformClick();
+        }
+
         /// <summary>A new workspace with one phased-array probe added as the toolbar does.</summary>
         public static PAProbe NewWorkspaceWithPAProbe(BeamToolView view)
         {

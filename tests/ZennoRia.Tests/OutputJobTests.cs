@@ -176,11 +176,13 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 40 "Report": the report window lists the templates, selects the default one (Scan
-        // Plan) and fills its [[Property]] tags from the document information.
+        // Job 40 "Report": the report window selects the default template (Scan Plan), fills its
+        // [[Property]] tags from the document information, and Save As writes that report to an
+        // .html file.
         [Fact]
-        public void ReportFillsTheDefaultTemplate()
+        public void ReportFillsTheDefaultTemplateAndSavesIt()
         {
+            string file = Path.Combine(TempDir(), "report.html");
             _app.Run(() =>
             {
                 Ui.NewWorkspaceWithPAProbe(_app.View);
@@ -190,16 +192,14 @@ namespace ZennoRia.Tests
                 {
                     frm.Show();
                     Application.DoEvents();
-                    var list = Ui.Field<SYTAREX.UI.Graphite.GraphiteTree>(frm, "lstReports");
-                    Assert.Equal("Scan Plan", list.SelectedNode.Text);
+                    Assert.Equal("Scan Plan", Ui.Field<SYTAREX.UI.Graphite.GraphiteTree>(frm, "lstReports").SelectedNode.Text);
                     frm.RenderReport();
-                    // Mono's browser keeps no text, so the report is read from what RenderReport shows.
-                    var template = new XmlDocument();
-                    template.Load((string)list.SelectedNode.Tag);
-                    string html = Reporting.ReportPreview.BuildHTML(template);
+                    string html = Ui.Field<Reporting.ReportPreview>(frm, "htmlPreview").DocumentText;
                     Assert.Contains("J. Tester", html);
-                    Assert.Contains("J-4711", html);
-                    Assert.DoesNotContain("[[Author]]", html);
+                    Assert.Contains("<td>J-4711</td>", html);
+                    Assert.DoesNotContain("[[", html);
+                    Ui.Dialogs(() => Ui.Call(frm, "cmdSave_Click"), f => Ui.TypeFileName(f, file));
+                    Assert.Equal(html, File.ReadAllText(file));
                     frm.Close();
                 }
             });

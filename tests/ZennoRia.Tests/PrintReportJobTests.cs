@@ -14,40 +14,6 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public PrintReportJobTests(MainWindowFixture app) { _app = app; }
 
-        /// <summary>Answers Mono's file dialog as the user does: types the name and confirms.</summary>
-        private static void TypeFileName(Form dialog, string file)
-        {
-            dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-            ((IButtonControl)dialog.AcceptButton).PerformClick();
-        }
-
-        // Job 40 "Report": Save As writes the report shown, filled with the workspace's values,
-        // to an .html file.
-        [Fact]
-        public void ReportIsSavedAsHtml()
-        {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
-            try
-            {
-                _app.Run(() =>
-                {
-                    Ui.NewWorkspaceWithPAProbe(_app.View);
-                    Controller.Document.DrawingInfo.JobNumber = "J-4711";
-                    using (var frm = new frmReport())
-                    {
-                        frm.Show();
-                        Application.DoEvents();
-                        Ui.Dialogs(() => Ui.Click(frm, "cmdSave_Click"), f => TypeFileName(f, file));
-                        frm.Close();
-                    }
-                });
-                string html = File.ReadAllText(file);
-                Assert.Contains("<td>J-4711</td>", html);
-                Assert.DoesNotContain("[[", html);
-            }
-            finally { File.Delete(file); }
-        }
-
         // Job 31 "Zonal calibration block designer" (behind the ZonalCalBlock and Zonal module
         // gates: the designer is made as ShowZonalCalBlockDesigner makes it once they pass): the
         // report button's document renders every page in its frame, with no error box.
@@ -66,7 +32,7 @@ namespace ZennoRia.Tests
                     designer.Show(_app.View);
                     designer.Reset();
                     PrintDocument report = null;
-                    Ui.Dialogs(() => Ui.Click(designer, "cmdFileReport_Click"), f =>
+                    Ui.Dialogs(() => Ui.Call(designer, "cmdFileReport_Click"), f =>
                     {
                         report = ((PrintPreviewDialog)f).Document;
                         f.DialogResult = DialogResult.Cancel;
@@ -92,7 +58,7 @@ namespace ZennoRia.Tests
                 _app.Run(() =>
                 {
                     Ui.NewWorkspaceWithPAProbe(_app.View);
-                    Ui.Dialogs(() => Ui.Click(_app.View, "mnuFileImportKXL_Click"), f => TypeFileName(f, file));
+                    Ui.Dialogs(() => Ui.Call(_app.View, "mnuFileImportKXL_Click"), f => Ui.TypeFileName(f, file));
                     var arc = _app.View.CadSurface.GeometryLayers.CurrentLayer.OfType<esgArc3pt>().Single();
                     Assert.Equal(5.657, arc.CenterArc.X, 3);
                     Assert.Equal(-14.343, arc.CenterArc.Y, 3);
