@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 using SYTAREX.Services;
@@ -25,6 +26,8 @@ namespace ZennoRia
 		/// Sets up what BeamToolView.LoadAsControl sets for a hosted view (culture, product
 		/// information, paths, the string table), counts the start, and makes the main window with
 		/// the command line handed to its view: a workspace named first on it is opened at start.
+		/// An exception that escapes a handler goes to the program's error dialog, and the update
+		/// check runs once after start.
 		/// </summary>
 		internal static frmApplication CreateMainWindow(string[] args, string startupPath, string executablePath)
 		{
@@ -39,13 +42,22 @@ namespace ZennoRia
 			string locPath = Path.Combine(startupPath, "BeamTool.xmloc");
 			StaticLocalization.LoadLocale(locPath, sytarexRegistry.AppSetting.Load("Locale", "English", ""));
 			sytarexRegistry.AppSetting.SaveInt("TimesLaunched", Controller.TimesLaunched + 1);
+			// One handler however often a window is made.
+			Application.ThreadException -= OnThreadException;
+			Application.ThreadException += OnThreadException;
 
 			frmApplication frm = new frmApplication();
 			frm.View.ProgramArgs = args;
 			// The first argument, when it is not an option, names the workspace to open.
 			if (args.Length > 0 && !args[0].StartsWith("-"))
 				frm.View.StartupWorkspace = Path.GetFullPath(args[0]);
+			frm.timerAutoUpdateCheck.Enabled = true;
 			return frm;
+		}
+
+		private static void OnThreadException(object sender, ThreadExceptionEventArgs e)
+		{
+			Controller.HandleException("", e.Exception, true);
 		}
 
 		/// <summary>

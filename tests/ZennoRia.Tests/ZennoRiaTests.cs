@@ -13,13 +13,15 @@ namespace ZennoRia.Tests
     {
         // The program starts the way Main starts it (settings, string table, main window with its
         // view) and, with no hardware key attached, comes up locked: menu, toolbar and status bar
-        // disabled and the lock panel in place of the drawing; it then closes cleanly.
+        // disabled and the lock panel in place of the drawing; the update check is started (it
+        // runs once, job 52); it then closes cleanly.
         [Fact]
         public void MainWindowStartsLockedWithoutKeyAndCloses()
         {
             string exeDir = AppDomain.CurrentDomain.BaseDirectory;
             using (frmApplication frm = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe")))
             {
+                Assert.True(frm.timerAutoUpdateCheck.Enabled);
                 frm.Show();
                 Application.DoEvents();
 
