@@ -445,8 +445,8 @@ namespace ZennoRia
 		}
 
 		/// <summary>
-		/// The 3-D view shows the side view's geometry (piece, probes, user layers) extruded by
-		/// the viewport's scene builder.
+		/// The 3-D view shows the side view's geometry (piece and probes in the system layer, user
+		/// layers) extruded by the viewport's scene builder.
 		/// </summary>
 		public void Render3DView(RenderSurface TheCadSurface)
 		{
@@ -455,6 +455,7 @@ namespace ZennoRia
 			RenderSideView(TheCadSurface, true);
 			viewport3D.Clear();
 			viewport3D.LoadLayers(TheCadSurface.Layers);
+			viewport3D.LoadLayer(TheCadSurface.Layers.SystemLayer);
 			viewport3D.AddEntities(Controller.TEMPDebugDrawEntities);
 			viewport3D.RefreshView();
 		}
