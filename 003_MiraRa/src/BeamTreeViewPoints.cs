@@ -11,5 +11,10 @@ namespace MiraRa
         XZPlane = 1,
         XYPlane = 2,
         YZPlane = 3,
+        /// <summary>
+        /// The beam as the side view reports it, as a beamset does by default: a 2-D tree read as
+        /// drawn, a 3-D tree in its own plane (the same value as BeamPlane).
+        /// </summary>
+        Side = BeamPlane,
     }
 }

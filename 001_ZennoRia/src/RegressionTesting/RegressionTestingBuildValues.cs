@@ -32,7 +32,7 @@ namespace ZennoRia.RegressionTesting {
             /// View point used for beam-tree scalars. The stored results were computed from this
             /// view, so changing it shifts every scalar value.
             /// </summary>
-            public static BeamTreeViewPoints SideViewPoint = BeamTreeViewPoints.XZPlane;
+            public static BeamTreeViewPoints SideViewPoint = BeamTreeViewPoints.Side;
 
             /// <summary>
             /// Builds the beam-property scalars for one beam context, keyed by getter name. The

@@ -1,17 +1,19 @@
 using System;
 using System.Globalization;
+using Newtonsoft.Json;
 
 namespace MathUtils
 {
 	/// <summary>
 	/// Immutable 2D point. Invalid is (NaN, NaN); ToString gives "X,Y" in invariant culture and
-	/// TryParse reads it back.
+	/// TryParse reads it back. JSON (the regression values) reads X and Y back through the constructor.
 	/// </summary>
 	public partial struct VPoint2D : IEquatable<VPoint2D>
 	{
 		public double X { get; }
 		public double Y { get; }
 
+		[JsonConstructor]
 		public VPoint2D(double x, double y)
 		{
 			X = x;
