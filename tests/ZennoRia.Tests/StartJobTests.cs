@@ -35,7 +35,7 @@ namespace ZennoRia.Tests
             {
                 _app.Run(() =>
                 {
-                    Ui.Click(_app.View, "cmdReport_Click");
+                    Ui.Call(_app.View, "cmdReport_Click");
                     frmReport report = Application.OpenForms.OfType<frmReport>().Single();
                     TreeView list = Ui.Field<TreeView>(report, "lstReports");
                     Exception error = Record.Exception(() => list.SelectedNode = list.Nodes.Cast<TreeNode>().First(n => n.Text == "Broken"));
@@ -83,7 +83,7 @@ namespace ZennoRia.Tests
             _app.Run(() =>
             {
                 string details = null;
-                Ui.Dialogs(() => Ui.Click(_app.View, "mnuHelpAbout_Click"), f => { details = Ui.Field<Label>(f, "lblDetails").Text; f.DialogResult = DialogResult.OK; });
+                Ui.Dialogs(() => Ui.Call(_app.View, "mnuHelpAbout_Click"), f => { details = Ui.Field<Label>(f, "lblDetails").Text; f.DialogResult = DialogResult.OK; });
                 Assert.Matches(@"^Version \d+\.\d+\.\d+\r?\n", details);
             });
         }
@@ -96,10 +96,10 @@ namespace ZennoRia.Tests
             _app.Run(() =>
             {
                 Ui.NewWorkspaceWithPAProbe(_app.View);
-                Ui.Click(_app.View, "cmdView3D_Click");
+                Ui.Call(_app.View, "cmdView3D_Click");
                 var viewport = Ui.Field<ValriVik.ESViewport>(_app.View, "viewport3D");
                 List<Mesh> meshes = Ui.Field<devDept.Eyeshot.ViewportLayout>(viewport, "view").Entities.OfType<Mesh>().ToList();
-                Ui.Click(_app.View, "cmdViewSide_Click");
+                Ui.Call(_app.View, "cmdViewSide_Click");
                 Assert.Contains(meshes, m => m.BoxMin.Z < 0 && m.BoxMax.Z <= 0);
                 Assert.Contains(meshes, m => m.BoxMin.Z >= 0 && m.BoxMax.Z > 0);
             });
@@ -137,7 +137,7 @@ namespace ZennoRia.Tests
             _app.Run(() =>
             {
                 int[] before = Process.GetProcesses().Select(p => p.Id).ToArray();
-                Ui.Click(_app.View, "cmdHelpLocalization_Click");
+                Ui.Call(_app.View, "cmdHelpLocalization_Click");
                 Process editor = null;
                 for (int i = 0; i < 50 && editor == null; i++, Thread.Sleep(100))
                     editor = Process.GetProcesses().FirstOrDefault(p => !before.Contains(p.Id) && CommandLine(p).Contains("XMLocalize.exe"));
