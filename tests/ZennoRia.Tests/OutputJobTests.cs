@@ -141,7 +141,7 @@ namespace ZennoRia.Tests
         }
 
         // Job 39 "Print": the print window sends the subject page (side and top views with the
-        // title block) to the printer: here the CUPS null printer.
+        // title block) to the printer: here the CUPS null printer; a previewed page shows them.
         [Fact]
         public void DrawingsPrintToThePrinter()
         {
@@ -160,16 +160,29 @@ namespace ZennoRia.Tests
                     var errors = Ui.Dialogs(() => document.Print());
                     Assert.Empty(errors);
                     Assert.True(pages >= 1);
+
+                    // The page shows the drawing under its frame: the probes' blue is on it.
+                    var preview = new System.Drawing.Printing.PreviewPrintController();
+                    document.PrintController = preview;
+                    document.Print();
+                    var page = (Bitmap)preview.GetPreviewPageInfo()[0].Image;
+                    bool blue = false;
+                    for (int x = 0; x < page.Width; x += 4)
+                        for (int y = 0; y < page.Height; y += 4)
+                            blue |= page.GetPixel(x, y).B - page.GetPixel(x, y).R > 40;
+                    Assert.True(blue);
                     frm.Close();
                 }
             });
         }
 
-        // Job 40 "Report": the report window lists the templates, selects the default one (Scan
-        // Plan) and fills its [[Property]] tags from the document information.
+        // Job 40 "Report": the report window selects the default template (Scan Plan), fills its
+        // [[Property]] tags from the document information, and Save As writes that report to an
+        // .html file.
         [Fact]
-        public void ReportFillsTheDefaultTemplate()
+        public void ReportFillsTheDefaultTemplateAndSavesIt()
         {
+            string file = Path.Combine(TempDir(), "report.html");
             _app.Run(() =>
             {
                 Ui.NewWorkspaceWithPAProbe(_app.View);
@@ -179,16 +192,14 @@ namespace ZennoRia.Tests
                 {
                     frm.Show();
                     Application.DoEvents();
-                    var list = Ui.Field<SYTAREX.UI.Graphite.GraphiteTree>(frm, "lstReports");
-                    Assert.Equal("Scan Plan", list.SelectedNode.Text);
+                    Assert.Equal("Scan Plan", Ui.Field<SYTAREX.UI.Graphite.GraphiteTree>(frm, "lstReports").SelectedNode.Text);
                     frm.RenderReport();
-                    // Mono's browser keeps no text, so the report is read from what RenderReport shows.
-                    var template = new XmlDocument();
-                    template.Load((string)list.SelectedNode.Tag);
-                    string html = Reporting.ReportPreview.BuildHTML(template);
+                    string html = Ui.Field<Reporting.ReportPreview>(frm, "htmlPreview").DocumentText;
                     Assert.Contains("J. Tester", html);
-                    Assert.Contains("J-4711", html);
-                    Assert.DoesNotContain("[[Author]]", html);
+                    Assert.Contains("<td>J-4711</td>", html);
+                    Assert.DoesNotContain("[[", html);
+                    Ui.Dialogs(() => Ui.Call(frm, "cmdSave_Click"), f => Ui.TypeFileName(f, file));
+                    Assert.Equal(html, File.ReadAllText(file));
                     frm.Close();
                 }
             });
