@@ -406,10 +406,13 @@ namespace ZennoRia
 			{
 				foreach (ProbeBase probe in doc.Probes)
 					probe.RenderSideView(layer, false);
-				// Each probe traces its beamsets through the workspace scene and gives their graphics;
-				// as PAProbe does for each beamset, a probe whose beams fail is reported and skipped.
+				// Each shown probe traces its beamsets through the workspace scene and gives their
+				// graphics; as PAProbe does for each beamset, a probe whose beams fail is passed to
+				// HandleException (which shows nothing) and skipped.
 				foreach (ProbeBase probe in doc.Probes)
 				{
+					if (!probe.DisplayOnDrawing && !Controller.IgnoreRenderVisibility)
+						continue;
 					try
 					{
 						foreach (esgGraphic graphic in probe.AddBeamsetsToDrawing().AllGraphics)
@@ -439,8 +442,19 @@ namespace ZennoRia
 				foreach (ProbeBase probe in doc.Probes)
 					probe.RenderTopView(layer);
 				foreach (ProbeBase probe in doc.Probes)
-					foreach (esgGraphic graphic in probe.AddBeamsetsToDrawingTopView().AllGraphics)
-						layer.Add(graphic);
+				{
+					if (!probe.DisplayOnDrawing && !Controller.IgnoreRenderVisibility)
+						continue;
+					try
+					{
+						foreach (esgGraphic graphic in probe.AddBeamsetsToDrawingTopView().AllGraphics)
+							layer.Add(graphic);
+					}
+					catch (Exception ex)
+					{
+						Controller.HandleException("Error rendering beamset.", ex);
+					}
+				}
 			}
 		}
 
