@@ -60,6 +60,12 @@ namespace ZennoRia.UT
         /// <summary>The gate chosen on the form; written into the probe with the other values.</summary>
         protected GateTypes GateType { get; set; }
 
+        /// <summary>
+        /// Setting a radio button from code raises its change event; while the model is copied to
+        /// the controls the handler must not copy the half-filled controls back.
+        /// </summary>
+        private bool _copyingToUI;
+
         public UTBaseProbePropertiesForm()
         {
             InitializeComponent();
@@ -82,8 +88,10 @@ namespace ZennoRia.UT
             UTTransducer transducer = Probe.Transducer;
             lblTransducerPartNumber.Text = transducer.PartNumber;
             valTransFrequence.Value = transducer.Frequency;
+            _copyingToUI = true;
             optShapeRound.Checked = transducer.ShapeType == UTTransducerType.Round;
             optShapeSquare.Checked = transducer.ShapeType == UTTransducerType.Square;
+            _copyingToUI = false;
             valTransDiameter.Value = transducer.Diameter;
             valTransLength.Value = transducer.Length;
             valTransWidth.Value = transducer.Width;
@@ -184,7 +192,7 @@ namespace ZennoRia.UT
 
         private void optShape_CheckedChanged(object sender, EventArgs e)
         {
-            if (!(sender as RadioButton).Checked) return;
+            if (_copyingToUI || !(sender as RadioButton).Checked) return;
             UpdateDialogState();
             UpdateDrawing(sender, e);
         }
