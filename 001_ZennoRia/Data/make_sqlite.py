@@ -12,6 +12,9 @@ INSERT INTO Version VALUES (1, 'Sample catalog');
 CREATE TABLE PAWedges (
   PartNo TEXT NOT NULL, Manufacturer TEXT, Angle REAL, Height REAL, Length REAL, Width REAL,
   Velocity REAL, Xt REAL, Z REAL, Radius REAL, RoofAngle REAL, Material TEXT);
+CREATE TABLE PATransducers (
+  PartNo TEXT NOT NULL, Manufacturer TEXT, Frequency REAL, TotalElements INTEGER, ElementPitch REAL,
+  ElementWidth REAL, ElementPassiveWidth REAL, Axis2TotalElements INTEGER, Axis2ElementPitch REAL);
 CREATE TABLE MaterialTable (Name TEXT NOT NULL, VelocityLong REAL, VelocityShear REAL, Density REAL, MaterialUser BOOLEAN NOT NULL DEFAULT 0);
 CREATE TABLE EDTCDropTable (PA BOOLEAN NOT NULL, Velocity INTEGER NOT NULL, Frequency REAL NOT NULL, DBDrop REAL);
 ''')
@@ -26,6 +29,16 @@ wedges=[
  ('PW16-N55S-HT','Generic',36.0,12.0,40.0,30.0,2.45,6.0,5.0,0,0,'Polyimide'),
 ]
 c.executemany('INSERT INTO PAWedges VALUES (?,?,?,?,?,?,?,?,?,?,?,?)', wedges)
+# Transducers: frequency (MHz), elements and pitch, element width and length (mm), rows of a matrix array
+transducers=[
+ ('PT5-16L','Generic',5.0,16,0.6,0.5,10.0,1,0.6),
+ ('PT5-32L','Generic',5.0,32,0.6,0.5,10.0,1,0.6),
+ ('PT5-64L','Generic',5.0,64,0.6,0.5,10.0,1,0.6),
+ ('PT2-32L','Generic',2.25,32,1.0,0.9,12.0,1,1.0),
+ ('PT10-64L','Generic',10.0,64,0.3,0.25,7.0,1,0.3),
+ ('PT4-32x2M','Generic',4.0,32,1.0,0.9,5.0,2,2.5),
+]
+c.executemany('INSERT INTO PATransducers VALUES (?,?,?,?,?,?,?,?,?)', transducers)
 mats=[('Steel',5.92,3.23,7.85,0),('Stainless Steel',5.74,3.10,7.90,0),('Aluminum',6.32,3.13,2.70,0),
       ('Cast Iron',4.60,2.60,7.20,0),('Copper',4.66,2.26,8.90,0),('Titanium',6.10,3.12,4.50,0),
       ('Rexolite',2.33,1.16,1.05,0),('Water',1.48,0.0,1.00,0)]
