@@ -268,6 +268,7 @@ namespace ZennoRia
                 SceneBuilder3D.OnException += (Exception ex, esgGraphic grf) => Controller.HandleException("Failure in 3D extrusion", ex, false, grf?.ToXMLString() ?? "");
                 CadSurface.RenderSurface.GeometriesChanged2 += RenderSurface_GeometriesChanged2;
                 Controller._VisualizationManager.ProgressChanged += _VisualizationManager_ProgressChanged;
+                StaticReference.Materials = MaterialsHelper.GetCatalogMaterialsXML();
                 StaticReference.UserMaterials = MaterialsHelper.GetUserMaterialsXML();
                 // The test and beam tree debug menu items only show when a debugger is attached.
                 cmdTest.Visible = Debugger.IsAttached;

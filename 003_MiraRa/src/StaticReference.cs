@@ -9,7 +9,8 @@ namespace MiraRa
     public static class StaticReference
     {
         /// <summary>
-        /// Built-in material table, parsed from resources on first read and then cached.
+        /// Built-in material table, parsed from resources on first read and then cached, unless
+        /// the program sets it first (from its catalog).
         /// </summary>
         private static XmlDocument _Materials = null;
 
@@ -25,6 +26,7 @@ namespace MiraRa
 
                 return _Materials;
             }
+            set { _Materials = value; }
         }
 
         private static XmlDocument _UserMaterials = null;

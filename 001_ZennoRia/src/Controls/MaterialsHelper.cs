@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
 using System.IO;
 using System.Xml;
 
@@ -29,6 +32,42 @@ namespace ZennoRia.Controls
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
 			doc.Load(fileSpec);
+			return doc;
+		}
+
+		/// <summary>
+		/// The built-in material table: the catalog's MaterialTable rows that the query of the
+		/// resource Material selects, as the MATERIALTABLE of MATERIAL nodes StaticReference serves.
+		/// </summary>
+		public static XmlDocument GetCatalogMaterialsXML()
+		{
+			XmlDocument doc = new XmlDocument();
+			XmlElement table = doc.CreateElement("MATERIALTABLE");
+			doc.AppendChild(table);
+			string connectionString = "Data Source = " + Common.CatalogFileSpec() + "; Provider=System.Data.SQLite";
+			try
+			{
+				DataTable rows = new DataTable();
+				using (SQLiteConnection connection = new SQLiteConnection(connectionString))
+				using (SQLiteCommand command = new SQLiteCommand(Properties.Resources.Material, connection))
+				{
+					connection.Open();
+					using (SQLiteDataReader reader = command.ExecuteReader())
+						rows.Load(reader);
+				}
+				foreach (DataRow row in rows.Rows)
+				{
+					Material material = new Material(Convert.ToString(row["Name"]));
+					material.VelocityLong = Convert.ToSingle(row["VelocityLong"]);
+					material.VelocityShear = Convert.ToSingle(row["VelocityShear"]);
+					material.Density = Convert.ToSingle(row["Density"]);
+					table.AppendChild(material.XMLNode(doc));
+				}
+			}
+			catch (Exception ex)
+			{
+				Controller.HandleException("Unable to load catalog. " + connectionString, ex, true);
+			}
 			return doc;
 		}
 
