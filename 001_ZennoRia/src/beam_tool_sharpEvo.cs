@@ -706,10 +706,15 @@ namespace ZennoRia
                     ZonalCalBlockEditor.Generate(false);
             }
         }
+        /// <summary>
+        /// A piece edit (piece editor values, backing bar, cladding, an imported piece) reaches the
+        /// editors and probe panels and is drawn.
+        /// </summary>
         public static void BroadcastPieceParameterChanged()
         {
             BroadcastUpdateAllViews();
             BroadcastUpdateCalculatedProperties();
+            RequestRender();
         }
         #region Error Messaging
         public static void HandleException(Exception ex)
