@@ -1,0 +1,110 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using MiraRa;
+using SYTAREX.UI.Graphite;
+using Xunit;
+using ZennoRia.Controls;
+using ZennoRia.PA;
+using ZennoRia.UT;
+using ZennoRia.UTObjects;
+using ZennoRia.UTObjects.Traditional;
+
+namespace ZennoRia.Tests
+{
+    [Collection("Main window")]
+    public class ProbeJobTests
+    {
+        private readonly MainWindowFixture _app;
+        public ProbeJobTests(MainWindowFixture app) { _app = app; }
+
+        private esgLayer Drawn => _app.View.CadSurface.RenderSurface.Layers.SystemLayer;
+
+        // Jobs 16 and 20: Hide All Probes takes the probes' beams off the side view with their
+        // bodies, and the top view then draws only the piece.
+        [Fact]
+        public void HiddenProbesDrawNoBeams()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Sectorial);
+                _app.View.AddProbe(ProbeTypes.UT);
+                Assert.NotEmpty(Drawn.OfType<BeamTree>());
+
+                Ui.Click(_app.View, "cmdProbeBarHideAllProbes_Click");
+                Assert.Empty(Drawn.OfType<BeamTree>());
+                var piece = new esgLayer("");
+                Controller.Document.SubjectPiece.RenderTopView(piece, false);
+                Ui.Click(_app.View, "cmdViewTop_Click");
+                Assert.Equal(piece.Count, Drawn.Count);
+                Ui.Click(_app.View, "cmdViewSide_Click");
+            });
+        }
+
+        // Job 17, probe configuration: the UT and TOFD forms open without changing the probe
+        // (the shape option once saved the still empty wedge sliders) and an edit re-traces the
+        // beam; the PA form's catalog lists transducers and the picked row sets the transducer.
+        [Fact]
+        public void ProbeFormsKeepTheProbeAndCatalogSetsTheTransducer()
+        {
+            _app.Run(() =>
+            {
+                PAProbe pa = Ui.NewWorkspaceWithPAProbe(_app.View);
+                foreach (ProbeTypes type in new[] { ProbeTypes.UT, ProbeTypes.TOFD })
+                {
+                    var probe = (UTProbe)_app.View.AddProbe(type);
+                    string saved = probe.XML();
+                    BeamTree traced = probe.GetCurrRenderResult().BeamTree;
+                    probe.ShowProbeProperties(Point.Empty);
+                    var form = Ui.Field<UTProbePropertiesForm>(probe, "_propertiesForm");
+                    Assert.Equal(saved, probe.XML());
+                    Ui.Field<SpinSlider>(form, "valAngle").Value = 45;
+                    Ui.Click(form, "UpdateDrawing");
+                    Assert.Equal(45f, probe.Wedge.Angle);
+                    Assert.NotSame(traced, probe.GetCurrRenderResult().BeamTree);
+                    form.Hide();
+                }
+
+                pa.ShowProbeProperties(Point.Empty);
+                var paForm = Ui.Field<PAProbePropertiesForm>(pa, "_propertiesForm");
+                Ui.Dialogs(() => Ui.Click(paForm, "cmdImportTransducer_Click"), f =>
+                {
+                    var grid = f is frmTableList ? Ui.Field<DataGridView>(f, "gridRecords") : null;
+                    if (grid?.Rows.Count > 1) grid.CurrentCell = grid.Rows[1].Cells[0];
+                    f.DialogResult = grid?.CurrentRow != null ? DialogResult.OK : DialogResult.Cancel;
+                });
+                Assert.Equal("PT5-32L", pa.Transducer.PartNumber);
+                Assert.Equal(32, pa.Transducer.TotalElements);
+                paForm.Hide();
+            });
+        }
+
+        // Job 9, piece editor: the velocity menus list the catalog's materials and a pick sets the
+        // piece's material and velocities; a new thickness redraws the piece.
+        [Fact]
+        public void PieceEditorMaterialsAndThicknessRedraw()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspaceWithPAProbe(_app.View);
+                _app.View.ShowPieceEditor();
+                frmPieceEditor editor = Controller.PieceEditor;
+                ToolStripItem[] materials = Ui.Field<ToolStripDropDownButton>(editor, "cmdVelocity").DropDownItems.Cast<ToolStripItem>().ToArray();
+                Assert.Contains("Stainless Steel", materials.Select(i => i.Text));
+                Assert.Equal(materials.Length, Ui.Field<ToolStripDropDownButton>(editor, "cmdCladVelocity").DropDownItems.Count);
+                materials.Single(i => i.Text == "Aluminum").PerformClick();
+                SubjectPiece piece = Controller.Document.SubjectPiece;
+                Assert.Equal("Aluminum", piece.MaterialName);
+                Assert.Equal(6.32, piece.VelocityLong, 3);
+                Assert.Equal(3.13, piece.VelocityShear, 3);
+
+                Ui.Field<SpinSlider>(editor, "valPlateThickness").Value = 45;
+                Ui.Click(editor, "valPlateThickness_Changed");
+                Assert.Contains(Drawn.OfType<esgDimension>(), d => Math.Abs(d.Length - 45) < 1e-3);
+                editor.Hide();
+            });
+        }
+    }
+}
