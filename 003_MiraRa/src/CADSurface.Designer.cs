@@ -625,6 +625,7 @@ namespace MiraRa
             this.mnuMaterialSameAsPart.Click += this.mnuMaterialSameAsPart_Click;
             this.mnuSnapSettings.Click += this.mnuSnapSettings_Click;
             this.panelGeometryBrowser.SizeChanged += this.panelGeometryBrowser_SizeChanged;
+            this.promptCLI.CommandEntered += this.CLIPrompt_CommandEntered;
             this.promptCLI.UnhandledKeyDown += this.promptCLI_UnhandledKeyDown;
             this.surface.AngleConstraintChanged += this.surface_AngleConstraintChanged;
             this.surface.Click += this.surface_Click;
