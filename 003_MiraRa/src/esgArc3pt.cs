@@ -885,7 +885,7 @@ namespace MiraRa
 				// Reverse if needed
 				//------------------
 
-				if (PointOnSide(point) == LineSides.Left)
+				if (PointOnSide(point) == LineSides.Right)
 				{
 					ArcDirection = ArcDirections.CounterClockwise;
 				}
