@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using SYTAREX.Services;
 
@@ -65,6 +66,13 @@ namespace SYTAREX.UI
                 item.Dispose();
             }
             _added.Clear();
+            // The designer's recent-item placeholders are not filled: the recent items are added
+            // below them, so they stay hidden.
+            foreach (ToolStripItem item in _dropDown.DropDownItems)
+            {
+                if (item is ToolStripMenuRecentItem)
+                    item.Visible = false;
+            }
             if (string.IsNullOrEmpty(RecentItemType))
             {
                 return;
@@ -72,7 +80,7 @@ namespace SYTAREX.UI
             var list = new RecentItemsList(RecentItemType);
             foreach (string key in list.Items)
             {
-                if (_added.Count == 0 && _dropDown.DropDownItems.Count > 0)
+                if (_added.Count == 0 && _dropDown.DropDownItems.Cast<ToolStripItem>().Any(i => !(i is ToolStripMenuRecentItem)))
                 {
                     var separator = new ToolStripSeparator();
                     _dropDown.DropDownItems.Add(separator);

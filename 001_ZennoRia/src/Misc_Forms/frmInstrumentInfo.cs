@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using SYTAREX;
+using SYTAREX.Services;
 using SYTAREX.UI.Services;
 
 namespace ZennoRia
@@ -51,6 +54,18 @@ namespace ZennoRia
 					drawingInfo.InstrumentLawChannels = (int)frm.valLawChannels.Value;
 					drawingInfo.InstrumentUTChannels = (int)frm.valUTChannels.Value;
 					Controller.Document.Changed = true;
+					// Offered again in the toolbar Instrument drop-down under make and model, with
+					// the values recentInstruments_ItemSelected reads back.
+					var instrument = new Dictionary<string, string>
+					{
+						{ "Manufacturer", drawingInfo.InstrumentManufacturer },
+						{ "Model", drawingInfo.InstrumentModel },
+						{ "PAChannels", drawingInfo.InstrumentPAChannels.ToString() },
+						{ "LawChannels", drawingInfo.InstrumentLawChannels.ToString() },
+						{ "UTChannels", drawingInfo.InstrumentUTChannels.ToString() }
+					};
+					new RecentItemsList(Controller.View.recentInstruments.RecentItemType)
+						.AccessItem((drawingInfo.InstrumentManufacturer + " " + drawingInfo.InstrumentModel).Trim(), instrument.XML());
 				}
 				return result;
 			}
