@@ -40,7 +40,7 @@ namespace ZennoRia.Tests
                 esgLine line = Assert.IsType<esgLine>(layer.Cast<esgGraphic>().Single());
                 Assert.Equal(new esgPoint(100, 50), line.End);
 
-                Ui.Click(cad, "drawPieceArc_Click");
+                Ui.Call(cad, "drawPieceArc_Click");
                 foreach (string typed in new[] { "0,0", "100,0", "70" })
                     Type(cad, typed);
                 esgArc3pt arc = layer.OfType<esgArc3pt>().Single();
@@ -61,7 +61,7 @@ namespace ZennoRia.Tests
             {
                 Controller.Document.Changed = false;
                 _app.View.WorkspaceNew();
-                Ui.Dialogs(() => Ui.Click(_app.View, "cmdInstrument_Click"), f =>
+                Ui.Dialogs(() => Ui.Call(_app.View, "cmdInstrument_Click"), f =>
                 {
                     Ui.Field<TextBox>(f, "txtManufacturer").Text = "Acme";
                     Ui.Field<TextBox>(f, "txtModel").Text = model;

@@ -33,13 +33,13 @@ namespace ZennoRia.Tests
                 _app.View.AddProbe(ProbeTypes.UT);
                 Assert.NotEmpty(Drawn.OfType<BeamTree>());
 
-                Ui.Click(_app.View, "cmdProbeBarHideAllProbes_Click");
+                Ui.Call(_app.View, "cmdProbeBarHideAllProbes_Click");
                 Assert.Empty(Drawn.OfType<BeamTree>());
                 var piece = new esgLayer("");
                 Controller.Document.SubjectPiece.RenderTopView(piece, false);
-                Ui.Click(_app.View, "cmdViewTop_Click");
+                Ui.Call(_app.View, "cmdViewTop_Click");
                 Assert.Equal(piece.Count, Drawn.Count);
-                Ui.Click(_app.View, "cmdViewSide_Click");
+                Ui.Call(_app.View, "cmdViewSide_Click");
             });
         }
 
@@ -61,7 +61,7 @@ namespace ZennoRia.Tests
                     var form = Ui.Field<UTProbePropertiesForm>(probe, "_propertiesForm");
                     Assert.Equal(saved, probe.XML());
                     Ui.Field<SpinSlider>(form, "valAngle").Value = 45;
-                    Ui.Click(form, "UpdateDrawing");
+                    Ui.Call(form, "UpdateDrawing");
                     Assert.Equal(45f, probe.Wedge.Angle);
                     Assert.NotSame(traced, probe.GetCurrRenderResult().BeamTree);
                     form.Hide();
@@ -69,7 +69,7 @@ namespace ZennoRia.Tests
 
                 pa.ShowProbeProperties(Point.Empty);
                 var paForm = Ui.Field<PAProbePropertiesForm>(pa, "_propertiesForm");
-                Ui.Dialogs(() => Ui.Click(paForm, "cmdImportTransducer_Click"), f =>
+                Ui.Dialogs(() => Ui.Call(paForm, "cmdImportTransducer_Click"), f =>
                 {
                     var grid = f is frmTableList ? Ui.Field<DataGridView>(f, "gridRecords") : null;
                     if (grid?.Rows.Count > 1) grid.CurrentCell = grid.Rows[1].Cells[0];
@@ -101,7 +101,7 @@ namespace ZennoRia.Tests
                 Assert.Equal(3.13, piece.VelocityShear, 3);
 
                 Ui.Field<SpinSlider>(editor, "valPlateThickness").Value = 45;
-                Ui.Click(editor, "valPlateThickness_Changed");
+                Ui.Call(editor, "valPlateThickness_Changed");
                 Assert.Contains(Drawn.OfType<esgDimension>(), d => Math.Abs(d.Length - 45) < 1e-3);
                 editor.Hide();
             });
