@@ -885,7 +885,7 @@ namespace MiraRa
 				// Reverse if needed
 				//------------------
 
-				if (PointOnSide(point) == LineSides.Left)
+				if (PointOnSide(point) == LineSides.Right)
 				{
 					ArcDirection = ArcDirections.CounterClockwise;
 				}
@@ -1392,7 +1392,7 @@ namespace MiraRa
             }
             var side = this.ArcDirection == ArcDirections.Clockwise ? new esgLine(this.End, this.Start).PointOnSide(p) : new esgLine(this.Start, this.End).PointOnSide(p);
 
-            if(side == LineSides.Left)
+            if(side == LineSides.Right)
             {
                 return true; // point on circle and does not cross the direction of the arc midpoint
             }

@@ -6,8 +6,8 @@ namespace MathUtils
     /// </summary>
     public enum ArcDirections
     {
-        Clockwise = 1,
-        CounterClockwise = -1,
+        Clockwise = -1,
+        CounterClockwise = 1,
         Auto = 0
     }
 }

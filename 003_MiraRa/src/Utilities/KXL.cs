@@ -46,8 +46,9 @@ namespace MiraRa.Utilities
                     Layer.Add(new esgCircle(point, Value(40)));
                     break;
                 case "ARC":
-                    // DXF arcs run counterclockwise from code 50 to code 51.
-                    Layer.Add(new esgArc3pt(point, Value(40), Value(50), Value(51), MathUtils.ArcDirections.CounterClockwise));
+                    // DXF arcs run counterclockwise from code 50 to code 51, which is the order
+                    // this constructor takes (end angle first), as esgArc3pt.DxfExport writes it.
+                    Layer.Add(new esgArc3pt(point, Value(40), Value(50), Value(51)));
                     break;
             }
         }
