@@ -636,8 +636,14 @@ namespace MiraRa
 
 			esgPoint PointIntersect = CordAtoB.Center;
 
-			// This path always offsets by -90 and measures the sweep as counterclockwise, whatever
-			// ArcDirection holds.
+			// This path offsets by -90 and measures the sweep as counterclockwise, so a clockwise
+			// arc is traced as its reverse and turned back.
+			if (ArcDirection == ArcDirections.Clockwise)
+			{
+				esgPolyline Reverse = Reversed().Polyline();
+				Reverse.Points.Reverse();
+				return Reverse;
+			}
 			double Radius = (Math.Pow(CordAtoB.Length, 2) + 4 * Math.Pow(_Height, 2)) / (8 * this._Height);
 			esgPoint PointParent = esgMath.OffsetDistanceDegrees(PointIntersect, Radius - _Height, CordAtoB.Angle - (90));
 

@@ -242,8 +242,10 @@ namespace ZennoRia.Tests
         }
 
         // Job "Export simplified DXF": the surface writes each graphic of the chosen layers as DXF
-        // entities (lines, arcs, circles) with '.' decimals whatever the user's culture;
-        // simplified, everything becomes straight LINEs; SwapXY exchanges the axes.
+        // entities (lines, arcs, circles) with '.' decimals whatever the user's culture; a 3-point
+        // arc sweeps, reads back (KXL import) and is simplified through its middle point, not
+        // round the rest of its circle; simplified, everything becomes straight LINEs; SwapXY
+        // exchanges the axes.
         [Fact]
         public void DxfExportWritesEntitiesOfTheChosenLayers()
         {
@@ -256,13 +258,24 @@ namespace ZennoRia.Tests
                     Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                     var layers = Drawing().Take(1).ToList();
                     layers[0].Add(new esgEllipse(new esgPoint(50, 20), 7.5f));
+                    var arc3 = new esgArc3pt(new esgPoint(40, 60), new esgPoint(0, 60), new esgPoint(20, 70));
+                    layers[0].Add(arc3);
+                    Assert.Equal(106.26, arc3.Sweep, 2);
+                    using (var path = new GraphicsPath())
+                    {
+                        esgArc3pt.AddArcToAreaPath(path, arc3);
+                        path.Flatten();
+                        Assert.InRange(path.PathPoints.Max(p => p.Y), 69.5, 70.01);
+                        Assert.InRange(path.PathPoints.Min(p => p.Y), 59.99, 60.01);
+                    }
+                    Assert.InRange(arc3.Lines().Max(l => l.End.Y), 69.99, 70.01);
 
                     surface.ExportDXF(file, layers, false, false);
                     string[] dxf = File.ReadAllLines(file);
                     Assert.Equal(new[] { "0", "SECTION", "2", "ENTITIES" }, dxf.Take(4).ToArray());
                     Assert.Equal(new[] { "0", "ENDSEC", "0", "EOF" }, dxf.Skip(dxf.Length - 4).ToArray());
                     Assert.Equal(3, dxf.Count(l => l == "LINE"));
-                    Assert.Equal(1, dxf.Count(l => l == "ARC"));
+                    Assert.Equal(2, dxf.Count(l => l == "ARC"));
                     int arc = Array.IndexOf(dxf, "ARC");
                     int radius = Array.IndexOf(dxf, "40", arc);
                     Assert.Equal(22.5, double.Parse(dxf[radius + 1], CultureInfo.InvariantCulture), 9);
@@ -271,6 +284,12 @@ namespace ZennoRia.Tests
                     int firstLine = Array.IndexOf(dxf, "LINE");
                     int x2 = Array.IndexOf(dxf, "11", firstLine);
                     Assert.Equal("100", dxf[x2 + 1]);
+                    var back = new esgLayer("Back");
+                    new MiraRa.Utilities.KXL().Import(back, file);
+                    esgArc3pt read = back.OfType<esgArc3pt>().Last();
+                    Assert.Equal(25, read.Radius, 6);
+                    Assert.Equal(20, read.CenterArc.X, 6);
+                    Assert.Equal(70, read.CenterArc.Y, 6);
 
                     surface.ExportDXF(file, layers, true, true);
                     dxf = File.ReadAllLines(file);
