@@ -32,7 +32,9 @@ namespace MiraRa
             // so handle edits show up without any cached state to refresh.
             esgArcDimension dim = new esgArcDimension(CenterCircle, Start, End);
             dim.HandleHeight = HandleHeight;
-            dim.Direction = ArcDirection;
+            // esgArcCenter's Clockwise runs down from its start angle, as this arc's
+            // CounterClockwise does, so the direction is handed over reversed.
+            dim.Direction = ReverseArcDirection(ArcDirection);
             dim.FillStyle = Brushes.White;
             dim.LineStyle = new Pen(Color.Green);
             dim.TextScale = _TextScale;
@@ -218,7 +220,7 @@ namespace MiraRa
 
             // GDI+ sweeps clockwise from its start angle, so the start is taken from whichever end
             // the direction makes first.
-            if (this.ArcDirection == MathUtils.ArcDirections.Clockwise)
+            if (this.ArcDirection == MathUtils.ArcDirections.CounterClockwise)
             {
                 angle = c.Angle(this.Start);
             }
