@@ -242,7 +242,7 @@ namespace MiraRa
 				// the chord. The sign of that perpendicular comes from the integer value of
 				// ArcDirection. When Height is greater than Radius the offset is negative, which
 				// places the center on the bulge side, as an arc longer than a semicircle needs.
-				return this.Center.Project(this.Radius - _Height, this.Angle - (90 * (int)ArcDirection), PointTypes.Vertex);
+				return this.Center.Project(this.Radius - _Height, this.Angle + (90 * (int)ArcDirection), PointTypes.Vertex);
 			}
 		}
 
@@ -255,9 +255,10 @@ namespace MiraRa
 			get
 			{
 				// The arc midpoint is Height from the chord midpoint, on the side opposite
-				// CenterCircle's offset, because the angle here is +90 times the direction rather
-				// than -90.
-				esgPoint Pt = this.Center.Project(_Height, this.Angle + (90 * (int)ArcDirection), PointTypes.Vertex);
+				// CenterCircle's offset, because the angle here is -90 times the direction rather
+				// than +90: a clockwise arc, whose sweep runs up from Start, bulges to the Left of
+				// Start -> End (PointOnSide).
+				esgPoint Pt = this.Center.Project(_Height, this.Angle - (90 * (int)ArcDirection), PointTypes.Vertex);
 
 				Pt.PointType = PointTypes.Arc;
 				return Pt;
@@ -369,7 +370,7 @@ namespace MiraRa
 			//------------------------
 			// Get the Arc Center
 			//------------------------
-			ptCenter = esgMath.OffsetDistanceDegrees(this.Center, Radius - _Height, this.Angle - (90 * (int)ArcDirection));
+			ptCenter = esgMath.OffsetDistanceDegrees(this.Center, Radius - _Height, this.Angle + (90 * (int)ArcDirection));
 			AngleStart = ptCenter.Angle(this.Start);
 			AngleEnd = ptCenter.Angle(this.End);
 			//------------------------
@@ -844,7 +845,7 @@ namespace MiraRa
 			}
 			else if (handleNumber == 2)
 			{
-				esgPoint Pt = this.Center.Project(this._Height, this.Angle + (90 * (int)ArcDirection), PointTypes.Vertex);
+				esgPoint Pt = this.Center.Project(this._Height, this.Angle - (90 * (int)ArcDirection), PointTypes.Vertex);
 
 				Pt.PointType = PointTypes.Arc;
 				return Pt;
@@ -885,7 +886,7 @@ namespace MiraRa
 				// Reverse if needed
 				//------------------
 
-				if (PointOnSide(point) == LineSides.Left)
+				if (PointOnSide(point) == LineSides.Right)
 				{
 					ArcDirection = ArcDirections.CounterClockwise;
 				}
@@ -1177,7 +1178,7 @@ namespace MiraRa
 
 			//find arc center
 			double Radius = (Math.Pow(this.Length, 2) + 4 * Math.Pow(_Height, 2)) / (8 * this._Height);
-			esgPoint PointParent = esgMath.OffsetDistanceDegrees(Center, Radius - _Height, Angle - (90 * (int)ArcDirection));
+			esgPoint PointParent = esgMath.OffsetDistanceDegrees(Center, Radius - _Height, Angle + (90 * (int)ArcDirection));
 
 			//------------------------
 			// Find the Slope/Offset
@@ -1392,7 +1393,7 @@ namespace MiraRa
             }
             var side = this.ArcDirection == ArcDirections.Clockwise ? new esgLine(this.End, this.Start).PointOnSide(p) : new esgLine(this.Start, this.End).PointOnSide(p);
 
-            if(side == LineSides.Left)
+            if(side == LineSides.Right)
             {
                 return true; // point on circle and does not cross the direction of the arc midpoint
             }

@@ -111,7 +111,7 @@ namespace MiraRa
             pts[1] = this.End;
             // 90 * (int)ArcDirection turns the offset to the side the arc bulges toward, so the
             // point follows a Left or Right flip.
-            pts[2] = this.Center.Project(this.Height + this.HandleHeight / 2.0, this.Angle + 90 * (int)ArcDirection, PointTypes.Vertex);
+            pts[2] = this.Center.Project(this.Height + this.HandleHeight / 2.0, this.Angle - 90 * (int)ArcDirection, PointTypes.Vertex);
             esgPoint c = CenterCircle;
             double r = Radius + HandleHeight;
             pts[3] = c.Project(r, StartAngle, PointTypes.Vertex);
@@ -151,13 +151,13 @@ namespace MiraRa
                     return this.Start;
                 case 2:
                     // Handle 2 sits on the arc itself, at Height from the chord midpoint.
-                    return esgMath.OffsetDistanceDegrees(this.Center, this.Height, Angle + 90 * (int)this.ArcDirection);
+                    return esgMath.OffsetDistanceDegrees(this.Center, this.Height, Angle - 90 * (int)this.ArcDirection);
                 case 3:
                     return this.End;
                 case 4:
                     // Handle 4 sits half a HandleHeight further out, which matches the radius at
                     // which the dimension arc is drawn.
-                    return esgMath.OffsetDistanceDegrees(this.Center, this.Height + this.HandleHeight / 2.0, Angle + 90 * (int)this.ArcDirection);
+                    return esgMath.OffsetDistanceDegrees(this.Center, this.Height + this.HandleHeight / 2.0, Angle - 90 * (int)this.ArcDirection);
             }
             return new esgPoint(x, y, PointTypes.Vertex);
         }
