@@ -59,7 +59,11 @@ namespace MiraRa._3D.RayTracing
                 yield return (g, null);
         }
 
+        /// <summary>
+        /// Each solid object's own closed graphic, then the secondary graphics. Without
+        /// <paramref name="includeSolidObjects"/> only the secondary graphics.
+        /// </summary>
         public IEnumerable<esgGraphic> AllGraphics(bool includeSolidObjects = true) =>
-            AllGraphicsWithOptionalObj(includeSolidObjects).Select(x => x.graphic);
+            (includeSolidObjects ? SolidObjects.Select(o => o.UnderlyingEsg) : Enumerable.Empty<esgGraphic>()).Concat(SecondaryGraphics);
     }
 }
