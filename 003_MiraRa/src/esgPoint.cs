@@ -56,6 +56,15 @@ namespace MiraRa
         }
 
         /// <summary>
+        /// The vector v, turned a quarter turn anticlockwise when perpendicular is set: (x, y)
+        /// gives (-y, x).
+        /// </summary>
+        public esgPoint(esgPoint v, bool perpendicular)
+            : this(perpendicular ? -v.Y : v.X, perpendicular ? v.X : v.Y)
+        {
+        }
+
+        /// <summary>
         /// This constructor skips Validate so that the NaN coordinates of an empty point survive.
         /// With false it gives (0,0) with a NaN Z.
         /// </summary>

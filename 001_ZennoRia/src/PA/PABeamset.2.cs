@@ -86,17 +86,21 @@ namespace ZennoRia.PA
 					return Math.Abs(desiredRefracted.Degrees);
 				}
 				esgLine inc = new esgLine(esgOrigin, esgOrigin - new esgPoint(MathUtils.Angles.Cos(res), MathUtils.Angles.Sin(res)));
-				esgCirc.LineIntersections(inc, out List<esgPoint> sect);
+				// A line that misses the circle (the tangent bounds can, by rounding) or meets it
+				// past the critical angle (no refracted beam, NaN) scores 180, worse than any
+				// refracted angle: the search then keeps to the beams that refract.
+				if (!esgCirc.LineIntersections(inc, out List<esgPoint> sect))
+					return 180;
 				// The second intersection is the one taken on the outer surface; the ID solver
 				// uses the first.
 				esgPoint inter = sect[1];
-				esgLine seg = new esgLine(inter, inter + new esgPoint(inter - esgCirc.Center));
+				esgLine seg = new esgLine(inter, inter + new esgPoint(inter - esgCirc.Center, true));
 				// find angle inc->seg
 				double ang = seg.RelativeAngle(inc);
 				// refract
 				Angle rang = Angle.FromDegrees(CalculateRefractedAngle(ang - 90));
 				double diff = rang.Degrees - Math.Abs(desiredRefracted.Degrees);
-				return Math.Abs(diff);
+				return double.IsNaN(diff) ? 180 : Math.Abs(diff);
 			};
 
 			double dist = rotOriginVpoint.Distance(circ.Center);
@@ -150,13 +154,14 @@ namespace ZennoRia.PA
 				esgLine inc = new esgLine(esgOrigin, esgOrigin - new esgPoint((float)MathUtils.Angles.Cos(res), (float)MathUtils.Angles.Sin(res)));
 				esgCirc.LineIntersections(inc, out List<esgPoint> sect);
 				esgPoint inter = sect[0];
-				esgLine seg = new esgLine(inter, inter + new esgPoint(inter - esgCirc.Center));
+				esgLine seg = new esgLine(inter, inter + new esgPoint(inter - esgCirc.Center, true));
 				// find angle inc->seg
 				double ang = seg.RelativeAngle(inc);
 				// refract
 				Angle rang = Angle.FromDegrees(CalculateRefractedAngle(ang - 90));
 				double diff = rang.Degrees - Math.Abs(desiredRefracted.Degrees);
-				return Math.Abs(diff);
+				// Past the critical angle there is no refracted beam (NaN), scored as in the OD solver.
+				return double.IsNaN(diff) ? 180 : Math.Abs(diff);
 			};
 
 			double dist = rotOriginVpoint.Distance(circ.Center);
