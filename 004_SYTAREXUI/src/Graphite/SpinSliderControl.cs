@@ -18,7 +18,7 @@ namespace SYTAREX.UI.Graphite
     /// </summary>
     [Designer(typeof(SpinSliderDesigner))]
     [DefaultEvent("Changed")]
-    public class SpinSlider : UserControl
+    public class SpinSlider : UserControl, IObjectBinderColumn, IObjectBinderChangeNotification
     {
         public enum SpinSliderDisplayModes
         {
@@ -110,6 +110,7 @@ namespace SYTAREX.UI.Graphite
         public event ChangeVaidationHandler Validate;
         public event MouseEventHandler SliderMouseDown;
         public event MouseEventHandler SliderMouseUp;
+        public event SimpleEventHandler BoundPropertyChanged;
 
         public SpinSlider() : base()
         {
@@ -154,6 +155,12 @@ namespace SYTAREX.UI.Graphite
                 _value = value;
                 Invalidate();
             }
+        }
+
+        object IObjectBinderColumn.Value
+        {
+            get { return Value; }
+            set { Value = (float)SafeDataCaster.ToFloat(value, 0); }
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -816,6 +823,7 @@ namespace SYTAREX.UI.Graphite
         protected virtual void OnChanged()
         {
             Changed?.Invoke(this, EventArgs.Empty);
+            BoundPropertyChanged?.Invoke(this);
         }
 
         /// <summary>
