@@ -10,7 +10,7 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
     /// (Horizontal). Each item shows the beamset's colour, visibility button, glyph and label; a
     /// click on the visibility button toggles the beamset on the drawing, a click elsewhere opens
     /// its properties. Vertical items of the hilighted row also offer rename, remove and move
-    /// up/down.
+    /// up/down. An add item after the beamsets opens the panel's add-beamset gallery.
     /// </summary>
     public class BeamsetList : Control
     {
@@ -24,6 +24,8 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         private PABeamset _hilight;
         private TextBox _textBoxRename;
         private PABeamset _renaming;
+        private Rectangle _addRegion;
+        private static string AddCaption => SYTAREX.UI.Services.StaticLocalization.GetLocalizedString("Add Beamset");
 
         public BeamsetList()
         {
@@ -85,6 +87,12 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
                             pos += width + Gap;
                         }
                     }
+                    // The add item follows the beamsets, as a row (Vertical) or as wide as its caption (Horizontal).
+                    if (_displayMode == BeamsetListDisplayModes.Vertical)
+                        _addRegion = new Rectangle(0, pos, Width - 1, RowHeight);
+                    else
+                        _addRegion = new Rectangle(pos, 0, (int)g.MeasureString(AddCaption, Font).Width + 24, Math.Min(RowHeight, Height - 1));
+                    pos += (_displayMode == BeamsetListDisplayModes.Vertical ? _addRegion.Height : _addRegion.Width) + Gap;
                     if (_displayMode == BeamsetListDisplayModes.Vertical)
                     {
                         DisplayWidth = Width;
@@ -107,6 +115,11 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
             bool vertical = _displayMode == BeamsetListDisplayModes.Vertical;
             foreach (PABeamset beamset in _probe.Beamsets)
                 beamset.PaintVertical(e.Graphics, this, beamset == _hilight, vertical && Enabled, Enabled);
+            if (Enabled)
+            {
+                e.Graphics.DrawImage(ZennoRia.Properties.Resources.BeamSetAdd, _addRegion.X + 3, _addRegion.Y + _addRegion.Height / 2 - 8, 16, 16);
+                TextRenderer.DrawText(e.Graphics, AddCaption, Font, new Rectangle(_addRegion.X + 22, _addRegion.Y, _addRegion.Width - 22, _addRegion.Height), ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+            }
         }
 
         private PABeamset BeamsetAt(Point location)
@@ -139,6 +152,8 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
         {
             base.OnMouseClick(e);
             PABeamset beamset = BeamsetAt(e.Location);
+            if (beamset == null && e.Button == MouseButtons.Left && _probe != null && _addRegion.Contains(e.Location))
+                ShowAddBeamset();
             if (beamset == null || e.Button != MouseButtons.Left) return;
 
             if (beamset.BeamsetListItemVisibleButtonRect.Contains(e.Location))
@@ -159,6 +174,16 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
                 MoveBeamset(beamset, 1);
             else
                 beamset.ShowProperties(PointToScreen(new Point(beamset.BeamsetListItemRegion.Left, beamset.BeamsetListItemRegion.Bottom)));
+        }
+
+        /// <summary>
+        /// Opens the add-beamset gallery of the panel or popup that holds the list.
+        /// </summary>
+        private void ShowAddBeamset()
+        {
+            if (Parent is PAProbeEditSidePanel sidePanel) sidePanel.ShowAddBeamset();
+            else if (Parent is PAProbeEditPanel panel) panel.ShowAddBeamset();
+            else if (Parent is PAProbePropertiesPopup popup) popup.ShowAddBeamset();
         }
 
         private void RemoveBeamset(PABeamset beamset)
