@@ -210,7 +210,7 @@ namespace ZennoRia.PA
 
         internal override IBeamForm NewBeamsetPropertiesForm()
         {
-            return new frmBSSingle2();
+            return new frmBSSingle();
         }
 
         public override esgLayer RenderWedgeBeams(bool RenderBounds = false)
