@@ -194,7 +194,7 @@ public abstract partial class PABeamset : IBeamTreeProviderContext
 
         if (renderResult.Is3DMode)
         {
-            var btrees = renderResult.Beams.Select(b => b.Beam3D.LastRenderedBeamTree3D);
+            var btrees = renderResult.Beams.Select(b => b.Beam3D?.LastRenderedBeamTree3D);
 
             var result = btrees.Select(tree =>
             {

@@ -23,9 +23,9 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
             switch (beamsetType)
             {
-                case BeamsetTypes.Sectorial:
-                case BeamsetTypes.Zonal:
+                case BeamsetTypes.Single:
                 case BeamsetTypes.Linear:
+                case BeamsetTypes.Sectorial:
                 case BeamsetTypes.Spread:
                     return true;
                 // Any kind not listed above is refused on a dual-mode wedge; callers checking
