@@ -100,6 +100,18 @@ namespace ZennoRia.Tests
             catch (TargetInvocationException ex) { ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
         }
 
+        /// <summary>Calls a (protected) method as the control's input does, e.g. OnMouseClick.</summary>
+        public static void Call(object target, string method, params object[] args)
+        {
+            MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            try { m.Invoke(target, args); }
+            catch (TargetInvocationException ex) { ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); }
+        }
+
+        /// <summary>Moves a slider of a form to a value as the user does (Validate, then Changed).</summary>
+        public static void Slide(object form, string slider, float value) =>
+            Call(Field<SYTAREX.UI.Graphite.SpinSlider>(form, slider), "SetValueByUser", value);
+
         public static T Field<T>(object target, string name)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
@@ -155,9 +167,11 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public BeamsetJobTests(MainWindowFixture app) { _app = app; }
 
-        // Job 21 "Add beamset": each type offered by the beamset gallery goes on the probe with a
-        // label numbered within its type (two Reference beamsets once got the same label); a zonal
-        // beamset needs the ZONAL module: without a key the module dialog shows and nothing is added.
+        // Job 21 "Add beamset": a click on the add item of the panel's (empty) beamset list opens
+        // the beamset gallery, whose Linear item adds a linear beamset; each type goes on the
+        // probe with a label numbered within its type (two Reference beamsets once got the same
+        // label); a zonal beamset needs the ZONAL module: without a key the module dialog shows
+        // and nothing is added.
         [Fact]
         public void BeamsetsOfEachTypeAreAddedAndZonalIsRefusedWithoutKey()
         {
@@ -166,7 +180,15 @@ namespace ZennoRia.Tests
                 PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
                 PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
 
-                foreach (BeamsetTypes type in new[] { BeamsetTypes.Linear, BeamsetTypes.Sectorial, BeamsetTypes.Single,
+                Ui.Call(Ui.Field<Control>(panel, "lstBeamsets"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
+                var gallery = Ui.Field<SYTAREX.UI.Plastic.Gallery.GalleryDropDown>(panel, "_popupAddBeamset");
+                Assert.True(gallery.Visible);
+                int linearY = Ui.Field<System.Drawing.Rectangle>(gallery.Item("Linear"), "Client").Y + 5;
+                Ui.Call(gallery.List, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 20, linearY, 0));
+                Ui.Call(gallery.List, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, linearY, 0));
+                Assert.IsType<PABeamsetLinear>(Assert.Single(probe.Beamsets));
+
+                foreach (BeamsetTypes type in new[] { BeamsetTypes.Sectorial, BeamsetTypes.Single,
                     BeamsetTypes.Spread, BeamsetTypes.FMC, BeamsetTypes.Reference, BeamsetTypes.Linear, BeamsetTypes.Reference })
                     panel.AddBeamset(type);
 
@@ -183,30 +205,63 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 22 "Edit beamset parameters": the linear beamset form opens for the beamset; after a
-        // change (RequestRender) the beams span the new count and step, and a count whose
-        // apertures run past the array is refused as invalid.
+        // Job 22 "Edit beamset parameters": in the parameter form of each beamset type a moved
+        // slider reaches the beamset and its beams are traced again with the new value (the
+        // sliders bound by the Linear and FMC forms once changed nothing; Single, Sectorial,
+        // Spread and Reference had a property grid that could not edit their fields); a beam
+        // count whose apertures run past the array is refused and the beamset keeps its count.
         [Fact]
-        public void EditedLinearParametersRetraceItsBeams()
+        public void MovingASliderInEachBeamsetFormRetracesItsBeams()
         {
             _app.Run(() =>
             {
                 PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
-                var linear = (PABeamsetLinear)probe.Beamsets[0];
+                PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
+                foreach (var (type, slider, value, field) in new (BeamsetTypes, string, float, Func<PABeam, double>)[] {
+                    (BeamsetTypes.Single, "valRefractedAngle", 45, b => b.RefractedAngle),
+                    (BeamsetTypes.Linear, "valRefractedAngle", 45, b => b.RefractedAngle),
+                    (BeamsetTypes.Sectorial, "valAngleMin", 40, b => b.RefractedAngle),
+                    (BeamsetTypes.Spread, "valAngleMin", 50, b => b.RefractedAngle),
+                    (BeamsetTypes.Reference, "valRefractedAngle", 45, b => b.RefractedAngle),
+                    (BeamsetTypes.FMC, "valTransducerTxStartElement", 3, b => b.ElementCenter) })
+                {
+                    panel.AddBeamset(type);
+                    PABeamset beamset = probe.Beamsets.Last();
+                    beamset.ShowProperties();
+                    Ui.Slide(Ui.Field<Form>(beamset, "_formProperties"), slider, value);
+                    Assert.NotNull(beamset.Beams[0].LastRenderedBeamTree);
+                    Assert.Equal(value, field(beamset.Beams[0]), 3);
+                }
 
-                linear.ShowProperties();
-                frmBSLinear2 form = Application.OpenForms.OfType<frmBSLinear2>().Single(f => f.Beamset == linear);
-                linear.NumBeams = 9;
-                linear.ElementStep = 2;
-                linear.RefractedAngle = 45;
-                form.RequestRender();
-                form.Close();
-                Assert.True(linear.IsValid());
-                Assert.Equal(1 + 8 * 2 + linear.ApertureElements - 1, linear.LastElementUsed);
+                Form linearForm = Ui.Field<Form>(probe.Beamsets[1], "_formProperties");
+                Ui.Slide(linearForm, "valNumBeams", 9);
+                Assert.Equal(9, probe.Beamsets[1].Beams.Count);
+                Ui.Slide(linearForm, "valNumBeams", probe.Transducer.TotalElements);
+                Assert.Equal(9, probe.Beamsets[1].NumBeams);
+            });
+        }
 
-                linear.NumBeams = probe.Transducer.TotalElements;
-                Assert.False(linear.IsValid());
+        // Job 21 on a Dual PA probe (dual-mode wedge): a Single beamset is taken (the single-beam
+        // code receives on its transmit elements there) and so is a Linear one, whose parameter
+        // form opens (its beam readout once threw for beams without a 3-D trace).
+        [Fact]
+        public void DualPAProbeTakesSingleAndLinearBeamsets()
+        {
+            _app.Run(() =>
+            {
+                Controller.Document.Changed = false;
+                _app.View.WorkspaceNew();
+                Ui.Field<frmOptions.OptionValues>(Controller.Options, "_values").AutoOpenNewBeamsetParameterForms = false;
+                var probe = (PAProbe)_app.View.AddProbe(ProbeTypes.DUALPA);
+                PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
+
+                Assert.Empty(Ui.Dialogs(() => panel.AddBeamset(BeamsetTypes.Single)));
+                panel.AddBeamset(BeamsetTypes.Linear);
+                Assert.True(probe.DualModeWedge);
+                Assert.Equal(new[] { "Single Beamset 1", "Linear Beamset 1" }, probe.Beamsets.Select(b => b.Label));
+
+                Assert.Empty(Ui.Dialogs(() => { probe.Beamsets[1].ShowProperties(); Application.DoEvents(); }));
+                Assert.True(Ui.Field<Form>(probe.Beamsets[1], "_formProperties").Visible);
             });
         }
 
