@@ -9,7 +9,7 @@ namespace MiraRa._3D
     /// <summary>
     /// A straight path at one velocity, as a ray segment travels it between two boundaries. The t
     /// parameter is the distance from the start, so tMax equals Length; times are Length / velocity
-    /// (mm and mm/µs give µs).
+    /// (mm and mm/µs give µs), and 0 for a path of no length (a beam tree's root, of velocity 0).
     /// </summary>
     public class ConstantTravelPath : ITravelPath
     {
@@ -59,7 +59,7 @@ namespace MiraRa._3D
             return true;
         }
 
-        public double TravelTime_us() => Length / _velocity;
+        public double TravelTime_us() => Length == 0 ? 0 : Length / _velocity;
 
         public double TravelTime(double t1, double t2) => TravelTimeAt(t2) - TravelTimeAt(t1);
 

@@ -393,9 +393,10 @@ namespace ZennoRia.Modules.AScan
         public bool AutoRefresh = true;
 
         /// <summary>
-        /// The effective velocity mode follows the display mode alone: Scaled gives Flat, Rectified
-        /// gives Beam, and Waterfall gives Actual. Any display mode not listed also falls back to
-        /// Actual, so adding a new display mode never throws here.
+        /// The effective velocity mode follows the display mode alone, as the probe and beamset
+        /// pair them: Scaled (shear pulse-echo) gives Shear, Rectified (pitch-catch, longitudinal)
+        /// gives Compression, and Waterfall (combined) gives Both. Any display mode not listed also
+        /// falls back to Both, so adding a new display mode never throws here.
         /// </summary>
         public VelocityModes EffectiveBeamsetVelocityMode
         {
@@ -404,16 +405,16 @@ namespace ZennoRia.Modules.AScan
                 switch (AScanBuild.AScanDisplayMode)
                 {
                     case AScanVisualizer.AScanDisplayModes.Scaled:
-                        return VelocityModes.Flat;
+                        return VelocityModes.Shear;
 
                     case AScanVisualizer.AScanDisplayModes.Rectified:
-                        return VelocityModes.Beam;
+                        return VelocityModes.Compression;
 
 					case AScanVisualizer.AScanDisplayModes.Waterfall:
-                        return VelocityModes.Actual;
+                        return VelocityModes.Both;
 
 					default:
-						return VelocityModes.Actual;
+						return VelocityModes.Both;
                 }
             }
         }
