@@ -385,9 +385,9 @@ namespace ZennoRia.UTObjects.Base
                // The refracted ray starts at the segment end, not at the hit point found above.
                lnIntersectRef = srvRayTrace.Beam(lnBeam.End, d_angleIntersect);
                esgLine refractedTest = (esgLine)lnIntersectRef.Clone();
-               // Only this extended copy is used for the wedge-bottom and damper tests. It reaches
-               // 50 units further so it can cross the wedge bottom.
-               refractedTest.Extend(50, LineExtensions.End);
+               // Only this extended copy is used for the wedge-bottom and damper tests. It starts
+               // 50 units back in the piece so it crosses the wedge bottom it would start on.
+               refractedTest.Extend(50, LineExtensions.Start);
 
                if (srvRayTrace.LocateClosestIntersectGeometry(lnIntersectRef.Start, lnIntersectRef.Angle,
                                                               out lnIntersectRef, out reflector,
