@@ -226,16 +226,23 @@ namespace ZennoRia
 
                             // Generation runs from the Activated handler so the progress window is
                             // visible before the blocking export begins; the form closes itself
-                            // when done.
+                            // when done. An export error is kept and raised once the window is
+                            // closed, since one thrown in the handler does not reach the catch below.
+                            FocalLawExportException error = null;
                             f.Activated += (a, b) =>
                             {
                                 //Start the generation process.
-                                LawFile x = FocalLawHelper.MakeFocalLaws(beamset, beamset.RenderedBeams, options.MyOptions, fileVersion, 100, 10000);
-                                x.SaveLawFile(diag.FileName, fileVersion, true);
+                                try
+                                {
+                                    LawFile x = FocalLawHelper.MakeFocalLaws(beamset, beamset.RenderedBeams, options.MyOptions, fileVersion, 100, 10000);
+                                    x.SaveLawFile(diag.FileName, fileVersion, true);
+                                }
+                                catch (FocalLawExportException ex) { error = ex; }
                                 f.Close();
                             };
 
                             f.ShowDialog();
+                            if (error != null) throw error;
                         }
                         catch (FocalLawExportException ex)
                         {
