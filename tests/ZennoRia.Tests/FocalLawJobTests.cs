@@ -111,7 +111,7 @@ namespace ZennoRia.Tests
                     PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
                     Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
                     Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Sectorial);
-                    var shown = Ui.Dialogs(() => Ui.Click(_app.View, "mnuFileExportTDScan_Click"), f => SaveAs(f, file));
+                    var shown = Ui.Dialogs(() => Ui.Call(_app.View, "mnuFileExportTDScan_Click"), f => SaveAs(f, file));
                     Assert.Single(shown);
                 });
                 var doc = new XmlDocument();
@@ -141,7 +141,7 @@ namespace ZennoRia.Tests
                 frmBSZonal form = Application.OpenForms.OfType<frmBSZonal>().Single();
 
                 var watch = Stopwatch.StartNew();
-                Ui.Click(form, "cmdSolve_Click");
+                Ui.Call(form, "cmdSolve_Click");
                 Assert.InRange(watch.Elapsed.TotalSeconds, 0, 45);
                 Assert.Equal(Controller.Document.SubjectPiece.AdvancedWeldBevel.LeftZones.Select(z => z.Name), zonal.Beams.Select(b => b.ZoneName).Distinct());
                 Assert.All(zonal.Beams, b => Assert.True(b.Valid));
