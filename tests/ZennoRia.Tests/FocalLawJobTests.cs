@@ -54,7 +54,7 @@ namespace ZennoRia.Tests
                 foreach (PABeamset bs in probe.Beamsets)
                 {
                     bs.ShowProperties();
-                    Form form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().GetProperty("Beamset")?.GetValue(f) == bs);
+                    Form form = Ui.Field<Form>(bs, "_formProperties");
                     for (int type = 1; type <= 3; type++)
                     {
                         string file = TempFile(type == 3 ? ".fxml" : ".law");
