@@ -85,10 +85,14 @@ namespace ZennoRia.Tests
         }
 
         // Job 35 "OnScale": Check on the default plate with a beamset finds nothing to ignore (the
-        // plate's end lines are not counted as open objects) and the beamset can be simulated.
+        // plate's end lines are not counted as open objects) and the beamset can be simulated;
+        // Build writes the model and the variables CSV with its focal-law delays.
         [Fact]
-        public void OnScaleCheckPassesOnTheDefaultPlate()
+        public void OnScaleCheckAndBuildOnTheDefaultPlate()
         {
+            string folder = Path.Combine(Path.GetTempPath(), "ZennoRiaOnScale" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            SYTAREX.Services.sytarexRegistry.AppSetting.Save("OnScaleFolder", folder);
             _app.Run(() =>
             {
                 PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
@@ -102,11 +106,14 @@ namespace ZennoRia.Tests
                     {
                         Ui.Call(f, "cmdCheck_Click");
                         check = Ui.Field<Label>(f, "lblCheck").Text;
+                        Ui.Dialogs(() => Ui.Call(f, "cmdBuild_Click"), d => d.DialogResult = DialogResult.OK);
                     }
                     f.Close();
                 });
                 Assert.Equal("The beamset can be simulated.", check);
             });
+            Assert.True(File.Exists(Path.Combine(folder, "Linear Beamset 1.jfp")));
+            Assert.Contains("E-08", File.ReadAllText(Path.Combine(folder, "Linear Beamset 1.csv")));
         }
     }
 }
