@@ -298,7 +298,8 @@ namespace ZennoRia.Tests
 
         // Job 30 "Import NDT data": a scan archive (.asa) is read only in its version 4 layout;
         // an older archive, or a file of a kind not offered, gives no scan, and the beamset keeps
-        // no data.
+        // no data. An archive SaveASA writes of the beamset's own scan (an echo per beam, gain
+        // records, no scan gain) is imported through the file dialog and its image is drawn.
         [Fact]
         public void OnlyVersion4ScanArchivesAreImported()
         {
@@ -312,6 +313,7 @@ namespace ZennoRia.Tests
                     w.Write("3");
                 string other = Path.Combine(dir, "scan.txt");
                 File.WriteAllText(other, "1,2,3");
+                string v4 = Path.Combine(dir, "scan.asa");
 
                 _app.Run(() =>
                 {
@@ -321,6 +323,15 @@ namespace ZennoRia.Tests
                     Assert.Empty(Modules.NDTDataImport.NDTDataImportHelper.LoadScans(asa, linear));
                     Assert.Empty(Modules.NDTDataImport.NDTDataImportHelper.LoadScans(other, linear));
                     Assert.False(linear.NDTImport.HasData);
+
+                    var render = linear.GetCurrRenderResult();
+                    var scan = Modules.AScan.AScanSimHelpers.MakeScanParams(render, render.Beams, Modules.AScan.AScanSimHelpers.AScanSimSamplingFreq_hz, 2000);
+                    float[][][] echoes = { scan.Beams.Select(b => Enumerable.Range(0, 2000).Select(i => i >= 1000 && i < 1020 ? 1f : 0f).ToArray()).ToArray() };
+                    AssistedAnalysis.OpenLoadSave.SaveASA(v4, new[] { new AssistedAnalysis.BasicPAScanData(scan, echoes, 0, 100, "") });
+                    Ui.Dialogs(linear.LoadNDTData, f => Ui.TypeFileName(f, v4));
+                    Assert.True(linear.NDTImport.HasData);
+                    var image = linear.LongRunningPA.RenderNDTData.TaskWrapper.RunAsync().Task.Result;
+                    Assert.True(image.Image.Image.Width > 1);
                 });
             }
             finally { Directory.Delete(dir, true); }

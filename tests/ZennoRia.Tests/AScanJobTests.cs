@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TelmeTra;
+using Xunit;
+using ZennoRia.AScan;
+using ZennoRia.PA;
+using ZennoRia.UTObjects.Traditional;
+
+namespace ZennoRia.Tests
+{
+    /// <summary>
+    /// Job 29 "A-scan simulator", behind the A-scan module gate: the window is made as
+    /// Controller.GetAScanForm makes it once the gate passes, and handed on as the caller does.
+    /// </summary>
+    [Collection("Main window")]
+    public class AScanJobTests
+    {
+        private readonly MainWindowFixture _app;
+        public AScanJobTests(MainWindowFixture app) { _app = app; }
+
+        /// <summary>The largest sample of the traces the window's chart shows once its simulation is in.</summary>
+        private static float Peak(frmAScan form)
+        {
+            var chart = Ui.Field<AScanVisualizer>(form, "chart");
+            for (DateTime end = DateTime.Now.AddMinutes(2); Ui.Field<Dictionary<AScanData, Color>>(chart, "_traces").Count == 0 && DateTime.Now < end; )
+                Application.DoEvents();
+            return Ui.Field<Dictionary<AScanData, Color>>(chart, "_traces").Keys.SelectMany(t => t.Samples).DefaultIfEmpty(0f).Max();
+        }
+
+        // The linear beamset form's "A-Scan Simulator" button simulates the beamset's scan and
+        // shows it in the window; beams steered to 0° in compression get the back-wall echo.
+        [Fact]
+        public void AScanWindowShowsALinearBeamsetsEcho()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
+                var linear = (PABeamsetLinear)probe.Beamsets[0];
+                linear.RefractedAngle = 0;
+                linear.VelocityMode = MiraRa.VelocityModes.Compression;
+                Controller.RequestRender();
+                using (var form = new frmAScan())
+                {
+                    linear.LoadNDTDataSimulation();
+                    typeof(PABeamset).GetField("AscanForm", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(linear, form);
+                    linear.ShowNDTAscans();
+                    Assert.True(Peak(form) > 0);
+                }
+            });
+        }
+
+        // The UT probe form's A-scan button hands the window to the probe; the next drawing
+        // simulates the probe's beam. A straight compression probe (no wedge angle) gets the
+        // back-wall echo, which the window shows.
+        [Fact]
+        public void AScanWindowShowsAUTProbesEcho()
+        {
+            _app.Run(() =>
+            {
+                Controller.Document.Changed = false;
+                _app.View.WorkspaceNew();
+                var probe = (UTProbe)_app.View.AddProbe(ProbeTypes.UT);
+                probe.Wedge.Angle = 0;
+                probe.VelocityMode = MiraRa.VelocityModes.Compression;
+                using (var form = new frmAScan())
+                {
+                    probe.AddAscanForm(form);
+                    Controller.RequestRender();
+                    Assert.True(Peak(form) > 0);
+                }
+            });
+        }
+    }
+}
