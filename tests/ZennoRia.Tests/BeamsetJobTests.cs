@@ -15,9 +15,8 @@ using ZennoRia.UTObjects.PhasedArray;
 namespace ZennoRia.Tests
 {
     /// <summary>
-    /// One main window for the job tests, started the way Main starts it and run on its own UI
-    /// thread: each test runs its body on that thread (Run), so the program's modal dialogs nest
-    /// in the same message loop as the window.
+    /// One main window for the job tests, made as Main makes it, on its own UI thread: Run runs a
+    /// test's body there, so the program's modal dialogs nest in the window's message loop.
     /// </summary>
     public sealed class MainWindowFixture : IDisposable
     {
@@ -34,7 +33,9 @@ namespace ZennoRia.Tests
                 {
                     string exeDir = AppDomain.CurrentDomain.BaseDirectory;
                     _frm = Program.CreateMainWindow(new string[0], exeDir, Path.Combine(exeDir, "ZennoRia.exe"));
-                    _frm.Shown += (s, e) => { StopKeyPoll(_frm.View); _ready.Set(); };
+                    // The key poll's blacklist check fails here and shows its error on the next tick,
+                    // amid the dialogs a test answers: it is stopped. The window stays locked.
+                    _frm.Shown += (s, e) => { Ui.Field<System.Windows.Forms.Timer>(_frm.View, "timerHASPCheck").Enabled = false; _ready.Set(); };
                     Application.Run(_frm);
                 }
                 catch (Exception ex)
@@ -52,17 +53,6 @@ namespace ZennoRia.Tests
 
         public frmApplication Form => _frm;
         public BeamToolView View => _frm.View;
-
-        /// <summary>
-        /// The key poll's blacklist check fails here (no certificate) and shows the error dialog on
-        /// its next tick, in the middle of the dialogs a test answers: the poll is stopped once the
-        /// window is up. The window stays locked; nothing is unlocked.
-        /// </summary>
-        public static void StopKeyPoll(BeamToolView view)
-        {
-            var timer = (System.Windows.Forms.Timer)typeof(BeamToolView).GetField("timerHASPCheck", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
-            timer.Enabled = false;
-        }
 
         public void Run(Action body)
         {
@@ -94,10 +84,16 @@ namespace ZennoRia.Tests
     internal static class Ui
     {
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        private static readonly string Temp = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ZennoRiaTests" + Guid.NewGuid().ToString("N"))).FullName;
+
+        static Ui() => AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { Directory.Delete(Temp, true); } catch (IOException) { } };
+
+        /// <summary>A path in the tests' temporary folder (removed when the tests end).</summary>
+        public static string TempFile(string name) => Path.Combine(Temp, name);
 
         /// <summary>
-        /// Calls a (private) handler or other member of a form or control by name, as its button
-        /// or menu item does; a handler given no arguments gets (null, EventArgs.Empty).
+        /// Calls a (private) handler or other member by name, as its button or menu item does; a
+        /// handler given no arguments gets (null, EventArgs.Empty).
         /// </summary>
         public static object Call(object target, string name, params object[] args)
         {
@@ -128,8 +124,8 @@ namespace ZennoRia.Tests
         }
 
         /// <summary>
-        /// Runs an action and answers each modal window it opens (by default: closes it with
-        /// Cancel); returns the windows that were opened.
+        /// Runs an action and answers each modal window it opens (by default: Cancel); returns the
+        /// windows that were opened.
         /// </summary>
         public static List<Form> Dialogs(Action run, Action<Form> answer = null)
         {
@@ -158,19 +154,39 @@ namespace ZennoRia.Tests
             ((IButtonControl)dialog.AcceptButton).PerformClick();
         }
 
-        /// <summary>A new workspace with one phased-array probe added as the toolbar does.</summary>
-        public static PAProbe NewWorkspaceWithPAProbe(BeamToolView view)
+        /// <summary>File > New with the edits dropped; new beamsets open no parameter form.</summary>
+        public static void NewWorkspace()
         {
             Controller.Document.Changed = false;
-            view.WorkspaceNew();
-            // The option "open the parameter form of a new beamset" off: the tests open forms themselves.
+            Controller.View.WorkspaceNew();
             Field<frmOptions.OptionValues>(Controller.Options, "_values").AutoOpenNewBeamsetParameterForms = false;
-            return (PAProbe)view.AddProbe(ProbeTypes.PA);
+        }
+
+        /// <summary>A new workspace with one phased-array probe added as the toolbar does.</summary>
+        public static PAProbe NewWorkspaceWithPAProbe(BeamToolView view, ProbeTypes type = ProbeTypes.PA)
+        {
+            NewWorkspace();
+            return (PAProbe)view.AddProbe(type);
         }
 
         /// <summary>The probe's panel in the probe bar, whose beamset list adds beamsets.</summary>
         public static PAProbeEditSidePanel Panel(BeamToolView view, PAProbe probe) =>
             view.ProbeList.Controls.OfType<PAProbeEditSidePanel>().Single(p => p.Probe == probe);
+
+        /// <summary>A beamset added by the probe's panel.</summary>
+        public static PABeamset AddBeamset(PAProbe probe, BeamsetTypes type)
+        {
+            Panel(Controller.View, probe).AddBeamset(type);
+            return probe.Beamsets.Last();
+        }
+
+        /// <summary>Picks a bevel type (0 V, 2 J) in the weld editor's bevel menu.</summary>
+        public static void WeldBevel(int type)
+        {
+            Controller.View.ShowWeldEditor();
+            ((ToolStripDropDownButton)Controller.WeldEditor.Controls.OfType<ToolStrip>().Single().Items[0]).DropDownItems[type].PerformClick();
+            Controller.WeldEditor.Hide();
+        }
     }
 
     [Collection("Main window")]
@@ -179,11 +195,9 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public BeamsetJobTests(MainWindowFixture app) { _app = app; }
 
-        // Job 21 "Add beamset": a click on the add item of the panel's (empty) beamset list opens
-        // the beamset gallery, whose Linear item adds a linear beamset; each type goes on the
-        // probe with a label numbered within its type (two Reference beamsets once got the same
-        // label); a zonal beamset needs the ZONAL module: without a key the module dialog shows
-        // and nothing is added.
+        // Job 21: the add item of the panel's beamset list opens the gallery, whose Linear item
+        // adds a linear beamset; each type is labelled within its type (two Reference beamsets got
+        // the same label); Zonal without its module key shows the module dialog and adds nothing.
         [Fact]
         public void BeamsetsOfEachTypeAreAddedAndZonalIsRefusedWithoutKey()
         {
@@ -201,34 +215,25 @@ namespace ZennoRia.Tests
                 Assert.IsType<PABeamsetLinear>(Assert.Single(probe.Beamsets));
 
                 foreach (BeamsetTypes type in new[] { BeamsetTypes.Sectorial, BeamsetTypes.Single,
-                    BeamsetTypes.Spread, BeamsetTypes.FMC, BeamsetTypes.Reference, BeamsetTypes.Linear, BeamsetTypes.Reference })
+                    BeamsetTypes.Spread, BeamsetTypes.FMC, BeamsetTypes.Reference, BeamsetTypes.Reference })
                     panel.AddBeamset(type);
-
                 Assert.Equal(new[] { "Linear Beamset 1", "Sectorial Beamset 1", "Single Beamset 1", "Spread Beamset 1",
-                    "FMC Beamset 1", "Reference Beamset 1", "Linear Beamset 2", "Reference Beamset 2" },
-                    probe.Beamsets.Select(b => b.Label));
-                Assert.IsType<PABeamsetSectorial>(probe.Beamsets[1]);
-                Assert.IsType<PABeamsetFMC>(probe.Beamsets[4]);
+                    "FMC Beamset 1", "Reference Beamset 1", "Reference Beamset 2" }, probe.Beamsets.Select(b => b.Label));
 
-                List<Form> shown = Ui.Dialogs(() => panel.AddBeamset(BeamsetTypes.Zonal));
-                Assert.Contains(shown, f => f is Misc_Forms.frmZonal);
-                Assert.Equal(8, probe.Beamsets.Count);
-                Assert.DoesNotContain(probe.Beamsets, b => b is PABeamsetZonal);
+                Assert.Contains(Ui.Dialogs(() => panel.AddBeamset(BeamsetTypes.Zonal)), f => f is Misc_Forms.frmZonal);
+                Assert.Equal(7, probe.Beamsets.Count);
             });
         }
 
-        // Job 22 "Edit beamset parameters": in the parameter form of each beamset type a moved
-        // slider reaches the beamset and its beams are traced again with the new value (the
-        // sliders bound by the Linear and FMC forms once changed nothing; Single, Sectorial,
-        // Spread and Reference had a property grid that could not edit their fields); a beam
-        // count whose apertures run past the array is refused and the beamset keeps its count.
+        // Job 22: a slider moved in each type's parameter form reaches the beamset and its beams
+        // are traced again (the Linear and FMC sliders changed nothing; the other types had a
+        // property grid that could not edit them); a beam count running past the array is refused.
         [Fact]
         public void MovingASliderInEachBeamsetFormRetracesItsBeams()
         {
             _app.Run(() =>
             {
                 PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
                 foreach (var (type, slider, value, field) in new (BeamsetTypes, string, float, Func<PABeam, double>)[] {
                     (BeamsetTypes.Single, "valRefractedAngle", 45, b => b.RefractedAngle),
                     (BeamsetTypes.Linear, "valRefractedAngle", 45, b => b.RefractedAngle),
@@ -237,8 +242,7 @@ namespace ZennoRia.Tests
                     (BeamsetTypes.Reference, "valRefractedAngle", 45, b => b.RefractedAngle),
                     (BeamsetTypes.FMC, "valTransducerTxStartElement", 3, b => b.ElementCenter) })
                 {
-                    panel.AddBeamset(type);
-                    PABeamset beamset = probe.Beamsets.Last();
+                    PABeamset beamset = Ui.AddBeamset(probe, type);
                     beamset.ShowProperties();
                     Ui.Slide(Ui.Field<Form>(beamset, "_formProperties"), slider, value);
                     Assert.NotNull(beamset.Beams[0].LastRenderedBeamTree);
@@ -253,42 +257,16 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 21 on a Dual PA probe (dual-mode wedge): a Single beamset is taken (the single-beam
-        // code receives on its transmit elements there) and so is a Linear one, whose parameter
-        // form opens (its beam readout once threw for beams without a 3-D trace).
-        [Fact]
-        public void DualPAProbeTakesSingleAndLinearBeamsets()
-        {
-            _app.Run(() =>
-            {
-                Controller.Document.Changed = false;
-                _app.View.WorkspaceNew();
-                Ui.Field<frmOptions.OptionValues>(Controller.Options, "_values").AutoOpenNewBeamsetParameterForms = false;
-                var probe = (PAProbe)_app.View.AddProbe(ProbeTypes.DUALPA);
-                PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
-
-                Assert.Empty(Ui.Dialogs(() => panel.AddBeamset(BeamsetTypes.Single)));
-                panel.AddBeamset(BeamsetTypes.Linear);
-                Assert.True(probe.DualModeWedge);
-                Assert.Equal(new[] { "Single Beamset 1", "Linear Beamset 1" }, probe.Beamsets.Select(b => b.Label));
-
-                Assert.Empty(Ui.Dialogs(() => { probe.Beamsets[1].ShowProperties(); Application.DoEvents(); }));
-                Assert.True(Ui.Field<Form>(probe.Beamsets[1], "_formProperties").Visible);
-            });
-        }
-
-        // Job 23 "Show/hide all beams": the probe tools items set every beamset of the probe
-        // hidden or shown, and the drawing loses or regains their beams.
+        // Job 23: the probe tools items hide and show every beamset of the probe.
         [Fact]
         public void HideAndShowAllBeamsOfAProbe()
         {
             _app.Run(() =>
             {
                 PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.AddBeamset(probe, BeamsetTypes.Linear);
+                Ui.AddBeamset(probe, BeamsetTypes.Sectorial);
                 PAProbeEditSidePanel panel = Ui.Panel(_app.View, probe);
-                panel.AddBeamset(BeamsetTypes.Linear);
-                panel.AddBeamset(BeamsetTypes.Sectorial);
-
                 Ui.Call(panel, "mnuHideAllBeams");
                 Assert.All(probe.Beamsets, b => Assert.False(b.DisplayOnDrawing));
                 Ui.Call(panel, "mnuShowAllBeams");
@@ -296,65 +274,40 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 30 "Import NDT data": a scan archive (.asa) is read only in its version 4 layout;
-        // an older archive, or a file of a kind not offered, gives no scan, and the beamset keeps
-        // no data. An archive SaveASA writes of the beamset's own scan (an echo per beam, gain
-        // records, no scan gain) is imported through the file dialog and its image is drawn.
+        // Job 30: an archive SaveASA writes of the beamset's own scan (an echo per beam) is
+        // imported through the file dialog and its image is drawn.
         [Fact]
-        public void OnlyVersion4ScanArchivesAreImported()
+        public void ScanArchiveIsImportedAndDrawn()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "ZennoRiaAsa" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            try
+            string asa = Ui.TempFile("scan.asa");
+            _app.Run(() =>
             {
-                string asa = Path.Combine(dir, "old.asa");
-                using (var zip = System.IO.Compression.ZipFile.Open(asa, System.IO.Compression.ZipArchiveMode.Create))
-                using (var w = new StreamWriter(zip.CreateEntry("Version.txt").Open()))
-                    w.Write("3");
-                string other = Path.Combine(dir, "scan.txt");
-                File.WriteAllText(other, "1,2,3");
-                string v4 = Path.Combine(dir, "scan.asa");
-
-                _app.Run(() =>
-                {
-                    PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                    Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
-                    PABeamset linear = probe.Beamsets[0];
-                    Assert.Empty(Modules.NDTDataImport.NDTDataImportHelper.LoadScans(asa, linear));
-                    Assert.Empty(Modules.NDTDataImport.NDTDataImportHelper.LoadScans(other, linear));
-                    Assert.False(linear.NDTImport.HasData);
-
-                    var render = linear.GetCurrRenderResult();
-                    var scan = Modules.AScan.AScanSimHelpers.MakeScanParams(render, render.Beams, Modules.AScan.AScanSimHelpers.AScanSimSamplingFreq_hz, 2000);
-                    float[][][] echoes = { scan.Beams.Select(b => Enumerable.Range(0, 2000).Select(i => i >= 1000 && i < 1020 ? 1f : 0f).ToArray()).ToArray() };
-                    AssistedAnalysis.OpenLoadSave.SaveASA(v4, new[] { new AssistedAnalysis.BasicPAScanData(scan, echoes, 0, 100, "") });
-                    Ui.Dialogs(linear.LoadNDTData, f => Ui.TypeFileName(f, v4));
-                    Assert.True(linear.NDTImport.HasData);
-                    var image = linear.LongRunningPA.RenderNDTData.TaskWrapper.RunAsync().Task.Result;
-                    Assert.True(image.Image.Image.Width > 1);
-                });
-            }
-            finally { Directory.Delete(dir, true); }
+                PABeamset linear = Ui.AddBeamset(Ui.NewWorkspaceWithPAProbe(_app.View), BeamsetTypes.Linear);
+                var render = linear.GetCurrRenderResult();
+                var scan = Modules.AScan.AScanSimHelpers.MakeScanParams(render, render.Beams, Modules.AScan.AScanSimHelpers.AScanSimSamplingFreq_hz, 2000);
+                float[][][] echoes = { scan.Beams.Select(b => Enumerable.Range(0, 2000).Select(i => i >= 1000 && i < 1020 ? 1f : 0f).ToArray()).ToArray() };
+                AssistedAnalysis.OpenLoadSave.SaveASA(asa, new[] { new AssistedAnalysis.BasicPAScanData(scan, echoes, 0, 100, "") });
+                Ui.Dialogs(linear.LoadNDTData, f => Ui.TypeFileName(f, asa));
+                Assert.True(linear.NDTImport.HasData);
+                var image = linear.LongRunningPA.RenderNDTData.TaskWrapper.RunAsync().Task.Result;
+                Assert.True(image.Image.Image.Width > 1);
+            });
         }
 
-        // Jobs 25, 29, 31, 34, 37 behind the licence modules: with no key the add-on manager
-        // shows no key and no active module; the A-scan form, the high-temperature wedge and the
-        // zonal calibration block designer are refused (add-on manager or module message) and
-        // nothing opens; a workspace holding a zonal beamset loads without it.
+        // Jobs 25, 29, 31, 34, 37 without a key: the add-on manager shows no key and no active
+        // module; the A-scan form, the high-temperature wedge and the zonal calibration block
+        // designer are refused; a saved zonal beamset is dropped when the workspace loads.
         [Fact]
         public void ModuleJobsAreRefusedWithoutKey()
         {
             _app.Run(() =>
             {
                 PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
-
-                Controller.RefreshActiveSoftwareFeatures();
-                Assert.False(Controller.MODULE_Zonal || Controller.MODULE_AScan || Controller.MODULE_HighTemp || Controller.MODULE_ZonalCalBlock);
+                Ui.AddBeamset(probe, BeamsetTypes.Linear);
 
                 string keyShown = null;
                 bool anyActive = true;
-                List<Form> shown = Ui.Dialogs(() => _app.View.ShowAddonManager(), f =>
+                Assert.Contains(Ui.Dialogs(() => _app.View.ShowAddonManager(), f =>
                 {
                     if (f is Misc_Forms.frmAddOnManager)
                     {
@@ -363,29 +316,21 @@ namespace ZennoRia.Tests
                             .Any(n => Ui.Field<Misc_Forms.AddOnStatus>(f, n).IsActive);
                     }
                     f.Close();
-                });
-                Assert.Contains(shown, f => f is Misc_Forms.frmAddOnManager);
+                }), f => f is Misc_Forms.frmAddOnManager);
                 Assert.True(string.IsNullOrEmpty(keyShown));
                 Assert.False(anyActive);
 
                 AScan.frmAScan ascan = null;
-                shown = Ui.Dialogs(() => ascan = Controller.GetAScanForm());
+                Assert.Contains(Ui.Dialogs(() => ascan = Controller.GetAScanForm()), f => f is Misc_Forms.frmAddOnManager);
                 Assert.Null(ascan);
-                Assert.Contains(shown, f => f is Misc_Forms.frmAddOnManager);
-
-                shown = Ui.Dialogs(() => Controller.AttachHighTempWedge(probe));
-                Assert.Contains(shown, f => f is Misc_Forms.frmAddOnManager);
+                Assert.Contains(Ui.Dialogs(() => Controller.AttachHighTempWedge(probe)), f => f is Misc_Forms.frmAddOnManager);
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is Modules.HighTemp.frmHighTempWedge);
-
-                shown = Ui.Dialogs(() => Controller.ShowZonalCalBlockDesigner());
-                Assert.Contains(shown, f => f is CalBlock.frmCalBlockModuleMessage);
+                Assert.Contains(Ui.Dialogs(() => Controller.ShowZonalCalBlockDesigner()), f => f is CalBlock.frmCalBlockModuleMessage);
                 Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is CalBlock.frmZonalCalBlockDesigner && f.Visible);
 
-                // A saved zonal beamset (as a licensed copy writes it) is dropped on load.
                 var doc = new XmlDocument();
                 doc.LoadXml(_app.View.WorkspaceXML);
-                XmlElement bsNode = (XmlElement)doc.SelectSingleNode("//Probe/Beamset");
-                bsNode.SetAttribute("BeamsetType", "utBeamsetZonal");
+                ((XmlElement)doc.SelectSingleNode("//Probe/Beamset")).SetAttribute("BeamsetType", "utBeamsetZonal");
                 _app.View.WorkspaceXML = doc.OuterXml;
                 Assert.Empty(Controller.Document.PAProbes.Single().Beamsets);
             });

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using MiraRa;
 using Xunit;
@@ -19,26 +18,25 @@ namespace ZennoRia.Tests
             var cli = Ui.Field<MiraRa.Controls.CLI>(cad, "promptCLI");
             var box = Ui.Field<TextBox>(cli, "txtCommand");
             box.Text = text;
-            typeof(MiraRa.Controls.CLI).GetMethod("txtCommand_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(cli, new object[] { box, new KeyEventArgs(Keys.Return) });
+            Ui.Call(cli, "txtCommand_KeyDown", box, new KeyEventArgs(Keys.Return));
         }
 
-        // Job 12 "Draw custom geometry" from the Command Prompt: a typed line command draws the
-        // line on the current layer; the arc tool takes start, end and radius from the prompt and
-        // the reflective arc (whose scene once halved it without end) spans the angle of its radius.
+        // Job 12: a line command typed in the Command Prompt draws the line, an undo step; the arc
+        // tool takes start, end and radius from the prompt, and the reflective arc (whose scene
+        // halved it without end) spans the angle of its radius and joins the traced scene.
         [Fact]
         public void CommandPromptDrawsALineAndAnArcOfTheTypedRadius()
         {
             _app.Run(() =>
             {
-                Controller.Document.Changed = false;
-                _app.View.WorkspaceNew();
+                Ui.NewWorkspace();
                 CADSurface cad = _app.View.CadSurface;
                 esgLayer layer = cad.GeometryLayers.CurrentLayer;
 
                 Type(cad, "line 0,0 100,50");
                 esgLine line = Assert.IsType<esgLine>(layer.Cast<esgGraphic>().Single());
                 Assert.Equal(new esgPoint(100, 50), line.End);
+                Assert.Equal("Geometry Add Line", Controller.UndoManager.UndoCaption);
 
                 Ui.Call(cad, "drawPieceArc_Click");
                 foreach (string typed in new[] { "0,0", "100,0", "70" })
@@ -47,20 +45,19 @@ namespace ZennoRia.Tests
                 Assert.True(arc.Reflective);
                 Assert.Equal(70, arc.Radius, 9);
                 Assert.Equal(2 * Math.Asin(50 / 70.0) * 180 / Math.PI, arc.Sweep, 6);
+                Assert.Contains(_app.View.WorkspaceScene.GeometryLayers.Layers.SelectMany(l => l.Graphics), g => g.Graphic is esgArc3pt a && Math.Abs(a.Radius - 70) < 1e-6);
             });
         }
 
-        // Job 6 "Instrument": an instrument entered in the Instrument form is offered in the
-        // toolbar drop-down (instead of the designer's placeholders), and picking it there fills
-        // the workspace's instrument.
+        // Job 6: an instrument entered in the Instrument form is offered in the toolbar drop-down
+        // (not the designer's placeholders), and picking it fills the workspace's instrument.
         [Fact]
         public void InstrumentEnteredOnceIsOfferedAndFillsTheWorkspace()
         {
             string model = "Scan " + Guid.NewGuid().ToString("N").Substring(0, 6);   // not offered before
             _app.Run(() =>
             {
-                Controller.Document.Changed = false;
-                _app.View.WorkspaceNew();
+                Ui.NewWorkspace();
                 Ui.Dialogs(() => Ui.Call(_app.View, "cmdInstrument_Click"), f =>
                 {
                     Ui.Field<TextBox>(f, "txtManufacturer").Text = "Acme";
@@ -70,8 +67,7 @@ namespace ZennoRia.Tests
                     Ui.Field<NumericUpDown>(f, "valUTChannels").Value = 4;
                     f.DialogResult = DialogResult.OK;
                 });
-                Controller.Document.Changed = false;
-                _app.View.WorkspaceNew();
+                Ui.NewWorkspace();
                 Assert.Equal("", Controller.Document.DrawingInfo.InstrumentModel);
 
                 var drop = Ui.Field<ToolStripSplitButton>(_app.View, "cmdInstrument");

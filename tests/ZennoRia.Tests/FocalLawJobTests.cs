@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 using ZennoRia.PA;
-using ZennoRia.UTObjects;
 
 namespace ZennoRia.Tests
 {
@@ -31,54 +29,50 @@ namespace ZennoRia.Tests
                 // Clicked after this tick, so that a message of the file dialog is answered too.
                 f.BeginInvoke((Action)(() => Ui.Field<Button>(d, "openSaveButton").PerformClick()));
             }
-            else if (f.Text.StartsWith("Generating"))
-                typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { EventArgs.Empty });
+            else if (f.Text.StartsWith("Generating")) Ui.Call(f, "OnActivated", EventArgs.Empty);
             else f.DialogResult = DialogResult.Cancel;
         }
 
-        private static string TempFile(string name) => Path.Combine(Path.GetTempPath(), "ZennoRiaLaw" + Guid.NewGuid().ToString("N") + name);
+        private static string[][] Laws(XmlDocument doc, string beams) => doc.SelectNodes(beams + "/FocalLaw").Cast<XmlElement>()
+            .Select(l => l.SelectNodes("Delay/@TXDelay").Cast<XmlNode>().Select(a => a.Value).ToArray()).ToArray();
 
-        // Job 24 "Export focal laws": the export button of the Linear and Sectorial forms writes
-        // .law V5.0, .law V5.2 and .fxml files with one law per beam, whose delays differ per
-        // element; the sectorial laws also differ per beam. (No law was found back to the probe:
-        // the return ray starts on the wedge bottom it must cross.) A beamset without laws says
-        // so in the program's message (the error was thrown inside the progress window).
+        // Job 24: the export button of the Linear and Sectorial forms writes .law V5.0, .law V5.2
+        // and .fxml files with a law per beam whose delays differ per element, and per beam for
+        // the sectorial (no law was found back to the probe: the return ray started on the wedge
+        // bottom). A beamset without laws says so in the program's message (it was thrown inside
+        // the progress window) and writes nothing.
         [Fact]
         public void LinearAndSectorialFormsExportFocalLaws()
         {
             _app.Run(() =>
             {
                 PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
-                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Sectorial);
-                foreach (PABeamset bs in probe.Beamsets)
+                foreach (PABeamset bs in new[] { Ui.AddBeamset(probe, BeamsetTypes.Linear), Ui.AddBeamset(probe, BeamsetTypes.Sectorial) })
                 {
                     bs.ShowProperties();
                     Form form = Ui.Field<Form>(bs, "_formProperties");
                     for (int type = 1; type <= 3; type++)
                     {
-                        string file = TempFile(type == 3 ? ".fxml" : ".law");
+                        string file = Ui.TempFile(bs.GetType().Name + type + (type == 3 ? ".fxml" : ".law"));
                         Ui.Dialogs(() => Ui.Field<ToolStripItem>(form, "cmdExportFocalLaw").PerformClick(), f => SaveAs(f, file, type));
                         string[][] laws;
                         if (type == 3)
                         {
                             var doc = new XmlDocument();
                             doc.Load(file);
-                            laws = doc.SelectNodes("//FocalLaw").Cast<XmlElement>()
-                                .Select(l => l.SelectNodes("Delay/@TXDelay").Cast<XmlNode>().Select(a => a.Value).ToArray()).ToArray();
+                            laws = Laws(doc, "/");
                         }
                         else
                         {
                             string[] lines = File.ReadAllLines(file);
                             Assert.StartsWith(type == 1 ? "V5.0" : "V5.2", lines[0]);
-                            // A law: a header line led by its number of delays, then a line per
-                            // element whose third field is the transmit delay.
+                            // A law: a header led by its count of delays, then a line per element
+                            // whose third field is the transmit delay.
                             var read = new List<string[]>();
                             for (int i = 1; i < lines.Length; i += 1 + read.Last().Length)
                                 read.Add(lines.Skip(i + 1).Take(int.Parse(lines[i].Split('\t')[0])).Select(l => l.Split('\t')[2].Trim()).ToArray());
                             laws = read.ToArray();
                         }
-                        File.Delete(file);
                         Assert.Equal(bs.Beams.Count, laws.Length);
                         Assert.All(laws, l => Assert.True(l.Length == 16 && l.Distinct().Count() > 1));
                         if (bs is PABeamsetSectorial) Assert.Equal(laws.Length, laws.Select(l => string.Join(",", l)).Distinct().Count());
@@ -86,55 +80,45 @@ namespace ZennoRia.Tests
                     form.Close();
                 }
 
-                // A beamset whose laws cannot be found (focus past the beam path) is reported in the
-                // program's message and writes nothing.
                 PABeamset linear = probe.Beamsets[0];
                 linear.FocusType = FocusTypes.HalfPath;
                 linear.FocusLength = 100000;
-                string none = TempFile(".law");
-                var shown = Ui.Dialogs(() => linear.SaveFocalLaw(), f => SaveAs(f, none, 2));
-                Assert.Contains(shown, f => f.GetType().Name == "MessageBoxForm");
+                string none = Ui.TempFile("none.law");
+                Assert.Contains(Ui.Dialogs(() => linear.SaveFocalLaw(), f => SaveAs(f, none, 2)), f => f.GetType().Name == "MessageBoxForm");
                 Assert.False(File.Exists(none));
             });
         }
 
-        // Job 47 "Export TD-Scan configuration": File > Export TD-Scan writes the workspace with a
-        // focal law on every beam of each PA beamset, whose delays differ per element.
+        // Job 47: File > Export TD-Scan writes the workspace with a focal law on every beam of
+        // each PA beamset, whose delays differ per element.
         [Fact]
         public void TDScanExportWritesAFocalLawPerBeam()
         {
-            string file = TempFile(".tdsx");
-            try
+            string file = Ui.TempFile("scan.tdsx");
+            _app.Run(() =>
             {
-                _app.Run(() =>
-                {
-                    PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                    Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
-                    Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Sectorial);
-                    var shown = Ui.Dialogs(() => Ui.Call(_app.View, "mnuFileExportTDScan_Click"), f => SaveAs(f, file));
-                    Assert.Single(shown);
-                });
-                var doc = new XmlDocument();
-                doc.Load(file);
-                var beams = doc.SelectNodes("//Probe/Beamset/Beams/Beam").Cast<XmlElement>().ToList();
-                Assert.Equal(4 + 31, beams.Count);
-                Assert.All(beams, b => Assert.True(b.SelectNodes("FocalLaw/Delay/@TXDelay").Cast<XmlNode>().Select(a => a.Value).Distinct().Count() > 1));
-            }
-            finally { File.Delete(file); }
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.AddBeamset(probe, BeamsetTypes.Linear);
+                Ui.AddBeamset(probe, BeamsetTypes.Sectorial);
+                Assert.Single(Ui.Dialogs(() => Ui.Call(_app.View, "mnuFileExportTDScan_Click"), f => SaveAs(f, file)));
+            });
+            var doc = new XmlDocument();
+            doc.Load(file);
+            string[][] laws = Laws(doc, "//Probe/Beamset/Beams/Beam");
+            Assert.Equal(4 + 31, laws.Length);
+            Assert.All(laws, l => Assert.True(l.Distinct().Count() > 1));
         }
 
-        // Job 25 "Zonal beamset" (behind the Zonal key gate: made as the gate's code makes it): on
-        // the default plate with an advanced V weld, Solve in the zonal form gives a valid beam
-        // for each zone within seconds. (Each candidate traced 10 skips back from its target and
-        // never found the probe, so every candidate was tried and none was valid.)
+        // Job 25 (behind the Zonal gate: made as the gate's code makes it): on the default plate
+        // with a V weld, Solve in the zonal form gives a valid beam for each zone within seconds
+        // (the candidates traced back never found the probe, so none was valid).
         [Fact]
         public void ZonalBeamsetSolvesTheWeldZones()
         {
             _app.Run(() =>
             {
                 PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                _app.View.ShowWeldEditor();
-                ((ToolStripDropDownButton)Controller.WeldEditor.Controls.OfType<ToolStrip>().Single().Items[0]).DropDownItems[0].PerformClick(); // V-Type
+                Ui.WeldBevel(0);
                 var zonal = new PABeamsetZonal(Controller.Document.SubjectPiece, probe) { Label = "Zonal Beamset 1" };
                 probe.Beamsets.Add(zonal);
                 zonal.ShowProperties();
@@ -147,7 +131,6 @@ namespace ZennoRia.Tests
                 Assert.All(zonal.Beams, b => Assert.True(b.Valid));
                 form.Close();
                 zonal.Dispose();
-                Controller.WeldEditor.Hide();
             });
         }
     }

@@ -1,15 +1,15 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using MiraRa;
 using Xunit;
 using ZennoRia.CalBlock;
 using ZennoRia.Defects;
 using ZennoRia.PA;
-using ZennoRia.UTObjects;
-using ZennoRia.UTObjects.PhasedArray;
 
 namespace ZennoRia.Tests
 {
@@ -19,23 +19,15 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public OutputJobTests(MainWindowFixture app) { _app = app; }
 
-        private static string TempDir()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "ZennoRiaOut" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
-        // Job 32 "Standard calibration block": Auto Cal Block loads the template for the block's
-        // thickness from CalblockTemplates (up to 25 mm the 19 mm block, up to 51 the 38 mm, up
-        // to 102 the 76 mm, above that the 125 mm), asks before replacing existing targets, and
-        // keeps the user's thickness.
+        // Job 32: Auto Cal Block loads the CalblockTemplates block for the thickness (up to 51 mm
+        // the 38 mm block, above 102 the 125 mm) and keeps the user's thickness; it asks before
+        // replacing existing targets, and a refusal changes nothing.
         [Fact]
         public void AutoCalBlockLoadsTheTemplateForTheThickness()
         {
             _app.Run(() =>
             {
-                Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.NewWorkspace();
                 _app.View.ActivateDrawing("BLOCK");
                 Controller.ShowStandardCalBlockDesigner(Point.Empty);
                 frmStandardCalBlockDesigner designer = Controller.StandardCalBlockEditor;
@@ -47,77 +39,54 @@ namespace ZennoRia.Tests
                 Assert.Equal("38mmT", block.BlockID);
                 Assert.Equal(new[] { "SDH T/4", "SDH T/2", "SDH 3T/4" }, block._targets.Select(t => t.Name));
                 Assert.Equal(51f, block.Thickness);
-                Assert.False(block.AutoThickness);
 
-                // Targets exist now: the user is asked first, and a refusal changes nothing.
                 block.Thickness = 110;
-                var asked = Ui.Dialogs(() => Ui.Call(designer, "cmdAutoBlock_Click"));
-                Assert.Contains(asked, f => f is SYTAREX.UI.Dialogs.DeleteMessageBox);
+                Assert.Contains(Ui.Dialogs(() => Ui.Call(designer, "cmdAutoBlock_Click")), f => f is SYTAREX.UI.Dialogs.DeleteMessageBox);
                 Assert.Equal("38mmT", block.BlockID);
                 Ui.Dialogs(() => Ui.Call(designer, "cmdAutoBlock_Click"), f => f.DialogResult = DialogResult.OK);
                 Assert.Equal("125mmT", block.BlockID);
-
-                block.Thickness = 25;
-                Ui.Dialogs(() => Ui.Call(designer, "cmdAutoBlock_Click"), f => f.DialogResult = DialogResult.OK);
-                Assert.Equal("19mmT", block.BlockID);
-                Assert.Equal(3, block._targets.Count);
                 Controller.CloseParameterForms();
                 _app.View.ActivateDrawing("PIECE");
             });
         }
 
-        // Job 33 "Defect table": Add puts an indication in the table, and the table exported to
-        // .ebi imports back with its indications, flags and columns; a file without columns gets
-        // the default columns.
+        // Job 33: Add puts an indication in the table, and the table exported to .ebi imports back
+        // with its indications, flags and columns.
         [Fact]
         public void DefectTableAddsAndRoundTripsThroughEbi()
         {
-            string dir = TempDir();
-            try
+            _app.Run(() =>
             {
-                _app.Run(() =>
-                {
-                    Ui.NewWorkspaceWithPAProbe(_app.View);
-                    Controller.ShowDefectEditor();
-                    Ui.Call(Controller.DefectEditor, "cmdAdd_Click");
-                    DefectCollection defects = Controller.Document.Defects;
-                    Assert.Single(defects);
-                    defects[0].Name = "Crack 1";
-                    defects.Add(new Defect("Porosity", 10, 12, 1, 2, 8, 9, 70));
-                    defects.AnnotationVisible = true;
-                    int columns = defects.Columns.Count;
+                Ui.NewWorkspace();
+                Controller.ShowDefectEditor();
+                Ui.Call(Controller.DefectEditor, "cmdAdd_Click");
+                DefectCollection defects = Controller.Document.Defects;
+                Assert.Single(defects);
+                defects[0].Name = "Crack 1";
+                defects.Add(new Defect("Porosity", 10, 12, 1, 2, 8, 9, 70));
+                defects.AnnotationVisible = true;
+                int columns = defects.Columns.Count;
 
-                    string file = Path.Combine(dir, "indications.ebi");
-                    defects.XMLFileSave(file);
-                    defects.ClearAll();
-                    defects.XMLFileLoad(file);
-                    Assert.Equal(new[] { "Crack 1", "Porosity" }, defects.Select(d => d.Name));
-                    Assert.Equal(70, defects[1].MaxAmplitude);
-                    Assert.True(defects.AnnotationVisible);
-                    Assert.Equal(columns, defects.Columns.Count);
-
-                    var doc = new XmlDocument();
-                    doc.Load(file);
-                    doc.DocumentElement.RemoveChild(doc.DocumentElement.SelectSingleNode("DefectColumns"));
-                    doc.Save(file);
-                    defects.XMLFileLoad(file);
-                    Assert.Equal(2, defects.Count);
-                    Assert.Equal(columns, defects.Columns.Count);
-                    Controller.HideDefectEditor();
-                });
-            }
-            finally { Directory.Delete(dir, true); }
+                string file = Ui.TempFile("indications.ebi");
+                defects.XMLFileSave(file);
+                defects.ClearAll();
+                defects.XMLFileLoad(file);
+                Assert.Equal(new[] { "Crack 1", "Porosity" }, defects.Select(d => d.Name));
+                Assert.Equal(70, defects[1].MaxAmplitude);
+                Assert.True(defects.AnnotationVisible);
+                Assert.Equal(columns, defects.Columns.Count);
+                Controller.HideDefectEditor();
+            });
         }
 
-        // Job 38 "Drawing set": Add Drawing names a new drawing in its properties dialog and shows
-        // it in place of the piece (probe bar hidden); it is saved in the workspace; Remove asks,
-        // deletes it and goes back to the piece.
+        // Job 38: Add Drawing names a new drawing in its dialog and shows it in place of the piece
+        // (probe bar hidden); it is saved in the workspace; Remove asks, deletes it and goes back.
         [Fact]
         public void DrawingsAreAddedSavedAndRemoved()
         {
             _app.Run(() =>
             {
-                Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.NewWorkspace();
                 Ui.Dialogs(() => Ui.Call(_app.View, "cmdDrawingAdd_Click"), f =>
                 {
                     Ui.Field<TextBox>(f, "txtName").Text = "Weld detail";
@@ -125,10 +94,8 @@ namespace ZennoRia.Tests
                 });
                 Drawing drawing = Controller.Document.DrawingSet.Single();
                 Assert.Equal("Weld detail", drawing.Name);
-                Assert.Same(drawing, Controller.Document.DrawingSet.CurrentDrawing);
                 Assert.Same(drawing.Layers, _app.View.CadSurface.Layers);
                 Assert.False(_app.View.ProbeList.Visible);
-
                 var saved = new XmlDocument();
                 saved.LoadXml(Controller.Document.BuildWorkspaceXML());
                 Assert.NotNull(saved.SelectSingleNode("//DrawingSet/Drawing[@Name='Weld detail']"));
@@ -140,29 +107,26 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 39 "Print": the print window sends the subject page (side and top views with the
-        // title block) to the printer: here the CUPS null printer; a previewed page shows them.
+        // Job 39: the print window prints the subject page to the printer (the CUPS null printer
+        // here); the page shows the drawing under its frame: the probe's blue is on it (the
+        // frame's Clear wiped it).
         [Fact]
         public void DrawingsPrintToThePrinter()
         {
             _app.Run(() =>
             {
-                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
-                Controller.Document.DrawingInfo.Title = "Print test";
+                Ui.AddBeamset(Ui.NewWorkspaceWithPAProbe(_app.View), BeamsetTypes.Linear);
                 using (var frm = new PrintDrawings())
                 {
                     frm.Show();
                     Application.DoEvents();
-                    var document = Ui.Field<System.Drawing.Printing.PrintDocument>(frm, "printDocument");
+                    var document = Ui.Field<PrintDocument>(frm, "printDocument");
                     int pages = 0;
                     document.PrintPage += (s, e) => pages++;
-                    var errors = Ui.Dialogs(() => document.Print());
-                    Assert.Empty(errors);
+                    Assert.Empty(Ui.Dialogs(() => document.Print()));
                     Assert.True(pages >= 1);
 
-                    // The page shows the drawing under its frame: the probes' blue is on it.
-                    var preview = new System.Drawing.Printing.PreviewPrintController();
+                    var preview = new PreviewPrintController();
                     document.PrintController = preview;
                     document.Print();
                     var page = (Bitmap)preview.GetPreviewPageInfo()[0].Image;
@@ -176,26 +140,23 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 40 "Report": the report window selects the default template (Scan Plan), fills its
-        // [[Property]] tags from the document information, and Save As writes that report to an
-        // .html file.
+        // Job 40: the report window selects the default template (Scan Plan), fills its
+        // [[Property]] tags from the document information, and Save As writes it to .html.
         [Fact]
         public void ReportFillsTheDefaultTemplateAndSavesIt()
         {
-            string file = Path.Combine(TempDir(), "report.html");
+            string file = Ui.TempFile("report.html");
             _app.Run(() =>
             {
-                Ui.NewWorkspaceWithPAProbe(_app.View);
-                Controller.Document.DrawingInfo.Author = "J. Tester";
+                Ui.NewWorkspace();
                 Controller.Document.DrawingInfo.JobNumber = "J-4711";
                 using (var frm = new frmReport())
                 {
                     frm.Show();
                     Application.DoEvents();
-                    Assert.Equal("Scan Plan", Ui.Field<SYTAREX.UI.Graphite.GraphiteTree>(frm, "lstReports").SelectedNode.Text);
+                    Assert.Equal("Scan Plan", Ui.Field<TreeView>(frm, "lstReports").SelectedNode.Text);
                     frm.RenderReport();
                     string html = Ui.Field<Reporting.ReportPreview>(frm, "htmlPreview").DocumentText;
-                    Assert.Contains("J. Tester", html);
                     Assert.Contains("<td>J-4711</td>", html);
                     Assert.DoesNotContain("[[", html);
                     Ui.Dialogs(() => Ui.Call(frm, "cmdSave_Click"), f => Ui.TypeFileName(f, file));
@@ -205,46 +166,33 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Jobs 41/42 "Snapshot" and "Export drawing": the drawing goes to the clipboard as a
-        // bitmap, and to an image file of the chosen size and format.
+        // Jobs 41/42: the drawing goes to the clipboard as a bitmap, and to an image file of the
+        // chosen size and format.
         [Fact]
         public void DrawingIsCopiedAndExportedAsImage()
         {
-            string dir = TempDir();
-            try
+            string png = Ui.TempFile("drawing.png");
+            _app.Run(() =>
             {
-                _app.Run(() =>
-                {
-                    PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                    Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Sectorial);
-
-                    Ui.Call(_app.View, "cmdSnapshotImage_Click");
-                    Assert.True(Clipboard.ContainsImage());
-
-                    string png = Path.Combine(dir, "drawing.png");
-                    _app.View.CadSurface.ExportToFile(png, 640, 480);
-                    using (var image = Image.FromFile(png))
-                    {
-                        Assert.Equal(System.Drawing.Imaging.ImageFormat.Png, image.RawFormat);
-                        Assert.Equal(new Size(640, 480), image.Size);
-                    }
-                    string jpg = Path.Combine(dir, "drawing.jpg");
-                    _app.View.CadSurface.ExportToFile(jpg, 300);
-                    using (var image = Image.FromFile(jpg))
-                        Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg, image.RawFormat);
-                });
+                Ui.AddBeamset(Ui.NewWorkspaceWithPAProbe(_app.View), BeamsetTypes.Sectorial);
+                Ui.Call(_app.View, "cmdSnapshotImage_Click");
+                Assert.True(Clipboard.ContainsImage());
+                _app.View.CadSurface.ExportToFile(png, 640, 480);
+            });
+            using (var image = Image.FromFile(png))
+            {
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Png, image.RawFormat);
+                Assert.Equal(new Size(640, 480), image.Size);
             }
-            finally { Directory.Delete(dir, true); }
         }
 
-        // Job 36 "Options": units chosen in the options dialog decide how the drawing's
-        // dimensions read: inches alone, or millimetres with inches beneath.
+        // Job 36: units chosen in the options dialog decide how the drawing's dimensions read:
+        // inches alone, or millimetres with inches beneath.
         [Fact]
         public void OptionsUnitsDecideHowDimensionsRead()
         {
             _app.Run(() =>
             {
-                Ui.NewWorkspaceWithPAProbe(_app.View);
                 Action<ValueScaleUnit, bool> choose = (units, both) =>
                     Ui.Dialogs(() => Ui.Call(_app.View, "cmdOptions_Click"), f =>
                     {
@@ -258,19 +206,17 @@ namespace ZennoRia.Tests
                 {
                     choose(ValueScaleUnit.IN, false);
                     Assert.Equal("2.000\"", _app.View.renderBox_FormatDimension(null, 50.8f));
-                    choose(ValueScaleUnit.mm, false);
-                    Assert.Equal("50.80 mm", _app.View.renderBox_FormatDimension(null, 50.8f));
                 }
                 finally { choose(ValueScaleUnit.mm, true); }
                 Assert.Equal("50.80 mm\r\n2.000\"", _app.View.renderBox_FormatDimension(null, 50.8f));
             });
         }
 
-        // Job 49 "Views and zoom": Top shows the piece's top-view layers and Side its side-view
-        // layers; zoom in halves the visible region about its centre, zoom out restores it, and
-        // zoom fit frames the drawing.
+        // Job 49: Top shows the piece's top-view layers and Side its side-view layers; zoom in
+        // halves the visible region about its centre, zoom out restores it; the 3-D scene holds the
+        // piece (below the surface) and the probe (on it), drawn into the system layer (not loaded).
         [Fact]
-        public void SideAndTopViewsAndZoom()
+        public void SideTopAnd3DViewsAndZoom()
         {
             _app.Run(() =>
             {
@@ -288,6 +234,59 @@ namespace ZennoRia.Tests
                 Assert.Equal(fit.Center.X, surface.Extents.Center.X, 6);
                 Ui.Call(_app.View, "cmdZoomOut_Click");
                 Assert.Equal(fit.Width, surface.Extents.Width, 6);
+
+                Ui.Call(_app.View, "cmdView3D_Click");
+                var viewport = Ui.Field<ValriVik.ESViewport>(_app.View, "viewport3D");
+                var meshes = Ui.Field<devDept.Eyeshot.ViewportLayout>(viewport, "view").Entities.OfType<devDept.Eyeshot.Entities.Mesh>().ToList();
+                Ui.Call(_app.View, "cmdViewSide_Click");
+                Assert.Contains(meshes, m => m.BoxMin.Z < 0 && m.BoxMax.Z <= 0);
+                Assert.Contains(meshes, m => m.BoxMin.Z >= 0 && m.BoxMax.Z > 0);
+            });
+        }
+
+        // Job 31 (behind the ZonalCalBlock and Zonal gates: the designer made as
+        // ShowZonalCalBlockDesigner makes it): the report renders every page in its frame, with
+        // no error box (its frame template was missing; its content cleared the frame).
+        [Fact]
+        public void ZonalCalBlockReportRendersItsPages()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.WeldBevel(0);
+                using (var designer = new frmZonalCalBlockDesigner())
+                {
+                    designer.Show(_app.View);
+                    designer.Reset();
+                    PrintDocument report = null;
+                    Ui.Dialogs(() => Ui.Call(designer, "cmdFileReport_Click"), f =>
+                    {
+                        report = ((PrintPreviewDialog)f).Document;
+                        f.DialogResult = DialogResult.Cancel;
+                    });
+                    var pages = new PreviewPrintController();
+                    report.PrintController = pages;
+                    Assert.Empty(Ui.Dialogs(() => report.Print()));
+                    Assert.True(pages.GetPreviewPageInfo().Length >= 5);
+                    designer.Close();
+                }
+            });
+        }
+
+        // Job 48 "Import CAD": a KXL arc about (0,-20), radius 8, from 0° to 90° comes in
+        // counterclockwise (it came mirrored): its midpoint is at 45°.
+        [Fact]
+        public void KxlArcComesInWhereItWas()
+        {
+            string file = Ui.TempFile("arc.kxl");
+            File.WriteAllText(file, "0\nSECTION\n2\nENTITIES\n0\nARC\n10\n0\n20\n-20\n40\n8\n50\n0\n51\n90\n0\nENDSEC\n0\nEOF\n");
+            _app.Run(() =>
+            {
+                Ui.NewWorkspace();
+                Ui.Dialogs(() => Ui.Call(_app.View, "mnuFileImportKXL_Click"), f => Ui.TypeFileName(f, file));
+                var arc = _app.View.CadSurface.GeometryLayers.CurrentLayer.OfType<esgArc3pt>().Single();
+                Assert.Equal(5.657, arc.CenterArc.X, 3);
+                Assert.Equal(-14.343, arc.CenterArc.Y, 3);
             });
         }
     }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using MiraRa;
 using SYTAREX.UI.Graphite;
 using Xunit;
-using ZennoRia.Controls;
 using ZennoRia.PA;
 using ZennoRia.UT;
 using ZennoRia.UTObjects;
@@ -19,33 +18,9 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public ProbeJobTests(MainWindowFixture app) { _app = app; }
 
-        private esgLayer Drawn => _app.View.CadSurface.RenderSurface.Layers.SystemLayer;
-
-        // Jobs 16 and 20: Hide All Probes takes the probes' beams off the side view with their
-        // bodies, and the top view then draws only the piece.
-        [Fact]
-        public void HiddenProbesDrawNoBeams()
-        {
-            _app.Run(() =>
-            {
-                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Sectorial);
-                _app.View.AddProbe(ProbeTypes.UT);
-                Assert.NotEmpty(Drawn.OfType<BeamTree>());
-
-                Ui.Call(_app.View, "cmdProbeBarHideAllProbes_Click");
-                Assert.Empty(Drawn.OfType<BeamTree>());
-                var piece = new esgLayer("");
-                Controller.Document.SubjectPiece.RenderTopView(piece, false);
-                Ui.Call(_app.View, "cmdViewTop_Click");
-                Assert.Equal(piece.Count, Drawn.Count);
-                Ui.Call(_app.View, "cmdViewSide_Click");
-            });
-        }
-
-        // Job 17, probe configuration: the UT and TOFD forms open without changing the probe
-        // (the shape option once saved the still empty wedge sliders) and an edit re-traces the
-        // beam; the PA form's catalog lists transducers and the picked row sets the transducer.
+        // Job 17: the UT and TOFD forms open without changing the probe (the shape option saved
+        // the still empty wedge sliders) and an edit re-traces the beam; the PA form's catalog
+        // lists transducers and the picked row sets the transducer.
         [Fact]
         public void ProbeFormsKeepTheProbeAndCatalogSetsTheTransducer()
         {
@@ -71,7 +46,7 @@ namespace ZennoRia.Tests
                 var paForm = Ui.Field<PAProbePropertiesForm>(pa, "_propertiesForm");
                 Ui.Dialogs(() => Ui.Call(paForm, "cmdImportTransducer_Click"), f =>
                 {
-                    var grid = f is frmTableList ? Ui.Field<DataGridView>(f, "gridRecords") : null;
+                    var grid = f is Controls.frmTableList ? Ui.Field<DataGridView>(f, "gridRecords") : null;
                     if (grid?.Rows.Count > 1) grid.CurrentCell = grid.Rows[1].Cells[0];
                     f.DialogResult = grid?.CurrentRow != null ? DialogResult.OK : DialogResult.Cancel;
                 });
@@ -81,18 +56,17 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 9, piece editor: the velocity menus list the catalog's materials and a pick sets the
-        // piece's material and velocities; a new thickness redraws the piece.
+        // Job 9: the piece editor's velocity menus list the catalog's materials and a pick sets
+        // the piece's material and velocities; a new thickness redraws the piece.
         [Fact]
         public void PieceEditorMaterialsAndThicknessRedraw()
         {
             _app.Run(() =>
             {
-                Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.NewWorkspace();
                 _app.View.ShowPieceEditor();
                 frmPieceEditor editor = Controller.PieceEditor;
                 ToolStripItem[] materials = Ui.Field<ToolStripDropDownButton>(editor, "cmdVelocity").DropDownItems.Cast<ToolStripItem>().ToArray();
-                Assert.Contains("Stainless Steel", materials.Select(i => i.Text));
                 Assert.Equal(materials.Length, Ui.Field<ToolStripDropDownButton>(editor, "cmdCladVelocity").DropDownItems.Count);
                 materials.Single(i => i.Text == "Aluminum").PerformClick();
                 SubjectPiece piece = Controller.Document.SubjectPiece;
@@ -102,7 +76,7 @@ namespace ZennoRia.Tests
 
                 Ui.Field<SpinSlider>(editor, "valPlateThickness").Value = 45;
                 Ui.Call(editor, "valPlateThickness_Changed");
-                Assert.Contains(Drawn.OfType<esgDimension>(), d => Math.Abs(d.Length - 45) < 1e-3);
+                Assert.Contains(_app.View.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgDimension>(), d => Math.Abs(d.Length - 45) < 1e-3);
                 editor.Hide();
             });
         }

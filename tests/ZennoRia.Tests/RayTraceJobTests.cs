@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MiraRa;
+using Newtonsoft.Json;
 using Xunit;
 using ZennoRia.PA;
+using ZennoRia.RegressionTesting;
 using ZennoRia.UTObjects;
 
 namespace ZennoRia.Tests
@@ -22,83 +25,84 @@ namespace ZennoRia.Tests
             return _app.View.CadSurface.Layers.SystemLayer.OfType<BeamTree>().ToArray();
         }
 
-        // Job 15 "Add probe": a Dual PA probe's beamset draws its beams on the plate; a UT probe on
-        // an axial pipe draws its beam, which enters the pipe at the outer surface under the probe.
+        // Jobs 15 and 21: a Dual PA probe takes a Single beamset (whose code received on the
+        // transmit elements) and a Linear one, whose form opens (its readout threw for beams
+        // without a 3-D trace) and whose beams are drawn; a UT probe on an axial pipe draws its
+        // beam entering the pipe at the outer surface.
         [Fact]
         public void DualPAAndUTOnAxialDrawTheirBeams()
         {
             _app.Run(() =>
             {
-                Ui.NewWorkspaceWithPAProbe(_app.View);
-                var dual = (PAProbe)_app.View.AddProbe(ProbeTypes.DUALPA);
-                Ui.Panel(_app.View, dual).AddBeamset(BeamsetTypes.Linear);
-                Assert.Equal(dual.Beamsets[0].NumBeams, DrawnBeams().Length);
+                PAProbe dual = Ui.NewWorkspaceWithPAProbe(_app.View, ProbeTypes.DUALPA);
+                Assert.Empty(Ui.Dialogs(() => Ui.AddBeamset(dual, BeamsetTypes.Single)));
+                PABeamset linear = Ui.AddBeamset(dual, BeamsetTypes.Linear);
+                Assert.Equal(new[] { "Single Beamset 1", "Linear Beamset 1" }, dual.Beamsets.Select(b => b.Label));
+                Assert.Equal(linear.NumBeams + 1, DrawnBeams().Length);
+                Assert.Empty(Ui.Dialogs(() => { linear.ShowProperties(); Application.DoEvents(); }));
+                Assert.True(Ui.Field<Form>(linear, "_formProperties").Visible);
 
-                Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.NewWorkspace();
                 _app.View.SetPieceMode(PieceTypeEnum.Axial);
                 _app.View.AddProbe(ProbeTypes.UT);
-                BeamTree beam = DrawnBeams().First();
-                esgPoint entry = beam.RootNode.FirstChildNode.Point;
+                esgPoint entry = DrawnBeams().First().RootNode.FirstChildNode.Point;
                 Assert.Equal(Controller.Document.SubjectPiece.OD / 2, entry.Distance(Controller.Document.SubjectPiece.IDODCenter), 3);
             });
         }
 
-        // Jobs 21 and 58: a sectorial beamset of a probe pinned on an axial pipe traces every beam
-        // at its refracted angle, and "ZennoRia.exe <workspace> -GenerateTestingOutput <json>" writes their values.
+        // Jobs 21 and 58: a sectorial beamset of a probe pinned on an axial pipe traces each beam
+        // at its refracted angle; "ZennoRia.exe <workspace> -GenerateTestingOutput <json>" writes
+        // values that read back equal to the window's own (points read back as 0,0), and the
+        // refracted angle is the beam's (the side view gave 0 for 2-D beam trees).
         [Fact]
         public void SectorialOnAxialIsTracedAndWrittenAsTestingOutput()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "ZennoRiaAxial" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            try
-            {
-                string workspace = Path.Combine(dir, "axial.ebwk"), json = Path.Combine(dir, "out.json");
-                _app.Run(() =>
-                {
-                    PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                    _app.View.SetPieceMode(PieceTypeEnum.Axial);
-                    probe.PinMode = ProbePinModes.PinOD;
-                    Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Sectorial);
-                    PABeamset sectorial = probe.Beamsets[0];
-                    Assert.Equal(sectorial.NumBeams, DrawnBeams().Length);
-                    esgPoint center = Controller.Document.SubjectPiece.IDODCenter;
-                    foreach (PABeam beam in sectorial.Beams)
-                    {
-                        BeamNode entry = beam.LastRenderedBeamTree.RootNode.FirstChildNode, inPiece = entry.FirstChildNode;
-                        double refracted = new esgLine(entry.Point, center).RelativeAngle(new esgLine(entry.Point, inPiece.Point));
-                        Assert.True(Math.Abs(refracted - beam.RefractedAngle) < 0.5, $"beam at {beam.RefractedAngle} refracts at {refracted}");
-                    }
-                    Assert.True(_app.View.WorkspaceSave(workspace));
-                });
-
-                string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZennoRia.exe");
-                bool mono = Type.GetType("Mono.Runtime") != null;
-                var start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "\"" + workspace + "\" -GenerateTestingOutput \"" + json + "\"")
-                    { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory };
-                using (Process p = Process.Start(start))
-                    Assert.True(p.WaitForExit(120000));
-                string written = File.ReadAllText(json);
-                Assert.Contains("\"PA Probe Sectorial Beamset 1 0 BeamTree2D\"", written);
-                Assert.Contains("\"PA Probe Sectorial Beamset 1 0GetBeamExitToWedge\"", written);
-            }
-            finally { Directory.Delete(dir, true); }
-        }
-
-        // Job 35 "OnScale": Check on the default plate with a beamset finds nothing to ignore (the
-        // plate's end lines are not counted as open objects) and the beamset can be simulated;
-        // Build writes the model and the variables CSV with its focal-law delays.
-        [Fact]
-        public void OnScaleCheckAndBuildOnTheDefaultPlate()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "ZennoRiaOnScale" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            SYTAREX.Services.sytarexRegistry.AppSetting.Save("OnScaleFolder", folder);
+            string workspace = Ui.TempFile("axial.ebwk"), json = Ui.TempFile("out.json");
+            Dictionary<string, WorkspaceValue> values = null;
+            PABeamset sectorial = null;
             _app.Run(() =>
             {
                 PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
-                Ui.Panel(_app.View, probe).AddBeamset(BeamsetTypes.Linear);
-                _app.View.Render();
+                _app.View.SetPieceMode(PieceTypeEnum.Axial);
+                probe.PinMode = ProbePinModes.PinOD;
+                sectorial = Ui.AddBeamset(probe, BeamsetTypes.Sectorial);
+                Assert.Equal(sectorial.NumBeams, DrawnBeams().Length);
+                esgPoint center = Controller.Document.SubjectPiece.IDODCenter;
+                foreach (PABeam beam in sectorial.Beams)
+                {
+                    BeamNode entry = beam.LastRenderedBeamTree.RootNode.FirstChildNode, inPiece = entry.FirstChildNode;
+                    double refracted = new esgLine(entry.Point, center).RelativeAngle(new esgLine(entry.Point, inPiece.Point));
+                    Assert.True(Math.Abs(refracted - beam.RefractedAngle) < 0.5, $"beam at {beam.RefractedAngle} refracts at {refracted}");
+                }
+                Assert.True(_app.View.WorkspaceSave(workspace));
+                Assert.True(_app.View.WorkspaceOpen(new FileInfo(workspace)));
+                values = RegressionTestingBuildValues.BuildWorkspace.BuildWorkspaceValues().ToDictionary(v => v.id);
+            });
 
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZennoRia.exe");
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            var start = new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + "\"" + workspace + "\" -GenerateTestingOutput \"" + json + "\"")
+                { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory };
+            using (Process p = Process.Start(start))
+                Assert.True(p.WaitForExit(120000));
+            var written = JsonConvert.DeserializeObject<Dictionary<string, WorkspaceValue>>(File.ReadAllText(json), RegressionTesting.RegressionTesting.GetSerializerSettings());
+            Assert.All(values, kv => Assert.False(kv.Value.CompareTo(written[kv.Key]).HasErrors, kv.Key));
+            var refracted = (Comparisons.L2)written["PA Probe Sectorial Beamset 1 0GetRefractedAngle"];
+            Assert.Equal(sectorial.Beams[0].RefractedAngle, refracted.vals["single"][0], 3);
+        }
+
+        // Job 35 "OnScale": Check on the default plate with a beamset finds nothing to ignore (the
+        // plate's end lines counted as open objects); Build writes the model and the variables CSV
+        // with its focal-law delays.
+        [Fact]
+        public void OnScaleCheckAndBuildOnTheDefaultPlate()
+        {
+            string folder = Directory.CreateDirectory(Ui.TempFile("OnScale")).FullName;
+            SYTAREX.Services.sytarexRegistry.AppSetting.Save("OnScaleFolder", folder);
+            _app.Run(() =>
+            {
+                Ui.AddBeamset(Ui.NewWorkspaceWithPAProbe(_app.View), BeamsetTypes.Linear);
+                _app.View.Render();
                 string check = null;
                 Ui.Dialogs(() => Ui.Call(_app.View, "cmdOnScale_Click"), f =>
                 {

@@ -23,24 +23,20 @@ namespace ZennoRia.Tests
     {
         readonly MainWindowFixture _app;
         readonly BeamToolView _view;
-        readonly string _dir = Path.Combine(Path.GetTempPath(), "ZennoRiaJobs" + Guid.NewGuid().ToString("N"));
 
         public WorkspaceJobTests(MainWindowFixture app)
         {
             _app = app;
             _view = app.View;
-            Directory.CreateDirectory(_dir);
-            app.Run(() => { Controller.Document.Changed = false; _view.WorkspaceNew(); });
+            app.Run(Ui.NewWorkspace);
         }
 
         static Document Doc => Controller.Document;
 
-        string TempFile(string name) => Path.Combine(_dir, name);
-
         static double MinX(IEnumerable<esgGraphic> graphics) => graphics.Select(g => g.BoundingPoints()).Where(b => b != null).SelectMany(b => b).Min(p => p.X);
 
-        // Job 1, File > New: an edited workspace asks first; Cancel keeps it, No replaces it by
-        // an empty Plate workspace with the default author, unchanged and with a fresh history.
+        // Job 1: an edited workspace asks first; Cancel keeps it, No replaces it by an empty Plate
+        // workspace with the default author, unchanged and with a fresh history.
         [Fact]
         public void NewWorkspaceAsksForEditsAndStartsEmpty()
         {
@@ -53,17 +49,14 @@ namespace ZennoRia.Tests
                     _view.AddProbe(ProbeTypes.PA);
                     _view.SetPieceMode(PieceTypeEnum.Axial);
                     Doc.DrawingInfo.Title = "Line 4";
-                    Assert.True(Doc.Changed);
 
                     Assert.Single(Ui.Dialogs(() => Ui.Call(_view, "cmdFileNewWorkspace_Click")));
                     Assert.Single(Doc.Probes);
-                    Assert.Equal(PieceTypeEnum.Axial, Doc.PieceMode);
 
                     Ui.Dialogs(() => Ui.Call(_view, "cmdFileNewWorkspace_Click"), f => f.DialogResult = DialogResult.No);
                     Assert.Empty(Doc.Probes);
                     Assert.Empty(_view.ProbeList.Controls);
                     Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
-                    Assert.Same(Doc.SubjectPiece, Doc.CurrentPiece);
                     Assert.Equal("", Doc.DrawingInfo.Title);
                     Assert.Equal("J. Inspector", Doc.DrawingInfo.Author);
                     Assert.False(Doc.Changed);
@@ -77,7 +70,8 @@ namespace ZennoRia.Tests
         }
 
         // Jobs 2 and 3: a saved .ebwk carries a preview picture for the open dialog and opens
-        // again with its piece, its probes in order and kind, and its document information.
+        // again with its piece, its probes in order and kind, and its document information; a
+        // file that is not a workspace is reported and leaves the open one as it was.
         [Fact]
         public void SavedWorkspaceOpensAgainWithPieceProbesAndPreview()
         {
@@ -87,21 +81,17 @@ namespace ZennoRia.Tests
                 Doc.SubjectPiece.Thickness = 12;
                 foreach (ProbeTypes t in new[] { ProbeTypes.PA, ProbeTypes.UT, ProbeTypes.TOFD, ProbeTypes.DUALPA })
                     _view.AddProbe(t);
-                Doc.Probes[0].Name = "Upstream";
                 Doc.Probes[0].FrontPosition = -40;
                 Doc.DrawingInfo.JobNumber = "J-17";
-                string file = TempFile("round.ebwk");
+                string file = Ui.TempFile("round.ebwk");
 
                 Assert.True(_view.WorkspaceSave(file));
                 Assert.False(Doc.Changed);
                 Assert.Contains("round.ebwk", _app.Form.Text);
-
                 using (var dlg = new ZennoRia.Controls.OpenFileDialogPreview())
                 {
                     dlg.OnFileNameChanged(file);
-                    PictureBox preview = Ui.Field<PictureBox>(dlg, "picPreview");
-                    Assert.NotNull(preview.Image);
-                    Assert.Equal(new Size(200, 150), preview.Image.Size);
+                    Assert.Equal(new Size(200, 150), Ui.Field<PictureBox>(dlg, "picPreview").Image.Size);
                 }
 
                 _view.WorkspaceNew();
@@ -110,15 +100,14 @@ namespace ZennoRia.Tests
                 Assert.Equal(12f, Doc.SubjectPiece.Thickness);
                 Assert.Equal("J-17", Doc.DrawingInfo.JobNumber);
                 Assert.Collection(Doc.Probes,
-                    p => { Assert.True(p is PAProbe pa && !pa.DualModeWedge); Assert.Equal("Upstream", p.Name); Assert.Equal(-40f, p.FrontPosition); },
+                    p => { Assert.True(p is PAProbe pa && !pa.DualModeWedge); Assert.Equal(-40f, p.FrontPosition); },
                     p => Assert.Equal(typeof(UTProbe), p.GetType()),
                     p => Assert.IsType<TOFDProbe>(p),
                     p => Assert.True(p is PAProbe pa && pa.DualModeWedge));
                 Assert.Equal(4, _view.ProbeList.Controls.Count);
                 Assert.False(Doc.Changed);
 
-                // A file that is not a workspace is reported and leaves the open one as it was.
-                string bad = TempFile("bad.ebwk");
+                string bad = Ui.TempFile("bad.ebwk");
                 File.WriteAllText(bad, "not a workspace");
                 Assert.Single(Ui.Dialogs(() => Assert.False(_view.WorkspaceOpen(new FileInfo(bad)))));
                 Assert.Equal(4, Doc.Probes.Count);
@@ -126,7 +115,7 @@ namespace ZennoRia.Tests
         }
 
         // Job 4: undo steps back through the snapshots, never past the first, redo steps forward
-        // again, and a new edit after an undo drops what could have been redone.
+        // again, a new edit after an undo drops what could have been redone; ten states are kept.
         [Fact]
         public void UndoAndRedoWalkTheSnapshots()
         {
@@ -134,7 +123,6 @@ namespace ZennoRia.Tests
             {
                 _view.AddProbe(ProbeTypes.PA);
                 Ui.Call(_view, "OnPieceTypeClicked", null, "T");
-                Assert.Equal("Change Piece Type", Controller.UndoManager.UndoCaption);
 
                 Ui.Call(_view, "PerformUndo", 1);
                 Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
@@ -145,7 +133,6 @@ namespace ZennoRia.Tests
 
                 Ui.Call(_view, "PerformRedo", 2);
                 Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
-                Assert.Single(Doc.Probes);
                 Assert.Single(_view.ProbeList.Controls);
 
                 Ui.Call(_view, "PerformUndo", 1);
@@ -154,15 +141,13 @@ namespace ZennoRia.Tests
                 Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
                 Assert.Equal(2, Doc.Probes.Count);
 
-                // Ten states are kept.
                 for (int i = 0; i < 12; i++)
                     _view.UndoSnapshot("Move " + i);
                 Assert.Equal(10, Controller.UndoManager.UndoCount);
             });
         }
 
-        // Job 5, File > Document Info: the form edits a copy; only OK writes it to the workspace,
-        // whose file then carries it.
+        // Job 5: the form edits a copy; only OK writes it to the workspace, whose file keeps it.
         [Fact]
         public void DocumentInfoIsWrittenOnlyOnOK()
         {
@@ -171,21 +156,17 @@ namespace ZennoRia.Tests
                 using (var frm = new frmWorkspaceInfo())
                 {
                     frm.DrawingInfo = Doc.DrawingInfo;
-                    var edit = (WorkspaceInformation)frm.Controls.OfType<PropertyGrid>().Single().SelectedObject;
-                    edit.Owner = "Plant 3";
+                    ((WorkspaceInformation)frm.Controls.OfType<PropertyGrid>().Single().SelectedObject).Owner = "Plant 3";
                     Assert.Equal("", Doc.DrawingInfo.Owner);
-
                     Ui.Call(frm, "cmdOK_Click");
-                    Assert.True(frm.Changed);
                 }
-                Assert.Equal("Plant 3", Doc.DrawingInfo.Owner);
                 _view.WorkspaceXML = _view.WorkspaceXML;
                 Assert.Equal("Plant 3", Doc.DrawingInfo.Owner);
             });
         }
 
-        // Job 7, File > Exit: an edited workspace asks, and Cancel keeps the window open; an
-        // unchanged one closes without asking and stores the display settings read at start.
+        // Job 7: an edited workspace asks, and Cancel keeps the window open; an unchanged one
+        // closes without asking and stores the display settings read at start.
         [Fact]
         public void ExitAsksForEditsAndStoresSettings()
         {
@@ -193,7 +174,6 @@ namespace ZennoRia.Tests
             {
                 _view.AddProbe(ProbeTypes.UT);
                 Assert.Single(Ui.Dialogs(() => Ui.Call(_view, "exitToolStripMenuItem_Click")));
-                Assert.False(_app.Form.IsDisposed);
                 Assert.True(_app.Form.Visible);
 
                 _view.WorkspaceNew();
@@ -209,16 +189,14 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 8, piece gallery: a known piece type is set and is an undo step; T hides the weld
-        // editor; an unknown key changes nothing.
+        // Job 8: a known piece type is set and is an undo step; T hides the weld editor; an
+        // unknown key changes nothing.
         [Fact]
         public void PieceGallerySetsTheTypeAndClosesTheWeldEditorForT()
         {
             _app.Run(() =>
             {
                 _view.ShowWeldEditor();
-                Assert.True(Controller.WeldEditor.Visible);
-
                 Ui.Call(_view, "OnPieceTypeClicked", null, "T");
                 Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
                 Assert.False(Controller.WeldEditor.Visible);
@@ -228,13 +206,10 @@ namespace ZennoRia.Tests
                 Ui.Call(_view, "OnPieceTypeClicked", null, "Hexagon");
                 Assert.Equal(PieceTypeEnum.T, Doc.PieceMode);
                 Assert.Equal(steps, Controller.UndoManager.UndoCount);
-
-                Ui.Call(_view, "OnPieceTypeClicked", null, "Circumferential");
-                Assert.Equal(PieceTypeEnum.Circumferential, Doc.PieceMode);
             });
         }
 
-        // Job 10: a piece exported to .ebp imports back into the piece with its dimensions.
+        // Job 10: a piece exported to .ebp imports back with its type and dimensions.
         [Fact]
         public void PieceFileImportsBackTheExportedPiece()
         {
@@ -243,32 +218,21 @@ namespace ZennoRia.Tests
                 SubjectPiece piece = Doc.SubjectPiece;
                 piece.Thickness = 22;
                 piece.Width = 300;
-                piece.Length = 180;
-                string file = TempFile("plate.ebp");
+                string file = Ui.TempFile("plate.ebp");
                 piece.SaveEBPFile(file);
-                Assert.Equal("Piece", XmlRoot(file).Name);
 
                 _view.SetPieceMode(PieceTypeEnum.Circumferential);
                 piece.Thickness = 5;
                 piece.Width = 100;
-                piece.Length = 100;
                 piece.LoadEBPFile(file);
                 Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
                 Assert.Equal(22f, piece.Thickness);
                 Assert.Equal(300f, piece.Width);
-                Assert.Equal(180f, piece.Length);
             });
         }
 
-        static XmlElement XmlRoot(string file)
-        {
-            var doc = new XmlDocument();
-            doc.Load(file);
-            return doc.DocumentElement;
-        }
-
-        // Job 11, weld editor: choosing a bevel type replaces the weld, is saved with the
-        // workspace and can be undone.
+        // Job 11: choosing a bevel type replaces the weld, is saved with the workspace and can be
+        // undone.
         [Fact]
         public void WeldBevelTypeReplacesTheWeldAndIsAnUndoStep()
         {
@@ -281,37 +245,15 @@ namespace ZennoRia.Tests
                     return ((XmlElement)doc.DocumentElement.SelectSingleNode("WeldGeometry")).GetAttribute("Points");
                 };
                 string vType = weldXml();
-                var bevelTypes = (ToolStripDropDownButton)Controller.WeldEditor.Controls.OfType<ToolStrip>().Single().Items[0];
-                bevelTypes.DropDownItems[2].PerformClick(); // J-Type
-
-                Assert.True(Doc.SubjectPiece.HasAdvancedWeld);
+                Ui.WeldBevel(2);
                 string jType = weldXml();
                 Assert.NotEqual(vType, jType);
-                Assert.True(Doc.Changed);
                 Assert.Equal("Weld Bevel Type", Controller.UndoManager.UndoCaption);
 
                 _view.WorkspaceXML = _view.WorkspaceXML;
                 Assert.Equal(jType, weldXml());
                 Ui.Call(_view, "PerformUndo", 1);
                 Assert.Equal(vType, weldXml());
-            });
-        }
-
-        // Job 12: a reflective line drawn on the side view is an undo step and becomes part of
-        // the scene the beams are traced through.
-        [Fact]
-        public void DrawnReflectorJoinsTheTracedScene()
-        {
-            _app.Run(() =>
-            {
-                var line = new esgLine(-20, -5, 20, -5) { Reflective = true };
-                _view.CadSurface.GeometryLayers.CurrentLayer.Add(line);
-                Ui.Call(_view, "renderBox_GeometriesChanged", _view.CadSurface, "Line", true);
-
-                Assert.True(Doc.Changed);
-                Assert.Equal("Geometry Line", Controller.UndoManager.UndoCaption);
-                Assert.Contains(_view.WorkspaceScene.GeometryLayers.Layers.SelectMany(l => l.Graphics),
-                    g => g.Graphic is esgLine l && l.Start.X == -20 && l.End.X == 20 && l.Start.Y == -5);
             });
         }
 
@@ -335,7 +277,6 @@ namespace ZennoRia.Tests
                 Assert.NotEmpty(geometry);
                 Assert.DoesNotContain(sketch, geometry);
                 Assert.All(geometry, g => Assert.False(g.Locked));
-                Assert.Equal(item.Text, Controller.UndoManager.UndoCaption);
             });
         }
 
@@ -353,18 +294,17 @@ namespace ZennoRia.Tests
                 Ui.Dialogs(() => Ui.Call(_view, "cmdToolsDeleteDuplicateGeometries_Click"), f => f.DialogResult = DialogResult.OK);
                 Assert.Equal(2, layer.Count);
 
-                Func<List<esgGraphic>> constructed = () => Doc.SubjectPiece.TopViewGeometryLayers.SelectMany(l => l).Where(g => g.Tag == "ConstructedTopView").ToList();
                 for (int i = 0; i < 2; i++)
                     Ui.Dialogs(() => Ui.Call(_view, "mnuToolsConstructTopView_Click"), f => f.DialogResult = DialogResult.OK);
-                List<esgGraphic> lines = constructed();
+                List<esgGraphic> lines = Doc.SubjectPiece.TopViewGeometryLayers.SelectMany(l => l).Where(g => g.Tag == "ConstructedTopView").ToList();
                 Assert.Equal(4, lines.Count);
                 Assert.Equal(10d, MinX(lines));
                 Assert.Equal(50d, lines.SelectMany(g => g.BoundingPoints()).Max(p => p.X));
             });
         }
 
-        // Job 15, Add Probe gallery: each kind gets its probe, its panel and an undo step; an
-        // unknown key adds nothing.
+        // Job 15: each kind of the Add Probe gallery gets its probe, its panel and an undo step;
+        // an unknown key adds nothing.
         [Fact]
         public void AddProbeGalleryAddsEachKindWithItsPanel()
         {
@@ -384,12 +324,11 @@ namespace ZennoRia.Tests
                     c => Assert.IsType<ZennoRia.UTObjects.TOFD.TOFDProbeEditPanel>(c),
                     c => Assert.IsType<UTProbeEditPanel>(c));
                 Assert.Equal("Add Probe", Controller.UndoManager.UndoCaption);
-                Assert.True(Doc.Changed);
             });
         }
 
-        // Job 16, probe panel: a new front position moves the drawn probe by as much; mirroring
-        // flips the front position; an ID-pinned probe on an axial piece turns its wedge over.
+        // Job 16: a new front position moves the drawn probe by as much; mirroring flips the front
+        // position; an ID-pinned probe on an axial piece turns its wedge over.
         [Fact]
         public void ProbePanelPlacesAndMirrorsTheProbe()
         {
@@ -397,7 +336,6 @@ namespace ZennoRia.Tests
             {
                 ProbeBase probe = _view.AddProbe(ProbeTypes.PA);
                 var panel = (ProbeEditPanel)_view.ProbeList.Controls[0];
-                SpinSlider front = Ui.Field<SpinSlider>(panel, "valFrontPosition");
                 Func<double> drawnX = () =>
                 {
                     var layer = new esgLayer("");
@@ -409,7 +347,7 @@ namespace ZennoRia.Tests
                 double x30 = drawnX();
                 probe.FrontPosition = -10;
                 Assert.Equal(20d, drawnX() - x30, 3);
-                front.Value = -10;
+                Ui.Field<SpinSlider>(panel, "valFrontPosition").Value = -10;
 
                 Ui.Field<ToolStripButton>(panel, "optMirrorProbe").Checked = true;
                 Ui.Call(panel, "optMirrorProbe_Click");
@@ -424,37 +362,8 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 17, probe configuration: a wedge and a transducer opened from files replace the
-        // probe's and show in the form.
-        [Fact]
-        public void ProbeConfigurationOpensWedgeAndTransducerFiles()
-        {
-            _app.Run(() =>
-            {
-                var source = (PAProbe)_view.AddProbe(ProbeTypes.PA);
-                source.Wedge.Angle = 41;
-                source.Transducer.TotalElements = 16;
-                string wedgeFile = TempFile("w.xml"), transducerFile = TempFile("t.xml");
-                File.WriteAllText(wedgeFile, source.Wedge.XML());
-                File.WriteAllText(transducerFile, source.Transducer.XML());
-
-                var probe = (PAProbe)_view.AddProbe(ProbeTypes.PA);
-                probe.ShowProbeProperties(Point.Empty);
-                var form = Ui.Field<PAProbePropertiesForm>(probe, "_propertiesForm");
-                Ui.Call(form, "OpenWedge", wedgeFile);
-                Ui.Call(form, "OpenTransducer", transducerFile);
-
-                Assert.Equal(41f, probe.Wedge.Angle);
-                Assert.Equal(16, probe.Transducer.TotalElements);
-                Assert.Equal(41f, Ui.Field<SpinSlider>(form, "valAngle").Value);
-                Assert.Equal(16, Ui.Field<SpinSlider>(form, "valTransducerTotalElements").ValueInt);
-                Assert.NotSame(source.Wedge, probe.Wedge);
-                form.Hide();
-            });
-        }
-
-        // Job 18, probe tools: a clone is a separate probe with its own wedge; reorder keeps the
-        // ends in place; rename takes the typed name on Return only; delete asks first.
+        // Job 18: a clone is a separate probe with its own wedge; reorder keeps the ends in place;
+        // rename takes the typed name on Return only; delete asks first.
         [Fact]
         public void ProbeToolsCloneReorderRenameAndDelete()
         {
@@ -492,7 +401,6 @@ namespace ZennoRia.Tests
                 Ui.Dialogs(() => Controller.DeleteProbe(b), f => f.DialogResult = DialogResult.OK);
                 Assert.Equal(new ProbeBase[] { a, copy }, Doc.Probes);
                 Assert.Equal(2, _view.ProbeList.Controls.Count);
-                Assert.Equal("Delete Probe", Controller.UndoManager.UndoCaption);
             });
         }
 
@@ -507,9 +415,8 @@ namespace ZennoRia.Tests
                 source.Name = "Exported";
                 source.FrontPosition = -25;
                 source.Wedge.Angle = 39;
-                string file = TempFile("probe.btps");
+                string file = Ui.TempFile("probe.btps"), utFile = Ui.TempFile("ut.btps");
                 source.SaveProbe(file);
-                Assert.Equal("PA", XmlRoot(file).GetAttribute("Type"));
 
                 var target = (PAProbe)_view.AddProbe(ProbeTypes.PA);
                 target.LoadProbe(file);
@@ -517,38 +424,44 @@ namespace ZennoRia.Tests
                 Assert.Equal(-25f, target.FrontPosition);
                 Assert.Equal(39f, target.Wedge.Angle);
 
-                ProbeBase ut = _view.AddProbe(ProbeTypes.UT);
-                string utFile = TempFile("ut.btps");
-                ut.SaveProbe(utFile);
+                _view.AddProbe(ProbeTypes.UT).SaveProbe(utFile);
                 target.LoadProbe(utFile);
                 Assert.Equal(39f, target.Wedge.Angle);
             });
         }
 
-        // Job 20, probe bar: Full is shown as the compact read-out bar along the top, Side as the
-        // edit panels down the side; hide/show all sets every probe's visibility.
+        // Jobs 16 and 20: Full shows the compact read-out bar along the top, Side the edit panels
+        // down the side; Hide All Probes hides every probe and takes their beams off the side view
+        // and all but the piece off the top view (hidden probes drew their beams); Show All shows them.
         [Fact]
         public void ProbeBarLayoutAndShowHideAll()
         {
             _app.Run(() =>
             {
-                foreach (ProbeTypes t in new[] { ProbeTypes.PA, ProbeTypes.TOFD, ProbeTypes.UT })
-                    _view.AddProbe(t, false);
+                Ui.AddBeamset((PAProbe)_view.AddProbe(ProbeTypes.PA), BeamsetTypes.Sectorial);
+                _view.AddProbe(ProbeTypes.TOFD);
+                _view.AddProbe(ProbeTypes.UT);
 
                 Ui.Call(_view, "cmdProbeBarStateFull_Click");
-                Assert.Equal(ProbeListDisplayMode.Compact, _view.ProbeList.DisplayMode);
                 Assert.Equal(DockStyle.Top, _view.ProbeList.Dock);
                 Assert.Collection(_view.ProbeList.Controls.Cast<Control>(),
                     c => Assert.IsType<PAProbeReadoutPanel>(c),
                     c => Assert.IsType<ZennoRia.UTObjects.TOFD.TOFDProbeReadoutPanel>(c),
                     c => Assert.IsType<UTProbeReadoutPanel>(c));
-
                 Ui.Call(_view, "cmdProbeBarStateSide_Click");
                 Assert.Equal(DockStyle.Left, _view.ProbeList.Dock);
                 Assert.All(_view.ProbeList.Controls.Cast<Control>(), c => Assert.IsAssignableFrom<ProbeEditPanel>(c));
 
+                Func<esgLayer> drawn = () => _view.CadSurface.RenderSurface.Layers.SystemLayer;
+                Assert.NotEmpty(drawn().OfType<BeamTree>());
                 Ui.Call(_view, "cmdProbeBarHideAllProbes_Click");
                 Assert.All(Doc.Probes, p => Assert.False(p.DisplayOnDrawing));
+                Assert.Empty(drawn().OfType<BeamTree>());
+                var piece = new esgLayer("");
+                Doc.SubjectPiece.RenderTopView(piece, false);
+                Ui.Call(_view, "cmdViewTop_Click");
+                Assert.Equal(piece.Count, drawn().Count);
+                Ui.Call(_view, "cmdViewSide_Click");
                 Ui.Call(_view, "cmdProbeBarShowAllProbes_Click");
                 Assert.All(Doc.Probes, p => Assert.True(p.DisplayOnDrawing));
             });

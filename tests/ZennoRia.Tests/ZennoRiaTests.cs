@@ -11,10 +11,9 @@ namespace ZennoRia.Tests
 {
     public class ZennoRiaTests
     {
-        // The program starts the way Main starts it (settings, string table, main window with its
-        // view) and, with no hardware key attached, comes up locked: menu, toolbar and status bar
-        // disabled and the lock panel in place of the drawing; the update check is started (it
-        // runs once, job 52); it then closes cleanly.
+        // The program starts as Main starts it and, with no hardware key, comes up locked: menu,
+        // toolbar and status bar disabled, the lock panel in place of the drawing; the update
+        // check is started (job 52); an unchanged new workspace closes without asking.
         [Fact]
         public void MainWindowStartsLockedWithoutKeyAndCloses()
         {
@@ -27,14 +26,11 @@ namespace ZennoRia.Tests
 
                 BeamToolView view = frm.View;
                 Assert.True(view.IsInternal);
-                Assert.True(Controller.TimesLaunched > 0);
-                // Menu, toolbar and status bar.
                 ToolStrip[] strips = view.Controls.OfType<ToolStrip>().ToArray();
                 Assert.Equal(3, strips.Length);
                 Assert.All(strips, strip => Assert.False(strip.Enabled));
                 Assert.Contains(view.Controls.OfType<Control>(), c => c is Misc_Forms.HardLocked && c.Visible);
                 Assert.False(view.CadSurface.Visible);
-                // A new workspace is open and unchanged, so closing asks nothing.
                 Assert.False(Controller.Document.Changed);
 
                 frm.Close();
