@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 using ZennoRia.PA;
-using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.PhasedArray;
 
 namespace ZennoRia.Tests
@@ -196,8 +195,9 @@ namespace ZennoRia.Tests
         public BeamsetJobTests(MainWindowFixture app) { _app = app; }
 
         // Job 21: the add item of the panel's beamset list opens the gallery, whose Linear item
-        // adds a linear beamset; each type is labelled within its type (two Reference beamsets got
+        // adds a linear beamset; labels are numbered within their type (two Reference beamsets got
         // the same label); Zonal without its module key shows the module dialog and adds nothing.
+        // (Job 22's test adds each other type.)
         [Fact]
         public void BeamsetsOfEachTypeAreAddedAndZonalIsRefusedWithoutKey()
         {
@@ -214,14 +214,12 @@ namespace ZennoRia.Tests
                 Ui.Call(gallery.List, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, linearY, 0));
                 Assert.IsType<PABeamsetLinear>(Assert.Single(probe.Beamsets));
 
-                foreach (BeamsetTypes type in new[] { BeamsetTypes.Sectorial, BeamsetTypes.Single,
-                    BeamsetTypes.Spread, BeamsetTypes.FMC, BeamsetTypes.Reference, BeamsetTypes.Reference })
-                    panel.AddBeamset(type);
-                Assert.Equal(new[] { "Linear Beamset 1", "Sectorial Beamset 1", "Single Beamset 1", "Spread Beamset 1",
-                    "FMC Beamset 1", "Reference Beamset 1", "Reference Beamset 2" }, probe.Beamsets.Select(b => b.Label));
+                panel.AddBeamset(BeamsetTypes.Reference);
+                panel.AddBeamset(BeamsetTypes.Reference);
+                Assert.Equal(new[] { "Linear Beamset 1", "Reference Beamset 1", "Reference Beamset 2" }, probe.Beamsets.Select(b => b.Label));
 
                 Assert.Contains(Ui.Dialogs(() => panel.AddBeamset(BeamsetTypes.Zonal)), f => f is Misc_Forms.frmZonal);
-                Assert.Equal(7, probe.Beamsets.Count);
+                Assert.Equal(3, probe.Beamsets.Count);
             });
         }
 

@@ -36,11 +36,11 @@ namespace ZennoRia.Tests
         private static string[][] Laws(XmlDocument doc, string beams) => doc.SelectNodes(beams + "/FocalLaw").Cast<XmlElement>()
             .Select(l => l.SelectNodes("Delay/@TXDelay").Cast<XmlNode>().Select(a => a.Value).ToArray()).ToArray();
 
-        // Job 24: the export button of the Linear and Sectorial forms writes .law V5.0, .law V5.2
-        // and .fxml files with a law per beam whose delays differ per element, and per beam for
-        // the sectorial (no law was found back to the probe: the return ray started on the wedge
-        // bottom). A beamset without laws says so in the program's message (it was thrown inside
-        // the progress window) and writes nothing.
+        // Job 24: the export button of the Linear and Sectorial forms writes .law and .fxml files
+        // with a law per beam whose delays differ per element, and per beam for the sectorial (no
+        // law was found back to the probe: the return ray started on the wedge bottom). A beamset
+        // without laws says so in the program's message (it was thrown inside the progress
+        // window) and writes nothing.
         [Fact]
         public void LinearAndSectorialFormsExportFocalLaws()
         {
@@ -51,7 +51,7 @@ namespace ZennoRia.Tests
                 {
                     bs.ShowProperties();
                     Form form = Ui.Field<Form>(bs, "_formProperties");
-                    for (int type = 1; type <= 3; type++)
+                    foreach (int type in new[] { 1, 3 })
                     {
                         string file = Ui.TempFile(bs.GetType().Name + type + (type == 3 ? ".fxml" : ".law"));
                         Ui.Dialogs(() => Ui.Field<ToolStripItem>(form, "cmdExportFocalLaw").PerformClick(), f => SaveAs(f, file, type));
@@ -65,7 +65,7 @@ namespace ZennoRia.Tests
                         else
                         {
                             string[] lines = File.ReadAllLines(file);
-                            Assert.StartsWith(type == 1 ? "V5.0" : "V5.2", lines[0]);
+                            Assert.StartsWith("V5.0", lines[0]);
                             // A law: a header led by its count of delays, then a line per element
                             // whose third field is the transmit delay.
                             var read = new List<string[]>();

@@ -9,7 +9,6 @@ using MiraRa;
 using Xunit;
 using ZennoRia.CalBlock;
 using ZennoRia.Defects;
-using ZennoRia.PA;
 
 namespace ZennoRia.Tests
 {

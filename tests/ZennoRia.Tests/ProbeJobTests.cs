@@ -7,7 +7,6 @@ using SYTAREX.UI.Graphite;
 using Xunit;
 using ZennoRia.PA;
 using ZennoRia.UT;
-using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Traditional;
 
 namespace ZennoRia.Tests

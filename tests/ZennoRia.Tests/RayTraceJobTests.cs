@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using Xunit;
 using ZennoRia.PA;
 using ZennoRia.RegressionTesting;
-using ZennoRia.UTObjects;
 
 namespace ZennoRia.Tests
 {

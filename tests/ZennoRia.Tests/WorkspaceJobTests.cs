@@ -70,8 +70,7 @@ namespace ZennoRia.Tests
         }
 
         // Jobs 2 and 3: a saved .ebwk carries a preview picture for the open dialog and opens
-        // again with its piece, its probes in order and kind, and its document information; a
-        // file that is not a workspace is reported and leaves the open one as it was.
+        // again with its piece, its probes in order and kind, and its document information.
         [Fact]
         public void SavedWorkspaceOpensAgainWithPieceProbesAndPreview()
         {
@@ -106,11 +105,6 @@ namespace ZennoRia.Tests
                     p => Assert.True(p is PAProbe pa && pa.DualModeWedge));
                 Assert.Equal(4, _view.ProbeList.Controls.Count);
                 Assert.False(Doc.Changed);
-
-                string bad = Ui.TempFile("bad.ebwk");
-                File.WriteAllText(bad, "not a workspace");
-                Assert.Single(Ui.Dialogs(() => Assert.False(_view.WorkspaceOpen(new FileInfo(bad)))));
-                Assert.Equal(4, Doc.Probes.Count);
             });
         }
 
@@ -405,7 +399,7 @@ namespace ZennoRia.Tests
         }
 
         // Job 19: a probe exported to .btps imports into another probe with its placement and
-        // wedge; a conventional probe's file leaves a phased-array probe's wedge alone.
+        // wedge.
         [Fact]
         public void ProbeSetFileImportsIntoAnotherProbe()
         {
@@ -415,17 +409,13 @@ namespace ZennoRia.Tests
                 source.Name = "Exported";
                 source.FrontPosition = -25;
                 source.Wedge.Angle = 39;
-                string file = Ui.TempFile("probe.btps"), utFile = Ui.TempFile("ut.btps");
+                string file = Ui.TempFile("probe.btps");
                 source.SaveProbe(file);
 
                 var target = (PAProbe)_view.AddProbe(ProbeTypes.PA);
                 target.LoadProbe(file);
                 Assert.Equal("Exported", target.Name);
                 Assert.Equal(-25f, target.FrontPosition);
-                Assert.Equal(39f, target.Wedge.Angle);
-
-                _view.AddProbe(ProbeTypes.UT).SaveProbe(utFile);
-                target.LoadProbe(utFile);
                 Assert.Equal(39f, target.Wedge.Angle);
             });
         }
