@@ -1,0 +1,50 @@
+using System;
+using Microsoft.Win32;
+using SYTAREX.Services;
+using Xunit;
+
+namespace ZennoRia.Tests
+{
+    public class SytarexTests
+    {
+        // Settings that the program saves through sytarexRegistry.AppSetting (display toggles,
+        // last folders, recent items) must load back as saved, and a setting never saved must
+        // give the caller's default.
+        [Fact]
+        public void AppSettingLoadsBackWhatWasSavedAndDefaultsWhenMissing()
+        {
+            string company = "ZennoRiaTests" + Guid.NewGuid().ToString("N");
+            sytarexRegistry.CompanyName = company;
+            sytarexRegistry.ProductName = "SettingsTest";
+            try
+            {
+                sytarexRegistry.AppSetting.Save("Locale", "Deutsch", "");
+                sytarexRegistry.AppSetting.SaveInt("CrosshairStyle", 3);
+                sytarexRegistry.AppSetting.SaveBool("ShowRulers", false, "");
+                sytarexRegistry.AppSetting.Save("Probes", "[\"a\"]", "RecentItemsList");
+                sytarexRegistry.AppSetting.Save("ExportFilter", "not a number");
+
+                Assert.Equal("Deutsch", sytarexRegistry.AppSetting.Load("Locale", "English", ""));
+                Assert.Equal(3, sytarexRegistry.AppSetting.LoadInt("CrosshairStyle", 1));
+                Assert.False(sytarexRegistry.AppSetting.LoadBool("ShowRulers", true));
+                Assert.Equal("[\"a\"]", sytarexRegistry.AppSetting.Load("Probes", "", "RecentItemsList"));
+                // The same store as LoadSetting/SaveSetting: StaticAppSettings reads an int saved
+                // by SaveSettingInt through AppSetting.Load.
+                Assert.Equal("3", sytarexRegistry.LoadSetting("CrosshairStyle", ""));
+
+                // Missing, in another sub key, or not convertible: the default.
+                Assert.Equal("English", sytarexRegistry.AppSetting.Load("Missing", "English", ""));
+                Assert.Equal("", sytarexRegistry.AppSetting.Load("Probes", "", ""));
+                Assert.Equal(7, sytarexRegistry.AppSetting.LoadInt("Missing", 7));
+                Assert.True(sytarexRegistry.AppSetting.LoadBool("Missing", true));
+                Assert.Equal(2, sytarexRegistry.AppSetting.LoadInt("ExportFilter", 2));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(@"Software\" + company, false);
+                sytarexRegistry.CompanyName = null;
+                sytarexRegistry.ProductName = null;
+            }
+        }
+    }
+}

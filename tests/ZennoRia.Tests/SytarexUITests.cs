@@ -1,0 +1,45 @@
+using SYTAREX.Services;
+using SYTAREX.UI;
+using SYTAREX.UI.Graphite;
+using SYTAREX.UI.Services;
+using Xunit;
+
+namespace ZennoRia.Tests
+{
+    public class SytarexUITests
+    {
+        // Every dimension box of the piece, probe and beamset editors is a SpinSlider: the model
+        // value stays in mm while the box shows and takes inches once the program switches to
+        // imperial units (UpdateReadoutUnits calls UpdateUnitState on every slider).
+        [Fact]
+        public void SpinSliderKeepsMillimetresAndShowsTheProgramsUnitSystem()
+        {
+            UnitsSystems saved = StaticLocalization.UnitSystem;
+            try
+            {
+                StaticLocalization.UnitSystem = UnitsSystems.Metric;
+                var slider = new SpinSlider { UnitMode = UnitModes.Length, UnitLabel = "mm", Format = "0.00" };
+
+                slider.Value = 50.8f;
+                Assert.Equal(50.8f, slider.ScaleValue, 3);
+
+                StaticLocalization.UnitSystem = UnitsSystems.Imperial;
+                slider.UpdateUnitState();
+                Assert.Equal(2f, slider.ScaleValue, 4);
+                // A value typed in the display unit is stored in mm.
+                slider.ScaleValue = 1f;
+                Assert.Equal(25.4f, slider.Value, 3);
+
+                // Temperatures are stored in °C and shown in °F; angles are shown as stored.
+                var temperature = new SpinSlider { UnitMode = UnitModes.Temperature, Value = 100f };
+                Assert.Equal(212f, temperature.ScaleValue, 3);
+                var angle = new SpinSlider { UnitMode = UnitModes.Angle, UnitLabel = "°", Value = 45f };
+                Assert.Equal(45f, angle.ScaleValue, 3);
+            }
+            finally
+            {
+                StaticLocalization.UnitSystem = saved;
+            }
+        }
+    }
+}
