@@ -56,7 +56,8 @@ namespace ZennoRia.Tests
 
         // The UT probe form's A-scan button hands the window to the probe; the next drawing
         // simulates the probe's beam. A straight compression probe (no wedge angle) gets the
-        // back-wall echo, which the window shows.
+        // back-wall echo, which the window shows after the wedge both ways and the plate's
+        // thickness both ways at its compression velocity (one sample per ns).
         [Fact]
         public void AScanWindowShowsAUTProbesEcho()
         {
@@ -72,6 +73,10 @@ namespace ZennoRia.Tests
                     probe.AddAscanForm(form);
                     Controller.RequestRender();
                     Assert.True(Peak(form) > 0);
+                    var samples = Ui.Field<Dictionary<AScanData, Color>>(Ui.Field<AScanVisualizer>(form, "chart"), "_traces").Keys.Single().Samples;
+                    var piece = Controller.Document.SubjectPiece;
+                    double echo_us = 2 * probe.GetAScanSimulationContext().OneWayTimeInWedge_us + 2.0 * piece.Thickness / piece.VelocityLong;
+                    Assert.Equal(echo_us, Array.IndexOf(samples, samples.Max()) / 1000.0, 1);
                 }
             });
         }

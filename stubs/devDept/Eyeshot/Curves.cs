@@ -139,8 +139,9 @@ namespace devDept.Eyeshot.Entities
 
         public override Point3D StartPoint => _start;
         public override Point3D EndPoint => _end;
-        public override Interval Domain => new Interval(0, 1);
-        public override Point3D PointAt(double t) => new Point3D(_start.X + t * (_end.X - _start.X), _start.Y + t * (_end.Y - _start.Y), _start.Z + t * (_end.Z - _start.Z));
+        /// <summary>The parameter is the distance from the start point.</summary>
+        public override Interval Domain => new Interval(0, Length());
+        public override Point3D PointAt(double t) { double l = Length(); if (l > 0) t /= l; return new Point3D(_start.X + t * (_end.X - _start.X), _start.Y + t * (_end.Y - _start.Y), _start.Z + t * (_end.Z - _start.Z)); }
         public override Vector3D TangentAt(double t) { var v = new Vector3D(_start, _end); v.Normalize(); return v; }
         public override bool IsClosed => false;
         internal override Point3D[] Tessellate() => new[] { _start, _end };
@@ -151,7 +152,7 @@ namespace devDept.Eyeshot.Entities
         {
             var d = new Vector3D(_start, _end);
             double l2 = d.LengthSquared;
-            t = l2 == 0 ? 0 : Math.Max(0, Math.Min(1, Vector3D.Dot(new Vector3D(_start, p), d) / l2));
+            t = l2 == 0 ? 0 : Math.Max(0, Math.Min(1, Vector3D.Dot(new Vector3D(_start, p), d) / l2)) * Math.Sqrt(l2);
             return true;
         }
 
@@ -163,7 +164,7 @@ namespace devDept.Eyeshot.Entities
         public override object Clone() { var l = new Line((Point3D)_start.Clone(), (Point3D)_end.Clone()); CopyAttributesTo(l); return l; }
     }
 
-    /// <summary>A polyline through its vertices, parameterised 0..n-1 by vertex index.</summary>
+    /// <summary>A polyline through its vertices, parameterised by the distance along it.</summary>
     public class LinearPath : CurveEntity
     {
         private Point3D[] _pts;
@@ -172,22 +173,29 @@ namespace devDept.Eyeshot.Entities
         public LinearPath(IList<Point3D> points) { _pts = points.ToArray(); }
 
         public override Point3D[] Vertices { get => _pts; set => _pts = value; }
-        public override Interval Domain => new Interval(0, _pts.Length - 1);
+        public override Interval Domain => new Interval(0, Length());
         public override Point3D StartPoint => _pts[0];
         public override Point3D EndPoint => _pts[_pts.Length - 1];
         internal override Point3D[] Tessellate() => _pts;
 
+        /// <summary>The segment that holds the point at distance t (the first or last one beyond the ends), and the distance into it.</summary>
+        private int SegmentAt(double t, out double along)
+        {
+            int i = 0;
+            for (; i < _pts.Length - 2 && t > _pts[i].DistanceTo(_pts[i + 1]); i++) t -= _pts[i].DistanceTo(_pts[i + 1]);
+            along = t;
+            return i;
+        }
+
         public override Point3D PointAt(double t)
         {
-            int i = Math.Max(0, Math.Min(_pts.Length - 2, (int)Math.Floor(t)));
-            double f = t - i;
-            Point3D a = _pts[i], b = _pts[i + 1];
-            return new Point3D(a.X + f * (b.X - a.X), a.Y + f * (b.Y - a.Y), a.Z + f * (b.Z - a.Z));
+            int i = SegmentAt(t, out double along);
+            return new Line(_pts[i], _pts[i + 1]).PointAt(along);
         }
 
         public override Vector3D TangentAt(double t)
         {
-            int i = Math.Max(0, Math.Min(_pts.Length - 2, (int)Math.Floor(t)));
+            int i = SegmentAt(t, out _);
             var v = new Vector3D(_pts[i], _pts[i + 1]);
             v.Normalize();
             return v;
@@ -195,12 +203,14 @@ namespace devDept.Eyeshot.Entities
 
         public override bool ClosestPointTo(Point3D p, out double t)
         {
-            t = 0; double best = double.MaxValue;
+            t = 0; double best = double.MaxValue, start = 0;
             for (int i = 0; i < _pts.Length - 1; i++)
             {
-                new Line(_pts[i], _pts[i + 1]).ClosestPointTo(p, out double u);
-                double d = PointAt(i + u).DistanceTo(p);
-                if (d < best) { best = d; t = i + u; }
+                var segment = new Line(_pts[i], _pts[i + 1]);
+                segment.ClosestPointTo(p, out double u);
+                double d = segment.PointAt(u).DistanceTo(p);
+                if (d < best) { best = d; t = start + u; }
+                start += segment.Length();
             }
             return true;
         }
