@@ -408,22 +408,29 @@ namespace ZennoRia
 			{
 				foreach (ProbeBase probe in doc.Probes)
 					probe.RenderSideView(layer, false);
-				// Each shown probe traces its beamsets through the workspace scene and gives their
-				// graphics; as PAProbe does for each beamset, a probe whose beams fail is passed to
-				// HandleException (which shows nothing) and skipped.
-				foreach (ProbeBase probe in doc.Probes)
+				AddShownBeamsets(layer, probe => probe.AddBeamsetsToDrawing());
+			}
+		}
+
+		/// <summary>
+		/// Each shown probe traces its beamsets through the workspace scene and gives their
+		/// graphics; as PAProbe does for each beamset, a probe whose beams fail is passed to
+		/// HandleException (which shows nothing) and skipped.
+		/// </summary>
+		private static void AddShownBeamsets(esgLayer layer, Func<ProbeBase, BeamsetRenderResult> render)
+		{
+			foreach (ProbeBase probe in Controller.Document.Probes)
+			{
+				if (!probe.DisplayOnDrawing && !Controller.IgnoreRenderVisibility)
+					continue;
+				try
 				{
-					if (!probe.DisplayOnDrawing && !Controller.IgnoreRenderVisibility)
-						continue;
-					try
-					{
-						foreach (esgGraphic graphic in probe.AddBeamsetsToDrawing().AllGraphics)
-							layer.Add(graphic);
-					}
-					catch (Exception ex)
-					{
-						Controller.HandleException("Error rendering beamset.", ex);
-					}
+					foreach (esgGraphic graphic in render(probe).AllGraphics)
+						layer.Add(graphic);
+				}
+				catch (Exception ex)
+				{
+					Controller.HandleException("Error rendering beamset.", ex);
 				}
 			}
 		}
@@ -443,20 +450,7 @@ namespace ZennoRia
 			{
 				foreach (ProbeBase probe in doc.Probes)
 					probe.RenderTopView(layer);
-				foreach (ProbeBase probe in doc.Probes)
-				{
-					if (!probe.DisplayOnDrawing && !Controller.IgnoreRenderVisibility)
-						continue;
-					try
-					{
-						foreach (esgGraphic graphic in probe.AddBeamsetsToDrawingTopView().AllGraphics)
-							layer.Add(graphic);
-					}
-					catch (Exception ex)
-					{
-						Controller.HandleException("Error rendering beamset.", ex);
-					}
-				}
+				AddShownBeamsets(layer, probe => probe.AddBeamsetsToDrawingTopView());
 			}
 		}
 

@@ -678,10 +678,7 @@ namespace ZennoRia
 
         private RectangleF GetPrintableRectangle()
         {
-            // Mono leaves PrintableArea empty; with its zero hard margins the printable area is the
-            // whole paper.
-            var rectPaper = Environment.OSVersion.Platform == PlatformID.Win32NT ? _printArgs.PageSettings.PrintableArea
-                : new RectangleF(0, 0, _printArgs.PageSettings.PaperSize.Width, _printArgs.PageSettings.PaperSize.Height);
+            var rectPaper = MiraRa.Printing.QuarterScalePage.PrintableArea(_printArgs.PageSettings);
             // In landscape, X/Y and width/height of PrintableArea are swapped so the rectangle
             // matches the rotated page.
             var rectPage = new RectangleF(

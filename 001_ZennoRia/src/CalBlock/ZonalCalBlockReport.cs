@@ -1915,10 +1915,7 @@ namespace ZennoRia.CalBlock
         /// </summary>
         private RectangleF GetPrintableRectangle()
         {
-            // Mono leaves PrintableArea empty; with its zero hard margins the printable area is the
-            // whole paper.
-            RectangleF rcPage = Environment.OSVersion.Platform == PlatformID.Win32NT ? _printArgs.PageSettings.PrintableArea
-                : new RectangleF(0, 0, _printArgs.PageSettings.PaperSize.Width, _printArgs.PageSettings.PaperSize.Height);
+            RectangleF rcPage = MiraRa.Printing.QuarterScalePage.PrintableArea(_printArgs.PageSettings);
             // PrintableArea is given in portrait orientation, so X/Y and width/height are swapped
             // for landscape.
             RectangleF rcPaper = new RectangleF(

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Xml;
@@ -44,29 +43,25 @@ namespace ZennoRia.Controls
 			XmlDocument doc = new XmlDocument();
 			XmlElement table = doc.CreateElement("MATERIALTABLE");
 			doc.AppendChild(table);
-			string connectionString = "Data Source = " + Common.CatalogFileSpec() + "; Provider=System.Data.SQLite";
 			try
 			{
-				DataTable rows = new DataTable();
-				using (SQLiteConnection connection = new SQLiteConnection(connectionString))
+				using (SQLiteConnection connection = Controller.GetCatalogConnection())
 				using (SQLiteCommand command = new SQLiteCommand(Properties.Resources.Material, connection))
+				using (SQLiteDataReader reader = command.ExecuteReader())
 				{
-					connection.Open();
-					using (SQLiteDataReader reader = command.ExecuteReader())
-						rows.Load(reader);
-				}
-				foreach (DataRow row in rows.Rows)
-				{
-					Material material = new Material(Convert.ToString(row["Name"]));
-					material.VelocityLong = Convert.ToSingle(row["VelocityLong"]);
-					material.VelocityShear = Convert.ToSingle(row["VelocityShear"]);
-					material.Density = Convert.ToSingle(row["Density"]);
-					table.AppendChild(material.XMLNode(doc));
+					while (reader.Read())
+					{
+						Material material = new Material(Convert.ToString(reader["Name"]));
+						material.VelocityLong = Convert.ToSingle(reader["VelocityLong"]);
+						material.VelocityShear = Convert.ToSingle(reader["VelocityShear"]);
+						material.Density = Convert.ToSingle(reader["Density"]);
+						table.AppendChild(material.XMLNode(doc));
+					}
 				}
 			}
 			catch (Exception ex)
 			{
-				Controller.HandleException("Unable to load catalog. " + connectionString, ex, true);
+				Controller.HandleException("Unable to load catalog. " + Common.CatalogFileSpec(), ex, true);
 			}
 			return doc;
 		}

@@ -7,7 +7,8 @@ namespace MiraRa.Printing
     /// <summary>
     /// The print pages (drawings, zonal calibration-block report) are drawn at four times their
     /// page units under Graphics.PageScale 0.25. libgdiplus (Mono) ignores PageScale: there a page
-    /// is drawn on a bitmap four times the page size, which is then drawn onto the page.
+    /// is drawn on a bitmap four times the page size, which is then drawn onto the page. Mono also
+    /// leaves PrintableArea empty: PrintableArea gives the whole paper there.
     /// </summary>
     public static class QuarterScalePage
     {
@@ -15,6 +16,15 @@ namespace MiraRa.Printing
         {
             public BitmapPageEventArgs(Graphics graphics, PrintPageEventArgs e)
                 : base(graphics, e.MarginBounds, e.PageBounds, e.PageSettings) { }
+        }
+
+        /// <summary>
+        /// The printable area in portrait orientation; on Mono, with its zero hard margins, the whole paper.
+        /// </summary>
+        public static RectangleF PrintableArea(PageSettings settings)
+        {
+            return Environment.OSVersion.Platform == PlatformID.Win32NT ? settings.PrintableArea
+                : new RectangleF(0, 0, settings.PaperSize.Width, settings.PaperSize.Height);
         }
 
         /// <summary>
