@@ -26,8 +26,6 @@ namespace ZennoRia.PA
 		public frmBSSectorial2()
 		{
 			InitializeComponent();
-			cmdShowWaveVisualization.Visible = true;
-			cmdShowPressureMap.Visible = true;
 		}
 
 		public new PABeamsetSectorial Beamset => (PABeamsetSectorial)_beamset;

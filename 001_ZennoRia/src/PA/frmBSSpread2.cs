@@ -31,8 +31,6 @@ namespace ZennoRia.PA
 		{
 			InitializeComponent();
 			cmdCompoundS.Visible = true;
-			cmdShowWaveVisualization.Visible = true;
-			cmdShowPressureMap.Visible = true;
 		}
 
 		public new PABeamsetSpread Beamset => (PABeamsetSpread)_beamset;

@@ -115,20 +115,20 @@ namespace ZennoRia.Modules.Visualizations
         }
 
         /// <summary>
-        /// The value grids as pictures, coloured on a rainbow palette whose range is symmetric
-        /// about zero, so zero is its middle colour.
+        /// The grids last computed from the value grids, as pictures coloured on a rainbow palette
+        /// whose range is symmetric about zero, so zero is its middle colour.
         /// </summary>
         protected List<esgGraphic> BuildGraphics()
         {
             var graphics = new List<esgGraphic>();
             if (SolidGeometries.Count == 0) return graphics;
-            double bound = SolidGeometries.Values.Max(g => Math.Max(Math.Abs(g.grid0.MaxValue), Math.Abs(g.grid0.MinValue)));
+            double bound = SolidGeometries.Values.Max(g => Math.Max(Math.Abs(g.grids.Last().MaxValue), Math.Abs(g.grids.Last().MinValue)));
             TemperaturePaletteService.Palette = new ESPalette(StandardPalettes.Rainbow);
             TemperaturePaletteService.MinValue = -(float)bound;
             TemperaturePaletteService.MaxValue = (float)bound;
             Func<double, System.Drawing.Color> colorF = x => TemperaturePaletteService.ValueColor((float)x);
             foreach (var geom in SolidGeometries.Values)
-                graphics.Add(new InterpolationGridGraphic(geom.grid0, colorF, 300, 300, false, true));
+                graphics.Add(new InterpolationGridGraphic(geom.grids.Last(), colorF, 300, 300, false, true));
             return graphics;
         }
 

@@ -14,10 +14,11 @@ namespace ZennoRia.Modules.Visualizations
 		public event ProgressChangedEventHandler ProgressChanged;
 
 		/// <summary>
-		/// Makes the visualization the current one, replacing any other.
+		/// Makes the visualization the current one, replacing any other, which is closed.
 		/// </summary>
 		public void SetCurrent(object visualization)
 		{
+			if (!ReferenceEquals(_current, visualization)) (_current as BeamPathVisualizationBase)?.Close();
 			_current = visualization;
 		}
 

@@ -15,6 +15,7 @@ namespace ZennoRia.Modules.Visualizations
     public class WaveAnimation : BeamPathVisualizationBase, IAnimatedObject
     {
         const int Frames = 200;
+        const double PlaySeconds = 4;
         const double PointRadius = 0.4;
 
         public override bool IsAnimation()
@@ -39,11 +40,11 @@ namespace ZennoRia.Modules.Visualizations
         public string PositionUnits => "µs";
 
         /// <summary>
-        /// Simulated time per played frame.
+        /// Simulated time per second of play: the whole wave plays in PlaySeconds.
         /// </summary>
-        public double Speed => (EndPosition - StartPosition) / Frames;
+        public double Speed => (EndPosition - StartPosition) / PlaySeconds;
 
-        public string SpeedUnits => "µs/frame";
+        public string SpeedUnits => "µs/s";
 
         /// <summary>
         /// Travel time of each segment: its length over the velocity it starts with, or the node's

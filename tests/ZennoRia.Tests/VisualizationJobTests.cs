@@ -1,0 +1,88 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using MiraRa;
+using Xunit;
+using ZennoRia.Modules.Visualizations;
+using ZennoRia.PA;
+using ZennoRia.UTObjects.Traditional;
+
+namespace ZennoRia.Tests
+{
+    [Collection("Main window")]
+    public class VisualizationJobTests
+    {
+        private readonly MainWindowFixture _app;
+        public VisualizationJobTests(MainWindowFixture app) { _app = app; }
+
+        /// <summary>Pumps the window's messages until the visualization's worker has ended.</summary>
+        private static void Finish(BeamPathVisualizationBase visualization)
+        {
+            for (DateTime end = DateTime.Now.AddMinutes(2); Ui.Field<BackgroundWorkerHelper>(visualization, "_worker").IsBusy && DateTime.Now < end; )
+                Application.DoEvents();
+            Application.DoEvents();
+        }
+
+        /// <summary>How many colours the pressure map drawn over the piece shows.</summary>
+        private static int MapColours()
+        {
+            var image = (Bitmap)Controller.View.CadSurface.Layers.OverlayLayer.OfType<InterpolationGridGraphic>().Single().Image.Image;
+            return Enumerable.Range(0, image.Width * image.Height).Select(i => image.GetPixel(i % image.Width, i / image.Width)).Distinct().Count();
+        }
+
+        // Job 27: the Pressure Map buttons of the Single beamset form and of the UT probe form
+        // draw a coloured field over the piece (the computed values were not the ones drawn, and
+        // the map was one black rectangle).
+        [Fact]
+        public void PressureMapIsDrawnInColour()
+        {
+            _app.Run(() =>
+            {
+                PABeamset single = Ui.AddBeamset(Ui.NewWorkspaceWithPAProbe(_app.View), BeamsetTypes.Single);
+                single.ShowProperties();
+                Form form = Ui.Field<Form>(single, "_formProperties");
+                Ui.Call(form, "cmdShowPressureMap_Click");
+                Finish(Ui.Field<PressureMap>(single, "_pressureMap"));
+                Assert.True(MapColours() > 10);
+                form.Hide();
+
+                var ut = (UTProbe)_app.View.AddProbe(ProbeTypes.UT);
+                ut.ShowProbeProperties(Point.Empty);
+                form = Ui.Field<Form>(ut, "_propertiesForm");
+                Ui.Call(form, "cmdPressureMap_Click");
+                Finish(Ui.Field<PressureMap>(ut, "_pressureMap"));
+                Assert.True(MapColours() > 10);
+                form.Hide();
+            });
+        }
+
+        // Job 28: the Single beamset's wave visualization (as its button does once the A-scan
+        // module is there) goes to the toolbar's animation control; Play moves the wave through
+        // its frames in a few seconds (it played one frame a second) and Pause stops it.
+        [Fact]
+        public void WaveAnimationPlaysAndPauses()
+        {
+            _app.Run(() =>
+            {
+                PABeamset single = Ui.AddBeamset(Ui.NewWorkspaceWithPAProbe(_app.View), BeamsetTypes.Single);
+                single.ShowWaveVisualization = true;
+                single.RequestWaveVisualization();
+                Controller.RequestRender();
+                Finish(Ui.Field<WaveAnimation>(single, "_waveVisualization"));
+                AnimationControl control = Controller._AnimationControl;
+                TrackBar position = Ui.Field<TrackBar>(control, "trkPosition");
+
+                Ui.Call(_app.View, "cmdAnimation_ButtonClick");
+                for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; ) Application.DoEvents();
+                Assert.True(position.Value >= 10);
+
+                Ui.Call(_app.View, "cmdAnimation_ButtonClick");
+                int paused = position.Value;
+                for (DateTime end = DateTime.Now.AddSeconds(0.5); DateTime.Now < end; ) Application.DoEvents();
+                Assert.False(control.Playing);
+                Assert.Equal(paused, position.Value);
+            });
+        }
+    }
+}
