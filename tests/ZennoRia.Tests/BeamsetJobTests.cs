@@ -292,6 +292,75 @@ namespace ZennoRia.Tests
             });
         }
 
+        // Job 26: the FMC form's bandwidth button shows the capture's estimate (one A-scan per
+        // TX/RX pair) in MB/frame; on a contact probe the quality map overlay is drawn with the
+        // numerical aperture picture of the region, which varies over it.
+        [Fact]
+        public void FmcFormShowsBandwidthAndContactProbesNumericalAperture()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                probe.ShowProbeProperties(System.Drawing.Point.Empty);
+                var probeForm = Ui.Field<PAProbePropertiesForm>(probe, "_propertiesForm");
+                Ui.Call(probeForm, "ProbeWedgeModeSelected", null, "Contact");
+                probeForm.Hide();
+                var fmc = (PABeamsetFMC)Ui.AddBeamset(probe, BeamsetTypes.FMC);
+                fmc.ShowProperties();
+                Form form = Ui.Field<Form>(fmc, "_formProperties");
+
+                Button bandwidth = Ui.Field<Button>(form, "cmdCalculateBitrate");
+                bandwidth.PerformClick();
+                for (DateTime end = DateTime.Now.AddMinutes(2); !bandwidth.Text.EndsWith("MB/frame") && DateTime.Now < end; Thread.Sleep(10))
+                    Application.DoEvents();
+                ScanBandwidthParameters result = fmc.LongRunningFMC.ScanBandwidthParameters.Result;
+                Assert.Equal((result?.BitsPerScanPosition / 1e6)?.ToString("0.0") + " MB/frame", bandwidth.Text);
+                Assert.Equal(fmc.TXElementIndices.Count() * fmc.RXElementIndices.Count(), result.NumAscans);
+
+                Ui.Field<ToolStripItem>(form, "cmdDisplayQualityMap").PerformClick();
+                Assert.Contains(fmc.LongRunningFMC.NumericalApertureImage.Graphic, _app.View.CadSurface.RenderSurface.Layers.SystemLayer);
+                var picture = (System.Drawing.Bitmap)((MiraRa.esgImage2)fmc.LongRunningFMC.NumericalApertureImage.TaskWrapper.RunAsync().Task.Result).Image.Image;
+                Assert.True(Enumerable.Range(0, picture.Width * picture.Height).Select(i => picture.GetPixel(i % picture.Width, i / picture.Width)).Distinct().Count() > 10);
+                form.Hide();
+            });
+        }
+
+        // Job 34 behind its gate (the window made as Controller.AttachHighTempWedge makes it once
+        // the gate passes): the wedge picked in the probe form gets its catalog temperature map;
+        // Calculate Correction's corrected beams of the beamset leave the wedge away from the
+        // normal straight ones, much farther with the piece at 300 °C than at the start's 50 °C.
+        [Fact]
+        public void HighTempWedgeCorrectsTheBeamsForAHotPiece()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.AddBeamset(probe, BeamsetTypes.Linear);
+                probe.ShowProbeProperties(System.Drawing.Point.Empty);
+                var probeForm = Ui.Field<PAProbePropertiesForm>(probe, "_propertiesForm");
+                Ui.Dialogs(() => Ui.Call(probeForm, "cmdImportWedge_Click"), f => Ui.Call(Ui.Field<FlowLayoutPanel>(f, "flowList").Controls
+                    .OfType<Misc_Forms.WedgePickerPreview>().Single(p => p._dr["PartNo"].Equals("PW16-N55S-HT")), "OnClick", EventArgs.Empty));
+                probeForm.Hide();
+                using (var form = new Modules.HighTemp.frmHighTempWedge())
+                {
+                    form.Probe = probe;
+                    form.Show(_app.View);
+                    Func<double[]> exitShifts = () =>
+                    {
+                        Ui.Dialogs(Ui.Field<ToolStripButton>(form, "cmrCalculateCorrection").PerformClick);
+                        var beams = Ui.Field<MiraRa.esgLayer>(form, "layerBeam");
+                        return beams.OfType<MiraRa.esgLine>().Where(g => g.Tag == "NORMAL_BEAM").Zip(beams.OfType<MiraRa.esgPolyline>().Where(g => g.Tag == "CORRECTED_BEAM"),
+                            (normal, corrected) => MiraRa.esgMath.Distance(normal.End, corrected.Points.Last())).ToArray();
+                    };
+                    double[] warm = exitShifts();
+                    Ui.Slide(form, "valTempPiece", 300);
+                    double[] hot = exitShifts();
+                    Assert.Equal(2, hot.Length);
+                    Assert.All(hot.Zip(warm, (h, w) => (h, w)), shift => Assert.True(shift.w > 0 && shift.h > 2 * shift.w));
+                }
+            });
+        }
+
         // Jobs 25, 29, 31, 34, 37 without a key: the add-on manager shows no key and no active
         // module; the A-scan form, the high-temperature wedge and the zonal calibration block
         // designer are refused; a saved zonal beamset is dropped when the workspace loads.

@@ -78,6 +78,34 @@ namespace ZennoRia.Tests
             });
         }
 
+        // Job 51: Help > Application Tips shows a tip and Next another one; the check box stores
+        // whether tips show at start.
+        [Fact]
+        public void ApplicationTipsStepAndStoreTheStartupChoice()
+        {
+            bool showAtStart = sytarexRegistry.AppSetting.LoadBool("ShowTipsOnStartup", true);
+            try
+            {
+                _app.Run(() =>
+                {
+                    var shown = Application.OpenForms.OfType<Misc_Forms.frmUsageTips>().ToList();
+                    Ui.Call(_app.View, "cmdHelpApplicationTips_Click");
+                    using (var tips = Application.OpenForms.OfType<Misc_Forms.frmUsageTips>().Single(f => !shown.Contains(f)))
+                    {
+                        string first = Ui.Field<Label>(tips, "lblTip").Text;
+                        Ui.Field<Button>(tips, "cmdNext").PerformClick();
+                        Assert.NotEqual(first, Ui.Field<Label>(tips, "lblTip").Text);
+                        Assert.NotEmpty(Ui.Field<Label>(tips, "lblTip").Text);
+
+                        CheckBox atStart = Ui.Field<CheckBox>(tips, "chkShowOnStartup");
+                        atStart.Checked = !atStart.Checked;
+                        Assert.Equal(!showAtStart, sytarexRegistry.AppSetting.LoadBool("ShowTipsOnStartup", showAtStart));
+                    }
+                });
+            }
+            finally { sytarexRegistry.AppSetting.SaveBool("ShowTipsOnStartup", showAtStart); }
+        }
+
         // Job 55: Help > Localization starts the string-table editor beside the exe (a stand-in
         // here; it was missing and the start failed).
         [Fact]

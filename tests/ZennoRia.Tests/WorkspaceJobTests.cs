@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using MiraRa;
@@ -10,6 +11,7 @@ using SYTAREX.Services;
 using SYTAREX.UI.Graphite;
 using Xunit;
 using ZennoRia.PA;
+using ZennoRia.PublicAPI;
 using ZennoRia.TOFD;
 using ZennoRia.UTObjects;
 using ZennoRia.UTObjects.Base;
@@ -106,6 +108,51 @@ namespace ZennoRia.Tests
                 Assert.Equal(4, _view.ProbeList.Controls.Count);
                 Assert.False(Doc.Changed);
             });
+        }
+
+        // Job 59: a host makes the view, loads it as a control from the program's folder, opens a
+        // saved workspace through the API and reads its piece and probes through it. (The hosted
+        // view takes over Controller, as it would in the host; the main window's is put back.)
+        [Fact]
+        public void HostOpensAWorkspaceThroughTheEmbeddingApi()
+        {
+            string file = Ui.TempFile("hosted.ebwk");
+            _app.Run(() =>
+            {
+                _view.SetPieceMode(PieceTypeEnum.Circumferential);
+                Doc.SubjectPiece.Thickness = 17;
+                _view.AddProbe(ProbeTypes.PA);
+                _view.AddProbe(ProbeTypes.UT);
+                Assert.True(_view.WorkspaceSave(file));
+            });
+            var controller = typeof(Controller).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+                .Where(f => !f.IsInitOnly && !f.IsLiteral).ToDictionary(f => f, f => f.GetValue(null));
+            try
+            {
+                _app.Run(() =>
+                {
+                    using (var host = new Form())
+                    {
+                        var tool = new BeamToolView { Dock = DockStyle.Fill };
+                        IBeamTool api = tool;
+                        api.LoadAsControl(AppDomain.CurrentDomain.BaseDirectory);
+                        host.Controls.Add(tool);
+                        host.Show();
+                        Ui.Field<Timer>(tool, "timerHASPCheck").Enabled = false;
+
+                        Assert.True(api.WorkspaceOpen(new FileInfo(file)));
+                        Assert.Equal(PieceTypeEnum.Circumferential, api.Workspace.PieceMode);
+                        Assert.Contains("Thickness=\"17\"", api.Workspace.Piece.GetEBPData());
+                        Assert.Single(api.Workspace.PAProbes);
+                        Assert.Equal(typeof(UTProbe), Assert.Single(api.Workspace.UTProbes).GetType());
+                        Assert.Equal(2, tool.ProbeList.Controls.Count);
+                    }
+                });
+            }
+            finally
+            {
+                foreach (var field in controller) field.Key.SetValue(null, field.Value);
+            }
         }
 
         // Job 4: undo steps back through the snapshots, never past the first, redo steps forward
