@@ -179,6 +179,10 @@ namespace ZennoRia.Tests
             return probe.Beamsets.Last();
         }
 
+        /// <summary>How many colours a picture shows.</summary>
+        public static int Colours(System.Drawing.Bitmap picture) =>
+            Enumerable.Range(0, picture.Width * picture.Height).Select(i => picture.GetPixel(i % picture.Width, i / picture.Width)).Distinct().Count();
+
         /// <summary>Picks a bevel type (0 V, 2 J) in the weld editor's bevel menu.</summary>
         public static void WeldBevel(int type)
         {
@@ -320,7 +324,7 @@ namespace ZennoRia.Tests
                 Ui.Field<ToolStripItem>(form, "cmdDisplayQualityMap").PerformClick();
                 Assert.Contains(fmc.LongRunningFMC.NumericalApertureImage.Graphic, _app.View.CadSurface.RenderSurface.Layers.SystemLayer);
                 var picture = (System.Drawing.Bitmap)((MiraRa.esgImage2)fmc.LongRunningFMC.NumericalApertureImage.TaskWrapper.RunAsync().Task.Result).Image.Image;
-                Assert.True(Enumerable.Range(0, picture.Width * picture.Height).Select(i => picture.GetPixel(i % picture.Width, i / picture.Width)).Distinct().Count() > 10);
+                Assert.True(Ui.Colours(picture) > 10);
                 form.Hide();
             });
         }

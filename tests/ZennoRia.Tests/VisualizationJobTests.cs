@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -16,24 +17,25 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public VisualizationJobTests(MainWindowFixture app) { _app = app; }
 
-        /// <summary>Pumps the window's messages until the visualization's worker has ended.</summary>
-        private static void Finish(BeamPathVisualizationBase visualization)
+        /// <summary>Pumps the window's messages until the job's result is in.</summary>
+        private static void WaitFor(Func<bool> done)
         {
-            for (DateTime end = DateTime.Now.AddMinutes(2); Ui.Field<BackgroundWorkerHelper>(visualization, "_worker").IsBusy && DateTime.Now < end; )
+            for (DateTime end = DateTime.Now.AddMinutes(2); !done() && DateTime.Now < end; )
                 Application.DoEvents();
-            Application.DoEvents();
         }
 
-        /// <summary>How many colours the pressure map drawn over the piece shows.</summary>
-        private static int MapColours()
+        /// <summary>
+        /// How many colours the pressure map shows once it is drawn, the only one over the piece.
+        /// </summary>
+        private static int MapColours(PressureMap map)
         {
-            var image = (Bitmap)Controller.View.CadSurface.Layers.OverlayLayer.OfType<InterpolationGridGraphic>().Single().Image.Image;
-            return Enumerable.Range(0, image.Width * image.Height).Select(i => image.GetPixel(i % image.Width, i / image.Width)).Distinct().Count();
+            WaitFor(() => Ui.Field<List<esgGraphic>>(map, "_shown").Any());
+            return Ui.Colours((Bitmap)Controller.View.CadSurface.Layers.OverlayLayer.OfType<InterpolationGridGraphic>().Single().Image.Image);
         }
 
         // Job 27: the Pressure Map buttons of the Single beamset form and of the UT probe form
         // draw a coloured field over the piece (the computed values were not the ones drawn, and
-        // the map was one black rectangle).
+        // the map was one black rectangle); the second map takes the place of the first.
         [Fact]
         public void PressureMapIsDrawnInColour()
         {
@@ -43,16 +45,14 @@ namespace ZennoRia.Tests
                 single.ShowProperties();
                 Form form = Ui.Field<Form>(single, "_formProperties");
                 Ui.Call(form, "cmdShowPressureMap_Click");
-                Finish(Ui.Field<PressureMap>(single, "_pressureMap"));
-                Assert.True(MapColours() > 10);
+                Assert.True(MapColours(Ui.Field<PressureMap>(single, "_pressureMap")) > 10);
                 form.Hide();
 
                 var ut = (UTProbe)_app.View.AddProbe(ProbeTypes.UT);
                 ut.ShowProbeProperties(Point.Empty);
                 form = Ui.Field<Form>(ut, "_propertiesForm");
                 Ui.Call(form, "cmdPressureMap_Click");
-                Finish(Ui.Field<PressureMap>(ut, "_pressureMap"));
-                Assert.True(MapColours() > 10);
+                Assert.True(MapColours(Ui.Field<PressureMap>(ut, "_pressureMap")) > 10);
                 form.Hide();
             });
         }
@@ -69,8 +69,8 @@ namespace ZennoRia.Tests
                 single.ShowWaveVisualization = true;
                 single.RequestWaveVisualization();
                 Controller.RequestRender();
-                Finish(Ui.Field<WaveAnimation>(single, "_waveVisualization"));
                 AnimationControl control = Controller._AnimationControl;
+                WaitFor(() => control.AnimatedObject == Ui.Field<WaveAnimation>(single, "_waveVisualization"));
                 TrackBar position = Ui.Field<TrackBar>(control, "trkPosition");
 
                 Ui.Call(_app.View, "cmdAnimation_ButtonClick");
