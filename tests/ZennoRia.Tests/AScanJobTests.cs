@@ -26,8 +26,7 @@ namespace ZennoRia.Tests
         private static float Peak(frmAScan form)
         {
             var chart = Ui.Field<AScanVisualizer>(form, "chart");
-            for (DateTime end = DateTime.Now.AddMinutes(2); Ui.Field<Dictionary<AScanData, Color>>(chart, "_traces").Count == 0 && DateTime.Now < end; )
-                Application.DoEvents();
+            Ui.WaitFor(() => Ui.Field<Dictionary<AScanData, Color>>(chart, "_traces").Count > 0);
             return Ui.Field<Dictionary<AScanData, Color>>(chart, "_traces").Keys.SelectMany(t => t.Samples).DefaultIfEmpty(0f).Max();
         }
 

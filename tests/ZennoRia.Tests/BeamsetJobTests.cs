@@ -179,6 +179,13 @@ namespace ZennoRia.Tests
             return probe.Beamsets.Last();
         }
 
+        /// <summary>Pumps the window's messages until done holds, or for the given seconds at most.</summary>
+        public static void WaitFor(Func<bool> done, double seconds = 120)
+        {
+            for (DateTime end = DateTime.Now.AddSeconds(seconds); !done() && DateTime.Now < end; )
+                Application.DoEvents();
+        }
+
         /// <summary>How many colours a picture shows.</summary>
         public static int Colours(System.Drawing.Bitmap picture) =>
             Enumerable.Range(0, picture.Width * picture.Height).Select(i => picture.GetPixel(i % picture.Width, i / picture.Width)).Distinct().Count();
@@ -315,8 +322,7 @@ namespace ZennoRia.Tests
 
                 Button bandwidth = Ui.Field<Button>(form, "cmdCalculateBitrate");
                 bandwidth.PerformClick();
-                for (DateTime end = DateTime.Now.AddMinutes(2); !bandwidth.Text.EndsWith("MB/frame") && DateTime.Now < end; Thread.Sleep(10))
-                    Application.DoEvents();
+                Ui.WaitFor(() => bandwidth.Text.EndsWith("MB/frame"));
                 ScanBandwidthParameters result = fmc.LongRunningFMC.ScanBandwidthParameters.Result;
                 Assert.Equal((result?.BitsPerScanPosition / 1e6)?.ToString("0.0") + " MB/frame", bandwidth.Text);
                 Assert.Equal(fmc.TXElementIndices.Count() * fmc.RXElementIndices.Count(), result.NumAscans);

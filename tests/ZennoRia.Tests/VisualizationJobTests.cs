@@ -17,19 +17,12 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public VisualizationJobTests(MainWindowFixture app) { _app = app; }
 
-        /// <summary>Pumps the window's messages until the job's result is in.</summary>
-        private static void WaitFor(Func<bool> done)
-        {
-            for (DateTime end = DateTime.Now.AddMinutes(2); !done() && DateTime.Now < end; )
-                Application.DoEvents();
-        }
-
         /// <summary>
         /// How many colours the pressure map shows once it is drawn, the only one over the piece.
         /// </summary>
         private static int MapColours(PressureMap map)
         {
-            WaitFor(() => Ui.Field<List<esgGraphic>>(map, "_shown").Any());
+            Ui.WaitFor(() => Ui.Field<List<esgGraphic>>(map, "_shown").Any());
             return Ui.Colours((Bitmap)Controller.View.CadSurface.Layers.OverlayLayer.OfType<InterpolationGridGraphic>().Single().Image.Image);
         }
 
@@ -70,16 +63,16 @@ namespace ZennoRia.Tests
                 single.RequestWaveVisualization();
                 Controller.RequestRender();
                 AnimationControl control = Controller._AnimationControl;
-                WaitFor(() => control.AnimatedObject == Ui.Field<WaveAnimation>(single, "_waveVisualization"));
+                Ui.WaitFor(() => control.AnimatedObject == Ui.Field<WaveAnimation>(single, "_waveVisualization"));
                 TrackBar position = Ui.Field<TrackBar>(control, "trkPosition");
 
                 Ui.Call(_app.View, "cmdAnimation_ButtonClick");
-                for (DateTime end = DateTime.Now.AddSeconds(1); DateTime.Now < end; ) Application.DoEvents();
+                Ui.WaitFor(() => false, 1);
                 Assert.True(position.Value >= 10);
 
                 Ui.Call(_app.View, "cmdAnimation_ButtonClick");
                 int paused = position.Value;
-                for (DateTime end = DateTime.Now.AddSeconds(0.5); DateTime.Now < end; ) Application.DoEvents();
+                Ui.WaitFor(() => false, 0.5);
                 Assert.False(control.Playing);
                 Assert.Equal(paused, position.Value);
             });
