@@ -206,9 +206,9 @@ public class AScanChart : AScanVisualizer
                     {
                         //this is real data
                         var results = ndtData.NDTData;
-                        // Until the unfold task has completed, nothing is added, and an empty set
-                        // of traces is rendered.
-                        if (results?.Unfolded != null && results.Unfolded.Task.IsCompleted)
+                        // Until the unfold task has completed successfully, nothing is added, and
+                        // an empty set of traces is rendered.
+                        if (results?.Unfolded != null && results.Unfolded.Task.Status == TaskStatus.RanToCompletion)
                         {
                             var dta = results.Unfolded.Task.Result;
 
