@@ -160,7 +160,7 @@ namespace ZennoRia
 				case 0x20A:
 				case 0x20E:
 					// Point(int) takes the low 16 bits as X and the high 16 bits as Y.
-					IntPtr hWnd = WindowFromPoint(new Point((int)m.LParam));
+					IntPtr hWnd = WindowFromPoint(new Point(unchecked((int)m.LParam.ToInt64())));
 					// If the target is already the window under the point, forwarding would only
 					// repeat the message, so it is left alone.
 					if (hWnd == m.HWnd)
