@@ -1166,9 +1166,9 @@ namespace ZennoRia
             // 
             // dlgExportDXF
             // 
-            this.dlgExportDXF.DefaultExt = "jpg";
+            this.dlgExportDXF.DefaultExt = "dxf";
             this.dlgExportDXF.Filter = "DXF (*.dxf)|*.dxf";
-            this.dlgExportDXF.FilterIndex = 2;
+            this.dlgExportDXF.FilterIndex = 1;
             this.dlgExportDXF.Tag = "";
             this.dlgExportDXF.Title = "Export DXF";
             // 
