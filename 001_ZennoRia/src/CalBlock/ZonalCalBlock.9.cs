@@ -393,6 +393,7 @@ namespace ZennoRia.CalBlock
             XmlNode nodeAutoZoneTargets = nodeCalBlock.SelectSingleNode("AutoZoneTargets");
             if (nodeAutoZoneTargets != null)
             {
+                _autoZoneTargets.Clear();
                 foreach (XmlElement child in nodeAutoZoneTargets.SelectNodes("ZoneTarget"))
                     _autoZoneTargets.Add(ZoneTarget.XMLLoad(child));
             }
