@@ -187,6 +187,7 @@ namespace ZennoRia.CalBlock
             // The notch builders pass a depth and a length here, while the fill, hot pass and
             // volumetric builders pass -1 in those two places. How -1 is read is left to
             // ZoneTargetBuilder.
+            _width = 300.0;
             _wtStripBuilder = new ZoneTargetBuilder(false, "WT Strip", _width / 2.0, Controller.Document.SubjectPiece.Thickness / 4, 25, 0.0, 0.0, 0.0);
             _sdhODBuilder = new ZoneTargetBuilder(false, "SDH US", 2.0, 10.0, 30, 0.0, 20.0, 0.0);
             _sdhIDBuilder = new ZoneTargetBuilder(false, "SDH DS", 2.0, 10.0, 30, 0.0, 20.0, 0.0);
