@@ -1389,6 +1389,8 @@ namespace ZennoRia.CalBlock
             target.ZoneName = sytarexXML.GetAttribute(nodeTarget, "ZoneName");
             target.Manual = sytarexXML.GetAttributeBool(nodeTarget, "Manual");
             target.SymmetricCopy = sytarexXML.GetAttributeBool(nodeTarget, "SymmetricCopy");
+            if (nodeTarget.HasAttribute("Section"))
+                target.Section = (CalBlockSides)Enum.Parse(typeof(CalBlockSides), nodeTarget.GetAttribute("Section"));
             // Position is set last, through its setter. This way the built graphic gets the saved
             // Z and the top view and 3D shape are rebuilt. A saved position equal to the built one
             // is skipped by the equality check.
