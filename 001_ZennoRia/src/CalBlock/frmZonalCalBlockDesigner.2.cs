@@ -582,7 +582,7 @@ namespace ZennoRia.CalBlock
             Generate();
             // Unlike the other views this fits viewport3D, which exists only after Generate has
             // called Start3DViewport.
-            viewport3D.ZoomFit();
+            viewport3D?.ZoomFit();
         }
         private void cmdCollapseDisplay_Click(object sender, EventArgs e)
         {
