@@ -89,9 +89,8 @@ namespace ZennoRia.CalBlock
                 layerSide.Add(temp);
             }
 
-            // The HAZ is rendered onto the form's own surface, not onto the side drawing being
-            // built here.
-            if (_calBlock.ShowHAZ) Controller.Document.SubjectPiece.RenderHAZToLayer(surface.Layers.SystemLayer, false, true);
+            // The HAZ is rendered onto the side drawing being built here.
+            if (_calBlock.ShowHAZ) Controller.Document.SubjectPiece.RenderHAZToLayer(layerSide, false, true);
 
             _calBlock.RenderSide(renderSurfaceTop,true,true,false,false,true,true,true,true,true,true,true);
 
