@@ -195,6 +195,7 @@ namespace ZennoRia
             switch (mode)
             {
                 case BeamRenderStyle.SolidBeam:    // Solid Color
+                    ShowLineColor = true;
                     ShowLineToColor = false;
                     ShowFillColor = false;
                     // A solid beam has one colour, so the hidden end colour is kept equal to the
@@ -205,6 +206,7 @@ namespace ZennoRia
 
                     break;
                 case BeamRenderStyle.GradientBeam:    // GradientColor
+                    ShowLineColor = true;
                     ShowLineToColor = true;
                     ShowFillColor = false;
                     ShowShearColor = false;
@@ -212,6 +214,7 @@ namespace ZennoRia
 
                     break;
                 case BeamRenderStyle.Coverage:    // Coverage Colors
+                    ShowLineColor = true;
                     ShowLineToColor = false;
                     ShowFillColor = true;
                     ShowShearColor = false;
