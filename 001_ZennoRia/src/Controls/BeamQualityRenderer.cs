@@ -173,7 +173,7 @@ namespace ZennoRia.Controls
                     format.LineAlignment = StringAlignment.Center;
                     // Right-aligned, so the label ends at the left edge of the bars.
                     format.Alignment = StringAlignment.Far;
-                    string str = ((int)(dblHeight * 100)) + "%";
+                    string str = ((int)Math.Round(dblHeight * 0.9 * 100)) + "%";
                     g.DrawString(str, f, Brushes.DimGray, intX, scaleLineY, format);
                     g.DrawLine(Pens.DarkGray, intX, scaleLineY, spacing * numElements + intX, scaleLineY);
 
