@@ -3,6 +3,7 @@ using System.Linq;
 using System.Xml;
 using System.Collections.Generic;
 using System.Text;
+using System.Net;
 using SYTAREX.Services;
 using SYTAREX.UI.Services;
 using MiraRa;
@@ -201,11 +202,11 @@ namespace ZennoRia.Defects
                 foreach (Defect defect in this)
                 {
                     s.AppendFormat("<tr>");
-                    s.AppendFormat("<td class='row'>{0}</td>", defect.Name);
+                    s.AppendFormat("<td class='row'>{0}</td>", WebUtility.HtmlEncode(Convert.ToString(defect.Name)));
                     s.AppendFormat("<td class='row'>{0}</td>", defect.MaxAmplitude);
                     foreach (DefectColumn column in _columns.Where(column => column.Show))
                     {
-                        s.AppendFormat("<td class='row'>{0}</td>", GetFormattedValue(column, defect));
+                        s.AppendFormat("<td class='row'>{0}</td>", WebUtility.HtmlEncode(GetFormattedValue(column, defect)));
                     }
                     s.AppendFormat("</tr>");
                 }
