@@ -504,7 +504,7 @@ namespace ZennoRia.Modules.AScan
 			// element width.
 			double[] elementOffsets = numberOfPointsPerElement == 1
 				? new double[numberOfPointsPerElement]
-				: Enumerable.Range(0, numberOfPointsPerElement).Select(x => (double)x / numberOfPointsPerElement - .5 * (1 + 1.0 / numberOfPointsPerElement)).ToArray();
+				: Enumerable.Range(0, numberOfPointsPerElement).Select(x => (double)x / numberOfPointsPerElement - .5 * (1 - 1.0 / numberOfPointsPerElement)).ToArray();
 
 			// Keys are the element indices, but the beam loop writes by channel index, so both
 			// must agree for each element.
