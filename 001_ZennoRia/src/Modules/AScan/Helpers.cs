@@ -536,16 +536,13 @@ namespace ZennoRia.Modules.AScan
                     var cosLReal = Math.Cos(thelbReal) * Math.Cosh(thelbImag);
                     var cosLImag = -1.0 * Math.Sin(thelbReal) * Math.Sinh(thelbImag);
 
-                    var impedanceLReal = rhot * cosLReal;
-                    // Negative real or imaginary impedance parts are floored to 1e-16 so the
-                    // division that follows never has a zero or negative denominator.
-                    if (impedanceLReal < 0.0)
-                        impedanceLReal = 1e-16;
-                    var impedanceTermReal = rhoi * Math.Cos(lfIncidentPointTheta) / (rhot * impedanceLReal);
-                    var impedanceLImag = rhot * cosLImag;
-                    if (impedanceLImag < 0.0)
-                        impedanceLImag = 1e-16;
-                    var impedanceTermImag = rhoi * Math.Cos(lfIncidentPointTheta) / (rhot * impedanceLImag);
+                    var impedanceLReal = n * Math.Sin(2 * lfIncidentPointTheta) * Math.Sin(2 * thelaReal) * Math.Cosh(2 * thelaImag);
+                    // The sine-product term uses the complex sin(2 * thela), and the impedance
+                    // term divides by the complex cos(thelb) through its squared magnitude.
+                    var cosLMagnitude = cosLReal * cosLReal + cosLImag * cosLImag;
+                    var impedanceTermReal = rhoi * Math.Cos(lfIncidentPointTheta) * cosLReal / (rhot * cosLMagnitude);
+                    var impedanceLImag = n * Math.Sin(2 * lfIncidentPointTheta) * Math.Cos(2 * thelaReal) * Math.Sinh(2 * thelaImag);
+                    var impedanceTermImag = -rhoi * Math.Cos(lfIncidentPointTheta) * cosLImag / (rhot * cosLMagnitude);
 
                     var numaReal = impedanceLReal + cos2SSqReal + impedanceTermReal;
                     var numaImag = impedanceLImag + cos2SSqImag + impedanceTermImag;
@@ -643,8 +640,8 @@ namespace ZennoRia.Modules.AScan
                         transImag = Math.Log(asinSp + Math.Sqrt(asinSp * asinSp - 1.0));
                     }
 
-                    var twoTransReal = 2 * transReal;
-                    var twoTransImag = 2 * transImag;
+                    var twoTransReal = nu * Math.Sin(2 * transReal) * Math.Cosh(2 * transImag) * Math.Sin(2 * lfIncidentPointTheta);
+                    var twoTransImag = nu * Math.Cos(2 * transReal) * Math.Sinh(2 * transImag) * Math.Sin(2 * lfIncidentPointTheta);
                     var cos2R = Math.Cos(2 * lfIncidentPointTheta) * Math.Cos(2 * lfIncidentPointTheta);
                     var cos2RImag = 0.0;
 
@@ -755,12 +752,14 @@ namespace ZennoRia.Modules.AScan
                     // complex arcsine for x > 1.
                     angleAImag = Math.Log(asinA + Math.Sqrt(asinA * asinA - 1), Math.Exp(1.0));
                 }
+                else
+                    angleA = Math.Asin(asinA);
 
                 double angleB, angleBImag;
                 var asinB = Math.Sin(incident) * (Vt_long / velL);
                 if (asinB <= 1)
                 {
-                    angleB = Math.Asin(asinA);
+                    angleB = Math.Asin(asinB);
                     angleBImag = 0.0;
                 }
                 else
@@ -851,7 +850,7 @@ namespace ZennoRia.Modules.AScan
                 var denomReal = cosIReal * sumReal - cosIImag * sumImag;
                 var denomImag = cosIReal * sumImag + cosIImag * sumReal;
                 var denomMagnitude = denomReal * denomReal + denomImag * denomImag;
-                var quotientReal = (cos2ASqReal * denomReal - cos2ASqImag * denomImag) / denomMagnitude;
+                var quotientReal = (cos2ASqReal * denomReal + cos2ASqImag * denomImag) / denomMagnitude;
                 var quotientImag = (cos2ASqImag * denomReal - cos2ASqReal * denomImag) / denomMagnitude;
                 // The reflected longitudinal factor is 1 minus the complex quotient, and its
                 // magnitude is stored.
@@ -865,8 +864,8 @@ namespace ZennoRia.Modules.AScan
                 var denom2Real = sinISqReal * sumReal - sinISqImag * sumImag;
                 var denom2Imag = sinISqReal * sumImag + sinISqImag * sumReal;
                 var denom2Magnitude = denom2Real * denom2Real + denom2Imag * denom2Imag;
-                var refSReal = (cos2AReal * denom2Real - cos2AImag * transNumeratorImag) / denom2Magnitude;
-                var refSImag = (cos2AImag * denom2Real - cos2AReal * transNumeratorImag) / denom2Magnitude;
+                var refSReal = (cos2AReal * denom2Real - cos2AImag * denom2Imag) / denom2Magnitude;
+                var refSImag = (cos2AImag * denom2Real - cos2AReal * denom2Imag) / denom2Magnitude;
                 factor = -2 * Math.Pow(velL / velS, 2);
                 refSReal = factor * refSReal;
                 refSImag = factor * refSImag;
@@ -946,7 +945,7 @@ namespace ZennoRia.Modules.AScan
                 else
                 {
                     angleC = Math.PI / 2;
-                    angleCImag = Math.Log(asinC + Math.Sqrt(asinC * asinC - 1), Math.Exp(2.0));
+                    angleCImag = Math.Log(asinC + Math.Sqrt(asinC * asinC - 1), Math.Exp(1.0));
                 }
 
                 double rhoI = 7.85;
