@@ -105,6 +105,11 @@ namespace ZennoRia.Modules.CalBlock.Auto {
                 AddNewTarget(stream, type, x, y, angle, false);
             }
 
+            if (_newTargets.Count != (stream == CalBlockSides.Center ? 2 : 1)) {
+                _newTargets = null;
+                return;
+            }
+
             // The designer sets this button's own DialogResult to Cancel, so OK has to be set
             // here.
             DialogResult = DialogResult.OK;
