@@ -284,6 +284,8 @@ namespace ZennoRia.PA
 
             var parallelDelays = FocalLawDelays.BuildFocalLawDelays(
                 cache.FoundPathsParallel.Select(x=>x.foundPath), path, this);
+            if (focusDelays == null || parallelDelays == null)
+                return null;
 
             //  this algorithm is grabbed from the old code, what was in OnSimulate
             //  back in 2021.

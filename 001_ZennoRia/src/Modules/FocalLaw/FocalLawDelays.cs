@@ -50,7 +50,9 @@ namespace ZennoRia.Modules.FocalLaw
 		{
 			if(pathTimes.Count() < Degree)
 				return null;
-			return new FocalLawDelays(pathTimes, nodePath, beamset);
+			var delays = new FocalLawDelays(pathTimes, nodePath, beamset);
+			// Fewer than Degree paths crossing the probe base line leave nothing fitted.
+			return delays._fitter.Points == null ? null : delays;
 		}
 
 		public static FocalLawDelays BuildFocalLawDelays(IEnumerable<int> elementIndices, IEnumerable<double> times, BeamNodePath nodePath, PABeamset beamset)
@@ -124,6 +126,8 @@ namespace ZennoRia.Modules.FocalLaw
 					ar.Add(new PointD(distanceFromPaddleZero, timeTravelled));
 				}
 			}
+			if (ar.Count < Degree)
+				return;
 			var maxTravelTime = ar.Max(x => x.Y);
 			// Delays are the gap to the longest travel time, so the slowest path fires at zero and
 			// faster paths wait longer.
