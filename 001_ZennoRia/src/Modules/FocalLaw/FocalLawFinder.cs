@@ -522,6 +522,8 @@ namespace ZennoRia.Modules.FocalLaw
             {
                 // grab a new trace if the focus mode is no 'Advanced'
                 debugTrace = GetRayTraceForFocusMode(originalPath, focusMode, out numSkips);
+                if (debugTrace == null)
+                    return null;
 
                 BeamTree oldBeamTree = ReProjectBeamPathWithCustomRayTrace(originalPath, beamset, debugTrace, numSkips);
 
@@ -745,7 +747,7 @@ namespace ZennoRia.Modules.FocalLaw
                 var x when modes[0] == SoundModes.Shear => VelocityModes.Shear,
                 _ => VelocityModes.Compression
             };
-            float pieceVelocity = modes.Last() == SoundModes.Shear ? Controller.Document.SubjectPiece.VelocityLong : Controller.Document.SubjectPiece.VelocityShear;
+            float pieceVelocity = modes.Last() == SoundModes.Shear ? Controller.Document.SubjectPiece.VelocityShear : Controller.Document.SubjectPiece.VelocityLong;
 
 
             esgLine lnBase = probe.Transducer.TransducerBaseline();
@@ -879,12 +881,14 @@ namespace ZennoRia.Modules.FocalLaw
                     int bestIndex = hitIndices.MinBy(i => hits[i].Value).First();
                     double bestPosition = positions[bestIndex];
 
-                    // The wrap is taken relative to range.Item1, so positions past the end fold
-                    // back in; with range (0,360), best 355 and step 45, pred gives (400 - 0) %
-                    // 360 = 40. A negative sum stays negative because C# % keeps the dividend's
+                    // The wrap is taken relative to range.Item1; an upper bound that folds back
+                    // below the lower one is moved up by one range length, so the window keeps its
+                    // order. A negative sum stays negative because C# % keeps the dividend's
                     // sign, so best 0 gives succ -45.
                     double succPosed = (bestPosition - offset - range.Item1) % rangeLen + range.Item1;
                     double predPosed = (bestPosition + offset - range.Item1) % rangeLen + range.Item1;
+                    if (predPosed < succPosed)
+                        predPosed += rangeLen;
                     // The seed carries the best position and its distance; the seeded search only
                     // narrows when a later round beats that distance.
                     return SearchRangeParallelWithSeed<TLocal>((bestPosition, hits[bestIndex].Value),
@@ -956,6 +960,8 @@ namespace ZennoRia.Modules.FocalLaw
                         double rangeStart = range.Item1;
                         range.Item1 = (bestPosition - offset - rangeStart) % rangeLen + rangeStart;
                         range.Item2 = (bestPosition + offset - rangeStart) % rangeLen + rangeStart;
+                        if (range.Item2 < range.Item1)
+                            range.Item2 += rangeLen;
                         seed = (bestPosition, hits[bestIndex].Value);
                     }
                     else
