@@ -223,10 +223,10 @@ namespace ZennoRia.Modules.FocalLaw
 					double XperX = (X - xxx * 0.5) / (xxx * 0.5);
 					double YperY = (Y - xxx * 0.5) / (xxx * 0.5);
 
-					// The grid point becomes polar: r is the azimuth around Z, and the larger of
-					// the two normalised coordinates sets the tilt as a fraction of maxAngle.
+					// The grid point becomes polar: r is the azimuth around Z, and the larger
+					// magnitude of the two normalised coordinates sets the tilt as a fraction of maxAngle.
 					double r = Math.Atan2(YperY, XperX);
-					double dist = Math.Max(XperX, YperY);
+					double dist = Math.Max(Math.Abs(XperX), Math.Abs(YperY));
 
 					var Angle = Angles.Radians(maxAngle * dist);
 
