@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 using SYTAREX.Services;
@@ -62,11 +63,12 @@ namespace ZennoRia.Modules.HighTemp
 			{
 				// The temperatures are formatted into the SQL text, while the part number is bound
 				// as a parameter.
-				var queryString = string.Format("select CellData from HighTempCells where PartNo=@partNo and TempAir={0} and TempPiece={1}", airTemp, pieceTemp);
+				var queryString = string.Format(CultureInfo.InvariantCulture, "select CellData from HighTempCells where PartNo=@partNo and TempAir={0} and TempPiece={1}", airTemp, pieceTemp);
 				var command = new SQLiteCommand(queryString, connection);
 				command.Parameters.AddWithValue("@partNo", partNo);
 				var reader = command.ExecuteReader();
-				reader.Read();
+				if (!reader.Read())
+					return null;
 
 				var xmlDoc = new XmlDocument();
 				xmlDoc.LoadXml(reader.GetString(0));
@@ -111,10 +113,10 @@ namespace ZennoRia.Modules.HighTemp
 			//Now that we have the 'best' searching data, load the HighTemp data from the sqlite catalog
 			if (!float.IsNaN(bestMatchAirTemp))
 			{
-				dv.RowFilter = string.Format("PartNo='{0}' and TempAir={1} and TempPiece={2}", WedgePartNo, bestMatchAirTemp, bestMatchPieceTemp);
+				dv.RowFilter = string.Format(CultureInfo.InvariantCulture, "PartNo='{0}' and TempAir={1} and TempPiece={2}", WedgePartNo, bestMatchAirTemp, bestMatchPieceTemp);
 				var cells = LoadCatalogCellData(WedgePartNo, bestMatchAirTemp, bestMatchPieceTemp);
 				// Only square grids are built. A missing or different GridType returns false.
-				if (cells.HasAttribute(("GridType")) && cells.GetAttribute("GridType") == "Square") {
+				if (cells != null && cells.HasAttribute(("GridType")) && cells.GetAttribute("GridType") == "Square") {
 					BuildInterpolationGrids(probe, cells, out temperatureGrid, out velocityGrid);
 					// The requested temperatures are stored, not the matched ones, so a later Get
 					// with the same request finds this object.
