@@ -89,9 +89,8 @@ namespace ZennoRia.Modules.HighTemp
             _gridImg = new InterpolationGridGraphic(_temperatures,
                 valueToColor: x => TemperaturePaletteService.ValueColorAlpha(30, (float)x),
                 backWidth: 300, backHeight: 300, includeBackside: false, saturating: false);
-            // This assignment replaces the graphic built just above, so only the saturating
-            // getColor version is kept.
-            _gridImg = new InterpolationGridGraphic(_temperatures, 
+            // The saturating getColor version is only built when no graphic was built just above.
+            _gridImg = _gridImg ?? new InterpolationGridGraphic(_temperatures, 
                 getColor, backWidth: 300, backHeight: 300, saturating: true, includeBackside: false);
             _gridImg.Parent = probe;
             _gridImgStartPoint = _gridImg.BottomLeft;
