@@ -461,7 +461,7 @@ namespace ZennoRia.Modules.HighTemp
             tb.Elements.Add(new BatchTrace.AngleAndElementOrStub()
             {
                 Angle = valAngle.Value,
-                Element = 1
+                Element = valElement.Value
             });
             RunBatchTrace(tb, Report);
         }
