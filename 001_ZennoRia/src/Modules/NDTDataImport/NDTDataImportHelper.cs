@@ -292,6 +292,8 @@ namespace ZennoRia.Modules.NDTDataImport
             {
                 // Each scan beam chosen through paramSegmentsOrdered keeps its samples but takes
                 // the beamset's in-piece ray as its origin.
+                if (paramSegmentsOrdered == null)
+                    return null;
                 var beams = beamsetToParamBeamMapping.Select(i => scanParamsToUpdate.Beams[paramSegmentsOrdered[i].Item1]
                                                                                     .WithOriginRay(InPieceRays[i])).ToImmutableArray();
                 scanParamsToUpdate = scanParamsToUpdate.With(Beams: beams, 
@@ -385,7 +387,7 @@ namespace ZennoRia.Modules.NDTDataImport
                 // Segments within 0.1 mm mean the geometry already agrees, and only the index
                 // offset may need adjusting. The compound-S tolerance is tighter than the 0.5 mm
                 // used for sectorial and linear beamsets.
-                var scanParamsToUse = vals.xoffset < 0.1 ? vals.scanParams : vals.scanParams.WithUpdateIndexOffset(vals.scanParams.IndexOffset_mm + vals.xoffset);
+                var scanParamsToUse = Math.Abs(vals.xoffset) < 0.1 ? vals.scanParams : vals.scanParams.WithUpdateIndexOffset(vals.scanParams.IndexOffset_mm + vals.xoffset);
                 return new CheckBeamsetResult(true, scanParamsToUse, setBeamset);
             }
             else
@@ -476,7 +478,7 @@ namespace ZennoRia.Modules.NDTDataImport
             }
             else if (vals.MaxSegmentEndDistance < 0.5 && vals.MaxSegmentStartDistance < 0.5)
             {
-                var scanParamsToUse = vals.xoffset < 0.5 ? vals.scanParams : vals.scanParams.WithUpdateIndexOffset(vals.scanParams.IndexOffset_mm + vals.xoffset);
+                var scanParamsToUse = Math.Abs(vals.xoffset) < 0.5 ? vals.scanParams : vals.scanParams.WithUpdateIndexOffset(vals.scanParams.IndexOffset_mm + vals.xoffset);
                 return new CheckBeamsetResult(true, scanParamsToUse, setBeamset);
             }
             else
@@ -530,7 +532,7 @@ namespace ZennoRia.Modules.NDTDataImport
             }
             else if (vals.MaxSegmentEndDistance < 0.5 && vals.MaxSegmentStartDistance < 0.5)
             {
-                var scanParamsToUse = vals.xoffset < 0.5 ? vals.scanParams : vals.scanParams.WithUpdateIndexOffset(vals.scanParams.IndexOffset_mm + vals.xoffset);
+                var scanParamsToUse = Math.Abs(vals.xoffset) < 0.5 ? vals.scanParams : vals.scanParams.WithUpdateIndexOffset(vals.scanParams.IndexOffset_mm + vals.xoffset);
                 return new CheckBeamsetResult(true, scanParamsToUse, setBeamset);
             }
             else
@@ -909,9 +911,9 @@ namespace ZennoRia.Modules.NDTDataImport
                         var newSampleCount = (int) Math.Ceiling((segmentEndTime_s - startTime_s) / beam.SampleResolution_s);
                         var beam2D = new PAScanBeam2D(ray2.ToVRay2DXY(), 0, beam.SampleResolution_s, newSampleCount, beam.Identifier + "subbeam " + startTime_s, 0, beam.Velocity_m_s, beam.Gain);
                         // The times are shifted back to origin-relative by adding OriginToGate_s.
-                        // The length field also gets OriginToGate_s added, so endTime_s goes
-                        // beyond the segment end by that amount.
-                        result.Add(new NDTBeamSegment(beam2D, nd.Parameters.Skip, beamIndex, startTime_s + beam.OriginToGate_s, segmentEndTime_s - startTime_s + beam.OriginToGate_s, nd.Parent?.Incoming?.IntersectGeometry));
+                        // The length field is the segment duration, so endTime_s lands on the
+                        // segment end.
+                        result.Add(new NDTBeamSegment(beam2D, nd.Parameters.Skip, beamIndex, startTime_s + beam.OriginToGate_s, segmentEndTime_s - startTime_s, nd.Parent?.Incoming?.IntersectGeometry));
                     }
 
                     // Child nodes continue from this node's end time, so reflections add up time
