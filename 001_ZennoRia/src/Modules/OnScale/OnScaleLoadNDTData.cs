@@ -20,7 +20,7 @@ namespace ZennoRia.Modules.OnScale
 	public static class OnScaleLoadNDTData
 	{
 		public static BasicPAScanData LoadFile(string fileName, PABeamsetRenderResult beamsetRR) {
-			var za = ZipFile.OpenRead(fileName);
+			using (var za = ZipFile.OpenRead(fileName)) {
 			// Only .mat files inside a subfolder are taken. The parent folder name is the beam
 			// index.
 			var zipdats1 = za.Entries.Where(x => x.Name.ToLower().EndsWith(".mat") && x.FullName.Contains('/'));
@@ -45,6 +45,7 @@ namespace ZennoRia.Modules.OnScale
 				return LoadData(beamsetRR, simFiles);
 			} finally {
 				foreach(var file in simFiles) file.reader.Dispose();
+			}
 			}
 		}
 
