@@ -106,7 +106,7 @@ namespace ZennoRia.Modules.Visualizations
                 // inverse rebuilt to keep that orientation.
                 if (transformedP0_.Y < 0)
                 {
-                    _gridTransformInverse.Rotate(180, System.Drawing.Drawing2D.MatrixOrder.Append);
+                    _gridTransformInverse.Rotate(180, System.Drawing.Drawing2D.MatrixOrder.Prepend);
                     _gridTransform = _gridTransformInverse.CloneInverse();
                 }
                 transformedP0 = this.p0.CloneAndTransform(_gridTransform);
