@@ -178,7 +178,7 @@ namespace ZennoRia.Modules.Visualizations
 			var curves = Enumerable.Range(0, path.Count - 1).Select(i => (ICurve2D)lines[i % 2]).ToImmutableList();
 
 			var probeMat = transducer.Probe.Wedge?.Material?.RayTraceMaterial ?? transducer.Probe.Material?.RayTraceMaterial;
-			if (probeMat.VelocityLong==0) probeMat = new NDTMaterial("something", transducer.Probe.Velocity, transducer.Probe.Velocity, 1, 1, MaterialStates.Solid);
+			if (probeMat == null || probeMat.VelocityLong==0) probeMat = new NDTMaterial("something", transducer.Probe.Velocity, transducer.Probe.Velocity, 1, 1, MaterialStates.Solid);
 
 			var mats = Enumerable.Range(0, path.Count).Select(i => i==0 ? probeMat : geoms.Material.RayTraceMaterial).ToImmutableList();
 
