@@ -104,7 +104,7 @@ namespace ZennoRia.PA
                 {
                     // Cancelled or faulted tasks leave the display as it is, so a superseded task
                     // never replaces the graphic of the newer one.
-                    if (task.IsCanceled || !task.IsCompleted) return;
+                    if (task.IsCanceled || task.IsFaulted) return;
                     complete = true;
 
                     // Changes to the graphics and the refresh are marshalled onto the UI thread.
@@ -211,7 +211,7 @@ namespace ZennoRia.PA
                     });
                 taskWrapper.GenericTask.ContinueWith(task =>
                 {
-                    if (task.IsCanceled || !task.IsCompleted) return;
+                    if (task.IsCanceled || task.IsFaulted) return;
                     complete = true;
 
                     Controller.View.Invoke(new Action(() =>
@@ -244,6 +244,7 @@ namespace ZennoRia.PA
 
         private object mylock = new object();
         private int idCounter = 0;
+        private ProgressRectangle<Func<TParam, TResult>, TState> progressRect;
 
         public GraphicTaskWrapperFactory2(string name, Func<Func<ITaskWrapper, TState, Func<TParam, TResult>>> getCalc, Func<TState> getState,
             Func<TState, TState, bool> statesEqual, Func<TState, Func<Rectangle2D>> getgetRect, TParam param)
@@ -254,6 +255,7 @@ namespace ZennoRia.PA
             // to the constructor, so a later Update changes what the first result shows.
             ProgressRectangle<Func<TParam, TResult>, TState> pr = new ProgressRectangle<Func<TParam, TResult>, TState>(Factory, getgetRect, result => result(startParam));
             Graphic = pr.MainGroup;
+            progressRect = pr;
         }
 
         /// <summary>
@@ -277,8 +279,8 @@ namespace ZennoRia.PA
                     // This uses the param captured for this call. It equals startParam, because a
                     // later call would have changed the id.
                     var result = curr.Task.Result(param);
-                    Graphic.Clear();
-                    Graphic.Add(result);
+                    progressRect.resultGroup.Clear();
+                    progressRect.resultGroup.Add(result);
                     Controller.View.CadSurface.RefreshDrawing();
                 }));
             });
@@ -335,7 +337,7 @@ namespace ZennoRia.PA
                     });
                 taskWrapper.GenericTask.ContinueWith(task =>
                 {
-                    if (task.IsCanceled || !task.IsCompleted) return;
+                    if (task.IsCanceled || task.IsFaulted) return;
                     complete = true;
 
                     Controller.View.Invoke(new Action(() =>
