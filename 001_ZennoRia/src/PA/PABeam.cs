@@ -46,11 +46,11 @@ namespace ZennoRia.PA
 
         public virtual IEnumerable<TransducerPositionIndex> ApertureElementIndices3D
         {
-            // Without a rendered transducer face, every element sits at axis-2 index 1. With a
+            // Without a rendered transducer face, every element sits at axis-2 index 0. With a
             // face, each axis-1 element is paired with every axis-2 index: 4 elements over 2 rows
             // give 8 positions.
             get => TXTransducerFace == null ?
-                Parent.ApertureElementIndices.Select(i => new TransducerPositionIndex(i, 1)) :
+                Parent.ApertureElementIndices.Select(i => new TransducerPositionIndex(i, 0)) :
                 Parent.ApertureElementIndices.SelectMany(i => TXTransducerFace.Axis2ElementIndices, (i, j) => new TransducerPositionIndex(i, j));
         }
         public virtual IEnumerable<TransducerPositionIndex> CatchApertureElementIndices3D
@@ -58,7 +58,7 @@ namespace ZennoRia.PA
             // Same expansion as the transmit side, but over the catch aperture. The receive face
             // is also read through GetPATXTransducerFace on the catch beam tree.
             get => RXTransducerFace == null ?
-                Parent.CatchApertureElementIndices.Select(i => new TransducerPositionIndex(i, 1)) :
+                Parent.CatchApertureElementIndices.Select(i => new TransducerPositionIndex(i, 0)) :
                 Parent.CatchApertureElementIndices.SelectMany(i => RXTransducerFace.Axis2ElementIndices, (i, j) => new TransducerPositionIndex(i, j));
         }
     }
