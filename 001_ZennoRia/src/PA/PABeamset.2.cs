@@ -399,7 +399,7 @@ namespace ZennoRia.PA
 
 					IEnumerable<esgGraphic> catchTree = UTBeam.DrawCatchBeam(beam.LastRenderedBeamTree, Ghosted, new esgLine(catchResult.PieceExitPoint, catchResult.TransducerPoint));
 					layer.AddRange(catchTree);
-					first = false;
+					if (catchResult.Probe is PAProbe) first = false;
 				}
 			}
 		}
