@@ -132,7 +132,7 @@ namespace ZennoRia.PA
                 foreach (var item in LongRunningCalculations)
                     item.OnExternalStateChange(false);
                 
-                if(NDTImport.AScanSettings.AutoRefresh)
+                if(NDTImport != null && NDTImport.AScanSettings.AutoRefresh)
                     LongRunningPA.AScanBeamTracing.OnExternalStateChange(false);
 
                 // This must run before RenderFocusCalculations, which reads the reloaded beams.
@@ -518,7 +518,9 @@ namespace ZennoRia.PA
         internal void RenderGates(BeamTree beamTree, esgPolyline beamPath, out List<esgGraphic> graphics)
         {
             RenderGate(beamTree, beamPath, out graphics, GateStart, Gate2Length, Controller.Options.Gate2Color);
-            RenderGate(beamTree, beamPath, out graphics, GateStart, GateLength, Controller.Options.GateColor);
+            List<esgGraphic> gateGraphics;
+            RenderGate(beamTree, beamPath, out gateGraphics, GateStart, GateLength, Controller.Options.GateColor);
+            graphics.AddRange(gateGraphics);
         }
         internal void RenderGate(BeamTree beamTree, esgPolyline beamPath, out List<esgGraphic> graphics, double start, double length, Color color)
         {
