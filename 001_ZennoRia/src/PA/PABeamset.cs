@@ -752,7 +752,7 @@ namespace ZennoRia.PA
         }
 
         public static double CalculateAlphaAngle(double RefractedAngle, double ProbeVelocity, double PieceVelocity) =>
-            CalculateAlphaAngleRadians(Angles.Radians(RefractedAngle), ProbeVelocity, PieceVelocity);
+            Angles.Degrees(CalculateAlphaAngleRadians(Angles.Radians(RefractedAngle), ProbeVelocity, PieceVelocity));
 
         public static double CalculateAlphaAngleRadians(double RefractedAngleRadians, double ProbeVelocity, double PieceVelocity)
         {
