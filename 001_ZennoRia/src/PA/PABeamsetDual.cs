@@ -92,9 +92,8 @@ namespace ZennoRia.PA
         /// <returns>Beamset</returns>
         public override PABeamset Clone()
         {
-            // This calls the guarded constructor, so it throws unless a derived class overrides
-            // Clone().
-            PABeamsetDual clone = new PABeamsetDual(SubjectPiece, Probe);
+            // This calls the constructor of the actual derived type.
+            PABeamsetDual clone = (PABeamsetDual)Activator.CreateInstance(GetType(), SubjectPiece, Probe);
             clone.Copy(this);
             return clone;
         }
@@ -127,7 +126,8 @@ namespace ZennoRia.PA
         /// </summary>
         public override void FitToTransducer()
         {
-            // Only the receive beamset is refit; the transmit side is not refit by this override.
+            // The transmit side is refit first, then the receive beamset.
+            base.FitToTransducer();
             if (_rx == null) return;
             _rx.FitToTransducer();
         }
