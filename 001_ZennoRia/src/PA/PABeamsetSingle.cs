@@ -342,6 +342,7 @@ namespace ZennoRia.PA
             else if (!ShowWaveVisualization && _waveVisualization != null)
             {
                 _waveVisualization.Close();
+                _waveVisualization = null;
             }
 
             if (ShowPressureMap)
@@ -367,6 +368,7 @@ namespace ZennoRia.PA
             else if (!ShowPressureMap && _pressureMap != null)
             {
                 _pressureMap.Close();
+                _pressureMap = null;
             }
         }
 
