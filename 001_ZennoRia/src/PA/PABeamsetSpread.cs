@@ -63,6 +63,7 @@ namespace ZennoRia.PA
                 if (AngleStep <= 0) return false;
                 // The aperture has to fit inside the StartElement..EndElement range.
                 if (ApertureElements > EndElement - StartElement + 1) return false;
+                if (EndElement > Probe.Transducer.TotalElements) return false;
                 return true;
             }
             else
