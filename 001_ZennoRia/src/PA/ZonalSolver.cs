@@ -45,6 +45,7 @@ namespace ZennoRia.PA
         {
             // Reset
             _cancel = false;
+            _solvedBeams.Clear();
 
             // Check to make sure everything is hunky dory
             ZonalSolverAllowedState state = GetAllowedState();
@@ -101,8 +102,8 @@ namespace ZennoRia.PA
         }
         
         /// <summary>
-        /// Re-solves the zone of one existing beam and inserts the results at idx. _solvedBeams is
-        /// not cleared, so earlier results for that zone are added again.
+        /// Re-solves the zone of one existing beam and inserts the results at idx. Earlier results
+        /// for that zone are dropped first, so only the new ones are added.
         /// </summary>
         public ZonalSolverAllowedState SolveBeams(PABeamZonal oldBeam, int idx)
         {
@@ -126,6 +127,7 @@ namespace ZennoRia.PA
             //
             _progressTotal = 1;
 
+            _solvedBeams.Remove(zone.Name);
             SolveBeam(zone);
 
             //
