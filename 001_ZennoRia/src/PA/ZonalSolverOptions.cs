@@ -253,12 +253,12 @@ namespace ZennoRia.PA
 
         public void XMLLoad(XmlNode node)
         {
-            // Attributes that are absent load as 0. A zero AngleIncrement makes the solver's angle
-            // loop unable to end, and zero MaxSkips yields no candidates.
-            _angleIncrement = sytarexXML.GetAttributeFloat(node, "AngleIncrement", 0);
-            _targetThreshold = sytarexXML.GetAttributeFloat(node, "TargetThreshold", 0);
-            _maxCatchAngle = sytarexXML.GetAttributeInt(node, "MaxCatchAngle", 0);
-            _maxSkips = sytarexXML.GetAttributeInt(node, "MaxSkips", 0);
+            // Absent AngleIncrement, TargetThreshold, MaxCatchAngle and MaxSkips keep their
+            // current values; other attributes that are absent load as 0.
+            _angleIncrement = sytarexXML.GetAttributeFloat(node, "AngleIncrement", _angleIncrement);
+            _targetThreshold = sytarexXML.GetAttributeFloat(node, "TargetThreshold", _targetThreshold);
+            _maxCatchAngle = sytarexXML.GetAttributeInt(node, "MaxCatchAngle", _maxCatchAngle);
+            _maxSkips = sytarexXML.GetAttributeInt(node, "MaxSkips", _maxSkips);
             _distanceBeforeWeldFill = sytarexXML.GetAttributeFloat(node, "DistanceBeforeWeldFill", 0);
             _distanceAfterWeldFill = sytarexXML.GetAttributeFloat(node, "DistanceAfterWeldFill", 0);
             _distanceBeforeWeldVol = sytarexXML.GetAttributeFloat(node, "DistanceBeforeWeldVol", 0);
@@ -279,9 +279,11 @@ namespace ZennoRia.PA
                 PresentationsVolLabel = pVol;
 
             // Loaded instructions replace the current ones entirely. A file without an
-            // Instructions element makes the SelectNodes call throw.
-            _instructions.Clear();
+            // Instructions element keeps the current ones.
             XmlNode nodeInstructions = node.SelectSingleNode("Instructions");
+            if (nodeInstructions == null)
+                return;
+            _instructions.Clear();
             foreach (XmlElement instNode in nodeInstructions.SelectNodes("Instruction"))
             {
                 _instructions.Add(ZonalSolverInstruction.XMLLoad(instNode));
