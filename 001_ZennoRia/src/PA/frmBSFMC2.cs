@@ -126,10 +126,10 @@ namespace ZennoRia.PA
                 _beamset = (PABeamsetFMC)value;
                 binder.Select(_beamset);
                 // The button text follows the bandwidth job: a result shows BitsPerScanPosition /
-                // 1e6 (12,500,000 gives "12.5 MB/frame"), progress shows a truncated percent (42.9
+                // 8e6 (100,000,000 gives "12.5 MB/frame"), progress shows a truncated percent (42.9
                 // gives "42%"), and the idle state restores the prompt.
                 _beamset.LongRunningFMC.ScanBandwidthParameters.BindToWinforms(this,
-                    v => cmdCalculateBitrate.Text = v == null ? "" : (v.BitsPerScanPosition/1e6).ToString("0.0") + " MB/frame",
+                    v => cmdCalculateBitrate.Text = v == null ? "" : (v.BitsPerScanPosition/8e6).ToString("0.0") + " MB/frame",
                     v => cmdCalculateBitrate.Text = ((int)v.AsPercent).ToString() + "%",
                     () => cmdCalculateBitrate.Text = "Calculate Bitrate");
             }
