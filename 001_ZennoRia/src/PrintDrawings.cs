@@ -299,6 +299,7 @@ namespace ZennoRia
                 new Rectangle(0, 0, drawingSurface.Width, drawingSurface.Height),
                 new Rectangle(0, 0, renderImage.Width, renderImage.Height),
                 GraphicsUnit.Pixel);
+            renderImage.Dispose();
 
             // This restores the page origin before the frame surface is rendered on top of the
             // drawing image.
@@ -617,7 +618,7 @@ namespace ZennoRia
             {
                 Controller.View.RenderTopView(renderSurface, options.ShowProbes, false);
                 aboveLayer.MoveGeometries(renderSurface.Layers.SystemLayer);
-                behindLayer.Append(piece.TopViewGeometryLayers);
+                aboveLayer.Append(piece.TopViewGeometryLayers);
                 if (options.ShowSideView)
                 {
                     behindLayer.RefreshExtents();
