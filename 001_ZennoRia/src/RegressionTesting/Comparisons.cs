@@ -99,9 +99,14 @@ namespace ZennoRia.RegressionTesting
 
             public override CompareResult CompareTo(WorkspaceValue other)
             {
-                // Unlike the other types there is no type check here, so a mismatched or absent
-                // other value causes an exception instead of a Missing result.
-                return Helpers.PointListCompare((vals as MathUtils.VPoint2D[]).ToDict(), (other as ClosedCurvePoints).vals.ToDict(), true, true, Tolerance);
+                // As with the other types, a mismatched or absent other value gives a Missing
+                // result unless this value was marked optional.
+                if (other is ClosedCurvePoints otherCurve)
+                {
+                    return Helpers.PointListCompare((vals as MathUtils.VPoint2D[]).ToDict(), otherCurve.vals.ToDict(), true, true, Tolerance);
+                }
+                else if (IsOptional) return CompareResult.NotEvaluated;
+                else return CompareResult.Missing(this);
             }
 
         }
