@@ -214,10 +214,10 @@ namespace ZennoRia.RegressionTesting
 					var arr1 = vals[key];
 					var arr2 = otherVals[key];
 
-					// Arrays of different length under the same key are skipped and produce no
-					// error.
+					// Arrays of different length under the same key are reported as a mismatch.
 					if (arr1.Length != arr2.Length)
 					{
+						ls.Add($"CompareExact,double[]: {key} length {arr1.Length} != {arr2.Length}");
 						continue;
 					}
 
