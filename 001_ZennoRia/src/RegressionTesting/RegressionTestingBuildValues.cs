@@ -83,7 +83,7 @@ namespace ZennoRia.RegressionTesting {
             /// comparison.
             /// </summary>
             public static IEnumerable<WorkspaceValue> GetWorkspaceDelays(string beamId, PABeam beam){
-                if (beam.LastRenderedBeamTree.sourceBeamTree3dBuilderResult == null && beam.LastCalculatedDelays != null)
+                if (beam.LastRenderedBeamTree?.sourceBeamTree3dBuilderResult == null && beam.LastCalculatedDelays != null)
                 {
                     var delays2d = beam.LastCalculatedDelays.GetZeroedDelays_us(beam.ApertureElementIndices).ToDictionary(kv => kv.Key.ToString(), kv => new double[] { kv.Value });
                     yield return Comparisons.L2Compare(beamId + " delays2d", delays2d, DefaultTolerance, false);
@@ -215,9 +215,9 @@ namespace ZennoRia.RegressionTesting {
                     var beamTree = probe._lastRenderedBeamTree;
                     yield return GetWorkspaceValues(beamId, beamTree);
                     // The source 3D tree is read only when the 2D tree was built from a 3D builder
-                    // result; otherwise a null marker is recorded. beamTree itself is dereferenced
-                    // here without a null check.
-                    yield return GetWorkspaceValues(beamId, (beamTree.sourceBeamTree3dBuilderResult as BeamTree3D.BeamTree2DBuilderResult)?.SourceTree);
+                    // result; otherwise a null marker is recorded. A missing beamTree also
+                    // records the null marker.
+                    yield return GetWorkspaceValues(beamId, (beamTree?.sourceBeamTree3dBuilderResult as BeamTree3D.BeamTree2DBuilderResult)?.SourceTree);
                     Dictionary<string, double> utScalars = new Dictionary<string, double>();
                     utScalars["BaseAngle"] = (double)probe.BaseAngle;
                     utScalars["BeamAngle"] = (double)probe.BeamAngle;
