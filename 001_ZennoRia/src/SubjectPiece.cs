@@ -675,8 +675,8 @@ namespace ZennoRia
 
                 float PieceHeight = (float)((((Math.PI * OD))));
                 // This overwrites the full circumference computed on the previous line. The height
-                // used is Radians(Sweep) × π × OD / 2.
-                PieceHeight = (float)((utMath.Radians(Sweep) * Math.PI * OD) / 2.0f);
+                // used is Radians(Sweep) × OD / 2.
+                PieceHeight = (float)((utMath.Radians(Sweep) * OD) / 2.0f);
                 // Ticks one inch long extend past each edge of the unrolled circumference to mark
                 // the seam ends.
                 float TickHeight = 25.4f; // 1 inch
