@@ -131,7 +131,7 @@ namespace ZennoRia.UTObjects.Base
             valFrontPosition.Value = _probe.FrontPosition;
             valTopPosition.Value = _probe.SidePosition;
             valFrontY.Value = _probe.FrontY;
-            valTransverseAngle.Value = _probe.TransverseAngle;
+            valTransverseAngle.Value = _probe.TransverseAngleUIOrigin == TransverseAngleOrigins.Probe ? _probe.WedgeFrontAngle : _probe.TransverseAngle;
 
             optShowDimPosition.Checked = _probe.ShowDimPosition;
             optShowDimWedge.Checked = _probe.ShowDimsWedge;
