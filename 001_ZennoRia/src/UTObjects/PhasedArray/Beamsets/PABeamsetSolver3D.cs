@@ -601,15 +601,15 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
 
         /// <summary>
         /// guess0 and guess1 are not read; only the domain bounds limit the search. Success means
-        /// the function value at the minimum is at most 0.05, which is in degrees for the callers
-        /// here.
+        /// the function value at the minimum, an angle in radians for the callers here, is at most
+        /// 0.05 degrees.
         /// </summary>
         public static bool bfgsTest(Func<double, double> f, double guess0, double guess1, double domstart, double domend, double tol, int maxiter, out double angle)
         {
             angle = FindMinimum.OfScalarFunctionConstrained(f, domstart, domend, tol, maxiter);
             var r_cost = f(angle);
 
-            if (r_cost <= 0.05)
+            if (r_cost <= Angles.Radians(0.05))
             {
                 return true;
             }
