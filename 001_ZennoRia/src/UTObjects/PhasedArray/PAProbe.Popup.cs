@@ -184,6 +184,7 @@ namespace ZennoRia.UTObjects.PhasedArray
 			if (_popupAddBeamset == null)
 			{
 				_popupAddBeamset = GalleryConstructor.BeamsetGallery(Probe, OnBeamsetClicked);
+				_popupAddBeamset.Closed += AddBeamsetDropDownClosed;
 			}
 			SuspendBoundsCheck();
 			_popupAddBeamset.Show(this.PointToScreen(lstBeamsets.Location));
