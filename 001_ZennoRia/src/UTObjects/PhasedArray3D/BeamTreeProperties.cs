@@ -294,7 +294,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 		}
 		double GetRXAngle2d()
 		{
-			if (bt2DVals.catchPieceIntersectNode == null) return double.NaN;
+			if (bt2DVals?.catchPieceIntersectNode == null) return double.NaN;
 			return bt2DVals.catchPieceIntersectNode.AngleIntersect;
 		}
 		public double GetRXAngle()
@@ -361,7 +361,8 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 		double GetSurfaceDistance3D()
 		{
 			// The distance runs from path point 1 to point 3, or to point 2 when the path has only
-			// three points. The 3D version has no guard for paths shorter than 3.
+			// three points. Paths shorter than 3 give NaN.
+			if (bt3DVals.path.Count < 3) return double.NaN;
 			var idx = bt3DVals.path.Count < 4 ? 2 : 3;
 			return bt3DVals.path[1].Point.DistanceTo(bt3DVals.path[idx].Point);
 		}
