@@ -431,7 +431,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
             // When the transducer is reversed, the frame is built from the wedge transform without
             // the 180° turn. This keeps the frame axes unflipped while the point itself still
             // comes from the reversed layout.
-            return _transducer.TransducerReversed ? unflipped.Transformed(Probe3D.WorldTransform * CalcWedgeTransform(true))
+            return _transducer.TransducerReversed ? unflipped.Transformed((_frozen ? _frozenWorldToTransducerTransform * MathUtils.DevDeptStuff.Inverse(_frozenWedgeToTransducerTransform) : Probe3D.WorldTransform) * CalcWedgeTransform(true))
                 : unflipped.Transformed(MyWorldToTransducerTransform);
         }
 
