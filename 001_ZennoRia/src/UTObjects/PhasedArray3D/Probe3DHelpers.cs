@@ -700,7 +700,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
                     Point3D.Origin);
 
                 var line = new Line(-wedge.Length / 2, -wedge.Width / 2, wedgeCutoutHeight, -wedge.Length / 2, wedge.Width / 2, wedgeCutoutHeight);
-                var circlePoint3D = new Point3D(-wedge.Length / 2, 0, -radius);
+                var circlePoint3D = new Point3D(-wedge.Length / 2, 0, wedgeCutoutHeight - radius);
                 var mesh = line.RevolveAsMesh(-wedgeBaseAngle / 2, wedgeBaseAngle, Vector3D.AxisY, circlePoint3D,
                     50, MiraRaExtensions3D.DEFAULT_TOLERANCE, Mesh.natureType.RichPlain);
 
