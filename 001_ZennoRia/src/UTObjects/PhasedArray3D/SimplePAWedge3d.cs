@@ -333,9 +333,9 @@ namespace ZennoRia.UTObjects.PhasedArray3D
                 var results = bottomFace.RayIntersect_NormalRays(ray2);
                 var hits = results.Any(res =>
                 {
-                  // This margin is only 5, not the 50 the origin was shifted by, so curved-face
-                  // hits near the far end of the path are dropped.
-                  if (res.Distance > line.Length() + 5) return false;
+                  // Distances are measured from the shifted origin, so the margin matches the
+                  // 50-unit backoff.
+                  if (res.Distance > line.Length() + 50) return false;
                   // A hit on the curved face counts only if its point also lies within the flat
                   // face's outline.
                   if (bottomFaceFlat.ContainsPoint(res.NormalRay.Point))
