@@ -68,6 +68,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 			public static Transformation CalcProbeTransform(ProbeBase _probe, double wedgeLength, double centerPointXOffset, SubjectPiece piece, bool noTransverseHack = false, bool forcePlate = false, bool flipAroundYZ = false)
 		{
 			var centerOfRotationPoint = new Point3D(0, 0, -(double)piece.OD / 2);
+			double unflippedXOffset = centerPointXOffset;
 			centerPointXOffset *= _probe.Flip;
 			// flip opereation
 			Rotation flippedModel = new Rotation(_probe.Flip == -1 ^ flipAroundYZ ? Math.PI : 0, Vector3D.AxisZ);
@@ -80,7 +81,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 			if (Controller.Document.SubjectPiece.PieceMode == PieceTypeEnum.Circumferential && forcePlate == false)
 			{
 				_probe.TransverseAngle += 90;
-				var calcProbeTransform = Test(_probe, wedgeLength, centerPointXOffset, piece, noTransverseHack, forcePlate, flipAroundYZ);
+				var calcProbeTransform = Test(_probe, wedgeLength, unflippedXOffset, piece, noTransverseHack, forcePlate, flipAroundYZ);
 				_probe.TransverseAngle -= 90;
 				// Turns the result back by a quarter about Z so the probe faces along the pipe
 				// again.
