@@ -79,7 +79,7 @@ namespace ZennoRia.UTObjects.Piece
                 // thickness of 20 and cladding of 3 gives z0 of -17.
                 var z0 = -piece.Thickness + piece.ThicknessClad;
                 var claddingLine = new esgLine(x1, z0, x2, z0);
-                var claddingTrans = new Translation(0, 0, z0) * CODCircleTransform(piece.ID / 2);
+                var claddingTrans = new Translation(0, 0, z0) * CODCircleTransform(piece.ID / 2 + piece.ThicknessClad);
                 var claddingMesh = new CylindricalMeshFace(createMeshFace(claddingLine), claddingLine, claddingTrans, geom.SweepRanges, geom.TopBottom.LengthRangesClad);
 
                 piece.SetPieceAttributes(odLine);
