@@ -197,6 +197,7 @@ namespace ZennoRia.UTObjects.Weld
 			for (var i = Controls.Count - 1; i >= 0; i--)
 			{
 				WeldBevelRegionParams paramData = Controls[i] as WeldBevelRegionParams;
+				if (paramData.WeldBevelRegion.IsRightSide) continue;
 				if (paramData is WeldBevelRegionParamsUpperFill) upperfill = paramData.WeldBevelRegion as WeldBevelRegionUpperFill;
 				else if (paramData is WeldBevelRegionParamsFill) fills.Add(paramData.WeldBevelRegion as WeldBevelRegionFill);
 				else if (paramData is WeldBevelRegionParamsHotPassVType) hp = paramData.WeldBevelRegion as WeldBevelRegionHotPassVType;
