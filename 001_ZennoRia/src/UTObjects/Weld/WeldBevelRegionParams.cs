@@ -185,12 +185,12 @@ namespace ZennoRia.UTObjects.Weld
         {
             base.OnMouseUp(e);
             // The hit-test uses the point from the last OnMouseMove, not the mouse-up location.
-            // Icons hidden by ShowDelete or ShowMove are still tested here.
-            if (RegionDeleteButton.Contains(_ptMouse)) {
+            // Icons hidden by ShowDelete or ShowMove are skipped here.
+            if (_blnShowDelete && RegionDeleteButton.Contains(_ptMouse)) {
                 DeleteClicked?.Invoke(this);
-            } else if (RegionMoveUpButton.Contains(_ptMouse)) {
+            } else if (_blnShowMove && RegionMoveUpButton.Contains(_ptMouse)) {
                 MoveUpClicked?.Invoke(this);
-            } else if (RegionMoveDownButton.Contains(_ptMouse))
+            } else if (_blnShowMove && RegionMoveDownButton.Contains(_ptMouse))
                 MoveDownClicked?.Invoke(this);
             _blnMouseDown = false;
             Invalidate();
