@@ -21,7 +21,7 @@ namespace ZennoRia.UTObjects.Weld
 		{
 			InitializeComponent();
 			valHeight.Text = StaticLocalization.GetLocalizedString("$1187 Height");
-			valAngle.Text = StaticLocalization.GetLocalizedString("$1211 Height");
+			valAngle.Text = StaticLocalization.GetLocalizedString("$1211 Angle");
 			// This must follow InitializeComponent, because it writes into the sliders that call
 			// creates.
 			CopyModelToView();
