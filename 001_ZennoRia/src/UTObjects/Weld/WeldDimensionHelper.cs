@@ -256,9 +256,8 @@ namespace ZennoRia.UTObjects.Weld
                 dims.Add(AddDim(DimPos.LeftBottom, new esgDimension(0, 0, 0, -piece.Thickness, 0.8f, "")));
             
             var leftSmall = dims.Where(d => d.Position == DimPos.TopLeft || d.Position == DimPos.BottomLeft).Select(d => d.Graphic).OfType<esgDimension>();
-            // Max needs at least one TopLeft or BottomLeft dimension, because LINQ Max on an empty
-            // sequence throws.
-            var maxLeft = leftSmall.Max(d => d.Length);
+            // With no TopLeft or BottomLeft dimension the widest length is taken as 0.
+            var maxLeft = leftSmall.Select(d => d.Length).DefaultIfEmpty().Max();
             // MaxTopHeight and MaxBottomHeight default to 0, so only the cap annotations push the
             // stacks outward.
             var maxTop = dims.Max(d => d.MaxTopHeight);
