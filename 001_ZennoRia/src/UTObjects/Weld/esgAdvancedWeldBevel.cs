@@ -1526,9 +1526,9 @@ namespace ZennoRia.UTObjects.Weld
             esgLine lineHorz;
             // The volume zone spacing divides the inner height into numVolZones - 1 gaps, so zones
             // sit at both inner limits. Example: thickness 20 with depths 3 and 3 gives 14 / 4 =
-            // 3.5. A count of 1 divides by zero.
+            // 3.5. A count of 1 uses the whole inner height as its spacing.
             var totalVolHeight = Controller.Document.SubjectPiece.Thickness - settings._topVolDepth - settings._bottomVolDepth;
-            var eachVolHeight = totalVolHeight / (settings._numVolZones - 1); 
+            var eachVolHeight = totalVolHeight / Math.Max(settings._numVolZones - 1, 1); 
             for (int i = 0; i < settings._numVolZones; i++)
             {
                 var vertOffset = -Controller.Document.SubjectPiece.Thickness + settings._bottomVolDepth + (eachVolHeight * i);
@@ -1866,17 +1866,16 @@ namespace ZennoRia.UTObjects.Weld
 
             _settingsByCount._numFillZones = Node.GetAttributeInt("NumFillZones", 5);
             _settingsByCount._numVolZones = Node.GetAttributeInt("NumVolZones", 5);
-            // These count settings are stored as doubles but read back as ints, so fractional
-            // values do not survive a reload.
-            _settingsByCount._hotPassOverlap = Node.GetAttributeInt("HotPassOverlap", 0);
-            _settingsByCount._hotPassAngle = Node.GetAttributeInt("HotPassAngle", 50);
-            _settingsByCount._rootHotPassOverlap = Node.GetAttributeInt("RootHotPassOverlap", 0);
-            _settingsByCount._rootHotPassAngle = Node.GetAttributeInt("RootHotPassAngle", 50);
-            _settingsByCount._topVolDepth = Node.GetAttributeInt("TopVolDepth", 3);
+            // These count settings are stored as doubles and read back as doubles.
+            _settingsByCount._hotPassOverlap = Node.GetAttributeDouble("HotPassOverlap", 0);
+            _settingsByCount._hotPassAngle = Node.GetAttributeDouble("HotPassAngle", 50);
+            _settingsByCount._rootHotPassOverlap = Node.GetAttributeDouble("RootHotPassOverlap", 0);
+            _settingsByCount._rootHotPassAngle = Node.GetAttributeDouble("RootHotPassAngle", 50);
+            _settingsByCount._topVolDepth = Node.GetAttributeDouble("TopVolDepth", 3);
             // The attribute name must match the one the writer uses exactly, spelling included.
-            _settingsByCount._bottomVolDepth = Node.GetAttributeInt("BottonVolDepth", 3);
-            _settingsByCount._capZoneDepth = Node.GetAttributeInt("CapZoneDepth", 2);
-            _settingsByCount._rootZoneDepth = Node.GetAttributeInt("RootZoneDepth", 2);
+            _settingsByCount._bottomVolDepth = Node.GetAttributeDouble("BottonVolDepth", 3);
+            _settingsByCount._capZoneDepth = Node.GetAttributeDouble("CapZoneDepth", 2);
+            _settingsByCount._rootZoneDepth = Node.GetAttributeDouble("RootZoneDepth", 2);
 
             _dissimilarWeld = Node.GetAttributeBool("DissimilarWeld", false);
 
