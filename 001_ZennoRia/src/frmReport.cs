@@ -197,11 +197,11 @@ namespace ZennoRia
             string header =
 "Version:1.0\r\n                                StartHTML:<<<<<<<1\r\n                                EndHTML:<<<<<<<2\r\n                                StartFragment:<<<<<<<3\r\n                                EndFragment:<<<<<<<4";
             builder.Append(header);
-            // Offsets are character counts in the builder, so StartHTML and StartFragment both
+            // Offsets are UTF-8 byte counts, so StartHTML and StartFragment both
             // mark where the HTML begins and EndHTML and EndFragment where it ends.
-            int startFragment = builder.Length;
+            int startFragment = Encoding.UTF8.GetByteCount(builder.ToString());
             builder.Append(html);
-            int endFragment = builder.Length;
+            int endFragment = startFragment + Encoding.UTF8.GetByteCount(html);
 
             builder.Replace("<<<<<<<1", To8CharsString(startFragment));
             builder.Replace("<<<<<<<2", To8CharsString(endFragment));
@@ -267,7 +267,7 @@ namespace ZennoRia
             frm.DrawingInfo = Controller.Document.DrawingInfo;
             frm.ShowDialog(this);
             // The preview is rebuilt only when the info dialog reports a change.
-            if(frm.Changed) RenderReport();
+            if(frm.Changed && SelectedFileName().Length > 0) RenderReport();
             // 2.2 - return focus to report
             this.BringToFront();
             this.Focus();
