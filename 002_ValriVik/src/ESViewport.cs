@@ -27,6 +27,8 @@ namespace ValriVik
     {
         #region Private Members
 
+        private devDept.Eyeshot.Layer[] importLayers = new devDept.Eyeshot.Layer[0];
+
         public enum VPTools
         {
             /// <summary>Normal Selection</summary>
@@ -411,6 +413,7 @@ namespace ValriVik
 
                 // Each entity is imported inside its own try block. One bad entity is recorded and
                 // the rest still load, and the user sees a single summary message at the end.
+                importLayers = import.Layers.ToArray();
                 foreach (var entity in entities)
                 {
                     try
@@ -630,14 +633,14 @@ namespace ValriVik
             if (LayerIndex == 0)
                 return Layers[0];
 
-            // Layer index 0, or an index past the viewport's layer list, falls back to the first
+            // Layer index 0, or an index past the imported file's layer list, falls back to the first
             // layer.
-            if (LayerIndex > view.Layers.Count - 1)
+            if (LayerIndex > importLayers.Length - 1)
                 return Layers[0];
 
-            devDept.Eyeshot.Layer eyeLayer = view.Layers[LayerIndex];
+            devDept.Eyeshot.Layer eyeLayer = importLayers[LayerIndex];
 
-            // Layers are matched to viewport layer names ignoring case. A name with no match adds
+            // Layers are matched to imported layer names ignoring case. A name with no match adds
             // a new layer, so repeated imports reuse layers instead of duplicating them.
             foreach (var layer in Layers)
             {

@@ -323,6 +323,7 @@ namespace devDept.Eyeshot.Translators
         public string FileName { get; }
         public Entity[] Entities { get; private set; }
         public Dictionary<string, Block> Blocks { get; } = new Dictionary<string, Block>();
+        public LayerList Layers { get; } = new LayerList();
 
         public ReadAutodesk(string fileName, string password, bool fixErrors, bool skipHatches, bool skipProxies) { FileName = fileName; }
 
