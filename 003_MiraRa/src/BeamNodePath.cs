@@ -261,9 +261,9 @@ namespace MiraRa
                     if (b.IncomingBeamIsStraightLine)
                     {
                         esgLine seg = getSegmentLine(i);
-                        // Straight-line time divides by the start node's velocity, whereas
-                        // GetSegmentVelocity reads the end node.
-                        double velocity = this[i].Velocity;
+                        // Straight-line time divides by the segment velocity, which
+                        // GetSegmentVelocity reads from the end node.
+                        double velocity = GetSegmentVelocity(i);
                         double dt = seg.Length / velocity;
                         time += dt;
                     }
@@ -292,6 +292,8 @@ namespace MiraRa
                 BeamNode b = this[i + 1];
                 if (b.IncomingBeamIsStraightLine)
                 {
+                    // The focal-law paths timed here carry each segment's velocity on its start
+                    // node (FocalLawFinder sets the node before the wedge leg to the wedge's).
                     esgLine seg = getSegmentLine(i);                    
                     double velocity = this[i].Velocity;
                     dt = seg.Length / velocity;

@@ -47,8 +47,8 @@ namespace ZennoRia.Modules.Visualizations
         public string SpeedUnits => "µs/s";
 
         /// <summary>
-        /// Travel time of each segment: its length over the velocity it starts with, or the node's
-        /// own time for a curved segment.
+        /// Travel time of each segment: its length over its own velocity (kept on its end node), or
+        /// the node's own time for a curved segment.
         /// </summary>
         static List<double> SegmentTimes(BeamNodePath path)
         {
