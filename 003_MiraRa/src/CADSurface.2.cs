@@ -58,6 +58,10 @@ namespace MiraRa
                         }
                         surface.Layers.CurrentLayer.Remove(Graphic);
                     }
+                    else
+                    {
+                        surface.Layers.CurrentLayer.Add(Graphic);
+                    }
                 }
                 // The group's list is emptied before the group itself is removed, so no member
                 // remains reachable through the discarded group.
@@ -203,15 +207,18 @@ namespace MiraRa
                             // index, which keeps its position in the drawing order. Only the first
                             // selected match is converted.
                             Layer[i] = new esgCompositPolygon(p.Points) { Selected = true };
-                            // This returns straight after the conversion, so RefreshDrawing and
-                            // RaiseGeometriesChanged at the end of the method only run when
-                            // nothing was converted.
+                            // The drawing is refreshed and the change raised before returning
+                            // straight after the conversion.
+                            RefreshDrawing();
+                            RaiseGeometriesChanged("Close Polyline");
                             return;
                         }
                         else if (Graphic.Selected && Graphic is esgPolyline)
                         {
                             (Graphic as esgPolyline).ClosePolygon();
                             Layer[i] = new esgPolygon(Graphic as esgPolyline) { Selected = true };
+                            RefreshDrawing();
+                            RaiseGeometriesChanged("Close Polyline");
                             return;
                         }
                     }
@@ -240,8 +247,10 @@ namespace MiraRa
                         Layer.Remove(Graphic);
                         Layer.Insert(i, NewPolygon);
                         NewPolygon.Selected = true;
-                        // As with closing a polyline, the return skips the refresh and change
-                        // event below, which only run when no match was found.
+                        // As with closing a polyline, the refresh and change event run before
+                        // returning.
+                        RefreshDrawing();
+                        RaiseGeometriesChanged("Convert tp Polygon");
                         return;
                     }
                 }
@@ -291,7 +300,7 @@ namespace MiraRa
                     return;
                 }
                 // The members go back to the layer that holds the group, at the end of it, and
-                // stay selected. Removal below is done on the current layer instead.
+                // stay selected. Removal below is done on that same layer.
                 foreach (esgGraphic g in objGroup._Graphics)
                 {
                     g.Selected = true;
@@ -300,7 +309,7 @@ namespace MiraRa
                 // The group's list is cleared first, so the members now belong only to the layer
                 // and not to both.
                 objGroup._Graphics.Clear();
-                surface.Layers.CurrentLayer.Remove(objGroup);
+                myLayer.Remove(objGroup);
                 RaiseGeometriesChanged("Un-Group");
             }
         }
