@@ -666,24 +666,24 @@ namespace MiraRa
                     // polyline.
                     if (intHandleSelected > 0)
                     {
+                        bool blnCanRemovePoint = true;
                         if (objFirstSelected is esgPolygon)
                         {
-                            // This return, like the one for open polylines below, ends the handler
-                            // early. Material, image, defect, refractive, group and to-lines items
-                            // then keep the state set at the top, or left over from the last
-                            // opening.
-                            if (poly.Points.Count <= 4) return;
+                            // This check, like the one for open polylines below, only decides
+                            // whether the point items are offered; the rest of the menu is still
+                            // set up.
+                            if (poly.Points.Count <= 4) blnCanRemovePoint = false;
                         }
                         else
                         {
-                            if (poly.Points.Count <= 2) return;
+                            if (poly.Points.Count <= 2) blnCanRemovePoint = false;
                         }
 
-                        this.mnuGeometriesPolylineRemovePoint.Visible = true;
+                        this.mnuGeometriesPolylineRemovePoint.Visible = blnCanRemovePoint;
 
                         // Vertex and arc point types apply only to composite polylines. The two
                         // checks are exclusive, so exactly one is ticked.
-                        if (objFirstSelected is esgCompositPolyline)
+                        if (blnCanRemovePoint && objFirstSelected is esgCompositPolyline)
                         {
                             this.mnuGeometriesPointType.Visible = true;
                             mnuGeometriesPointTypeVertex.Checked = objFirstSelected.GetHandle(intHandleSelected).PointType == PointTypes.Vertex;
