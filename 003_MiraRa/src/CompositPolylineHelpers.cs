@@ -79,7 +79,7 @@ namespace MiraRa
             var pls = BuildFromConnectedGraphics(graphics, TOL).ToList();
             // A result is returned only when every usable graphic joins into exactly one chain;
             // zero chains or a branching layout gives null.
-            if (pls.Count != 1) return null;
+            if (pls.Count != 1 || pls[0].Item2.Count != graphics.Count(g => LineLike.Make(g) != null)) return null;
             else return pls[0].Item1;
         }
         /// <summary>
@@ -261,8 +261,8 @@ namespace MiraRa
                     var cut = intp.Where(x => x.pldst >= minDistance).MinBy(x => x.pldst).First();
                     pl.BreakAtDistance(cut.pldst, out esgCompositPolyline tmp, out esgCompositPolyline _);
                     pl = tmp;
-                    seg.BreakAtDistance(cut.segdst, out esgCompositPolyline _, out esgCompositPolyline _);
-                    pl.Points.AddRange(seg.Points.Skip(1));
+                    seg.BreakAtDistance(cut.segdst, out esgCompositPolyline _, out esgCompositPolyline segTail);
+                    if (segTail != null) pl.Points.AddRange(segTail.Points.Skip(1));
                 }
                 else
                 {
