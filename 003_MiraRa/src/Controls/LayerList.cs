@@ -25,6 +25,7 @@ public partial class LayerList : UserControl {
     private esgLayers _Layers;
     private Views.LayerStates _LayerStates;
     private esgLayer _layerRename;
+    private bool _renameOpenedByDoubleClick;
     private bool _isPinned;
     private CADSurface _CADSurface;
 
@@ -230,9 +231,12 @@ public partial class LayerList : UserControl {
     protected override void OnMouseUp(MouseEventArgs e) {
         base.OnMouseUp(e);
 
-        // Any open rename is reverted first. The FinishRename below then writes back the restored
-        // name, so it only hides the box and clears the pending layer.
-        CancelRename();
+        // Any open rename is reverted first, unless it was just opened by a double-click. The
+        // FinishRename below then writes back the restored name, so it only hides the box and
+        // clears the pending layer.
+        if (!_renameOpenedByDoubleClick)
+            CancelRename();
+        _renameOpenedByDoubleClick = false;
 
         _mouseLayer = GetLayer(e.Location);
         _mouseLocation = e.Location;
@@ -282,6 +286,7 @@ public partial class LayerList : UserControl {
 
         // This uses the layer recorded by the preceding mouse-up, not the position of this click.
         RenameLayer(_mouseLayer);
+        _renameOpenedByDoubleClick = txtRename.Visible;
     }
 
     private void RenameLayer(esgLayer Layer) {
@@ -535,7 +540,9 @@ public partial class LayerList : UserControl {
         layer.ClonlandaNoToLayer(newLayer);
         _Layers.CurrentLayer = newLayer;
 
+        RequestHeightResize();
         Invalidate();
+        UpdateToolbarState();
     }
 
     private void toolbar_MouseDown(object sender, MouseEventArgs e) {
