@@ -126,8 +126,10 @@ namespace MiraRa
                     int indTomm = indexes[(i + 2) % indexes.Count];
                     
                     // A vertex counts as an ear when it and its neighbours wind clockwise like the
-                    // polygon. Other vertices are not tested against the triangle.
-                    if(new esgPoint[] { l[indYesterday], l[indToday] ,l[indTomm] }.IsClockWise())
+                    // polygon and no other remaining vertex lies inside or on the triangle.
+                    if(new esgPoint[] { l[indYesterday], l[indToday] ,l[indTomm] }.IsClockWise()
+                        && !indexes.Any(k => k != indYesterday && k != indToday && k != indTomm
+                            && PointInTriangle(l[k], l[indYesterday], l[indToday], l[indTomm])))
                     {
                         earFound = true;
                         newPts[newptIndx] = cpy[indYesterday]; //save the triangle to the newpoint array
@@ -291,6 +293,16 @@ namespace MiraRa
 
 
         public static double DEFAULT_TOLERANCE= 0.0001;
+
+        private static bool PointInTriangle(esgPoint p, esgPoint a, esgPoint b, esgPoint c)
+        {
+            double d1 = (b.X - a.X) * (p.Y - a.Y) - (b.Y - a.Y) * (p.X - a.X);
+            double d2 = (c.X - b.X) * (p.Y - b.Y) - (c.Y - b.Y) * (p.X - b.X);
+            double d3 = (a.X - c.X) * (p.Y - c.Y) - (a.Y - c.Y) * (p.X - c.X);
+            bool hasNeg = d1 < 0 || d2 < 0 || d3 < 0;
+            bool hasPos = d1 > 0 || d2 > 0 || d3 > 0;
+            return !(hasNeg && hasPos);
+        }
 
 
     }
