@@ -66,6 +66,7 @@ namespace MiraRa
         {
             Point.TransformBy(trans);
             Direction.TransformBy(trans);
+            Direction.Normalize();
         }
 
         /// <summary>
