@@ -1207,9 +1207,8 @@ namespace MiraRa
         /// <returns>A screen coordinate SizeF</returns>
         public SizeF TransWorldToView(SizeF Size)
         {
-            // The height part subtracts from Height, so it gives a flipped position rather than a
-            // pure length; width and height are not converted the same way.
-            return new SizeF((float)((Width / _extents.Width) * Size.Width), (float)(Height - (Height / _extents.Height) * Size.Height));
+            // Width and height are both converted as pure lengths at their axis scales.
+            return new SizeF((float)((Width / _extents.Width) * Size.Width), (float)((Height / _extents.Height) * Size.Height));
         }
 
         /// <summary>
@@ -1936,9 +1935,8 @@ namespace MiraRa
             else
             {
                 // Height slack in world units. Bottom alignment grows Top only, keeping the bottom
-                // edge. Any other alignment, Top included, falls to the else branch and splits the
-                // slack evenly, after the Top branch has already lowered Bottom by twice the
-                // slack.
+                // edge. Top alignment lowers Bottom only, keeping the top edge. Any other
+                // alignment splits the slack evenly.
                 l_HH = ((nowHeight - (rRegion.Height * l_InitialFactor)) / l_InitialFactor) / 2;
 
                 if (this.mFitAlignment == FitAlignment.Top)
@@ -1946,7 +1944,7 @@ namespace MiraRa
                     rRegion.Bottom = rRegion.Bottom - l_HH * 2;
                 }
 
-                if (this.mFitAlignment == FitAlignment.Bottom)
+                else if (this.mFitAlignment == FitAlignment.Bottom)
                 {
                     rRegion.Top = rRegion.Top + l_HH * 2;
                 }
@@ -1974,9 +1972,8 @@ namespace MiraRa
 
             this.Layers.SelectAll();
             this.RefreshDrawing();
-            // CADSurface is null when the parent is not a CADSurface, and this line would then
-            // throw.
-            this.CADSurface.UpdateToolbarState(false);
+            // CADSurface is null when the parent is not a CADSurface; the toolbar is then skipped.
+            this.CADSurface?.UpdateToolbarState(false);
         }
 
         //Sets the rendersurface Cursor, to the given Cross, to make special cases for special drawing/editing situations
@@ -2545,9 +2542,8 @@ namespace MiraRa
         public esgImage CopyImage(int Width = -1, int Height = -1, bool Fit = false, bool Border = false)
         {
             Bitmap copied = CopyBitmap(Width, Height, Fit, Border);
-            // The image geometry uses the Width and Height arguments as given, so a default of -1
-            // gives a negative size even though the bitmap took the control size.
-            esgImage theImage = new esgImage(0,0,(double)Width, (double)Height);
+            // The image geometry takes the size of the bitmap that was actually produced.
+            esgImage theImage = new esgImage(0,0,(double)copied.Width, (double)copied.Height);
             theImage.Image = new SYTAREX.UI.Misc.CompressedImage();
             
 
