@@ -86,11 +86,10 @@ namespace MiraRa
 
                 var userMats = _UserMaterials.SelectSingleNode("UserMaterials");
 
-                // Without a UserMaterials root, AllMaterials comes back as null rather than
-                // falling back to the built-in table.
+                // Without a UserMaterials root, AllMaterials falls back to the built-in table.
                 if (userMats == null)
                 {
-                    _allMaterials = null;
+                    _allMaterials = defaultMaterials;
                     return;
                 }
 
