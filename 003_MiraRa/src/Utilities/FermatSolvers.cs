@@ -251,7 +251,7 @@ namespace MiraRa.Utilities
 
             double x1;
             if (xtotalx)
-                x1 = p1.X;
+                x1 = 0;
             else
             {
                 // The solver works on unsigned offsets from p1; direction is restored after, by
@@ -507,6 +507,8 @@ namespace MiraRa.Utilities
                 var a = c1 * Math.Sqrt(x1 * x1 + y1 * y1) / x1;
                 x3 = y3 / Math.Sqrt((1 / (c3 * c3) * a * a - 1));
                 x2 = xtotal - x1 - x3;
+
+                swap(ref x2, ref x3);
             }
             catch
             {
