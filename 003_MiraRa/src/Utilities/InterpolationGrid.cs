@@ -114,10 +114,10 @@ namespace MiraRa.Utilities
         {
             get
             {
-                for (double x = Bounds.Xmin; x < Bounds.Xmax; x += Bounds.StepX)
-                    for (double y = Bounds.Ymin; y < Bounds.Ymax; y += Bounds.StepY)
+                for (int xi = 0; xi < Bounds.PointsX; xi++)
+                    for (int yi = 0; yi < Bounds.PointsY; yi++)
                     {
-                        yield return new esgPoint(x, y);
+                        yield return new esgPoint(Bounds.Xmin + xi * Bounds.StepX, Bounds.Ymin + yi * Bounds.StepY);
                     }
             }
         }
@@ -900,14 +900,15 @@ namespace MiraRa.Utilities
         /// </summary>
         public Point CalcClosestGridPoint(ref double x, ref double y)
         {
-            // Moves x and y into grid space and back unchanged; they are not snapped to the
-            // closest point, despite the summary.
+            // Moves x and y into grid space, snaps them to the closest index and moves them back.
             this.TransformToGrid(ref x, ref y);
 
             int xi = 0;
             int yi = 0;
             this._CalcClosestGridPointLocal(x, y, ref xi, ref yi);
 
+            x = xi;
+            y = yi;
             this.TransformFromGrid(ref x, ref y);
 
             return new Point(xi, yi);
