@@ -95,9 +95,9 @@ namespace MiraRa.Utilities
             go();
         }
         public LeastSquaresResult(List<PointD> points, int degree, bool allowLesserDegree = true) {
-            // allowLesserDegree is ignored here; true is always passed, so the degree is capped
-            // rather than rejected.
-            LeastSquares.PolynomialFitMatrix(points, degree, out _X, out _Y, true);
+            // allowLesserDegree is passed through; when false, a degree too high for the data is
+            // rejected rather than capped.
+            LeastSquares.PolynomialFitMatrix(points, degree, out _X, out _Y, allowLesserDegree);
             go();
         }
 
