@@ -209,8 +209,6 @@ namespace MiraRa.Utilities
             // the next comparison.
             _lastWholeNumberPercent = curWhole;
             _lastPercent = pct;
-
-            PercentChanged?.Invoke(this, pct);
         }
 
         public (ITaskWrapper wrapper, Task<U> task) UseSubCalculation<U>(ITaskWrapper<U> taskWrapper, Percent percentOfParent)
@@ -542,7 +540,7 @@ namespace MiraRa.Utilities
                 {
                     instance.report.ReportPercentChanged(Percent.Zero);
                     RaisePercentChanged(Percent.Zero);
-                    this.Result = instance.calc(instance.report, instance.state);
+                    var result = instance.calc(instance.report, instance.state);
                     // A cancelled run returns default and never reports 100%, so IsCompleted stays
                     // false for it.
                     if (instance.report.CancelToken.IsCancellationRequested)
@@ -554,10 +552,18 @@ namespace MiraRa.Utilities
                     // listener that reads IsCompleted therefore sees the completed state on the
                     // second report.
                     instance.report.ReportPercentChanged(Percent.OneHundred);
-                    this.IsCompleted = true;
+                    lock (this.Lock)
+                    {
+                        if (this.CalcInstance != instance)
+                        {
+                            return default(TResult);
+                        }
+                        this.Result = result;
+                        this.IsCompleted = true;
+                    }
                     instance.report.ReportPercentChanged(Percent.OneHundred);
 
-                    return Result;
+                    return result;
                 }, instance.cancelToken, TaskCreationOptions.LongRunning);
                 // The wrapper is created after the task, but the task body reads instance.report
                 // only when it runs, which is after Start.
@@ -569,6 +575,8 @@ namespace MiraRa.Utilities
                 this.IsCreated = false;
                 this.IsCompleted = false;
                 this.Result = default(TResult);
+                _lastPercent = null;
+                _lastWholeNumberPercent = null;
                 this.OnNewTask?.Invoke(this, CalcInstance.report);
             }
 
