@@ -113,14 +113,14 @@ namespace MiraRa._3D
 
             var ray1 = new ImmutableRay3D(_points[start1], _points[start1 + 1]);
             var ray2 = new ImmutableRay3D(_points[start2], _points[start2 + 1]);
-            var p1 = ray1.PointAtDistance(t1-base1);
-            var p2 = ray2.PointAtDistance(t2-base2);
+            var p1 = ray1.PointAtDistance(t1-_lengths[start1]);
+            var p2 = ray2.PointAtDistance(t2-_lengths[start2]);
 
             // Interior vertices start1+1..start2 lie between the cut points, and segment
             // velocities start1..start2-1 match the new segments.
             var newPoints = Enumerable.Prepend(_points.GetRange(start1 + 1, start2 - start1), p1)
                 .With(p2);
-            var newVelocities = _velocities.GetRange(start1, start2 - start1);
+            var newVelocities = _velocities.GetRange(start1, start2 - start1 + 1);
             return new PolyLineTravelPath(newPoints, newVelocities);
         }
 
@@ -153,7 +153,7 @@ namespace MiraRa._3D
 
             PointStartIndexAtDistance(distance, out startI, out baseDist);
             var segment = new Segment3D(_points[startI], _points[startI + 1]);
-            return new ImmutableRay3D(segment.PointAt(distance - baseDist),
+            return new ImmutableRay3D(segment.PointAt((distance - _lengths[startI]) / (_lengths[startI + 1] - _lengths[startI])),
                 new Vector3D(segment.P0, segment.P1));
         }
 
@@ -179,6 +179,7 @@ namespace MiraRa._3D
                     break;
             }
             i--;
+            if (i > _points.Count - 2) i = _points.Count - 2;
             var remainder = us - _times[i];
             var deltaLen = _velocities[i]*remainder;
             return _lengths[i] + deltaLen;
