@@ -140,7 +140,7 @@ namespace MiraRa._3D.RayTracing
 			if (builder.DoRevolve)
 			{
 				// upcoming hack for eyeshot circles
-				Vector3D xZDir = new Vector3D(builder.RevolveOrigin.X, 0, 1);
+				Vector3D xZDir = new Vector3D(0, 0, 1);
 				Point3D p = transformPoint.Clone() as Point3D;
 				p.X = builder.RevolveOriginEsg.X;
 				Vector3D pDir = (p - builder.RevolveOrigin).ToVector();
