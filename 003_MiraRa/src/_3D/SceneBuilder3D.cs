@@ -825,9 +825,9 @@ namespace MiraRa._3D {
 						var sectionLen = 1.0;
 						var emptyLen = 1.0;
 
-						// Paths no longer than two sections are drawn as one solid cylinder. This
-						// also keeps n at 1 or more in the division.
-						if (pp.Length > sectionLen * 2) {
+						// Paths shorter than two sections and one gap are drawn as one solid
+						// cylinder. This also keeps n at 1 or more in the division.
+						if (pp.Length >= sectionLen * 2 + emptyLen) {
 							var ray = new ImmutableRay3D(pp.PathCurve.StartPoint, pp.PathCurve.EndPoint);
 
 							// This is the number of gaps. A path of 7.5 gives n = 3, so there are
