@@ -78,6 +78,9 @@ namespace MiraRa
         {
             base.Copy(Source);
             Center = Source.Center;
+            OverrideAngle = Source.OverrideAngle;
+            AngleOverride = Source.AngleOverride;
+            TextLevelled = Source.TextLevelled;
             _TextColor = Source._TextColor;
             Alignment = Source.Alignment;
             _TextScale = Source._TextScale;
