@@ -567,10 +567,12 @@ namespace MiraRa
             var halfSweep = Sweep / 2;
             // Keeps the nearest hit on each side of the midpoint. A side with no hit gets the half
             // sweep, giving the span from -Sweep/2 to +Sweep/2.
-            var negAngle = negAngles.Any() ? Math.Max(negAngles.Last(), AngleStart) : -halfSweep;
-            var posAngle = posAngles.Any() ? Math.Min(posAngles.First(), AngleEnd) : halfSweep;
-            AngleStart = MathUtils.Angles.FixAngle(negAngle);
-            AngleEnd = MathUtils.Angles.FixAngle(posAngle);
+            var negEnd = Direction == ArcDirections.Clockwise ? AngleEnd : AngleStart;
+            var posEnd = Direction == ArcDirections.Clockwise ? AngleStart : AngleEnd;
+            var negAngle = negAngles.Any() ? Math.Max(negAngles.Last(), negEnd) : -halfSweep;
+            var posAngle = posAngles.Any() ? Math.Min(posAngles.First(), posEnd) : halfSweep;
+            AngleStart = MathUtils.Angles.FixAngle(Direction == ArcDirections.Clockwise ? posAngle : negAngle);
+            AngleEnd = MathUtils.Angles.FixAngle(Direction == ArcDirections.Clockwise ? negAngle : posAngle);
             // The arc is mapped back to world space with its trimmed angles.
             Transform(m);
             return;

@@ -625,7 +625,7 @@ namespace ZennoRia.PA
 
         public esgArcCenter MakeWaveletArc(IEnumerable<esgGraphic> graphics, esgLine segment, double angleWidth)
         {
-            var arc = new esgArcCenter(segment.StartPoint, segment.Length, segment.Angle - angleWidth, segment.Angle + angleWidth, MathUtils.ArcDirections.Clockwise);
+            var arc = new esgArcCenter(segment.StartPoint, segment.Length, segment.Angle - angleWidth, segment.Angle + angleWidth, MathUtils.ArcDirections.CounterClockwise);
 
             // Integer division makes larger apertures fainter: aperture 16 gives 255/16 = 15,
             // times 5 = 75. Aperture 1 is capped at 255, and apertures above 255 give 0.
