@@ -131,8 +131,8 @@ namespace MiraRa
 
         public override esgGraphic Clone()
         {
-            // The clone is an esgCardinalSpline, not an esgCardinalPolygon.
-            esgCardinalSpline copied_item = new esgCardinalSpline();
+            // The clone is an esgCardinalPolygon, the same type as the original.
+            esgCardinalPolygon copied_item = new esgCardinalPolygon();
             copied_item.Copy(this);
             return copied_item;
         }
