@@ -405,8 +405,8 @@ namespace MiraRa
 				// so handle 1 maps to corner 0 and a number past the last corner wraps.
 				var c = Points.Count - 1;
 				var n = ModPositive(handleNumber - 1, c);
-				// The corner is set to Arc even when a vertex is asked for.
-				SetPointType(n, PointTypes.Arc);
+				// The corner is set to the requested type.
+				SetPointType(n, PointType);
 				if (PointType == PointTypes.Arc)
 				{
 					// An arc corner needs vertex neighbours as its ends, so both wrapped
