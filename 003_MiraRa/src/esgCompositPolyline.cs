@@ -356,6 +356,12 @@ namespace MiraRa
 					}
 				}
 
+				if (SegmentWithPoint == null)
+				{
+					SegmentIndex = -1;
+					return new esgPoint(true);
+				}
+
 				if (SegmentWithPoint is esgArc3pt)
 					return ((esgArc3pt)SegmentWithPoint).PointAlongArc(Distance);
 				else
@@ -815,6 +821,8 @@ namespace MiraRa
 					path.AddLine(lastPt.ToPointF(), Points[i].ToPointF());
 				else if (Points[i].PointType == PointTypes.Arc)
 				{
+					if (i + 1 >= Points.Count)
+						break;
 					esgArc3pt.AddArcToAreaPath(path, new esgArc3pt(lastPt, Points[i + 1], Points[i]));
 					i++;// 0n Arcs, skip the center and end point. They are gathered in AddArc above.
 				}
@@ -1134,10 +1142,11 @@ namespace MiraRa
 			foreach (var d in allInt_i_d_unique)
 			{
 				//not close to last one
-				if (d - lastDst > TOL)
+				if (d > TOL && Math.Abs(d - lastDst) > TOL)
 				{
 					esgCompositPolyline first1, second2;
 					curr.BreakAtDistance(d, out first1, out second2);
+					lastDst = d;
 
 					//break including point i => ready to next iteraton
 					if (second2 != null)
