@@ -118,8 +118,11 @@ namespace MiraRa
         }
         public override esgGraphic Clone()
         {
-            esgGraphic CloneMe = new esgPolyline();
-            CloneMe.Copy(this);
+            esgCurve CloneMe = new esgCurve();
+            ((esgGraphic)CloneMe).Copy(this);
+            foreach (esgPoint s in Points)
+                CloneMe.Points.Add(s);
+            CloneMe.Tension = Tension;
             return CloneMe;
         }
         public void Copy(esgPolyline Source)
