@@ -79,7 +79,7 @@ namespace MiraRa
 
         public void DebugPoint(esgPoint pt)
         {
-            DebugPoint(  pt);
+            DebugPoint(pt, Color.Red, true, "");
         }
         /// <summary>
         /// Provides a very convenient way to display a "debug" point on the layer. 
@@ -617,7 +617,7 @@ namespace MiraRa
                     Layer.Add(this[iObj]);
                     RemoveAt(iObj);
                 }
-            for (int iObj = 0; iObj < Layer.Count; iObj++)
+            for (int iObj = Layer.Count - 1; iObj >= 0; iObj--)
                 Add(Layer[iObj]);
 
             return Count > 0;
