@@ -1182,6 +1182,7 @@ namespace MiraRa
             // under ParentNode would throw an InvalidCastException.
             foreach (XmlElement node in ParentNode.ChildNodes)
             {
+                if (ParentNode.Name == "Redlines" && node.Name != "Layer") continue;
                 switch (node.Name)
                 {
                     case "Layer":
