@@ -698,9 +698,10 @@ namespace MiraRa
 
 		public bool LeftSide(ref esgPoint thePoint)
 		{
-			// Uses the slope -A/B from the cached coefficients, so these must be current for the
-			// line's present endpoints.
-			return thePoint.Y - this.Start.Y - this.m_A / this.m_B * (thePoint.X - this.Start.X) < 0.0;
+			// Uses the slope -A/B from the coefficients, refreshed here for the line's present
+			// endpoints.
+			this.SetUpABC();
+			return thePoint.Y - this.Start.Y + this.m_A / this.m_B * (thePoint.X - this.Start.X) < 0.0;
 		}
 
 		public override void FlipH(esgPoint Center)
@@ -977,6 +978,11 @@ namespace MiraRa
 				// lines are parallel. The coordinates are rounded to 13 decimals so that
 				// near-equal results compare equal in later endpoint checks.
 				double determinant = TheLine.m_A * this.m_B - TheLine.m_B * this.m_A;
+				if (determinant == 0.0)
+				{
+					ThePoint = esgPoint.EmptyPoint;
+					return false;
+				}
 				ThePoint = new esgPoint(System.Math.Round((TheLine.m_C * this.m_B - TheLine.m_B * this.m_C) / determinant, 13), System.Math.Round((TheLine.m_A * this.m_C - this.m_A * TheLine.m_C) / determinant, 13), PointTypes.Vertex);
 				// With OnSegmentExclusive false, any crossing of the infinite lines counts. With
 				// it true, the point must lie inside this segment, excluding its endpoints. The
@@ -1163,9 +1169,10 @@ namespace MiraRa
 							point1 = this.BestArcPoint(this, point1, point2);
 							if (point1.IsValid)
 							{
-								distance = esgMath.Distance(this.Start, point1);
-								if (distance < closest && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < 0.0009765625))
+								double arcDistance = esgMath.Distance(this.Start, point1);
+								if (arcDistance < closest && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < 0.0009765625))
 								{
+									distance = arcDistance;
 									closest = distance;
 									IntersectLine = segmentArc.AngleCord(point1);
 									IntersectPoint = point1;
