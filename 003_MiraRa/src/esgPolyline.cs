@@ -364,7 +364,7 @@ namespace MiraRa {
 
     public virtual void CleanArcPoints() {
       // look for errant arc points
-      for (var i = 1; i < Points.Count; i++)
+      for (var i = 1; i < Points.Count - 1; i++)
         if (Points[i].PointType == PointTypes.Arc) {
           // Update the arc center point
           var a = new esgArc3pt(Points[i - 1], Points[i + 1], Points[i]);
