@@ -66,9 +66,10 @@ namespace MiraRa
         {
             CanRayTrace = true;
             this.Start.X = rect.X;
-            this.Start.Y = rect.Y;
+            this.Start.Y = rect.Y + rect.Height / 2;
             this.End.X = rect.X + rect.Width;
-            this.End.Y = rect.Y + rect.Height;
+            this.End.Y = rect.Y + rect.Height / 2;
+            this._Height = rect.Height;
         }
 
         public esgRectangle2(esgRectangle objRectangle) : base()
@@ -112,6 +113,7 @@ namespace MiraRa
         {
             base.Copy(Source);
             this._Height = Source._Height;
+            this._CornerRadius = Source._CornerRadius;
         }
 
         public void CopyFrom(Rectangle2D Source)
@@ -1582,7 +1584,7 @@ namespace MiraRa
 
         public virtual esgCompositPolygon GetCompositePolygon()
         {
-            esgCompositPolygon xComp = new esgCompositPolygon(PolygonPoints.ToArray());
+            esgCompositPolygon xComp = new esgCompositPolygon();
             xComp.Points.AddRange(PolygonPoints);
 
             return xComp;
