@@ -77,9 +77,9 @@ namespace MiraRa
             // pivots on the arc centre.
             myRect.X -= TransCenter.X;
             myRect.Y -= TransCenter.Y;
-            // A zero or negative size or sweep would make DrawArc fail or draw nothing, so the
-            // call is skipped. Flipped arcs, whose sweep is negative, are not drawn here.
-            if (myRect.Height > 0 && myRect.Width > 0 && SweepAngle > 0)
+            // A zero or negative size or a zero sweep would make DrawArc fail or draw nothing, so the
+            // call is skipped. Flipped arcs, whose sweep is negative, are drawn in the reverse direction.
+            if (myRect.Height > 0 && myRect.Width > 0 && SweepAngle != 0)
             {
                 dc.DrawArc(LineStyle, myRect, StartAngle, SweepAngle);
             }
@@ -128,8 +128,8 @@ namespace MiraRa
                 dx = ReferencePoint.X - Region.Right;
             }
 
-            // Only Center moves; Rectangle and Ellipse keep their old position.
-            Center.Move(dx, dy);
+            // Center, Rectangle and Ellipse move together.
+            Move(dx, dy, null);
         }
 
         public override esgPoint[] BoundingPoints()
@@ -160,8 +160,8 @@ namespace MiraRa
                 a2y = Math.Sin(Angles.Radians(a2Deg)) * bgA;
             }
 
-            esgPoint ep1 = new esgPoint(Rectangle.TopLeft.X + smA + a1x, Rectangle.TopLeft.Y - bgA + a1y, PointTypes.Vertex);
-            esgPoint ep2 = new esgPoint(Rectangle.BottomRight.X - smA + a2x, Rectangle.BottomRight.Y + bgA + a2y,PointTypes.Vertex);
+            esgPoint ep1 = new esgPoint(Rectangle.TopLeft.X + smA + a1x, Rectangle.TopLeft.Y - bgA - a1y, PointTypes.Vertex);
+            esgPoint ep2 = new esgPoint(Rectangle.BottomRight.X - smA + a2x, Rectangle.BottomRight.Y + bgA - a2y,PointTypes.Vertex);
             Temp.Add(ep1);
             Temp.Add(ep2);
 
@@ -199,6 +199,8 @@ namespace MiraRa
         {
             Center.X += deltaX;
             Center.Y += deltaY;
+            Rectangle.Move(deltaX, deltaY, surface);
+            Ellipse.Move(deltaX, deltaY, surface);
             Invalidate();
         }
         /// <summary>
@@ -235,8 +237,8 @@ namespace MiraRa
         {
             Rectangle.FlipV(FlipCenter);
             Center.Y = FlipCenter.Y + (FlipCenter.Y - Center.Y);
-            // This flip changes the angles exactly as FlipH does.
-            StartAngle = 180 - StartAngle;
+            // A vertical mirror reflects the start angle as −θ, and the sweep changes sign.
+            StartAngle = -StartAngle;
             SweepAngle = -SweepAngle;
             Invalidate();
         }
@@ -289,19 +291,17 @@ namespace MiraRa
             var x = Rectangle.Center.X;
             var y = Rectangle.Center.Y;
 
-            // lowerLimit is the focal distance sqrt(a² − b²). Points whose x lies outside the foci
-            // are dropped. When b > a the square root is NaN, the comparisons are always false,
-            // and no point is filtered.
-            double lowerLimit = Math.Sqrt(Math.Pow((double)a, 2) - Math.Pow((double)b, 2));
-            double lowX = x - lowerLimit;
-            double highX = x + lowerLimit;
+            // lowerLimit is the half-width a. Points whose x lies outside the ellipse's width are
+            // dropped; the limits are rounded to float like the stroke points.
+            double lowerLimit = (double)a;
+            double lowX = (float)(x - lowerLimit);
+            double highX = (float)(x + lowerLimit);
 
             double Start = 0.017453292519943295 * StartAngle;
 
             double End = 0.017453292519943295 * (StartAngle + SweepAngle);
-            // The step comes from the absolute values of the two angles, so its sign and size
-            // assume that both angles are non-negative.
-            var delta = ((Math.Abs(End) - Math.Abs(Start)) / maxStrokes);
+            // The step is the signed sweep divided by the number of strokes.
+            var delta = ((End - Start) / maxStrokes);
 
             int Count = 0;
             // The loop runs over negated angles, from −End up to −Start, because the world y axis
