@@ -25,9 +25,8 @@ namespace MiraRa
         #region Overrides
         public override esgGraphic Clone()
 		{
-			// The clone is an esgTargetNotch, not an esgTargetLine, so this type must keep being
-			// assignable to that one's Copy.
-			var clone = new esgTargetNotch();
+			// The clone has the same type as the original, so it draws and behaves the same.
+			var clone = new esgTargetLine();
 			clone.Copy(this);
 			return clone;
 		}
