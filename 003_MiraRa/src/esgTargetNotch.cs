@@ -33,15 +33,19 @@ namespace MiraRa
         private esgLine _lnSide1;
         private esgLine _lnSide2;
         private bool _boundaryIncomplete;
+        private esgLayer _snapshotLayer;
 
         /// <summary>
-        /// Returns a copy, but the refresh that follows runs on this instance, not on the copy.
+        /// Returns a copy, refreshed against the cached layer when one exists.
         /// </summary>
         public override esgGraphic Clone()
         {
             esgTargetNotch newNotch = new esgTargetNotch();
             newNotch.Copy(this);
-            UpdateDynamics(this._primaryRenderLayer);
+            if (this._primaryRenderLayer != null)
+            {
+                newNotch.UpdateDynamics(this._primaryRenderLayer);
+            }
             return newNotch;
         }
 
@@ -264,8 +268,9 @@ namespace MiraRa
         public void UpdateDynamics(RenderSurface Surface)
         {
             // With no layer cached, a temporary layer holding both the graphics and the system
-            // geometry is used, and it becomes the cached layer.
-            if (this._primaryRenderLayer != null)
+            // geometry is used, and it becomes the cached layer. Such a temporary layer is rebuilt
+            // from the surface on every call.
+            if (this._primaryRenderLayer != null && this._primaryRenderLayer != this._snapshotLayer)
             {
                 UpdateDynamics(this._primaryRenderLayer);
             }
@@ -274,6 +279,7 @@ namespace MiraRa
                 esgLayer layer = new esgLayer("");
                 layer.AddRange(Surface.Layers.Graphics);
                 layer.AddRange(Surface.Layers.SystemLayer);
+                this._snapshotLayer = layer;
                 UpdateDynamics(layer);
             }
         }
