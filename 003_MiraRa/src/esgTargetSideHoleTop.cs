@@ -192,13 +192,13 @@ namespace MiraRa
 
 		public override void FlipH(esgPoint Center)
 		{
-			// Flips are latched on and never cleared here, so flipping twice does not undo it.
-			this._flipH = true;
+			// Each flip toggles the stored flip, so flipping twice undoes it.
+			this._flipH = !this._flipH;
 			this._flipHPoint = Center;
 		}
 		public override void FlipV(esgPoint Center)
 		{
-			this._flipV = true;
+			this._flipV = !this._flipV;
 			this._flipVPoint = Center;
 		}
 
