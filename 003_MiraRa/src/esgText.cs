@@ -111,6 +111,9 @@ public class esgText : esgGraphic
         Angle = Source.Angle;
         Alignment = Source.Alignment;
         Scale = Source.Scale;
+        AutoOrient = Source.AutoOrient;
+        ScaleMode = Source.ScaleMode;
+        FontName = Source.FontName;
     }
 
     public override void Align(esgPoint ReferencePoint, AlignmentModes Mode)
@@ -143,9 +146,11 @@ public class esgText : esgGraphic
             deltaX = ReferencePoint.X - esgRegion.Right;
         }
 
-        // Only the Center is shifted here, not Point, so the text anchor itself is left where it
-        // was.
+        // The Center is shifted together with Point, so the text anchor moves as well.
         Center.Move(deltaX, deltaY);
+        Point.X += deltaX;
+        Point.Y += deltaY;
+        Invalidate();
     }
 
     public override esgPoint[] BoundingPoints()
