@@ -21,7 +21,7 @@ public class esgTextBox : esgRectangle, IGeometryText, IEditableText
     public string _Text = "";
 
     /// <summary>
-    /// This is the last X factor passed to Scale. It multiplies the font size but is neither copied
+    /// This is the product of the X factors passed to Scale. It multiplies the font size but is neither copied
     /// nor saved, so clones and reloaded boxes start again at 1.
     /// </summary>
     private double _Scale = 1.0;
@@ -86,7 +86,7 @@ public class esgTextBox : esgRectangle, IGeometryText, IEditableText
         base.Scale(RefPoint, ScaleX, ScaleY);
         // Only ScaleX reaches the text size; a non-uniform Y scale changes the frame but not the
         // font.
-        _Scale = ScaleX;
+        _Scale *= ScaleX;
     }
 
     public override bool PointInInteractiveRegion(esgPoint PointView, RenderSurface Surface)
