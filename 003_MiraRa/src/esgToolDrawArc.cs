@@ -157,10 +157,13 @@ namespace MiraRa
                 else if (Parameter == "PointEnd")
                 {
                     esgPoint p = CLIProcessPointComand(Command, PointPlacementTypes.Relative);
-                    // Unlike PointStart, an empty point is not checked here.
-                    theArc.End = p;
-                    intPoint = 2;
-                    UpdatePrompt(Surface);
+                    // As with PointStart, an empty point is ignored.
+                    if (!p.IsEmpty)
+                    {
+                        theArc.End = p;
+                        intPoint = 2;
+                        UpdatePrompt(Surface);
+                    }
                 }
                 else if (Parameter == "Radius")
                 {
@@ -185,17 +188,15 @@ namespace MiraRa
                 if (!theArc.Start.IsEmpty)
                 {
                     intPoint = 1;
-                    // A command with one space and no second token makes the index throw; this
-                    // method does not catch that.
-                    theArc.End = CLIProcessPointComand(strCmds[1], PointPlacementTypes.Relative);
+                    // A command with no second token leaves the end empty.
+                    theArc.End = strCmds.Length > 1 ? CLIProcessPointComand(strCmds[1], PointPlacementTypes.Relative) : esgPoint.EmptyPoint;
                     if (!theArc.End.IsEmpty)
                     {
                         intPoint = 2;
                         if (strCmds.Length > 2)
                         {
-                            // Here the radius is not passed through ConvertToBaseUnit, unlike the
-                            // Radius prompt.
-                            theArc.Radius = SafeDataCaster.ToDouble(strCmds[2], 0d);
+                            // As with the Radius prompt, the radius is passed through ConvertToBaseUnit.
+                            theArc.Radius = ConvertToBaseUnit(SafeDataCaster.ToDouble(strCmds[2], 0d));
                             Finalize(Cancel);
                             theArc.Selected = true;
                             theArc.InEdit = false;
