@@ -194,12 +194,17 @@ namespace MiraRa
             {
                 string[] strCmds = Command.ParseOnSpace();
                 theArcBSpline.Start = CLIProcessPointComand(strCmds[0], PointPlacementTypes.Relative);
-                if (!theArcBSpline.Start.IsEmpty)
+                if (!theArcBSpline.Start.IsEmpty && strCmds.Length > 1)
                 {
                     intPoints = 1;
                     theArcBSpline.End = CLIProcessPointComand(strCmds[1], PointPlacementTypes.Relative);
                     if (!theArcBSpline.End.IsEmpty)
                     {
+                        // Control points are placed along the chord as in EndDraw.
+                        theArcBSpline.CStart =
+                            theArcBSpline.Start.Project(theArcBSpline.Length * 0.25, theArcBSpline.Angle, PointTypes.Vertex);
+                        theArcBSpline.CEnd = theArcBSpline.End.Project(theArcBSpline.Length * 0.25,
+                            theArcBSpline.End.Angle(theArcBSpline.Start), PointTypes.Vertex);
                         // Finalize runs before the flags are set. During Init, Cancel is true.
                         Finalize(Cancel);
                         theArcBSpline.Selected = true;
