@@ -170,9 +170,12 @@ namespace MiraRa
                     else if (Parameter == "PointEnd")
                     {
                         esgPoint pt = this.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
+                        if (!pt.IsEmpty)
+                        {
                             theArc.End = pt;
                             this.intPoint = 2;
                             UpdatePrompt();                        
+                        }
                     }
                     else if (Parameter == "Radius")
                     {
