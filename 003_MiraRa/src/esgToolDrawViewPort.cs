@@ -174,7 +174,7 @@ namespace MiraRa
                         // ptStart is only set by a click, so when both points come in one command
                         // this offset comes from any earlier pick, or a default point.
                         theViewPort.End.X += ptStart.X; // Adds the starting point to the end point if one drawing this thru standard process (NOT type start end) 
-                        theViewPort.End.Y -= ptStart.Y;
+                        theViewPort.End.Y += ptStart.Y;
                         this.theViewPort.ConstructViewport(this.theViewPort.Start, this.theViewPort.End);
 
                         Finalize(Cancel);
