@@ -100,14 +100,14 @@ internal class esgToolScale : esgTool, ISelectSetTool
             frmInteractiveScale.Distance.Value = (float)theDimension.Length;
             // The dialog's upper limit is set to twice the measured length.
             frmInteractiveScale.Distance.Max = frmInteractiveScale.Distance.Value * 2f;
-            if (frmInteractiveScale.ShowDialog() == DialogResult.OK)
+            if (frmInteractiveScale.ShowDialog() == DialogResult.OK && theDimension.Length > 0.0)
             {
                 // The helper dimension is taken out before scaling so it is not scaled with the
                 // rest.
                 Surface.Layers.CurrentLayer.Remove(theDimension);
                 // Ratio of the typed distance in millimetres to the measured length; a length of
-                // 50 typed as 100 scales by 2. A zero-length measurement gives a divide by zero
-                // here.
+                // 50 typed as 100 scales by 2. A zero-length measurement is handled as a cancel
+                // above.
                 double num = frmInteractiveScale.Distance.ValueMM / theDimension.Length;
                 foreach (esgGraphic selection in Surface.Layers.Selection)
                 {
