@@ -75,7 +75,7 @@ namespace SYTAREX.UI {
             return angle.isNan;
         }
         public Distance DegreesToArcLength(Distance diameter) {
-            return DegreesToArcLength(this.degrees, diameter);
+            return DegreesToArcLength(this, diameter);
         }
 
         /// <summary>
