@@ -88,7 +88,7 @@ namespace SYTAREX.UI
 
             // Convert.ToDecimal throws OverflowException for a double or float outside the decimal
             // range. Nothing here catches it.
-            if (objectValue is decimal || objectValue is double || objectValue is float || objectValue is int || objectValue is int)
+            if (objectValue is decimal || objectValue is double || objectValue is float || objectValue is int || objectValue is long)
             {
                 return new Area(Convert.ToDecimal(objectValue));
             }
@@ -99,7 +99,7 @@ namespace SYTAREX.UI
             else
             {
                 decimal result;
-                if (decimal.TryParse((string)objectValue, out result))
+                if (decimal.TryParse(objectValue.ToString(), out result))
                 {
                     return new Area(result);
                 }
@@ -288,7 +288,7 @@ namespace SYTAREX.UI
 
             if (unit == AreaUnit.inSq)
             {
-                returnVal = string.Format("{0:0.### } mm", this.inSq);
+                returnVal = string.Format("{0:0.### } in", this.inSq);
             }
             else
             {
