@@ -169,7 +169,7 @@ namespace SYTAREX.UI
 
             // Convert.ToDecimal throws OverflowException for a double or float outside the decimal
             // range. Nothing here catches it.
-            if (objectValue is decimal || objectValue is double || objectValue is float || objectValue is int || objectValue is int)
+            if (objectValue is decimal || objectValue is double || objectValue is float || objectValue is int || objectValue is long)
             {
                 return new Distance(Convert.ToDecimal(objectValue));
             }
@@ -180,7 +180,7 @@ namespace SYTAREX.UI
             else
             {
                 decimal result;
-                if (decimal.TryParse((string)objectValue, out result))
+                if (decimal.TryParse(objectValue.ToString(), out result))
                 {
                     return new Distance(result);
                 }
