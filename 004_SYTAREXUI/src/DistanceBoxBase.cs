@@ -422,9 +422,11 @@ namespace SYTAREX.UI
             }
             else
             {
-                // formatString is a composite format such as "{0:0.00}", not a bare numeric
-                // pattern; a bare pattern with no placeholder is returned unchanged.
-                formattedString = string.Format(formatString, distanceValue);
+                // formatString may be a composite format such as "{0:0.00}" or a bare numeric
+                // pattern such as "0.000"; a bare pattern is applied to the value directly.
+                formattedString = formatString.Contains("{")
+                    ? string.Format(formatString, distanceValue)
+                    : distanceValue.ToString(formatString);
             }
 
             return formattedString;
