@@ -196,10 +196,10 @@ namespace SYTAREX.UI
                     }
                 }
             }
-            // The first line sits at Y=5, so a single line ends at 29 and gives 5. That falls
-            // below the minimum and is raised to 24. Each further line adds BUTTON_HEIGHT + PAD
+            // The first line sits at Y=5, so a single line ends at 29 and gives 33. Each further
+            // line adds BUTTON_HEIGHT + PAD
             // (28).
-            this.PreferedHeight = region.Bottom - BUTTON_HEIGHT;
+            this.PreferedHeight = region.Bottom + PAD;
             if (this.PreferedHeight < BUTTON_HEIGHT)
             {
                 this.PreferedHeight = BUTTON_HEIGHT;
@@ -298,7 +298,12 @@ namespace SYTAREX.UI
                     {
                         // Removing the item first keeps it from appearing twice when it is
                         // reinserted at the new position.
+                        int oldIndex = row.Items.IndexOf(dragData.Item);
                         RemoveItem(dragData.Item);
+                        if (oldIndex >= 0 && oldIndex < index)
+                        {
+                            index--;
+                        }
                         if (index > row.Items.Count())
                         {
                             row.Items.Add(dragData.Item);
@@ -402,7 +407,7 @@ namespace SYTAREX.UI
 
             // A drag starts only after the pointer has moved more than 5 px from _ptMouseDown and
             // is over an item. _inDrag blocks starting a second drag while one is running.
-            if (_inDrag == false && AllowDrag && _ptMouseDown.Distance(_ptMouse) > 5)
+            if (_inDrag == false && AllowDrag && IsMouseDown && _ptMouseDown.Distance(_ptMouse) > 5)
             {
                 FlowListItem item = GetItemAtPoint(e.Location);
                 if (item != null)
