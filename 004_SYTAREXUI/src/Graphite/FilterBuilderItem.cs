@@ -168,12 +168,12 @@ namespace SYTAREX.UI.Graphite
                 }
 
 
-                XmlElement nodeOp = (XmlElement)nodeType.SelectSingleNode("//Operator[@Name='" + value + "']");
+                XmlElement nodeOp = (XmlElement)nodeType.SelectSingleNode("Operator[@Name='" + value + "']");
                 
                 
                 if (nodeOp == null)
                 {
-                    nodeOp = (XmlElement)nodeType.SelectSingleNode("//Operator[@ShortName='" + value + "']");
+                    nodeOp = (XmlElement)nodeType.SelectSingleNode("Operator[@ShortName='" + value + "']");
                 }
 
                 if (nodeOp == null)
