@@ -185,7 +185,8 @@ namespace SYTAREX.UI.Graphite
         /// </summary>
         public void Collapse()
         {
-            _intFullHeight = this.Height;
+            if (this.Height != _intBarHeight)
+                _intFullHeight = this.Height;
             this.Height = _intBarHeight;
         }
 
