@@ -176,7 +176,7 @@ namespace SYTAREX.UI.Graphite
 		{
 			int xPos = 0 ;
 
-			var g = Graphics.FromHwnd(Handle);
+			using (var g = Graphics.FromHwnd(Handle))
 			using (var boldFont = new Font(Font, FontStyle.Bold))
 			{
 				//---------------------------------------------------------
@@ -299,7 +299,7 @@ namespace SYTAREX.UI.Graphite
 								if (_selectedItem.Image != null)
 								{
 									gr.DrawImageCenterLeft(_selectedItem.Image, ClientRectangle);
-									rectText.NudgeLeftSide(_selectedItem.ImagePadding);
+									rectText = rectText.NudgeLeftSide(_selectedItem.ImagePadding);
 								}
 
 								gr.DrawString(_selectedItem.Caption, regularFont, Brushes.Black, rectText, fmt);
@@ -314,7 +314,7 @@ namespace SYTAREX.UI.Graphite
 									// The suffix starts after the bold width of the caption, 10 px
 									// further right, even though the caption itself is drawn in
 									// the regular font.
-									rectText.NudgeLeftSide((int)size.Width + 10);
+									rectText = rectText.NudgeLeftSide((int)size.Width + 10 + (_selectedItem.Image != null ? _selectedItem.ImagePadding : 0));
 
 									gr.DrawString(Suffix, regularFont, Brushes.Black, rectText, fmt);
 								}
@@ -335,9 +335,9 @@ namespace SYTAREX.UI.Graphite
 									btn == _selectedItem ? boldFont : Font, false, StringAlignment.Center);
 
 
-								// After the loop this holds the right edge of the last item in
-								// list order, and the suffix is drawn after it.
-								xRight = (int)btn.region.Right;
+								// After the loop this holds the right edge of the rightmost
+								// item, and the suffix is drawn after it.
+								xRight = Math.Max(xRight, (int)btn.region.Right);
 							}
 							if (!string.IsNullOrEmpty(Suffix))
 							{
