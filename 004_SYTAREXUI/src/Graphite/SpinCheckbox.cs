@@ -229,6 +229,12 @@ namespace SYTAREX.UI.Graphite
             SetMouseOver(false);
         }
 
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            SetMouseOver(false);
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             // A press is recorded only if it starts inside the box. Presses elsewhere leave
