@@ -246,7 +246,7 @@ namespace SYTAREX.UI.Graphite
                 // text. With no match, the value's own text is shown, or an empty string for null.
                 foreach (ToolStripItem i in MenuItems)
                 {
-                    if (value != null && i.Tag.ToString() == value.ToString())
+                    if (value != null && i.Tag != null && i.Tag.ToString() == value.ToString())
                     {
                         Value = i.Text;
                         found = true;
