@@ -208,8 +208,8 @@ namespace SYTAREX.UI.Graphite
         {
             Graphics g = e.Graphics;
 
-           // The caption rectangle starts 3 pixels in and spans the full width of the control.
-           Rectangle _rcTop = new Rectangle(3, 0, Width, Height);
+           // The caption rectangle starts 3 pixels in and spans the caption column.
+           Rectangle _rcTop = new Rectangle(3, 0, Padding.Left - 3, Height);
             using (StringFormat _sf = g.FormatFromContentAlignment(_TextAlign))
             using (StringFormat _sfValue = g.FormatFromContentAlignment(_ValueTextAlign))
             {
@@ -449,12 +449,12 @@ namespace SYTAREX.UI.Graphite
             // Enter does nothing unless a handler is attached. In that case the typed text stays.
             if (e.KeyCode == Keys.Return && AngleChanged != null)
             {
-                // Text that float.Parse rejects under the current culture, such as "-" or ".", is
+                // Text that float.Parse rejects under the invariant culture, such as "-" or ".", is
                 // reported as 0.
                 float _fltAngle = 0;
                 try
                 {
-                    _fltAngle = float.Parse(txtAngle.Text);
+                    _fltAngle = float.Parse(txtAngle.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
                 }
                 catch
                 {
