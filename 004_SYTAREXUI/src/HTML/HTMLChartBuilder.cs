@@ -110,7 +110,7 @@ namespace SYTAREX.UI.HTML {
             _HTML.Script();
                 // Style is passed as the chart type, so "doughnut" or any other single-dataset
                 // type works here.
-                _HTML.WriteLine("var config = { type: '" + JsEncode(style) + "', ");
+                _HTML.WriteLine("(function() { var config = { type: '" + JsEncode(style) + "', ");
                 _HTML.WriteLine("data: {");
                     AddRowLabels(source);
                     AddRowDataSet(source);
@@ -121,12 +121,12 @@ namespace SYTAREX.UI.HTML {
                 _HTML.WriteLine("title: {{ display: true, fontSize: 22, text: '{0}' }},", JsEncode(Title));
                 _HTML.WriteLine("}");
                 _HTML.WriteLine("};");
-                // Assigning window.onload replaces any earlier handler, so when several of these
-                // fragments share one page only the last chart's handler survives.
-                _HTML.WriteLine("window.onload = function() {");
+                // Each fragment keeps its config in its own scope and adds a load listener, so
+                // several of these fragments can share one page.
+                _HTML.WriteLine("window.addEventListener('load', function() {");
                 _HTML.WriteLine("    var ctx = document.getElementById('chart-area-" + JsEncode(Title) + "').getContext('2d');");
                 _HTML.WriteLine("    window.myPie = new Chart(ctx, config);");
-            _HTML.WriteLine("};");
+            _HTML.WriteLine("}); })();");
             _HTML.WriteLine("");
             _HTML.Script_();
         }
@@ -143,7 +143,7 @@ namespace SYTAREX.UI.HTML {
             _HTML.Div_();
             // Java Script
             _HTML.Script();
-            _HTML.WriteLine("var config = { type: 'bar', ");
+            _HTML.WriteLine("(function() { var config = { type: 'bar', ");
             _HTML.WriteLine("data: {");
             AddRowLabels(source);
             AddRowDataSets(source);
@@ -158,10 +158,10 @@ namespace SYTAREX.UI.HTML {
             }
             _HTML.WriteLine("}");
             _HTML.WriteLine("};");
-            _HTML.WriteLine("window.onload = function() {");
+            _HTML.WriteLine("window.addEventListener('load', function() {");
             _HTML.WriteLine("    var ctx = document.getElementById('chart-area-" + JsEncode(Title) + "').getContext('2d');");
             _HTML.WriteLine("    window.myPie = new Chart(ctx, config);");
-            _HTML.WriteLine("};");
+            _HTML.WriteLine("}); })();");
             _HTML.WriteLine("");
             _HTML.Script_();
         }
@@ -174,7 +174,7 @@ namespace SYTAREX.UI.HTML {
             _HTML.Div_();
             // Java Script
             _HTML.Script();
-            _HTML.WriteLine("var config = { type: 'line', ");
+            _HTML.WriteLine("(function() { var config = { type: 'line', ");
             _HTML.WriteLine("data: {");
             AddRowLabels(source);
             // fill: false keeps the area under each line unshaded.
@@ -186,10 +186,10 @@ namespace SYTAREX.UI.HTML {
             _HTML.WriteLine("title: {{ display: true, fontSize: 22, text: '{0}' }},", JsEncode(Title));
             _HTML.WriteLine("}");
             _HTML.WriteLine("};");
-            _HTML.WriteLine("window.onload = function() {");
+            _HTML.WriteLine("window.addEventListener('load', function() {");
             _HTML.WriteLine("    var ctx = document.getElementById('chart-area-" + JsEncode(Title) + "').getContext('2d');");
             _HTML.WriteLine("    window.myPie = new Chart(ctx, config);");
-            _HTML.WriteLine("};");
+            _HTML.WriteLine("}); })();");
             _HTML.WriteLine("");
             _HTML.Script_();
         }
