@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.ComponentModel;
+using System.Globalization;
 using SYTAREX.Services;
 using SYTAREX.UI.Services;
 
@@ -140,9 +141,8 @@ namespace SYTAREX.UI
             else
             {
                 decimal resultValue;
-                // The direct string cast throws for any non-string, non-blank object that reached
-                // this point.
-                if (decimal.TryParse((string)objectValue, out resultValue))
+                // Any other object reaching this point is read through its string form.
+                if (decimal.TryParse(SafeDataCaster.ToString(objectValue, ""), out resultValue))
                 {
                     return Length.FromMillimeters(resultValue);
                 }
@@ -389,11 +389,15 @@ namespace SYTAREX.UI
         /// <returns></returns>
         public decimal GetValue(LengthUnit Unit)
         {
-            // cm, None and Auto are not handled here and give 0, unlike Value, which handles cm
-            // and reads None as mm.
+            // None and Auto are not handled here and give 0, unlike Value, which reads None as
+            // mm.
             if (Unit == LengthUnit.m)
             {
                 return this.m;
+            }
+            else if (Unit == LengthUnit.cm)
+            {
+                return this.cm;
             }
             else if (Unit == LengthUnit.dm)
             {
@@ -440,6 +444,10 @@ namespace SYTAREX.UI
             {
                 return "mm";
             }
+            else if (Unit == LengthUnit.cm)
+            {
+                return "cm";
+            }
             else if (Unit == LengthUnit.dm)
             {
                 return "dm";
@@ -466,7 +474,7 @@ namespace SYTAREX.UI
             }
             else
             {
-                // Units without a caption, such as cm, None and Auto, give an empty string.
+                // Units without a caption, such as None and Auto, give an empty string.
                 return "";
             }
         }
@@ -539,9 +547,9 @@ namespace SYTAREX.UI
 
             decimal lengthNumberPart;
 
-            // Uses the current culture, so a comma decimal separator in the text is not split off
-            // by the scan above, while a dot can parse differently.
-            if (!decimal.TryParse(lengthUnitTextValue, out lengthNumberPart))
+            // Uses the invariant culture, so the dot kept by the scan above is always read as the
+            // decimal point.
+            if (!decimal.TryParse(lengthUnitTextValue, NumberStyles.Number, CultureInfo.InvariantCulture, out lengthNumberPart))
             {
                 result = Length.NaN();
                 // An unreadable number still returns true, with NaN; callers check IsNaN, not the
@@ -551,8 +559,8 @@ namespace SYTAREX.UI
 
             if (!string.IsNullOrEmpty(lengthUnitString))
             {
-                // Lower-cased, so "MM" and "M" are accepted; "in" and "ft" are not listed and fall
-                // to the default case.
+                // Lower-cased, so "MM" and "M" are accepted; unlisted suffixes fall to the default
+                // case.
                 lengthUnitString = lengthUnitString.Trim().ToLower();
                 switch (lengthUnitString)
                 {
@@ -574,8 +582,20 @@ namespace SYTAREX.UI
                     case "m":
                         result = Length.FromMeters(lengthNumberPart);
                         break;
+                    case "ft":
+                        result = Length.FromFeet(lengthNumberPart);
+                        break;
+                    case "in":
+                        result = Length.FromInches(lengthNumberPart);
+                        break;
+                    case "km":
+                        result = Length.FromMillimeters(lengthNumberPart * 1000000);
+                        break;
+                    case "mile":
+                        result = Length.FromMillimeters(lengthNumberPart * 1609344m);
+                        break;
                     default:
-                        // Unknown suffixes are read as millimetres, e.g. "5 ft" gives 5 mm.
+                        // Unknown suffixes are read as millimetres.
                         result = Length.FromMillimeters(lengthNumberPart);
                         break;
                 }
@@ -594,7 +614,7 @@ namespace SYTAREX.UI
         /// <returns>A specific string represent this value.</returns>
         public string Format(LengthUnit Unit, string Format = "", bool IncludeUnit = true)
         {
-            // Units GetValue does not handle, such as cm, format as 0.
+            // Units GetValue does not handle, such as None, format as 0.
             decimal dblValue = this.GetValue(Unit);
             string resultString;
 
