@@ -401,6 +401,7 @@ namespace SYTAREX.UI
             if (string.CompareOrdinal(this.oldText, this.measurementTextBox.Text) != 0)
             {
                 this.oldText = this.measurementTextBox.Text;
+                this.OnValueChanged();
             }
         }
 
