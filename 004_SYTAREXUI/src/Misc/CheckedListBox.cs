@@ -183,9 +183,13 @@ namespace SYTAREX.UI.Misc
                     // to nMaxCols is selectable.
                     scroll.LargeChange = 1;
                     scroll.Enabled = true;
+                    _xOffset = colOffset[Math.Min(scroll.Value, colOffset.Count - 1)];
                 }
                 else
+                {
                     scroll.Enabled = false;
+                    _xOffset = 0;
+                }
             }
 
 
@@ -271,7 +275,7 @@ namespace SYTAREX.UI.Misc
 
         private void Scroll_ValueChanged(object sender, EventArgs e)
         {
-            _xOffset = colOffset[scroll.Value];
+            _xOffset = colOffset[Math.Min(scroll.Value, colOffset.Count - 1)];
             Invalidate();
         }
         protected override void OnMouseLeave(EventArgs e)
