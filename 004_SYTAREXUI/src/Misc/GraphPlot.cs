@@ -56,6 +56,7 @@ namespace SYTAREX.UI.Misc
             chart.ChartAreas["draw"].BackColor = Color.Black;
 
             chart.Series.Add("MyFunc");
+            chart.Series["MyFunc"].ChartArea = "draw";
             chart.Series["MyFunc"].ChartType = SeriesChartType.Line;
             chart.Series["MyFunc"].Color = Color.LightGreen;
             chart.Series["MyFunc"].BorderWidth = 3;
