@@ -125,7 +125,7 @@ namespace SYTAREX.UI.Misc.NullableCalendar
             // to February 2023 becomes 28 February.
             if (day > DateTime.DaysInMonth(newDate.Year, newDate.Month))
                 day = DateTime.DaysInMonth(newDate.Year, newDate.Month);
-            this.Value = new DateTime(newDate.Year, newDate.Month, day);
+            this.Value = new DateTime(newDate.Year, newDate.Month, day, this.Value.Hour, this.Value.Minute, 0);
         }
 
         private void listYears_Changed(object Sender)
@@ -138,7 +138,7 @@ namespace SYTAREX.UI.Misc.NullableCalendar
             int day = this.Value.Day;
             if (day > DateTime.DaysInMonth(newDate.Year, newDate.Month))
                 day = DateTime.DaysInMonth(newDate.Year, newDate.Month);
-            this.Value = new DateTime(newDate.Year, newDate.Month, day);
+            this.Value = new DateTime(newDate.Year, newDate.Month, day, this.Value.Hour, this.Value.Minute, 0);
         }
 
         private void cmdToday_Click(object sender, EventArgs e)
