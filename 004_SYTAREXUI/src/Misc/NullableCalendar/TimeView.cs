@@ -457,7 +457,7 @@ namespace SYTAREX.UI.Misc.NullableCalendar {
                 return (int)(angle / 360 * 24);
             }
             else {
-                return (int)(angle / 360 * 12);
+                return (int)(angle / 360 * 12) % 12 + (PM ? 12 : 0);
             }
         }
         int MinAtAngle(float angle) {
