@@ -275,6 +275,7 @@ namespace SYTAREX.UI.Plastic
                     this.Height = intHeight;
                     ClientHeightChanged?.Invoke(this);
                 }
+                scrollBar.Value = 0;
                 scrollBar.Visible = false;
             }
 
