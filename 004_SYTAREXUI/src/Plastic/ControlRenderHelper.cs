@@ -131,9 +131,8 @@ namespace SYTAREX.UI.Plastic
             {
                 rect.Inflate(-1, 0);
                 var x = rect.X;
-                // Y is computed from the height only, without rect.Y, so the image is centered
-                // only when the rect starts at y = 0.
-                var y = (rect.Height / 2) - (image.Height / 2);
+                // Y is offset by rect.Y so the image is centered vertically within the rect.
+                var y = rect.Y + (rect.Height / 2) - (image.Height / 2);
                 g.DrawImage(image, x, y);
                 var w = image.Width + 2;
                 rect.X += w;
