@@ -35,7 +35,8 @@ namespace SYTAREX.UI.Plastic
         private void AutoSizeToolbutton()
         {
             // Height / 5 assumes the strip is five frames tall, matching ImageStateEnum.
-            MaximumSize = new Size(_bmpCustomDraw.Width, _bmpCustomDraw.Height / 5);
+            var objImage = _bmpCustomDraw == null ? Properties.Resources.CustomButton : _bmpCustomDraw;
+            MaximumSize = new Size(objImage.Width, objImage.Height / 5);
             MinimumSize = MaximumSize;
             Size = MaximumSize;
         }
