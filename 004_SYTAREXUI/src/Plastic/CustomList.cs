@@ -46,8 +46,8 @@ namespace SYTAREX.UI.Plastic
                 if (newVal < scrollBar.Minimum)
                     scrollBar.Value = scrollBar.Minimum;
 
-                else if (newVal > scrollBar.Maximum)
-                    scrollBar.Value = scrollBar.Maximum;
+                else if (newVal > scrollBar.Maximum - scrollBar.LargeChange + 1)
+                    scrollBar.Value = scrollBar.Maximum - scrollBar.LargeChange + 1;
                 else
                     scrollBar.Value = newVal;
 
