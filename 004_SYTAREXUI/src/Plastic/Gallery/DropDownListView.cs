@@ -189,6 +189,8 @@ namespace SYTAREX.UI.Plastic.Gallery
 				_dropDown.Close();
 				return;
 			}
+			if (ReadOnly)
+				return;
 			ShowDropDown();
 			return;	
 		}
