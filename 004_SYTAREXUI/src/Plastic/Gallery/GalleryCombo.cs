@@ -172,6 +172,8 @@ namespace SYTAREX.UI.Plastic.Gallery
 		
 		protected override void OnClick(EventArgs e)
 		{
+			if (ReadOnly)
+				return;
 			ShowDropDown();
 			return;
 		}
