@@ -176,8 +176,10 @@ namespace SYTAREX.UI.Plastic.Gallery
 		public void LayoutList()
 		{	
 			if (_colItems.Count == 0) {
-				// With no items the scroll bar only follows the setting, and no layout is done.
+				// With no items the scroll bar follows the setting and goes back to the top, and no
+				// layout is done.
 				scrollBar.Visible = _blnShowScrollBar;
+				scrollBar.Value = 0;
 				return;
 			}
 			
@@ -192,10 +194,13 @@ namespace SYTAREX.UI.Plastic.Gallery
 					scrollBar.Maximum = this._intListHeight;
 					scrollBar.LargeChange = this.Height;
 					scrollBar.SmallChange = 32;
-				} else
+				} else {
 					scrollBar.Enabled = false;
+					scrollBar.Value = 0;
+				}
 			} else {
 				scrollBar.Visible = false;
+				scrollBar.Value = 0;
 			}
 			
 			Invalidate();
