@@ -96,7 +96,7 @@ namespace SYTAREX.UI.Plastic
         public Bitmap Glyph
         {
             get { return _bmpGlyph; }
-            set { _bmpGlyph = value; this.Invalidate(); }
+            set { _bmpGlyph = value; ConstructImage(); this.Invalidate(); }
         }
 
         private void Init()
@@ -179,7 +179,7 @@ namespace SYTAREX.UI.Plastic
 
                 if (this.Enabled == true)
                 {
-                    g.DrawImage(Properties.Resources.SMStyleColor, 0, 3);
+                    g.DrawImage(_bmpGlyph ?? Properties.Resources.SMStyleColor, 0, 3);
 
                     // Empty means "none" and is drawn as a cross instead of a swatch.
                     if (_Color == Color.Empty)
@@ -218,7 +218,7 @@ namespace SYTAREX.UI.Plastic
                 else
                 {
                     // When disabled, only the greyed glyph is drawn, with no swatch.
-                    ControlPaint.DrawImageDisabled(g, Properties.Resources.SMStyleColor, 0, 3, Color.Gray);
+                    ControlPaint.DrawImageDisabled(g, _bmpGlyph ?? Properties.Resources.SMStyleColor, 0, 3, Color.Gray);
                 }
             }
 
