@@ -146,7 +146,7 @@ namespace SYTAREX.UI.Popups
                 _strUnits = "%";
 			} else if (this.Units == UnitModes.Temperature) {
 				//Temperature is special case, always mm/C
-					if (System == UnitsSystems.Imperial) {
+					if (System == UnitsSystems.Imperial || (System == UnitsSystems.UseStatic && StaticLocalization.UnitSystem == UnitsSystems.Imperial)) {
 					_fltScaleFactor = 25.4f;
 					_format = "0.0";
 					_strUnits = "°F";
