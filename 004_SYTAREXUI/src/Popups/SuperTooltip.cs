@@ -286,7 +286,7 @@ namespace SYTAREX.UI.Popups
             }
 
             // An empty first line suppresses the tip entirely, even when an image is set.
-            if (tooltipInfo.TipText.Length == 0) return;
+            if (tooltipInfo == null || tooltipInfo.TipText.Length == 0) return;
 
 
             // set the popup content
@@ -444,7 +444,7 @@ namespace SYTAREX.UI.Popups
             {
                 // Each tip text is replaced with its localized form in place, so the lookup key
                 // used the next time is the text that was localized before.
-                ti.TipText = Service.GetLocalizedString(ti.TipText);
+                ti.TipText = Service.GetLocalizedString(ti.TipText).Replace("\r\n", "\n");
             }
         }
 
@@ -457,9 +457,8 @@ namespace SYTAREX.UI.Popups
             {
                 if (_components.ContainsKey(cPossibles) == true)
                 {
-                    // Only the map entries are removed here. The mouse handlers stay attached,
-                    // unlike in RemoveTip.
-                    _components.Remove(cPossibles);
+                    // The map entry is removed and the mouse handlers are detached, as in RemoveTip.
+                    RemoveTip(cPossibles);
                 }
             }
         }
@@ -585,7 +584,7 @@ namespace SYTAREX.UI.Popups
             Graphics g = e.Graphics;
             // Width and height are reduced by one pixel so that the right and bottom edges of the
             // border fall inside the control.
-            RectangleF rText = (RectangleF)e.ClipRectangle;
+            RectangleF rText = (RectangleF)this.ClientRectangle;
             rText.Height-=1;
             rText.Width -= 1;
             g.DrawBox(rText, Color.WhiteSmoke, Pens.Black, 0);
