@@ -252,11 +252,13 @@ namespace SYTAREX.UI
 
         public static Pressure operator +(Pressure a, Pressure b)
         {
+            if (a.isNan || b.isNan) return AsNan();
             return new Pressure(a.pascals + b.pascals);
         }
 
         public static Pressure operator -(Pressure a, Pressure b)
         {
+            if (a.isNan || b.isNan) return AsNan();
             return new Pressure(a.pascals - b.pascals);
         }
 
