@@ -40,9 +40,9 @@ namespace SYTAREX.UI.Services
         public void LoadLocaleXML(string LocaleXML, string LocaleID)
         {
             doc.LoadXml(LocaleXML);
-            // The document's first child must be the root element. A leading XML declaration or
-            // comment would make this cast fail.
-            var root = (XmlElement)doc.FirstChild;
+            // The root element is taken from the document element, so a leading XML declaration
+            // or comment is skipped.
+            var root = doc.DocumentElement;
             var defLocale = root.GetAttribute("Default");
             // Default strings are loaded before the requested locale so the requested locale's
             // values overwrite them key by key.
@@ -93,7 +93,7 @@ namespace SYTAREX.UI.Services
         public string[] AvailableLocales()
         {
             List<string> astrLocales = new List<string>();
-            foreach (XmlNode node in ((XmlElement)doc.FirstChild).SelectNodes("//Locale"))
+            foreach (XmlNode node in doc.DocumentElement.SelectNodes("//Locale"))
             {
                 astrLocales.Add(node.Attributes.GetNamedItem("ID").Value);
             }
