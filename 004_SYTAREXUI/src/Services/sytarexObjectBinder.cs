@@ -243,7 +243,7 @@ namespace SYTAREX.UI.Services
             foreach (Component c in controls)
             {
                 var propName = GetProperty(c);
-                if (string.IsNullOrEmpty(propName)) return;
+                if (string.IsNullOrEmpty(propName)) continue;
                 var val = Munger.GetValue(source, propName);
                 if (val != null)
                     ControlSetValue(c, val);
