@@ -226,8 +226,8 @@ namespace TelmeTra
         /// The result always holds Samples entries when Samples is at least 2. Example: 256 samples
         /// give 255 segments, so the loop adds indexes 1 to 254 between Start and End. With 1
         /// sample the loop adds nothing and the list still ends with both Start and End. Alpha is
-        /// not interpolated, so the blended entries are opaque. The cached scale is not recomputed
-        /// here; it takes effect when MinValue or MaxValue is next set.
+        /// not interpolated, so the blended entries are opaque. The cached scale and last index are
+        /// recomputed here from the new list.
         /// </summary>
         public void RenderLinearPalette(Color Start, Color End, int Samples = 256)
         {
@@ -247,6 +247,7 @@ namespace TelmeTra
                 Colors.Add(c);
             }
             Colors.Add(End);
+            CalculateScale();
         }
 
         /// <summary>
