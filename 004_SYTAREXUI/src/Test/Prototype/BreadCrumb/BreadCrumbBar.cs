@@ -217,6 +217,7 @@ namespace Test.Prototype.BreadCrumb
 
                 // Measuring needs a Graphics, and FromHwnd(Handle) creates the window handle if it
                 // does not exist yet.
+                using (Font BoldFont = new Font("Tahoma", 9f, FontStyle.Bold))
                 using (Graphics g = Graphics.FromHwnd(Handle))
                 {
                     if (_lstCrumbNames != null)
@@ -236,9 +237,9 @@ namespace Test.Prototype.BreadCrumb
                                     tw = tw + SIZE_DIV;
                                 }
 
-                                // Measured with Font, as OnPaint measures for the White and Blocks
-                                // styles.
-                                SizeF sz = g.MeasureString(s.Text, this.Font);
+                                // Measured with the bold font for the Grey style, as DrawSimple
+                                // draws it, and with Font for the White and Blocks styles.
+                                SizeF sz = g.MeasureString(s.Text, _Style == BreadCrumbBarStyles.Grey ? BoldFont : this.Font);
 
                                 // Plus 6 matches the 6 px added to each crumb rectangle when
                                 // painting.
@@ -324,6 +325,7 @@ namespace Test.Prototype.BreadCrumb
                             foreach (CrumbItem s in _lstCrumbNames)
                             {
                                 bmpGlyph = null;
+                                bool blnGlyphCopy = false;
 
                                 if (_blnShowHome || !first)
                                 {
@@ -352,6 +354,7 @@ namespace Test.Prototype.BreadCrumb
                                             }else
                                             {
                                                 bmpGlyph = (tn.TreeView.ImageList.Images[tn.ImageKey]) as Bitmap;
+                                                blnGlyphCopy = true;
                                             }
                                            
                                             // Glyph space is reserved even if no image is found,
@@ -368,6 +371,10 @@ namespace Test.Prototype.BreadCrumb
                                         bmpGlyph,
                                         new Rectangle(r.X + 2, r.Y + 2, GLYPH_SIZE, GLYPH_SIZE),
                                         0, 0, bmpGlyph.Width, bmpGlyph.Height, GraphicsUnit.Pixel);
+                                    if (blnGlyphCopy)
+                                    {
+                                        bmpGlyph.Dispose();
+                                    }
                                 }
 
                                 // Highlight only when a tree is attached, because a click needs
@@ -491,6 +498,7 @@ namespace Test.Prototype.BreadCrumb
                                     new Rectangle(r.X + 2, r.Y + 2, GLYPH_SIZE, GLYPH_SIZE),
                                     0, 0, bmpGlyph.Width, bmpGlyph.Height, GraphicsUnit.Pixel
                                     );
+                                bmpGlyph.Dispose();
                             }
 
                             if (r.Contains(p) && _tree != null)                        
@@ -540,6 +548,7 @@ namespace Test.Prototype.BreadCrumb
 
                 // A 5-px end cap from x 45 closes the trail after the last crumb.
                 e.Graphics.DrawImage(bmpSplit, tw, 0, new Rectangle(45, 0, 5, 18), GraphicsUnit.Pixel);               
+                bmpSplit.Dispose();
             }
         }
 
