@@ -149,7 +149,9 @@ namespace SYTAREX.UI
 
         protected override string UpdateDisplayImpl()
         {
-            return base.UpdateDisplayImpl();
+            string display = base.UpdateDisplayImpl();
+            this.UpdateButtonState();
+            return display;
         }
 
         private void cmdNegative_Click(object sender, EventArgs e)
