@@ -91,7 +91,7 @@ namespace SYTAREX.UI
 
             // Convert.ToDecimal throws OverflowException for a double or float outside the decimal
             // range. Nothing here catches it.
-            if (objectValue is decimal || objectValue is double || objectValue is float || objectValue is int || objectValue is int)
+            if (objectValue is decimal || objectValue is double || objectValue is float || objectValue is int || objectValue is long || objectValue is short)
             {
                 return new Voltage(Convert.ToDecimal(objectValue));
             }
