@@ -184,6 +184,17 @@ namespace SYTAREX.UI.WebUpdate
 
         private void DownloadUpdateURLComplete(object sender, EventArgs e)
         {
+            AsyncCompletedEventArgs args = e as AsyncCompletedEventArgs;
+            if (args != null && (args.Error != null || args.Cancelled))
+            {
+                string reason = args.Error != null ? args.Error.Message : "The download was cancelled.";
+                this.Invoke(new MethodInvoker(() =>
+                {
+                    MessageBox.Show("Error downloading Web Update\n\n" + reason, "Web Update", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Close();
+                }));
+                return;
+            }
             this.Invoke(new DownloadCompleteDelegate(this.DownloadComplete));
         }
 
