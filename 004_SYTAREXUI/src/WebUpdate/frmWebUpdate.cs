@@ -211,6 +211,9 @@ namespace SYTAREX.UI.WebUpdate
             {
                 MessageBox.Show("Error downloading Web Update\n\n" + error.Message,
                     "Web Update", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                DialogResult = DialogResult.Cancel;
+                Close();
+                return;
             }
 
             if (Visible == false)
@@ -245,7 +248,22 @@ namespace SYTAREX.UI.WebUpdate
         delegate void DownloadCompleteDelegate();
         private void DownloadUpdateURLComplete(object sender, EventArgs e)
         {
+            var args = e as System.ComponentModel.AsyncCompletedEventArgs;
+            if (args != null && (args.Error != null || args.Cancelled))
+            {
+                this.Invoke(new MethodInvoker(() => DownloadFailed(args)));
+                return;
+            }
             this.Invoke(new DownloadCompleteDelegate(DownloadComplete)); 
+        }
+
+        private void DownloadFailed(System.ComponentModel.AsyncCompletedEventArgs args)
+        {
+            if (args.Error != null)
+                MessageBox.Show("Error downloading Web Update\n\n" + args.Error.Message,
+                    "Web Update", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            DialogResult = DialogResult.Cancel;
+            Close();
         }
 
         private void DownloadComplete()
