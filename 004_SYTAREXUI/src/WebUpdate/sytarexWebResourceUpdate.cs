@@ -118,7 +118,7 @@ namespace SYTAREX.UI.WebUpdate
                     ExtractAndMoveFiles(frm.DownloadFileName, extractPath);
                 else
                 {
-                    string newFilePath = extractPath + specFile.FullName;
+                    string newFilePath = Path.Combine(extractPath, specFile.FullName);
                     File.Copy(frm.DownloadFileName, newFilePath, true);
                 }
             });
