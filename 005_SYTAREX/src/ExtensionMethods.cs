@@ -271,7 +271,7 @@ namespace SYTAREX
         /// Returns the first day of the week for the date provided
         /// </summary>
         public static DateTime FirstDayOfWeek(this DateTime date) =>
-            date.AddDays(-((int)date.DayOfWeek - 1));
+            date.AddDays(-(((int)date.DayOfWeek + 6) % 7));
 
 
         public static int WeekOfYear(this DateTime date)
