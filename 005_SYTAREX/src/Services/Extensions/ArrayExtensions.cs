@@ -187,9 +187,8 @@ namespace SYTAREX.Services.Extensions
         }
 
         /// <summary>
-        /// Starts each counter at the value it finds in idx, but inner loops also restart from that
-        /// value on every pass of the outer loop, not from zero. With a start of {0,1,1}, index
-        /// {1,0,0} is never produced.
+        /// Starts each counter at the value it finds in idx, and inner loops restart from zero once
+        /// their first pass is done. With a start of {0,1,1}, the walk continues through {1,0,0}.
         /// </summary>
         private static IEnumerable<int[]> AllIndices_SharedArray_n3(int[] arrayDimensions, int[] idx)
         {
@@ -201,10 +200,10 @@ namespace SYTAREX.Services.Extensions
             int i1 = idx[1];
             int i2 = idx[2];
 
-            for (int i = i0; i < d0; i++)
+            for (int i = i0; i < d0; i++, i1 = 0, i2 = 0)
             {
                 idx[0] = i;
-                for (int j = i1; j < d1; j++)
+                for (int j = i1; j < d1; j++, i2 = 0)
                 {
                     idx[1] = j;
                     for (int k = i2; k < d2; k++)
@@ -224,7 +223,7 @@ namespace SYTAREX.Services.Extensions
             int i1 = idx[1];
 
             // A zero in any dimension yields nothing.
-            for (int i = i0; i < d0; i++)
+            for (int i = i0; i < d0; i++, i1 = 0)
             {
                 idx[0] = i;
 
@@ -274,10 +273,16 @@ namespace SYTAREX.Services.Extensions
 
             int lennminus1 = arrayDimensions[nminus1];
 
-            // The first index is yielded before any increment. As a result, a zero-sized dimension
-            // still yields one index here, unlike the n2 and n3 paths.
+            // The first index is yielded before any increment, so a zero-sized dimension ends the
+            // walk first, as in the n2 and n3 paths.
+            if (max == 0)
+            {
+                yield break;
+            }
+            // Steps already covered by the start index are skipped.
+            int offset = Enumerable.Range(0, numdims).Aggregate(0, (acc, d) => acc * arrayDimensions[d] + idx[d]);
             yield return idx;
-            for (int i = 0; i < max - 1; i++)
+            for (int i = offset; i < max - 1; i++)
             {
                 // This is an odometer step that adds one to the last digit and, when a digit
                 // reaches its length, resets it and carries into the next digit to the left.
@@ -642,10 +647,10 @@ namespace SYTAREX.Services.Extensions
                 // The byte count is cells × element size. For example, a 3×4 double array gives 12
                 // × 8 = 96 bytes, copied in row-major order.
                 int products = array.GetLengths().Aggregate(1, (acc, i) => acc * i);
-                int byteSize = Marshal.SizeOf(typeof(T));
+                int byteSize = Buffer.ByteLength(array);
 
                 var res = new T[products];
-                Buffer.BlockCopy(array, 0, res, 0, products * byteSize);
+                Buffer.BlockCopy(array, 0, res, 0, byteSize);
                 return res;
             }
             throw new NotImplementedException();
