@@ -264,8 +264,8 @@ namespace ZennoRia.Defects
         }
 
         public string Name {
-            // Name is written into the callout and the HTML table as given; an empty string yields
-            // an unlabeled flaw.
+            // Name is written into the callout as given and HTML-encoded into the HTML table; an
+            // empty string yields an unlabeled flaw.
             get { return _name; }
             set { _name = value; }
         }
@@ -428,18 +428,18 @@ namespace ZennoRia.Defects
                 sb.AppendFormat("<table>");
                 sb.AppendFormat("<tr>");
                 sb.AppendFormat("<td class='bold'>ID: </td>");
-                sb.AppendFormat("<td>{0}</td>", Name);
+                sb.AppendFormat("<td>{0}</td>", System.Net.WebUtility.HtmlEncode(Name));
                 sb.AppendFormat("</tr>");
                 sb.AppendFormat("<tr>");
                 sb.AppendFormat("<td class='bold'>Amplitude: </td>");
                 sb.AppendFormat("<td>{0}</td>", MaxAmplitude);
                 sb.AppendFormat("</tr>");
                 // Only columns marked Show are listed, in collection order, after the fixed ID and
-                // Amplitude rows. Values are inserted without HTML escaping.
+                // Amplitude rows. Values are HTML-encoded.
                 foreach (var columns in Controller.Document.Defects.Columns.Where(column => column.Show == true)) {
                     sb.AppendFormat("<tr>");
                     sb.AppendFormat("<td class='bold'>{0}</td>", columns.Label);
-                    sb.AppendFormat("<td>{0}</td>", DefectCollection.GetFormattedValue(columns, this));
+                    sb.AppendFormat("<td>{0}</td>", System.Net.WebUtility.HtmlEncode(DefectCollection.GetFormattedValue(columns, this)));
                     sb.AppendFormat("</tr>");
                 }
                 sb.AppendFormat("</table>");
