@@ -28,7 +28,7 @@ namespace ZennoRia.AScan
                 return;
 
 
-            if (!buildScanResult.Unfolded.Task.IsCompleted) return;
+            if (buildScanResult.Unfolded.Task.Status != System.Threading.Tasks.TaskStatus.RanToCompletion) return;
             var awaition = buildScanResult.Unfolded.Task.Result;
 
 

@@ -203,7 +203,7 @@ namespace ZennoRia.AScan
                     // For measured data the chart reads the scan directly, so a null simulation
                     // result is passed in. The update only happens once unfolding has produced
                     // scan data and this is still the current task.
-                    if (task.IsCompleted && task.Result.ScanData != null && task == currTaskWrapper?.Task)
+                    if (task.Status == System.Threading.Tasks.TaskStatus.RanToCompletion && task.Result.ScanData != null && task == currTaskWrapper?.Task)
 
                         chart.SetAScanSource(data, null);
                 }), currTaskWrapper.CancelToken);
