@@ -686,9 +686,6 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       {
           valCrop.Max = 8;
           _beamset.BeamCropType = BeamCropTypes.Skips;
-          // The slider still holds the previous mode's value, and it becomes the new crop amount.
-          // The cast truncates, so 2.7 becomes 2 skips.
-          _beamset.NumSkips = (int)valCrop.Value;
           LoadBeamsetProperties();
           RequestRender();
       }
@@ -696,7 +693,6 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       private void cmdCropDistance_Click(object sender, EventArgs e)
       {
           _beamset.BeamCropType = BeamCropTypes.Distance;
-          _beamset.BeamCropDistance = valCrop.Value;
           LoadBeamsetProperties();
           RequestRender();
       }
@@ -704,7 +700,6 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       private void cmdCropTime_Click(object sender, EventArgs e)
       {
           _beamset.BeamCropType = BeamCropTypes.Time;
-          _beamset.BeamCropTime = valCrop.Value;
           LoadBeamsetProperties();
           RequestRender();
       }
@@ -712,7 +707,6 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       private void cmdCropSignal_Click(object sender, EventArgs e)
       {
           _beamset.BeamCropType = BeamCropTypes.Signal;
-          _beamset.BeamCropSignal = valCrop.Value;
           LoadBeamsetProperties();
           RequestRender();
       }
@@ -754,7 +748,6 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       private void distanceFromWedgeToolStripMenuItem_Click(object sender, EventArgs e)
       {
        _beamset.BeamCropType = BeamCropTypes.DistanceFromWedge;
-        _beamset.BeamCropDistance = valCrop.Value;
         LoadBeamsetProperties();
         RequestRender();
       }
@@ -762,7 +755,6 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       private void timeFromWedgeToolStripMenuItem_Click(object sender, EventArgs e)
       {
         _beamset.BeamCropType = BeamCropTypes.TimeFromWedge;
-        _beamset.BeamCropTime = valCrop.Value;
         LoadBeamsetProperties();
         RequestRender();
       }
@@ -770,7 +762,6 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
       private void depthDistanceFromWedge_Click(object sender, EventArgs e)
       {
         _beamset.BeamCropType = BeamCropTypes.DepthDistanceFromWedge;
-        _beamset.BeamCropDistance = valCrop.Value;
         LoadBeamsetProperties();
         RequestRender();
       }
