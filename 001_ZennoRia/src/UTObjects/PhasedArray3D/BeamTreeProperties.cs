@@ -370,6 +370,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 		{
 			if (viewPoint == BeamTreeViewPoints.BeamPlane && Is3D) return GetSurfaceDistance3D();
 
+			if (bt2DVals == null) return double.NaN;
 			var polyLine = bt2DVals.bt.GetBeamPath(context.VelocityMode); // If 2D, the 2D view point is the tree's view point. viewPoint cannot be Beamplane
 
 			// At least three points are needed, so that index 2 exists.
@@ -402,7 +403,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 			// beams always: 0:Source, 1:Wedge, 2:Block, 3:Weld, 4:Flaw, ...
 			// if the path doesn't cross all of those, say 0:Source, 1:Wedge, 2:Outside Weld
 			// then we can't compute the vPath
-			if (bt2DVals.path.Count < 4) return double.NaN;
+			if (bt2DVals == null || bt2DVals.path.Count < 4) return double.NaN;
 
 			double vpathLength = bt2DVals.path[2].TravelPath(bt2DVals.bt).Length + bt2DVals.path[3].TravelPath(bt2DVals.bt).Length;
 			return vpathLength;
@@ -424,7 +425,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 		{
 			if (viewPoint == BeamTreeViewPoints.BeamPlane && Is3D) return GetBeamExitToWeld3D();
 			// Distance from exit point on wedge (isectNode) to weld center (00)
-			if (bt2DVals.isectNode == null) return double.NaN;
+			if (bt2DVals?.isectNode == null) return double.NaN;
 			// The weld center is taken as the 2D origin.
 			return bt2DVals.isectNode.Point.Distance(esgPoint.Origin00);
 		}
@@ -445,7 +446,7 @@ namespace ZennoRia.UTObjects.PhasedArray3D
 		{
 			if (viewPoint == BeamTreeViewPoints.BeamPlane && Is3D) return GetBeamExitToWedge3D();
 
-			if (bt2DVals.isectNode == null) return double.NaN;
+			if (bt2DVals?.isectNode == null) return double.NaN;
 
 			// In 3D, the wedge front center is projected into the current view. In 2D, the
 			// requested probe front values are used.
