@@ -28,7 +28,7 @@ namespace ZennoRia.UTObjects.Weld
             InitializeComponent();
 
             valHeight.Text = StaticLocalization.GetLocalizedString("$1187 Height");
-            valAngle.Text = StaticLocalization.GetLocalizedString("$1211 Height");
+            valAngle.Text = StaticLocalization.GetLocalizedString("$1211 Angle");
 
             // This runs after InitializeComponent so the sliders exist before the model values are
             // written into them.
