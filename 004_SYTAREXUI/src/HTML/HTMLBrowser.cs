@@ -1103,10 +1103,10 @@ namespace SYTAREX.UI.HTML
                             EndFragment:<<<<<<<4";
 
             sb.Append(strHeader);
-            int startHTML = sb.Length;
+            int startHTML = Encoding.UTF8.GetByteCount(sb.ToString());
 
             sb.Append(strHTML);
-            int endHTML = sb.Length;
+            int endHTML = startHTML + Encoding.UTF8.GetByteCount(strHTML);
 
             sb.Replace("<<<<<<<1", HTMLBrowser.To8CharsString(startHTML));
             sb.Replace("<<<<<<<2", HTMLBrowser.To8CharsString(endHTML));
