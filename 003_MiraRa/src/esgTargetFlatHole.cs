@@ -20,6 +20,7 @@ namespace MiraRa
         private esgLine _lnSide1;
         private esgLine _lnSide2;
         private bool _boundaryIncomplete;
+        private esgLayer _snapshotLayer;
 
         public override esgGraphic Clone()
         {
@@ -149,8 +150,9 @@ namespace MiraRa
         public void UpdateDynamics(RenderSurface Surface)
         {
             // With no layer cached, a temporary layer holding both the graphics and the system
-            // geometry is used, and it becomes the cached layer.
-            if (this._primaryRenderLayer != null)
+            // geometry is used, and it becomes the cached layer. Such a temporary layer is rebuilt
+            // from the surface on every call.
+            if (this._primaryRenderLayer != null && this._primaryRenderLayer != this._snapshotLayer)
             {
                 UpdateDynamics(this._primaryRenderLayer);
             }
@@ -159,6 +161,7 @@ namespace MiraRa
                 esgLayer layer = new esgLayer("");
                 layer.AddRange(Surface.Layers.Graphics);
                 layer.AddRange(Surface.Layers.SystemLayer);
+                this._snapshotLayer = layer;
                 UpdateDynamics(layer);
             }
         }

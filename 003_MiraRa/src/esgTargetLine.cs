@@ -21,6 +21,7 @@ namespace MiraRa
         protected esgLayer _primaryRenderLayer;
 		private bool _selectable = true;
 		private double _dblBoreSize = 3d;
+		private esgLayer _snapshotLayer;
 
         #region Overrides
         public override esgGraphic Clone()
@@ -200,19 +201,20 @@ namespace MiraRa
 
         public void UpdateDynamics(RenderSurface Surface)
         {
-            // Once a layer has been used it is reused, so later traces ignore graphics added to
-            // the surface afterwards.
-            if (this._primaryRenderLayer != null)
+            // A layer that was handed in is reused; a temporary layer taken from the surface is
+            // rebuilt on every call, so later traces see graphics added or moved since.
+            if (this._primaryRenderLayer != null && this._primaryRenderLayer != this._snapshotLayer)
             {
                 this.UpdateDynamics(this._primaryRenderLayer);
                 return;
             }
 
-            // First trace: graphics and system layer are merged into a temporary layer, which is
-            // then kept as the primary layer.
+            // Graphics and system layer are merged into a temporary layer, which is then kept as
+            // the primary layer.
             esgLayer layer = new esgLayer("");
             layer.AddRange(Surface.Layers.Graphics);
             layer.AddRange(Surface.Layers.SystemLayer);
+            this._snapshotLayer = layer;
             this.UpdateDynamics(layer);
         }
 
