@@ -248,11 +248,13 @@ namespace SYTAREX.UI
 
         public static Temperature operator +(Temperature a, Temperature b)
         {
+            if (a.isNaN || b.isNaN) return AsNan();
             return new Temperature(a.celcius + b.celcius);
         }
 
         public static Temperature operator -(Temperature a, Temperature b)
         {
+            if (a.isNaN || b.isNaN) return AsNan();
             decimal cel = a.celcius - b.celcius;
             if (a.celcius < -273.15m || b.celcius < -273.15m)
             {

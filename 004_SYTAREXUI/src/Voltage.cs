@@ -223,11 +223,13 @@ namespace SYTAREX.UI
 
         public static Voltage operator +(Voltage left, Voltage right)
         {
+            if (left.isNaN || right.isNaN) return AsNaN();
             return new Voltage(left.millivolts + right.millivolts);
         }
 
         public static Voltage operator -(Voltage left, Voltage right)
         {
+            if (left.isNaN || right.isNaN) return AsNaN();
             return new Voltage(left.millivolts - right.millivolts);
         }
 
