@@ -263,7 +263,7 @@ namespace SYTAREX.UI {
                     valueFound = true;
                 }
                 else {
-                    valueFound = decimal.TryParse(cleanText, out value);
+                    valueFound = decimal.TryParse(cleanText, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out value);
                 }
 
                 if (valueFound) {

@@ -146,7 +146,7 @@ namespace SYTAREX.UI
             if (!string.IsNullOrWhiteSpace(JustNumberString))
             {
                 decimal decimalValue = 0.0m;
-                if (decimal.TryParse(JustNumberString, out decimalValue))
+                if (decimal.TryParse(JustNumberString, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimalValue))
                 {
                     // Any unit other than inSq, including None, is read as mm².
                     if (unit == AreaUnit.inSq)

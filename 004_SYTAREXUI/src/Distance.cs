@@ -258,7 +258,7 @@ namespace SYTAREX.UI
             if (!string.IsNullOrWhiteSpace(JustNumberString))
             {
                 decimal decimalValue = 0.0m;
-                if (decimal.TryParse(JustNumberString, out decimalValue))
+                if (decimal.TryParse(JustNumberString, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimalValue))
                 {
                     // None, mm and Auto are read as millimetres. A unit not listed here leaves NaN
                     // and returns false.

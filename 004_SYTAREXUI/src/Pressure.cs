@@ -208,7 +208,7 @@ namespace SYTAREX.UI
             if (!string.IsNullOrWhiteSpace(justNumbers))
             {
                 decimal udsPressure = 0.0m;
-                if (decimal.TryParse(justNumbers, out udsPressure))
+                if (decimal.TryParse(justNumbers, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out udsPressure))
                 {
                     switch (unit)
                     {

@@ -207,7 +207,7 @@ namespace SYTAREX.UI
             if (!string.IsNullOrWhiteSpace(justNumbers))
             {
                 decimal udsTemperature = 0.0m;
-                if (decimal.TryParse(justNumbers, out udsTemperature))
+                if (decimal.TryParse(justNumbers, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out udsTemperature))
                 {
                     switch (unit)
                     {

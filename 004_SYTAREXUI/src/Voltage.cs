@@ -148,7 +148,7 @@ namespace SYTAREX.UI
             if (!string.IsNullOrWhiteSpace(JustNumberString))
             {
                 decimal decimalValue = 0.0m;
-                if (decimal.TryParse(JustNumberString, out decimalValue))
+                if (decimal.TryParse(JustNumberString, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimalValue))
                 {
                     // Only mV and V set a value. Any other unit, including None, leaves NaN and
                     // returns false.
