@@ -263,6 +263,19 @@ namespace ZennoRia.Tests
                 Assert.Equal(9, probe.Beamsets[1].Beams.Count);
                 Ui.Slide(linearForm, "valNumBeams", probe.Transducer.TotalElements);
                 Assert.Equal(9, probe.Beamsets[1].NumBeams);
+
+                // A crop type picked in the Linear and Sectorial forms keeps its own figure (the
+                // crop slider's 150 mm distance was stored as 150 skips).
+                Form sectorialForm = Ui.Field<Form>(probe.Beamsets[2], "_formProperties");
+                var picker = Ui.Field<ToolStripCropPicker>(linearForm, "toolStripCropPicker");
+                Action<MiraRa.BeamCropTypes> pick = t => picker.DropDownItems.Cast<ToolStripItem>().Single(i => (MiraRa.BeamCropTypes)i.Tag == t).PerformClick();
+                pick(MiraRa.BeamCropTypes.Distance);
+                Ui.Call(sectorialForm, "cmdCropDistance_Click");
+                Ui.Slide(linearForm, "valCrop", 150);
+                Ui.Slide(sectorialForm, "valCrop", 150);
+                pick(MiraRa.BeamCropTypes.Skips);
+                Ui.Call(sectorialForm, "cmdCropSkips_Click");
+                Assert.All(probe.Beamsets.Skip(1).Take(2), b => Assert.Equal((2, 150f), (b.NumSkips, b.BeamCropDistance)));
             });
         }
 
@@ -324,7 +337,7 @@ namespace ZennoRia.Tests
                 bandwidth.PerformClick();
                 Ui.WaitFor(() => bandwidth.Text.EndsWith("MB/frame"));
                 ScanBandwidthParameters result = fmc.LongRunningFMC.ScanBandwidthParameters.Result;
-                Assert.Equal((result?.BitsPerScanPosition / 1e6)?.ToString("0.0") + " MB/frame", bandwidth.Text);
+                Assert.Equal((result?.BitsPerScanPosition / 8e6)?.ToString("0.0") + " MB/frame", bandwidth.Text);
                 Assert.Equal(fmc.TXElementIndices.Count() * fmc.RXElementIndices.Count(), result.NumAscans);
 
                 Ui.Field<ToolStripItem>(form, "cmdDisplayQualityMap").PerformClick();

@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using MiraRa;
 using Xunit;
@@ -46,6 +48,64 @@ namespace ZennoRia.Tests
                 Assert.Equal(70, arc.Radius, 9);
                 Assert.Equal(2 * Math.Asin(50 / 70.0) * 180 / Math.PI, arc.Sweep, 6);
                 Assert.Contains(_app.View.WorkspaceScene.GeometryLayers.Layers.SelectMany(l => l.Graphics), g => g.Graphic is esgArc3pt a && Math.Abs(a.Radius - 70) < 1e-6);
+            });
+        }
+
+        // Job 12's geometry menu: Close Polyline turns the selected polyline into a polygon as an
+        // undo step of a changed workspace (it returned before the change was raised).
+        [Fact]
+        public void ClosePolylineIsAnUndoStep()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspace();
+                CADSurface cad = _app.View.CadSurface;
+                esgLayer layer = cad.GeometryLayers.CurrentLayer;
+                var polyline = new esgCompositPolyline(new esgPoint(0, 0));
+                polyline.AddPoint(new esgPoint(100, 0));
+                polyline.AddPoint(new esgPoint(100, 50));
+                layer.Add(polyline);
+                polyline.Selected = true;
+                Controller.Document.Changed = false;
+
+                Ui.Call(cad, "cmdGeometriesClosePolyline_Click");
+                Assert.IsType<esgCompositPolygon>(layer.Cast<esgGraphic>().Single());
+                Assert.Equal("Geometry Close Polyline", Controller.UndoManager.UndoCaption);
+                Assert.True(Controller.Document.Changed);
+            });
+        }
+
+        // Job 12: an angle typed with a dot in the rotate box of the edit bar turns the selection
+        // by that angle, also where the user's culture writes a decimal comma (it turned 125°).
+        [Fact]
+        public void SelectionTurnsByTheAngleTypedInTheRotateBox()
+        {
+            _app.Run(() =>
+            {
+                CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+                try
+                {
+                    Ui.NewWorkspace();
+                    CADSurface cad = _app.View.CadSurface;
+                    Type(cad, "line 0,0 100,0");
+                    esgLine line = cad.GeometryLayers.CurrentLayer.OfType<esgLine>().Single();
+                    cad.SelectAll();
+
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    var rotate = Ui.Field<SYTAREX.UI.Graphite.RotationSelector>(cad, "cmdRotateSelected");
+                    var box = Ui.Field<TextBox>(rotate, "txtAngle");
+                    box.Text = "12.5";
+                    Ui.Call(rotate, "txtAngle_KeyUp", box, new KeyEventArgs(Keys.Return));
+                    Assert.Equal(12.5, Math.Abs(Math.Atan2(line.End.Y - line.Start.Y, line.End.X - line.Start.X) * 180 / Math.PI), 3);
+                    // The box itself writes angles with the culture's comma; such text turns by as much.
+                    box.Text = 7.5f.ToString("0.0");
+                    Ui.Call(rotate, "txtAngle_KeyUp", box, new KeyEventArgs(Keys.Return));
+                    Assert.Equal(20, Math.Abs(Math.Atan2(line.End.Y - line.Start.Y, line.End.X - line.Start.X) * 180 / Math.PI), 3);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = saved;
+                }
             });
         }
 

@@ -64,6 +64,24 @@ namespace ZennoRia.Tests
             Assert.Equal(new[] { PointTypes.Vertex, PointTypes.Arc, PointTypes.Vertex }, ((esgCompositPolyline)read[2][1]).Points.Select(q => q.PointType).ToArray());
         }
 
+        // Job 46: a legacy file whose Redlines root holds its shapes without layers imports them
+        // into one new layer, once (they were also added again to the first layer).
+        [Fact]
+        public void LegacyRedlinesFileImportsEachShapeOnce()
+        {
+            string file = Ui.TempFile("redlines.btrl");
+            var xml = new XmlDocument();
+            xml.AppendChild(xml.CreateElement("Redlines"));
+            new esgLayers().XMLSaevneRen(xml.DocumentElement, Drawing()[0].Cast<esgGraphic>().Take(1));
+            xml.Save(file);
+            var read = new esgLayers(new esgLayer("Existing"));
+            Assert.True(read.Import(file, true));
+
+            Assert.Equal(new[] { "Existing", "Layer 1" }, read.Select(l => l.Name));
+            Assert.Empty(read[0]);
+            Assert.Equal(new esgPoint(100, 0), Assert.IsType<esgLine>(Assert.Single(read[1])).End);
+        }
+
         // Job 45: the surface's layers become one SVG group per layer holding an element per
         // graphic at its world coordinates.
         [Fact]

@@ -272,6 +272,31 @@ namespace ZennoRia.Tests
             });
         }
 
+        // Job 31: a block design saved with manual generation and opened again in the designer
+        // holds the saved auto targets once (they were added to the ones already there).
+        [Fact]
+        public void ZonalCalBlockDesignOpensWithItsOwnTargets()
+        {
+            string file = Ui.TempFile("block.ebcb");
+            _app.Run(() =>
+            {
+                Ui.NewWorkspace();
+                Ui.WeldBevel(0);
+                using (var designer = new frmZonalCalBlockDesigner())
+                {
+                    designer.Show(_app.View);
+                    designer.Reset();
+                    Ui.Call(designer, "cmdManual_Click");
+                    int saved = Controller.Document.ZonalCalBlock.AutoZoneTargets.Count;
+                    Assert.True(saved > 0);
+                    Ui.Dialogs(() => Ui.Call(designer, "cmdSaveCalBlock_Click"), f => Ui.TypeFileName(f, file));
+                    Ui.Dialogs(() => Ui.Call(designer, "cmdOpenCalBlock_Click"), f => Ui.TypeFileName(f, file));
+                    Assert.Equal(saved, Controller.Document.ZonalCalBlock.AutoZoneTargets.Count);
+                    designer.Close();
+                }
+            });
+        }
+
         // Job 48 "Import CAD": a KXL arc about (0,-20), radius 8, from 0° to 90° comes in
         // counterclockwise (it came mirrored): its midpoint is at 45°.
         [Fact]

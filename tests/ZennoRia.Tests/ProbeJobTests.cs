@@ -55,6 +55,32 @@ namespace ZennoRia.Tests
             });
         }
 
+        // Job 17's Advanced Wedge Designer: Ctrl+A in its drawing selects the wedge outline (the
+        // key reached for a CAD surface's toolbar, which the designer's drawing has none of).
+        [Fact]
+        public void WedgeDesignerDrawingSelectsAllWithCtrlA()
+        {
+            _app.Run(() =>
+            {
+                PAProbe pa = Ui.NewWorkspaceWithPAProbe(_app.View);
+                pa.ShowProbeProperties(Point.Empty);
+                var paForm = Ui.Field<PAProbePropertiesForm>(pa, "_propertiesForm");
+                Exception error = null;
+                int selected = 0;
+                Assert.Contains(Ui.Dialogs(() => Ui.Call(paForm, "cmdAdvancedWedgeDesigner_Click"), f =>
+                {
+                    var drawing = Ui.Field<RenderSurface>(f, "drawing");
+                    try { Ui.Call(drawing, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A)); }
+                    catch (Exception ex) { error = ex; }
+                    selected = drawing.Layers.CountSelected;
+                    f.DialogResult = DialogResult.Cancel;
+                }), f => f is Modules.WedgeDesigner.frmWedgeDesigner);
+                Assert.Null(error);
+                Assert.True(selected > 0);
+                paForm.Hide();
+            });
+        }
+
         // Job 9: the piece editor's velocity menus list the catalog's materials and a pick sets
         // the piece's material and velocities; a new thickness redraws the piece.
         [Fact]

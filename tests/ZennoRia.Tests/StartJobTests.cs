@@ -41,7 +41,9 @@ namespace ZennoRia.Tests
 
         // Job 52: the update check started with the window ran once (its timer stops itself); run
         // again, a local feed of a newer version named by the UpdateURL setting offers the update
-        // (the version carried "+<commit>" and did not parse).
+        // (the version carried "+<commit>" and did not parse); taken, a setup URL that cannot be
+        // downloaded shows the error and closes the dialog (it stayed open with every button hidden
+        // and no close box).
         [Fact]
         public void ALocalFeedOfANewerVersionOffersTheUpdate()
         {
@@ -56,7 +58,19 @@ namespace ZennoRia.Tests
                     System.Windows.Forms.Timer timer = _app.Form.timerAutoUpdateCheck;
                     Assert.False(timer.Enabled);
                     timer.Enabled = true;
-                    Assert.Contains(Ui.Dialogs(() => { while (timer.Enabled) Application.DoEvents(); }), f => f is SYTAREX.UI.WebUpdate.frmWebUpdate);
+                    DialogResult taken = DialogResult.None;
+                    Assert.Contains(Ui.Dialogs(() => { while (timer.Enabled) Application.DoEvents(); }, f =>
+                    {
+                        if (!(f is SYTAREX.UI.WebUpdate.frmWebUpdate)) { f.DialogResult = DialogResult.Cancel; return; }
+                        // OK is clicked from the dialog's own loop, so the error message it shows is answered too.
+                        f.BeginInvoke((MethodInvoker)(() =>
+                        {
+                            Ui.Call(f, "cmdOK_Click");
+                            taken = f.DialogResult;
+                            f.DialogResult = DialogResult.Cancel;
+                        }));
+                    }), f => f is SYTAREX.UI.WebUpdate.frmWebUpdate);
+                    Assert.Equal(DialogResult.Cancel, taken);
                 });
             }
             finally

@@ -250,6 +250,22 @@ namespace ZennoRia.Tests
             });
         }
 
+        // Job 8: a circumferential piece's top view unrolls its sweep on the OD, so its seam
+        // lines are OD / 2 × sweep (in radians) long.
+        [Fact]
+        public void CircumferentialTopViewUnrollsTheSweep()
+        {
+            _app.Run(() =>
+            {
+                Ui.Call(_view, "OnPieceTypeClicked", null, "Circumferential");
+                Ui.Call(_view, "cmdViewTop_Click");
+                double unrolled = Doc.SubjectPiece.OD / 2 * Doc.SubjectPiece.Sweep * Math.PI / 180;
+                var lines = _view.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgLine>().ToList();
+                Ui.Call(_view, "cmdViewSide_Click");
+                Assert.Contains(lines, l => l.Start.Y == 0 && Math.Abs(l.End.Y - unrolled) < 0.01);
+            });
+        }
+
         // Job 10: a piece exported to .ebp imports back with its type and dimensions.
         [Fact]
         public void PieceFileImportsBackTheExportedPiece()
