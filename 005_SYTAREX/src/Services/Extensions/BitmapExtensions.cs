@@ -215,9 +215,9 @@ namespace SYTAREX.Services.Extensions
                 // needs for 32bpp.
                 Bits = new byte[width * height * 4];
                 BitsHandle = GCHandle.Alloc(Bits, GCHandleType.Pinned);
-                // The format is premultiplied ARGB, so colour channels written to Bits are taken
-                // as already multiplied by alpha; a half-transparent pure red needs R at most A.
-                Bitmap = new Bitmap(width, height, width * 4, PixelFormat.Format32bppPArgb, BitsHandle.Value.AddrOfPinnedObject());
+                // The format is straight (non-premultiplied) ARGB, so colour channels written to
+                // Bits are taken as is, independent of alpha, matching Color values.
+                Bitmap = new Bitmap(width, height, width * 4, PixelFormat.Format32bppArgb, BitsHandle.Value.AddrOfPinnedObject());
             }
 
             public Bitmap Bitmap { get; private set; }
