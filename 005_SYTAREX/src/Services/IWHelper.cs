@@ -52,9 +52,8 @@ namespace SYTAREX.Services
 
             Dictionary<string, List<string>> values = new Dictionary<string, List<string>>();
 
-            // The first child must be the root element; a leading XML declaration or comment would
-            // make this cast throw.
-            XmlElement storageObject = (XmlElement)doc.FirstChild;
+            // The root element is used, so a leading XML declaration or comment is skipped.
+            XmlElement storageObject = doc.DocumentElement;
             // Any other root name or type leaves the table empty, with no columns and no rows.
             if (storageObject.GetAttribute("Name") == "Variables" &&
                 storageObject.GetAttribute("Type") == "Storage Object")
@@ -120,9 +119,9 @@ namespace SYTAREX.Services
                     }
                 }
 
-                // The row count comes from the first column alone; a column with fewer values
-                // throws when indexed, and when no column is kept First() throws.
-                int numRows = values.First().Value.Count;
+                // The row count comes from the longest column; a column with fewer values leaves
+                // its remaining cells empty, and when no column is kept there are no rows.
+                int numRows = values.Count == 0 ? 0 : values.Values.Max(v => v.Count);
                 for (int i=0; i<numRows; i++)
                 {
                     DataRow row = tbl.NewRow();
@@ -130,7 +129,8 @@ namespace SYTAREX.Services
                     {
                         // The string is converted to the column type on assignment, so text like
                         // "abc" in a double column throws.
-                        row[column.ColumnName] = values[column.ColumnName][i];
+                        if (i < values[column.ColumnName].Count)
+                            row[column.ColumnName] = values[column.ColumnName][i];
                     }
 
                     tbl.Rows.Add(row);
