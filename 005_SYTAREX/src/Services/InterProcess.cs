@@ -38,17 +38,22 @@ namespace SYTAREX.Services
             return SendNetPipeMessage("test", server, database, host);
         }
         public static bool SendNetPipeMessage(string query, string server, string database, string host = "localhost") {
+            ChannelFactory<INetPipeMessage> parentChannelFactory = null;
             try {
                 string uri = NetPipeUri(server, database, host);
                 // The EndpointAddress value specifies the location of the endpoint and the binding stack.
-                ChannelFactory<INetPipeMessage> parentChannelFactory = new ChannelFactory<INetPipeMessage>(
+                parentChannelFactory = new ChannelFactory<INetPipeMessage>(
                     new NetNamedPipeBinding(),
                     new EndpointAddress(uri));
                 // Any failure, such as no host listening, is caught and returned as false.
                 parentChannelFactory.CreateChannel().SendMessage(query);
+                parentChannelFactory.Close();
             }
             catch {
                 return false;
+            }
+            finally {
+                parentChannelFactory?.Abort();
             }
             return true;
         }
