@@ -122,7 +122,7 @@ namespace SYTAREX.Services
         /// </summary>
         public static void SetPropertySafe(Object target, String aspectName, Object value)
         {
-            // Throws when target is null; a null value also throws at the GetType comparison.
+            // Throws when target is null; a null value gets the fallback default.
             Type targetType = target.GetType();
 
             PropertyInfo prop = targetType.GetProperty(aspectName, BindingFlags.SetField |
@@ -133,7 +133,7 @@ namespace SYTAREX.Services
             {
                 // An exact type match is assigned as is; unmatched types, such as enum properties,
                 // are left unchanged.
-                if (prop.PropertyType == value.GetType())
+                if (value != null && prop.PropertyType == value.GetType())
                     prop.SetValue(target, value);
                 else if (prop.PropertyType.IsFloat())
                     prop.SetValue(target, SafeDataCaster.ToFloat(value, 0));
@@ -160,7 +160,7 @@ namespace SYTAREX.Services
                     BindingFlags.NonPublic);
             if (fld != null)
             {
-                if (fld.FieldType == value.GetType())
+                if (value != null && fld.FieldType == value.GetType())
                     fld.SetValue(target, value);
                 else if (fld.FieldType.IsFloat())
                     fld.SetValue(target, SafeDataCaster.ToFloat(value, 0));
