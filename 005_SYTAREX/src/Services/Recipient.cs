@@ -169,7 +169,7 @@ namespace SYTAREX.Services
                 int iMarshalSize =
                     System.Runtime.InteropServices.Marshal.SizeOf(typeof(MapiRecipDesc));
                 _handle = System.Runtime.InteropServices.Marshal.AllocHGlobal(_count * iMarshalSize);
-                int currentOffset = (int)_handle;
+                long currentOffset = (long)_handle;
 
                 foreach (object r in outer)
                 {
@@ -195,7 +195,7 @@ namespace SYTAREX.Services
                 int iMarshalSize =
                     System.Runtime.InteropServices.Marshal.SizeOf(structureType);
 
-                int currentOffset = (int)_handle;
+                long currentOffset = (long)_handle;
                 for (int i = 0; i < _count; i++)
                 {
                     System.Runtime.InteropServices.Marshal.DestroyStructure(
