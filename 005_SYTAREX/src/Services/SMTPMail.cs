@@ -66,8 +66,9 @@ namespace SYTAREX.Services
             System.Net.Mail.MailMessage Message = InitMailMessage();
             foreach (string Address in MailTo)
             {
-                // The same message object is reused for every address, so the recipient list is
-                // cleared first; otherwise each send would go to every earlier address as well.
+                // A fresh message object is built for every address, so a send still in progress
+                // keeps its own recipient list.
+                Message = InitMailMessage();
                 Message.To.Clear();
                 Message.To.Add(Address);
                 // The result of each single send is ignored, so this overload returns true even if
@@ -114,6 +115,7 @@ namespace SYTAREX.Services
             System.Net.Mail.MailMessage Message = InitMailMessage();
             foreach (System.Data.DataRow rw in Table.Rows)
             {
+                Message = InitMailMessage();
                 Message.To.Clear();
                 // The address is read from the first column of each row. Rows are sent one at a
                 // time and the method always returns true.
@@ -180,6 +182,7 @@ namespace SYTAREX.Services
             }
             catch (Exception)
             {
+                ReturnValue = false;
             }
             return ReturnValue;
         }
