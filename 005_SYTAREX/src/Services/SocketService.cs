@@ -110,6 +110,8 @@ namespace SYTAREX.Services
         {
             if (!_socket.Connected)
             {
+                _socket.Close();
+                _socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 return true;
             }
             try
