@@ -354,7 +354,7 @@ namespace SYTAREX.Services
         public static void Encrypt(string fileIn, string fileOut, string Password)
         {
             FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);       // open the unencrypted input file
-            FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);    // open the encrypted output file
+            FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);    // open the encrypted output file
 
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, System.Text.Encoding.Unicode.GetBytes("SALT_PLACEHOLDER"));        // convert the password and salt to a byte[]
 
@@ -411,7 +411,7 @@ namespace SYTAREX.Services
         public static void Decrypt(string fileIn, string fileOut, string Password)
         {
             FileStream fsIn = new FileStream(fileIn, FileMode.Open, FileAccess.Read);       // Standard file reading/writeing, except we're using two of them, in tandem...
-            FileStream fsOut = new FileStream(fileOut, FileMode.OpenOrCreate, FileAccess.Write);    
+            FileStream fsOut = new FileStream(fileOut, FileMode.Create, FileAccess.Write);    
 
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password, System.Text.Encoding.Unicode.GetBytes("SALT_PLACEHOLDER"));        // our password/salt convert to byte[]
 
