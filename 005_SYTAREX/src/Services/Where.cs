@@ -34,6 +34,8 @@ namespace SYTAREX.Services
             var where = new Where();
             foreach (string contain in contains)
                 where.Add("{0} LIKE '%{1}%'", fieldName, contain?.Replace("'", "''"));
+            if (where.Length == 0)
+                return;
             if (_where.Length > 0)
                 _where.Append(" AND ");
             _where.Append(where);
