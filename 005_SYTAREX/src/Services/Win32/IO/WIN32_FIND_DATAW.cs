@@ -21,9 +21,9 @@ namespace SYTAREX.Services.Win32.IO
         public uint nFileSizeLow;
         public uint dwReserved0;
         public uint dwReserved1;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 520)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
         public string cFileName;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 28)]
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 14)]
         public string cAlternateFileName;
     }
 }
