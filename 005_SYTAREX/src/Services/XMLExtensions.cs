@@ -175,9 +175,9 @@ namespace SYTAREX.Services
             string strValue = (Parent as XmlElement).GetAttribute(Name);
 			float theReturn;
 			if(string.IsNullOrEmpty(strValue)) return Default;
-			// Parsed with the current culture, unlike GetAttributeDouble, so where the decimal
-			// separator is a comma "1.5" does not parse as written.
-			if(!float.TryParse(strValue, out theReturn)) return Default;
+			// Parsed with DoubleNumberFormat so a value written by AddAttribute(float) reads
+			// back the same on any culture.
+			if(!float.TryParse(strValue, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, DoubleNumberFormat, out theReturn)) return Default;
 			return theReturn;
 		}
 		public static double GetAttributeDouble(this XmlNode Parent, string Name, double Default = 0.0) {
