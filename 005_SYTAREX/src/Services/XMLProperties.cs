@@ -34,8 +34,8 @@ namespace SYTAREX.Services
 				XML = XML.Substring(0, XML.LastIndexOf(" "));
 				return XML.Trim();
 			}
-			// Tries the text first as a bare attribute list, then as a whole document whose first
-			// child supplies the attributes. The set is cleared first, so if both fail it ends
+			// Tries the text first as a bare attribute list, then as a whole document whose root
+			// element supplies the attributes. The set is cleared first, so if both fail it ends
 			// empty.
 			set
 			{
@@ -52,7 +52,7 @@ namespace SYTAREX.Services
 					try
 					{
 						Doc.LoadXml(value);
-						LoadElement((XmlElement) Doc.FirstChild);
+						LoadElement(Doc.DocumentElement);
 					}
 					catch (Exception)
 					{
