@@ -72,6 +72,12 @@ namespace SYTAREX.Services
         /// </summary>
         public void InitRecentFilesMenu()
         {
+            //Nothing to rebuild when no menu item was supplied
+            if (mobjRecentFilesMenuItem == null)
+            {
+                return;
+            }
+
             //First remove all menu items
             mobjRecentFilesMenuItem.DropDownItems.Clear();
 
