@@ -95,10 +95,11 @@ namespace SYTAREX.Services
             httpRequest.Proxy = System.Net.WebRequest.DefaultWebProxy;
             httpRequest.Proxy.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-            HttpWebResponse httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-
-            StreamReader readStream = new StreamReader(httpResponse.GetResponseStream(), Encoding.UTF8);
-            return readStream.ReadToEnd();
+            using (HttpWebResponse httpResponse = (HttpWebResponse)httpRequest.GetResponse())
+            using (StreamReader readStream = new StreamReader(httpResponse.GetResponseStream(), Encoding.UTF8))
+            {
+                return readStream.ReadToEnd();
+            }
         }
 
         public static string Translate(string SourceString, LangPair langPair)
@@ -183,7 +184,7 @@ namespace SYTAREX.Services
                     tag = "!";
                 }
 
-                string LastMatch = GetTagByName(tag, Source.Substring(_matches[i].Groups["Tag"].Index - 1));
+                string LastMatch = GetTagByName(tag, Source.Substring(_matches[i].Index));
                 _opts.Add(LastMatch);
             }
 
