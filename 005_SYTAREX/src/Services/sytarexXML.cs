@@ -669,7 +669,10 @@ namespace SYTAREX.Services
 			try
 			{
 				var MS = new MemoryStream(Convert.FromBase64String(base64));
-				var Bmp = (Bitmap) Image.FromStream(MS);
+				Bitmap Bmp;
+				// GDI+ reads from the stream for the image's lifetime, so copy it before closing.
+				using (var Img = Image.FromStream(MS))
+					Bmp = new Bitmap(Img);
 				MS.Close();
 				return Bmp;
 			}
