@@ -20,10 +20,8 @@ namespace SYTAREX
                     {
                         if (S != null && S.InvokeRequired)
                         {
-                            // This invokes the whole event, not just D, so every handler runs
-                            // again on this target's thread each time a marshalled subscriber is
-                            // met.
-                            S.Invoke(Event, new object[] { this, Args });
+                            // Only D is invoked, on this target's thread.
+                            S.Invoke(D, new object[] { this, Args });
                         }
                         else
                         {
@@ -49,9 +47,8 @@ namespace SYTAREX
                     {
                         if (S != null && S.InvokeRequired)
                         {
-                            // As in the other overload, the whole event is invoked, not only this
-                            // subscriber.
-                            S.Invoke(Event, new object[] { this });
+                            // As in the other overload, only this subscriber is invoked.
+                            S.Invoke(D, new object[] { this });
                         }
                         else
                         {
