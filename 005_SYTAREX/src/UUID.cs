@@ -27,27 +27,29 @@ namespace SYTAREX
         }
 
         /// <summary>
-        /// Comparison is by string value; a null operand throws.
+        /// Comparison is by string value; null operands compare by reference.
         /// </summary>
         public static bool operator == (UUID left, UUID right)
         {
+            if (ReferenceEquals(left, null) || ReferenceEquals(right, null))
+                return ReferenceEquals(left, right);
             return left._UUID == right._UUID;
         }
 
         public static bool operator != (UUID left, UUID right)
         {
-            return left._UUID != right._UUID;
+            return !(left == right);
         }
 
         public bool IsEmpty => _UUID.Length == 0;
 
         /// <summary>
-        /// Equals and GetHashCode use reference identity, unlike ==, so two UUIDs with the same
-        /// text are unequal in collections.
+        /// Equals and GetHashCode use the string value, like ==, so two UUIDs with the same
+        /// text are equal in collections.
         /// </summary>
-        public override bool Equals(object obj) => base.Equals(obj);
+        public override bool Equals(object obj) => obj is UUID other && _UUID == other._UUID;
 
-        public override int GetHashCode() =>  base.GetHashCode();
+        public override int GetHashCode() =>  _UUID == null ? 0 : _UUID.GetHashCode();
 
         /// <summary>
         /// Characters 1 to 17 hold the time stamp after the "U" prefix. A string in any other form
