@@ -77,8 +77,7 @@ namespace MathUtils
             unchecked
             {
                 int hash = 17;
-                hash += hash * 31 + Degrees.GetHashCode();
-                hash += hash * 31 + Radians.GetHashCode();
+                hash += hash * 31 + Degrees0To360.GetHashCode();
                 return hash;
             }
         }
