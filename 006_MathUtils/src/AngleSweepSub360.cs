@@ -23,8 +23,8 @@ namespace MathUtils {
 		/// 1: s: 240, c: 120
 		/// </summary>
 		public AngleSweepSub360(Angle StartAngle, Angle AbsoluteAmountSwept, bool Clockwise){
-			// This check reads the property before it has been assigned.
-			if(this.AbsoluteAmountSwept.Degrees >= 360.0 || this.AbsoluteAmountSwept.Degrees < 0){ throw new ArgumentException(); }
+			// This check reads the argument, before the property is assigned.
+			if(AbsoluteAmountSwept.Degrees >= 360.0 || AbsoluteAmountSwept.Degrees < 0){ throw new ArgumentException(); }
 			this.StartAngle = StartAngle;
 			this.AbsoluteAmountSwept = AbsoluteAmountSwept;
 			this.Clockwise = Clockwise;
@@ -78,19 +78,19 @@ namespace MathUtils {
 		/// returns the smallest negative distance from the end.
 		/// </summary>
 		public Angle DistanceFromStart(Angle angle, bool returnNegatives = true){
-			if(Clockwise){
-				return AsCounterClockwiseSweep().DistanceFromStart(angle, returnNegatives);
-			}
-			// The result is the counter-clockwise distance from the start, brought into the first
-			// circle.
+			// The result is the distance from the start in the direction of the sweep, brought into
+			// the first circle.
 			Angle result = (angle - StartAngle).ToFirstCircle();
+			if(Clockwise){
+				result = (StartAngle - angle).ToFirstCircle();
+			}
 			if (!returnNegatives)
 			{
 				return result;
 			}
 			// This is the point opposite the middle of the sweep; results beyond it count as
 			// nearer going backward, so a negative distance is returned.
-			Angle halfPoint = StartAngle + AbsoluteAmountSwept / 2.0 + Angle.Degrees180; //Going this way CCW must be shorter than CW.
+			Angle halfPoint = AbsoluteAmountSwept / 2.0 + Angle.Degrees180; //Going this way CCW must be shorter than CW.
 			if (result.Degrees > halfPoint.Degrees) //Go 0 -> 360 -> 359 if the result goes from 0 (180) to 359 (179)
 			{
 				return result.SubtractCircle();
