@@ -281,13 +281,16 @@ namespace AssistedAnalysis {
 		/// Converts a world space bounding box to an index bounding box.
 		/// </summary>
 		public IndexBoundingBox3 BoundingBoxToIndexBoundingBox(BoundingBox3D box){
-			// Any bound may be -1 or come out inverted, which IndexBoundingBox3 does not check.
+			// A last bound may be -1 and a range may come out inverted, which IndexBoundingBox3 does not check.
 			int xfirst = FindFirstPos(XIndices, XPositions, box.MinCorner.X),
 				xlast = FindLastPos(XIndices, XPositions, box.MaxCorner.X),
 				yfirst = FindFirstPos(YIndices, YPositions, box.MinCorner.Y),
 				ylast = FindLastPos(YIndices, YPositions, box.MaxCorner.Y),
 				zfirst = FindFirstPos(ZIndices, ZPositions, box.MinCorner.Z),
 				zlast = FindLastPos(ZIndices, ZPositions, box.MaxCorner.Z);
+			if(xfirst < 0) xfirst = XIndices.Length;
+			if(yfirst < 0) yfirst = YIndices.Length;
+			if(zfirst < 0) zfirst = ZIndices.Length;
 			return new IndexBoundingBox3((xfirst, xlast), (yfirst, ylast), (zfirst, zlast));
 		}
 
