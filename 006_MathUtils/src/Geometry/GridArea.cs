@@ -61,13 +61,13 @@ namespace MathUtils.Geometry
             XPositions = XIndices.Select(v => fullxmin + v * XSpacing).ToImmutableArray();
             YPositions = YIndices.Select(v => fullymin + v * YSpacing).ToImmutableArray();
 
-            // The box pairs the min corners with the max offsets and the max corners with the min
-            // offsets, so it matches the position span only when all offsets are zero.
+            // The box pairs the min corners with the min offsets and the max corners with the max
+            // offsets, so it matches the expanded span.
             BoundingBox = new BoundingBox2D(
-                xmin + maxXoffset * XSpacing,
-                ymin + maxYoffset * YSpacing,
-                xmax + minXoffset * XSpacing,
-                ymax + minYoffset * YSpacing
+                xmin + minXoffset * XSpacing,
+                ymin + minYoffset * YSpacing,
+                xmax + maxXoffset * XSpacing,
+                ymax + maxYoffset * YSpacing
             );
 
             // Arrays of indices don't need to be stored because we can assume that if a pixel is included it'll be below
