@@ -78,16 +78,13 @@ namespace MathUtils.Geometry.Primitives {
             // Collinear points, within 0.00001, have no finite center, so an invalid point is
             // returned.
             if (PointHelpers.ArePointsCollinear(A, B, C, 0.00001)) return VPoint2D.Invalid;
-            var xdelt_a = B.Y - A.Y;
-            var ydelt_a = B.X - A.X;
-            var xdelt_b = C.Y - B.Y;
-            var ydelt_b = C.X - B.X;
-            var slope_a = xdelt_a / ydelt_a;
-            var slope_b = xdelt_b / ydelt_b;
-            // Intersects the perpendicular bisectors of AB and BC using their slopes; a vertical
-            // or horizontal chord makes a slope infinite or zero.
-            var Cx = (slope_a * slope_b * (A.Y - C.Y) + slope_b * (A.X + B.X) - slope_a * (B.X + C.X)) / (2 * (slope_b - slope_a));
-            var Cy = -1 * (Cx - (A.X + B.X) / 2) / slope_a + (A.Y + B.Y) / 2;
+            // Intersects the perpendicular bisectors of AB and AC in closed form, which stays
+            // finite when a chord is vertical or horizontal; B and C are taken relative to A so
+            // that coordinates far from the origin keep their precision.
+            double bx = B.X - A.X, by = B.Y - A.Y, cx = C.X - A.X, cy = C.Y - A.Y;
+            var d = 2 * (bx * cy - by * cx);
+            var Cx = A.X + (cy * (bx * bx + by * by) - by * (cx * cx + cy * cy)) / d;
+            var Cy = A.Y + (bx * (cx * cx + cy * cy) - cx * (bx * bx + by * by)) / d;
             return new VPoint2D(Cx, Cy);
         }
     }
