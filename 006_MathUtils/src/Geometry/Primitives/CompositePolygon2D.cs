@@ -182,7 +182,7 @@ namespace MathUtils.Geometry.Primitives
             // starts there and the outline closes on itself.
             return Segments.SelectMany(
                 seg => seg is ArcSegment2D arcSeg
-                     ? arcSeg.ApproximatePolyline(arcSeg.Length / (perCurve - 1), perCurve).SkipLast()
+                     ? arcSeg.ApproximatePolyline(Math.Max(approximationDistance, arcSeg.Length / (perCurve - 1)), perCurve).SkipLast()
                      : new[] { ((LineSegment2D)seg).StartPoint });
         }
     }
