@@ -213,8 +213,8 @@ namespace MathUtils.Geometry.Primitives
         public VVector2D TangentAt(double u)
         {
             var tangent = devDeptEllipseAtOrigin.TangentAt(u).ToVVector3D().ToVVector2D();
-            var radialVector = PointAt(u).ToVector();
-            if (tangent.Left.Dot(radialVector) < 0)
+            var radialVector = devDeptEllipseAtOrigin.PointAt(u).ToVPoint2D().ToVector();
+            if (tangent.Right.Dot(radialVector) < 0)
                 tangent = tangent.Reversed();
             return tangent.Transformed(FromOriginEllipse);
         }
