@@ -167,12 +167,22 @@ namespace MathUtils.Geometry.Primitives
             var p3 = TopLeft.Transformed(xform);
             // Lengths are measured after the transform so scaling carries over; XHat is normalized
             // again in the constructor.
-            return new Rectangle2D(
+            var transformedXHat = XHat.Transformed(xform);
+            var width = p1.Distance(p2);
+            var height = p1.Distance(p3);
+            var candidate = new Rectangle2D(
                 BottomLeft.Transformed(xform),
-                XHat.Transformed(xform),
-                p1.Distance(p2),
-                p1.Distance(p3)
+                transformedXHat,
+                width,
+                height
                 );
+            // A mirroring transform puts the height on the other side; then the image of TopLeft
+            // is the start of the counter-clockwise rectangle covering the same area.
+            if (candidate.TopLeft.Distance(p3) > height)
+            {
+                return new Rectangle2D(p3, transformedXHat, width, height);
+            }
+            return candidate;
         }
 
         public IEnumerable<ICurve2D> CurveSegments => Segments;
