@@ -164,7 +164,7 @@ namespace MathUtils.Geometry
         public VVector2D EndTangent { get { return this.Direction; } }
 
         //Infinite
-        public VPoint2D EndPoint { get { return PointAtDistance(double.PositiveInfinity); } }
+        public VPoint2D EndPoint { get { return this.Point + new VVector2D(Direction.X == 0 ? 0 : Direction.X * double.PositiveInfinity, Direction.Y == 0 ? 0 : Direction.Y * double.PositiveInfinity); } }
 
         public double Length { get { return double.PositiveInfinity; } }
 
