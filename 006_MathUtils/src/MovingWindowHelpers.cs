@@ -24,8 +24,8 @@ namespace MathUtils
       var endPos = 0.0 + windowLength;
 
       var startIdx = 0; // put the first window, stuff that intersects it
-      // Throws if no item ends before the first window end.
-      var endIdx = Enumerable.Range(0, N).Last(i => byEnd.ElementAt(i).Item3 < endPos);
+      // -1 if no item ends before the first window end.
+      var endIdx = Enumerable.Range(0, N).Where(i => byEnd.ElementAt(i).Item3 < endPos).DefaultIfEmpty(-1).Last();
 
       var curr = byStart.TakeWhile(x => x.Item2 < endPos).ToList(); // assume overlap starts at 0
 
@@ -38,8 +38,9 @@ namespace MathUtils
         var inserted = new List<T>();
         var removed = new List<T>();
 
-        // Reads startIdx + 1 with no bound check, so it needs a later start to exist.
-        var toAddedStart = byStart.ElementAt(startIdx + 1).Item2 - startPos;
+        if (startIdx >= N - 1 && endIdx >= N - 1) yield break;
+        // With no later start left, the end step wins.
+        var toAddedStart = startIdx < N - 1 ? byStart.ElementAt(startIdx + 1).Item2 - startPos : double.PositiveInfinity;
         // When no end is left, a value larger than toAddedStart makes the start step win.
         var toAddedEnd = endIdx < N - 1 ? byEnd.ElementAt(endIdx + 1).Item3 - endPos : toAddedStart * 10;
 
@@ -58,6 +59,7 @@ namespace MathUtils
         while (startIdx < N - 1 && byStart.ElementAt(startIdx + 1).Item2 == startPos)
         {
           startIdx++;
+          if (byStart.ElementAt(startIdx).Item2 < windowLength) continue;
           inserted.Add(byStart.ElementAt(startIdx).Item1);
           curr.Add(byStart.ElementAt(startIdx));
         }
@@ -67,8 +69,8 @@ namespace MathUtils
           endIdx++;
         }
 
-        // Items whose end is before the window end leave the current set.
-        while (lastRemovedIdx + 1 < N && byEnd.ElementAt(lastRemovedIdx + 1).Item3 < endPos)
+        // Items whose end is at or before the window start leave the current set.
+        while (lastRemovedIdx + 1 < N && byEnd.ElementAt(lastRemovedIdx + 1).Item3 <= startPos)
         {
           lastRemovedIdx++;
           removed.Add(byEnd.ElementAt(lastRemovedIdx).Item1);
