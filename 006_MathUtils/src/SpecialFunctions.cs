@@ -25,11 +25,11 @@ namespace MathUtils
     /// </summary>
     public static double BesselJ1(double position_along_x_axis)
     {
-      // Rational approximation for x <= 8 and a leading-order asymptotic form above; negative x
-      // goes through the first branch.
+      // Rational approximation for |x| <= 8 and a leading-order asymptotic form above; J1 is odd,
+      // so negative x beyond that uses the magnitude with the sign restored.
       double x = position_along_x_axis;
       double ans;
-      if (x <= 8.0)
+      if (System.Math.Abs(x) <= 8.0)
       {
         var y = x * x;
         ans = x * (72362614232.0 + y * (-7895059235.0 + y * (242396853.1
@@ -41,8 +41,10 @@ namespace MathUtils
       else
       {
         // The shift is 3π/4, the phase of J1's asymptotic cosine.
-        var xx = x - 2.356194490192345;
-        ans = System.Math.Sqrt(2.0 / (System.Math.PI * x)) * System.Math.Cos(xx);
+        var ax = System.Math.Abs(x);
+        var xx = ax - 2.356194490192345;
+        ans = System.Math.Sqrt(2.0 / (System.Math.PI * ax)) * System.Math.Cos(xx);
+        if (x < 0.0) ans = -ans;
       }
       return ans;
     }
