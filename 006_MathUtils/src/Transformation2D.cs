@@ -174,10 +174,10 @@ namespace MathUtils
 			double dot00 = Elements[0] * Elements[0] + Elements[1] * Elements[1];
 			if (Math.Abs(dot00 - 1) > tolerance) return false;
 
-            double dot01 = Elements[0] * Elements[1] + Elements[2] * Elements[3];
+            double dot01 = Elements[0] * Elements[2] + Elements[1] * Elements[3];
             if (Math.Abs(dot01) > tolerance) return false;
 
-            double dot11 = Elements[1] * Elements[1] + Elements[3] * Elements[3];
+            double dot11 = Elements[2] * Elements[2] + Elements[3] * Elements[3];
             if (Math.Abs(dot11 - 1) > tolerance) return false;
             return true;
         }
