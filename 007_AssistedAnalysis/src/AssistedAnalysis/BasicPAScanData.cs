@@ -156,12 +156,12 @@ namespace AssistedAnalysis
 
         public float DataAtNoGain(int sliceIndex, (int, int) indexes)
         {
-            return OriginalData[sliceIndex][indexes.Item1][indexes.Item2]*_userGainMult;
+            return OriginalData[sliceIndex][indexes.Item1][indexes.Item2];
         }
 
         public float DataAtNoGain(int sliceIndex, int ascanIndex, int sampleIndex)
         {
-            return OriginalData[sliceIndex][ascanIndex][sampleIndex] * _userGainMult;
+            return OriginalData[sliceIndex][ascanIndex][sampleIndex];
         }
 
         public float[][] GetSliceAScans(int sliceIndex) { return DataWithUserGain[sliceIndex]; }
