@@ -361,7 +361,7 @@ namespace AssistedAnalysis
                 return (colors, 0);
             }
             if(max > 100)
-                return (colors, 100);
+                return (colors, (colors.Count - 1) / max);
             var mult =(colors.Count - 1) / (double) max;
             return (colors, mult);
         }
