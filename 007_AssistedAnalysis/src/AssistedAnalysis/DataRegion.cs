@@ -77,7 +77,7 @@ namespace AssistedAnalysis
 
                 if (Box == null)
                 {
-                    return (x, y) => pgs.Any(pg => pg.ContainsPoint(new VPoint2D(x, y)));
+                    return (x, y) => pgs.Any(pg => pg.ContainsPoint(new VPoint2D(x, y))) && !blockerPgs.Any(pg => pg.ContainsPoint(new VPoint2D(x, y)));
                 }
                 else
                 {
