@@ -306,8 +306,8 @@ namespace AssistedAnalysis
             }
             else
             {
-                // Reset to 0 rather than NaN. Because GetPixelValue uses absolute values, the
-                // values read through dg can be negative and would not raise this maximum.
+                // Reset to 0 rather than NaN. Values read through dg are taken as magnitudes,
+                // matching GetPixelValue, so they are never negative.
                 this.MaxValueIfMax = 0f;
                 foreach (int ix in validIndices.ValidXs)
                 {
@@ -318,7 +318,7 @@ namespace AssistedAnalysis
                         var dg = ScanBuilder.GetGetDataAtZ(ix, iy, 0f); 
                         for (int iz = bstart.Z; iz <= bend.Z; iz++)
                         {
-                            float val = dg(iz);
+                            float val = Math.Abs(dg(iz));
                             this.MaxValueIfMax = Math.Max(val, this.MaxValueIfMax);
                             arr[ix, iy] = operation(arr[ix, iy], val);
                         }
