@@ -97,7 +97,8 @@ namespace AssistedAnalysis
         public static IEnumerable<BasicPAScanData> LoadASAFile(string filePath, IEnumerable<JsonConverter> converters = null)
         {
             List<BasicPAScanData> res = new List<BasicPAScanData>();
-            var zip = ZipFile.OpenRead(filePath);
+            using (var zip = ZipFile.OpenRead(filePath))
+            {
             string version = "";
             using (var entryStream = zip.GetEntry("Version.txt").Open())
             {
@@ -134,6 +135,7 @@ namespace AssistedAnalysis
                     }
                     res.Add(pro);
                 }
+            }
             }
             return res;
         }
