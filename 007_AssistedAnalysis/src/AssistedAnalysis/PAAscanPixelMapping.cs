@@ -48,7 +48,8 @@ namespace AssistedAnalysis
 
     private void DoSingleBeam( GridVolume Grid,int maxSampleLength  )
     {
-      var beam = Beams[ ValidBeamsIndices.First() ];
+      int beamIndex = ValidBeamsIndices.First();
+      var beam = Beams[ beamIndex ];
       VPoint2D[] sampePoints_mm = beam.SamplePoints_mm();
       VPoint2D origin = beam.Origin_mm;
       // Holds the best pixel distance found so far for each sample, so that only the nearest pixel
@@ -58,7 +59,7 @@ namespace AssistedAnalysis
       {        
         closestPixelIndexDistance[ 0, s ] = double.MaxValue;
         // Every slot starts at (-1, -1) and stays there when no pixel lands on that sample.
-        BeamAndSampleIndexToPixelIndex[ 0, s ] = new VPoint2I( -1, -1 );
+        BeamAndSampleIndexToPixelIndex[ beamIndex, s ] = new VPoint2I( -1, -1 );
       }
       // The acceptance radius is ten sample spacings: with samples 0.5 mm apart, pixels farther
       // than 5 mm from their nearest sample stay unmapped.
@@ -81,9 +82,9 @@ namespace AssistedAnalysis
 
               if ( closestSampleIndex < sampePoints_mm.Length && dist < maxXYRes_mm )
               {
-                // With one beam all results go to row and beam index 0, whatever that beam's
+                // With one beam all results go to the row and beam index of that beam's
                 // position in Beams.
-                BeamIndices[ iX, iY ] = 0;
+                BeamIndices[ iX, iY ] = beamIndex;
                 SampleIndices[ iX, iY ] = closestSampleIndex;
 
                 
@@ -91,7 +92,7 @@ namespace AssistedAnalysis
                 // close.
                 if ( dist < closestPixelIndexDistance[ 0, closestSampleIndex ] )
                 {
-                  BeamAndSampleIndexToPixelIndex[ 0, closestSampleIndex ] = new VPoint2I( iX, iY );
+                  BeamAndSampleIndexToPixelIndex[ beamIndex, closestSampleIndex ] = new VPoint2I( iX, iY );
                   closestPixelIndexDistance[ 0, closestSampleIndex ] = dist;
                 }
               }
@@ -268,6 +269,13 @@ namespace AssistedAnalysis
           ClosestPixelIndexDistance[ i, s ] = double.MaxValue;
           BeamAndSampleIndexToPixelIndex[ i, s ] = new VPoint2I( -1, -1 );
         }
+      }
+      if ( ValidBeamsIndices.Length == 0 )
+      {
+        for ( int iX = 0; iX < Grid.XPositions.Length; iX++ )
+          for ( int iY = 0; iY < Grid.YPositions.Length; iY++ )
+            BeamIndices[ iX, iY ] = SampleIndices[ iX, iY ] = -1;
+        return;
       }
       // Pixels up to two grid spacings from the nearest beam are accepted; a grid spacing of 1 mm
       // gives a radius of 2 mm.
