@@ -146,10 +146,10 @@ namespace AssistedAnalysis
         public LineSegment2D BeamSegment() => new LineSegment2D(Origin_mm, OriginRay_mm.PointAtDistance(GateLength_mm + OriginToGate_mm));
 
         /// <summary>
-        /// The end point is measured from the origin, not from the gate start, so it lies
-        /// GateLength_mm along the beam and ignores OriginToGate_mm.
+        /// The end point is measured from the origin, so it lies OriginToGate_mm + GateLength_mm
+        /// along the beam.
         /// </summary>
-        public LineSegment2D GateSegment() => new LineSegment2D(GateRay_mm.Point, OriginRay_mm.PointAtDistance(GateLength_mm));
+        public LineSegment2D GateSegment() => new LineSegment2D(GateRay_mm.Point, OriginRay_mm.PointAtDistance(OriginToGate_mm + GateLength_mm));
 
         public double DistanceToTime(double dst_mm)
         {
