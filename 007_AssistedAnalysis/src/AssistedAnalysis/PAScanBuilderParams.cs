@@ -537,6 +537,7 @@ namespace AssistedAnalysis
                     if (si < 0) continue;
 
                     var i = this.PixelMapping.SampleIndices[x, y];
+                    if (i >= ascans[si].Length) continue;
 
                     var col = getColour.Invoke(ascans[si][i]);
 
@@ -587,7 +588,7 @@ namespace AssistedAnalysis
             {
                 for (int y = 0; y < height; ++y)
                 {
-                    if (processPoint[y])
+                    if (processPoint[y] && y < ascans[x].Length)
                     {
                         var ivalue = (int)Math.Min((Math.Abs(ascans[x][y]) * multiplier), numCols);
                         var col = colors[ivalue];
