@@ -486,8 +486,8 @@ namespace TelmeTra
             switch (version)
             {
                 case LawFileVersion.V5: // V5.0
-                    // The angle goes back to tenths by truncation toward zero. 12.5 saves as 125,
-                    // but a float lying just under a whole tenth loses that tenth.
+                    // The angle goes back to tenths by rounding to the nearest tenth, so 12.5
+                    // saves as 125.
                     line = String.Join(tab,
                     _numElements,
                     _frequency,
@@ -495,7 +495,7 @@ namespace TelmeTra
                     _sumGain,
                     _mode,
                     _filter,
-                    (int)(_angle * 10.0),
+                    (int)Math.Round(_angle * 10.0),
                     _probeSkew,
                     _txFirstElement,
                     _rxFirstElement,                    
@@ -515,7 +515,7 @@ namespace TelmeTra
                     _sumGain,
                     _mode,
                     _filter,
-                    (int)(_angle * 10.0),
+                    (int)Math.Round(_angle * 10.0),
                     _txFirstElement,
                     _rxFirstElement,
                     _exitX,
@@ -656,12 +656,12 @@ namespace TelmeTra
         }
         /// <summary>
         /// The header's version text comes from Version, while the laws use the version argument,
-        /// so both must agree for the file to load back. File.CreateText replaces any existing
-        /// file.
+        /// so both must agree for the file to load back. An existing file is replaced only when
+        /// Overwrite is true.
         /// </summary>
         public void SaveLawFile(string FileSpec, LawFileVersion version, bool Overwrite = true)
         {
-            StreamWriter stream = File.CreateText(FileSpec);
+            StreamWriter stream = new StreamWriter(new FileStream(FileSpec, Overwrite ? FileMode.Create : FileMode.CreateNew, FileAccess.Write, FileShare.Read));
             stream.WriteLine("{0} \t{1}", VersionString, this.Count);
             foreach (FocalLaw law in this)
             {
