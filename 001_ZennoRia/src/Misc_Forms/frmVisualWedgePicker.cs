@@ -203,8 +203,8 @@ namespace ZennoRia.Misc_Forms
             var n = docCatalog.CreateElement("C");
             n.AddAttribute("T", "0");
             n.AddAttribute("V", "0");
-            n.AddAttribute("X", x.ToString());
-            n.AddAttribute("Y", y.ToString());
+            n.AddAttribute("X", x);
+            n.AddAttribute("Y", y);
             nodeCatalog.AppendChild(n);
         }
 

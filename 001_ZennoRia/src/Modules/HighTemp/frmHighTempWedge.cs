@@ -797,8 +797,8 @@ namespace ZennoRia.Modules.HighTemp
                             // T and V are parsed as floats, so they are rounded to two places,
                             // 3026.2886 becoming "3026.29". X and Y are strings, which ignore the
                             // format, so "-150.000015" is stored as read.
-                            newCell.AddAttribute("T", string.Format("{0:0.00}", temp));
-                            newCell.AddAttribute("V", string.Format("{0:0.00}", vel));
+                            newCell.AddAttribute("T", temp.ToString("0.00", XMLExtensions.DoubleNumberFormat));
+                            newCell.AddAttribute("V", vel.ToString("0.00", XMLExtensions.DoubleNumberFormat));
                             newCell.AddAttribute("X", string.Format("{0:0.00}", x));
                             newCell.AddAttribute("Y", string.Format("{0:0.00}", y));
                             newHead.AppendChild(newCell);
