@@ -630,7 +630,7 @@ namespace ZennoRia.Modules.FocalLaw
                     // is mirrored. It is brought into 0..360 and written in tenths of a degree, so
                     // 30° becomes 1200.
                     var beamAngle = 90f + probe.TransverseAngle + (probe.Mirrored ? 180 : 0);
-                    focalLaw.ProbeSkew = (int)(createLawAngle(beamAngle) * 10f);
+                    focalLaw.ProbeSkew = (int)Math.Round(createLawAngle(beamAngle) * 10f);
                     if (probe.Mirrored) focalLaw.BeamSkew = 0;
                     else focalLaw.BeamSkew = 0;
                 }
@@ -642,7 +642,7 @@ namespace ZennoRia.Modules.FocalLaw
 
                 // An explicit beam skew, also in tenths of a degree, takes precedence over the
                 // version-based value.
-                if (beamSkew != null) focalLaw.BeamSkew = (int)(beamSkew.Value * 10); // override when supported
+                if (beamSkew != null) focalLaw.BeamSkew = (int)Math.Round(beamSkew.Value * 10); // override when supported
                 focalLaw.SumGain = -1;
             }
 
