@@ -33,6 +33,7 @@ namespace SYTAREX.Services
 		}
 
 		public void InitRecentFilesMenu() {
+			if(mobjRecentFilesMenuItem == null) return;
 			mobjRecentFilesMenuItem.DropDownItems.Clear();
 
 			ToolStripMenuItem menuRecentFile;
