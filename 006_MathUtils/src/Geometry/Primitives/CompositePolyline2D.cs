@@ -206,7 +206,7 @@ namespace MathUtils.Geometry.Primitives
             // once.
             return Segments.SelectMany(
                 seg => seg is ArcSegment2D arcSeg
-                    ? arcSeg.ApproximatePolyline(arcSeg.Length / (perCurve - 1), perCurve).SkipLast()
+                    ? arcSeg.ApproximatePolyline(Math.Max(approximationDistance, arcSeg.Length / (perCurve - 1)), perCurve).SkipLast()
                     : new[] { ((LineSegment2D)seg).StartPoint })
                     .Concat(new[] { Points.Last() });
         }
