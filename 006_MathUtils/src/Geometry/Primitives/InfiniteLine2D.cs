@@ -42,10 +42,10 @@ namespace MathUtils.Geometry.Primitives
 
         public InfiniteLine2D Transformed(Transformation2D xform) => new InfiniteLine2D(Point1.Transformed(xform), Point2.Transformed(xform));
 
-        public VPoint2D StartPoint => Ray.PointAtDistance(double.PositiveInfinity);
+        public VPoint2D StartPoint => Ray.EndPoint;
         public VVector2D StartTangent => Ray.Direction;
         public VVector2D EndTangent => Ray.Direction;
-        public VPoint2D EndPoint => Ray.PointAtDistance(double.NegativeInfinity);
+        public VPoint2D EndPoint => Ray.Reversed().EndPoint;
         public double Length => double.PositiveInfinity;
         public double DomainStart => double.NegativeInfinity;
         public double DomainEnd => double.PositiveInfinity;
