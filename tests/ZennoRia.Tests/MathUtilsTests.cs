@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.Linq;
 using MathUtils;
 using MathUtils.Geometry;
@@ -114,6 +115,24 @@ namespace ZennoRia.Tests
             var back = ellipse.PointAtLength(ellipse.DistanceFromStart(p));
             Assert.Equal(p.X, back.X, 4);
             Assert.Equal(p.Y, back.Y, 4);
+        }
+
+        // Piece outlines with arcs give the ray tracer its surface normals and OnScale its model
+        // outline: an arc through three points with a vertical chord has a finite centre (it
+        // became a straight line), a clockwise arc measures from its start, so the outward normal
+        // of a half disc at 80 degrees points at 80 degrees, and an approximation keeps the spacing
+        // asked for (each arc was given the whole point budget).
+        [Fact]
+        public void ArcOutlinesHaveTheirCentreNormalsAndSpacing()
+        {
+            var arc = new ArcSegment2D(new VPoint2D(0, 0), new VPoint2D(0, 2), new VPoint2D(2, 2));
+            Assert.Equal(1.0, arc.Circle.Center.X, 9);
+            Assert.Equal(1.0, arc.Circle.Center.Y, 9);
+            var halfDisc = new CompositePolygon2D(new[] { new VPoint2D(-1, 0), new VPoint2D(0, 1), new VPoint2D(1, 0) }.ToImmutableArray(),
+                new[] { false, true, false }.ToImmutableArray());
+            double a = 80 * Math.PI / 180;
+            Assert.Equal(80, halfDisc.OutwardNormalAt(new VPoint2D(Math.Cos(a), Math.Sin(a))).Angle.Degrees, 6);
+            Assert.Equal(8, halfDisc.ApproximatePolygon(0.5, 1000).Count());
         }
 
         // The A-scan amplitude of each beam leg is the transmission/reflection coefficient at the

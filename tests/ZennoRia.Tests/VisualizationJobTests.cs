@@ -45,8 +45,12 @@ namespace ZennoRia.Tests
                 ut.ShowProbeProperties(Point.Empty);
                 form = Ui.Field<Form>(ut, "_propertiesForm");
                 Ui.Call(form, "cmdPressureMap_Click");
-                Assert.True(MapColours(Ui.Field<PressureMap>(ut, "_pressureMap")) > 10);
+                PressureMap map = Ui.Field<PressureMap>(ut, "_pressureMap");
+                Assert.True(MapColours(map) > 10);
                 form.Hide();
+                // The pressure is the same at an angle on either side of the beam axis.
+                Func<double, double> at = angle => (double)Ui.Call(map, "PolarBeamPressure", 5.0, angle, 5.9, 2.25, 24.5, 1.0);
+                Assert.Equal(at(0.6), at(-0.6), 9);
             });
         }
 

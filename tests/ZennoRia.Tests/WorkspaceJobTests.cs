@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -273,17 +274,27 @@ namespace ZennoRia.Tests
             _app.Run(() =>
             {
                 SubjectPiece piece = Doc.SubjectPiece;
-                piece.Thickness = 22;
+                piece.Thickness = 22.5f;
                 piece.Width = 300;
                 string file = Ui.TempFile("plate.ebp");
-                piece.SaveEBPFile(file);
+                // A comma culture reads back the "22.5" that the file holds.
+                CultureInfo saved = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    piece.SaveEBPFile(file);
 
-                _view.SetPieceMode(PieceTypeEnum.Circumferential);
-                piece.Thickness = 5;
-                piece.Width = 100;
-                piece.LoadEBPFile(file);
+                    _view.SetPieceMode(PieceTypeEnum.Circumferential);
+                    piece.Thickness = 5;
+                    piece.Width = 100;
+                    piece.LoadEBPFile(file);
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = saved;
+                }
                 Assert.Equal(PieceTypeEnum.Plate, Doc.PieceMode);
-                Assert.Equal(22f, piece.Thickness);
+                Assert.Equal(22.5f, piece.Thickness);
                 Assert.Equal(300f, piece.Width);
             });
         }
