@@ -1,5 +1,5 @@
 // Stand-in for Accord.IO.MatReader (Accord.NET): reads the variables of a MATLAB MAT file (level 5,
-// little-endian, plain or compressed elements) as 001 Modules/OnScale/OnScaleLoadNDTData.cs reads
+// little-endian, plain or compressed elements) as ZennoRia Modules/OnScale/OnScaleLoadNDTData.cs reads
 // them: the variable names, and real double or single matrices as double[,] or float[,]. Other
 // classes (cell, struct, char, sparse, integer, complex, more than 2 dimensions) and the HDF5-based
 // version 7.3 files are not read here.

@@ -1,5 +1,5 @@
 // Stand-in for Accord.Math.Matrix (Accord.NET), with only the Max and Min over a vector that
-// 001 Modules/OnScale/OnScaleLoadNDTData.cs calls.
+// ZennoRia Modules/OnScale/OnScaleLoadNDTData.cs calls.
 using System;
 
 namespace Accord.Math

@@ -1,5 +1,5 @@
 // Stand-in for Accord.Math.Optimization's NonlinearObjectiveFunction and NelderMead (Accord.NET), with
-// the members 001 UTObjects/PhasedArray/Beamsets/PABeamsetSolver3D.cs calls. The search itself is
+// the members ZennoRia UTObjects/PhasedArray/Beamsets/PABeamsetSolver3D.cs calls. The search itself is
 // MathNet.Numerics' Nelder-Mead simplex.
 using System;
 using MathNet.Numerics.LinearAlgebra;

@@ -1,5 +1,5 @@
 // Stand-in for the OmniScan scan-file reader (NDTDataAccess.OmniPAScanProvider), written from the
-// calls in 001 Modules/NDTDataImport/NDTDataImportHelper.cs. The real reader needs the vendor's
+// calls in ZennoRia Modules/NDTDataImport/NDTDataImportHelper.cs. The real reader needs the vendor's
 // NDT Data Access library and its key; neither exists here, so every file is refused with
 // Key_Not_Found and no scan data. The .asa and .onscale imports are the project's own and work.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for OnScaleConsole.exe, the helper program through which 001
+// Stand-in for OnScaleConsole.exe, the helper program through which ZennoRia
 // Modules/OnScale/OnScaleConsoleAPI.cs reaches the OnScale simulation cloud. Written from that
 // caller: it connects to the named pipe given as its only argument and answers each JSON command
 // (ended by a line of twenty '@') with {"exception", "results", "progress"}. There is no cloud

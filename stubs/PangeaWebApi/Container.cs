@@ -1,5 +1,5 @@
 // Stand-in for the client of the maker's error-report web service (PangeaWebApi.Container and
-// ErrorReport), written from its use in 004 Dialogs/ErrorMessage.cs. The service is not reachable
+// ErrorReport), written from its use in SYTAREX.UI Dialogs/ErrorMessage.cs. The service is not reachable
 // from here: reports are queued, and SaveChanges throws to report that it could not send them.
 using System;
 using System.Collections.Generic;

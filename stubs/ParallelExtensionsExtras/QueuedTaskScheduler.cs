@@ -1,5 +1,5 @@
 // Stand-in for QueuedTaskScheduler of the ParallelExtensionsExtras sample library, written from its one
-// use in 003 Utilities/TaskWrapper.cs: a TaskScheduler that runs queued tasks in order on a fixed set
+// use in MiraRa Utilities/TaskWrapper.cs: a TaskScheduler that runs queued tasks in order on a fixed set
 // of its own threads, with the name, foreground flag and priority given.
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for TheCodeKing.ActiveButtons.Utils.ListWithEvents<T> (TheCodeKing.ActiveButtons library),
-// the base of 004 Misc/TitleBarButtons/ActiveItemsImpl.cs: a list that raises an event when an item
+// the base of SYTAREX.UI Misc/TitleBarButtons/ActiveItemsImpl.cs: a list that raises an event when an item
 // is added or removed.
 using System;
 using System.Collections.ObjectModel;

@@ -1,4 +1,4 @@
-// Stand-in for XMLocalize.exe, the string-table editor that 001 BeamToolView (Help > Localization)
+// Stand-in for XMLocalize.exe, the string-table editor that ZennoRia BeamToolView (Help > Localization)
 // starts with the path of BeamTool.xmloc. Written from the file's reader, SYTAREX.UI
 // sytarexLocalization.LoadLocale: a root element (attribute Default = the default locale's ID)
 // holding Locale elements (ID; Default = a font name) whose String elements (ID, Value) may sit at
