@@ -13,7 +13,7 @@ using ZennoRia.UTObjects.Traditional;
 namespace ZennoRia.Tests
 {
     /// <summary>
-    /// Job 29 "A-scan simulator", behind the A-scan module gate: the window is made as
+    /// The A-scan simulator, behind the A-scan module gate: the window is made as
     /// Controller.GetAScanForm makes it once the gate passes, and handed on as the caller does.
     /// </summary>
     [Collection("Main window")]

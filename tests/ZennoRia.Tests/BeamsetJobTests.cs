@@ -205,10 +205,10 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public BeamsetJobTests(MainWindowFixture app) { _app = app; }
 
-        // Job 21: the add item of the panel's beamset list opens the gallery, whose Linear item
+        // The add item of the panel's beamset list opens the gallery, whose Linear item
         // adds a linear beamset; labels are numbered within their type (two Reference beamsets got
         // the same label); Zonal without its module key shows the module dialog and adds nothing.
-        // (Job 22's test adds each other type.)
+        // (MovingASliderInEachBeamsetFormRetracesItsBeams adds each other type.)
         [Fact]
         public void BeamsetsOfEachTypeAreAddedAndZonalIsRefusedWithoutKey()
         {
@@ -234,7 +234,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 22: a slider moved in each type's parameter form reaches the beamset and its beams
+        // A slider moved in each type's parameter form reaches the beamset and its beams
         // are traced again (the Linear and FMC sliders changed nothing; the other types had a
         // property grid that could not edit them); a beam count running past the array is refused.
         [Fact]
@@ -279,7 +279,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 23: the probe tools items hide and show every beamset of the probe.
+        // The probe tools items hide and show every beamset of the probe.
         [Fact]
         public void HideAndShowAllBeamsOfAProbe()
         {
@@ -296,7 +296,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 30: an archive SaveASA writes of the beamset's own scan (an echo per beam) is
+        // An archive SaveASA writes of the beamset's own scan (an echo per beam) is
         // imported through the file dialog and its image is drawn.
         [Fact]
         public void ScanArchiveIsImportedAndDrawn()
@@ -316,7 +316,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 26: the FMC form's bandwidth button shows the capture's estimate (one A-scan per
+        // The FMC form's bandwidth button shows the capture's estimate (one A-scan per
         // TX/RX pair) in MB/frame; on a contact probe the quality map overlay is drawn with the
         // numerical aperture picture of the region, which varies over it.
         [Fact]
@@ -348,10 +348,11 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 34 behind its gate (the window made as Controller.AttachHighTempWedge makes it once
-        // the gate passes): the wedge picked in the probe form gets its catalog temperature map;
-        // Calculate Correction's corrected beams of the beamset leave the wedge away from the
-        // normal straight ones, much farther with the piece at 300 °C than at the start's 50 °C.
+        // The high-temperature wedge behind its gate (the window made as
+        // Controller.AttachHighTempWedge makes it once the gate passes): the wedge picked in the
+        // probe form gets its catalog temperature map; Calculate Correction's corrected beams of
+        // the beamset leave the wedge away from the normal straight ones, much farther with the
+        // piece at 300 °C than at the start's 50 °C.
         [Fact]
         public void HighTempWedgeCorrectsTheBeamsForAHotPiece()
         {
@@ -384,7 +385,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Jobs 25, 29, 31, 34, 37 without a key: the add-on manager shows no key and no active
+        // The add-on modules without a key: the add-on manager shows no key and no active
         // module; the A-scan form, the high-temperature wedge and the zonal calibration block
         // designer are refused; a saved zonal beamset is dropped when the workspace loads.
         [Fact]

@@ -23,7 +23,7 @@ namespace ZennoRia.Tests
             Ui.Call(cli, "txtCommand_KeyDown", box, new KeyEventArgs(Keys.Return));
         }
 
-        // Job 12: a line command typed in the Command Prompt draws the line, an undo step; the arc
+        // A line command typed in the Command Prompt draws the line, an undo step; the arc
         // tool takes start, end and radius from the prompt, and the reflective arc (whose scene
         // halved it without end) spans the angle of its radius and joins the traced scene.
         [Fact]
@@ -51,7 +51,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 12's geometry menu: Close Polyline turns the selected polyline into a polygon as an
+        // The geometry menu's Close Polyline turns the selected polyline into a polygon as an
         // undo step of a changed workspace (it returned before the change was raised).
         [Fact]
         public void ClosePolylineIsAnUndoStep()
@@ -75,7 +75,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 12: an angle typed with a dot in the rotate box of the edit bar turns the selection
+        // An angle typed with a dot in the rotate box of the edit bar turns the selection
         // by that angle, also where the user's culture writes a decimal comma (it turned 125°).
         [Fact]
         public void SelectionTurnsByTheAngleTypedInTheRotateBox()
@@ -109,7 +109,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 6: an instrument entered in the Instrument form is offered in the toolbar drop-down
+        // An instrument entered in the Instrument form is offered in the toolbar drop-down
         // (not the designer's placeholders), and picking it fills the workspace's instrument.
         [Fact]
         public void InstrumentEnteredOnceIsOfferedAndFillsTheWorkspace()

@@ -36,7 +36,7 @@ namespace ZennoRia.Tests
         private static string[][] Laws(XmlDocument doc, string beams) => doc.SelectNodes(beams + "/FocalLaw").Cast<XmlElement>()
             .Select(l => l.SelectNodes("Delay/@TXDelay").Cast<XmlNode>().Select(a => a.Value).ToArray()).ToArray();
 
-        // Job 24: the export button of the Linear and Sectorial forms writes .law and .fxml files
+        // The export button of the Linear and Sectorial forms writes .law and .fxml files
         // with a law per beam whose delays differ per element, and per beam for the sectorial (no
         // law was found back to the probe: the return ray started on the wedge bottom). A beamset
         // without laws says so in the program's message (it was thrown inside the progress
@@ -89,7 +89,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 47: File > Export TD-Scan writes the workspace with a focal law on every beam of
+        // File > Export TD-Scan writes the workspace with a focal law on every beam of
         // each PA beamset, whose delays differ per element.
         [Fact]
         public void TDScanExportWritesAFocalLawPerBeam()
@@ -109,9 +109,9 @@ namespace ZennoRia.Tests
             Assert.All(laws, l => Assert.True(l.Distinct().Count() > 1));
         }
 
-        // Job 25 (behind the Zonal gate: made as the gate's code makes it): on the default plate
-        // with a V weld, Solve in the zonal form gives a valid beam for each zone within seconds
-        // (the candidates traced back never found the probe, so none was valid).
+        // The zonal beamset (behind the Zonal gate: made as the gate's code makes it): on the
+        // default plate with a V weld, Solve in the zonal form gives a valid beam for each zone
+        // within seconds (the candidates traced back never found the probe, so none was valid).
         [Fact]
         public void ZonalBeamsetSolvesTheWeldZones()
         {

@@ -43,7 +43,7 @@ namespace ZennoRia.Tests
             return new esgLayers(piece, notes);
         }
 
-        // Job 46: layers exported to .btrl import back after the layers there, with their flags
+        // Layers exported to .btrl import back after the layers there, with their flags
         // and every graphic with its type and geometry (composite polylines keep their arc points).
         [Fact]
         public void LayersExportedToBtrlImportBackWithTheSameGeometry()
@@ -64,7 +64,7 @@ namespace ZennoRia.Tests
             Assert.Equal(new[] { PointTypes.Vertex, PointTypes.Arc, PointTypes.Vertex }, ((esgCompositPolyline)read[2][1]).Points.Select(q => q.PointType).ToArray());
         }
 
-        // Job 46: a legacy file whose Redlines root holds its shapes without layers imports them
+        // A legacy file whose Redlines root holds its shapes without layers imports them
         // into one new layer, once (they were also added again to the first layer).
         [Fact]
         public void LegacyRedlinesFileImportsEachShapeOnce()
@@ -82,7 +82,7 @@ namespace ZennoRia.Tests
             Assert.Equal(new esgPoint(100, 0), Assert.IsType<esgLine>(Assert.Single(read[1])).End);
         }
 
-        // Job 45: the surface's layers become one SVG group per layer holding an element per
+        // The surface's layers become one SVG group per layer holding an element per
         // graphic at its world coordinates.
         [Fact]
         public void SvgDocumentOfTheSurfaceHoldsAnElementPerGraphic()
@@ -102,7 +102,7 @@ namespace ZennoRia.Tests
             }
         }
 
-        // Job 43: the surface writes the chosen layers as DXF lines, arcs and circles with '.'
+        // The surface writes the chosen layers as DXF lines, arcs and circles with '.'
         // decimals in any culture (they had the user's); a 3-point arc sweeps, reads back and is
         // traced through its middle point (a clockwise one was mirrored across its chord);
         // simplified, everything becomes LINEs.

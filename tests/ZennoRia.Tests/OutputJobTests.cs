@@ -18,7 +18,7 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public OutputJobTests(MainWindowFixture app) { _app = app; }
 
-        // Job 32: Auto Cal Block loads the CalblockTemplates block for the thickness (up to 51 mm
+        // Auto Cal Block loads the CalblockTemplates block for the thickness (up to 51 mm
         // the 38 mm block, above 102 the 125 mm) and keeps the user's thickness; it asks before
         // replacing existing targets, and a refusal changes nothing.
         [Fact]
@@ -49,7 +49,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 33: Add puts an indication in the table, and the table exported to .ebi imports back
+        // Add puts an indication in the table, and the table exported to .ebi imports back
         // with its indications, flags and columns.
         [Fact]
         public void DefectTableAddsAndRoundTripsThroughEbi()
@@ -78,7 +78,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 38: Add Drawing names a new drawing in its dialog and shows it in place of the piece
+        // Add Drawing names a new drawing in its dialog and shows it in place of the piece
         // (probe bar hidden); it is saved in the workspace; Remove asks, deletes it and goes back.
         [Fact]
         public void DrawingsAreAddedSavedAndRemoved()
@@ -106,7 +106,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 39: the print window prints the subject page to the printer (the CUPS null printer
+        // The print window prints the subject page to the printer (the CUPS null printer
         // here); the page shows the drawing under its frame: the probe's blue is on it (the
         // frame's Clear wiped it).
         [Fact]
@@ -139,7 +139,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 40: the report window selects the default template (Scan Plan), fills its
+        // The report window selects the default template (Scan Plan), fills its
         // [[Property]] tags from the document information, and Save As writes it to .html.
         [Fact]
         public void ReportFillsTheDefaultTemplateAndSavesIt()
@@ -165,7 +165,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Jobs 41/42: the drawing goes to the clipboard as a bitmap, and to an image file of the
+        // The drawing goes to the clipboard as a bitmap, and to an image file of the
         // chosen size and format.
         [Fact]
         public void DrawingIsCopiedAndExportedAsImage()
@@ -185,7 +185,7 @@ namespace ZennoRia.Tests
             }
         }
 
-        // Job 36: units chosen in the options dialog decide how the drawing's dimensions read:
+        // Units chosen in the options dialog decide how the drawing's dimensions read:
         // inches alone, or millimetres with inches beneath.
         [Fact]
         public void OptionsUnitsDecideHowDimensionsRead()
@@ -211,7 +211,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 49: Top shows the piece's top-view layers and Side its side-view layers; zoom in
+        // Top shows the piece's top-view layers and Side its side-view layers; zoom in
         // halves the visible region about its centre, zoom out restores it; the 3-D scene holds the
         // piece (below the surface) and the probe (on it), drawn into the system layer (not loaded).
         [Fact]
@@ -243,9 +243,10 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 31 (behind the ZonalCalBlock and Zonal gates: the designer made as
-        // ShowZonalCalBlockDesigner makes it): the report renders every page in its frame, with
-        // no error box (its frame template was missing; its content cleared the frame).
+        // The zonal calibration block report (behind the ZonalCalBlock and Zonal gates: the
+        // designer made as ShowZonalCalBlockDesigner makes it): the report renders every page in
+        // its frame, with no error box (its frame template was missing; its content cleared the
+        // frame).
         [Fact]
         public void ZonalCalBlockReportRendersItsPages()
         {
@@ -272,7 +273,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 31: a block design saved with manual generation and opened again in the designer
+        // A block design saved with manual generation and opened again in the designer
         // holds the saved auto targets once (they were added to the ones already there).
         [Fact]
         public void ZonalCalBlockDesignOpensWithItsOwnTargets()
@@ -297,7 +298,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 48 "Import CAD": a KXL arc about (0,-20), radius 8, from 0° to 90° comes in
+        // Import CAD: a KXL arc about (0,-20), radius 8, from 0° to 90° comes in
         // counterclockwise (it came mirrored): its midpoint is at 45°.
         [Fact]
         public void KxlArcComesInWhereItWas()

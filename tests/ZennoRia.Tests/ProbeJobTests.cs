@@ -17,7 +17,7 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public ProbeJobTests(MainWindowFixture app) { _app = app; }
 
-        // Job 17: the UT and TOFD forms open without changing the probe (the shape option saved
+        // The UT and TOFD forms open without changing the probe (the shape option saved
         // the still empty wedge sliders) and an edit re-traces the beam; the PA form's catalog
         // lists transducers and the picked row sets the transducer.
         [Fact]
@@ -55,7 +55,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 17's Advanced Wedge Designer: Ctrl+A in its drawing selects the wedge outline (the
+        // The Advanced Wedge Designer: Ctrl+A in its drawing selects the wedge outline (the
         // key reached for a CAD surface's toolbar, which the designer's drawing has none of).
         [Fact]
         public void WedgeDesignerDrawingSelectsAllWithCtrlA()
@@ -81,7 +81,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 9: the piece editor's velocity menus list the catalog's materials and a pick sets
+        // The piece editor's velocity menus list the catalog's materials and a pick sets
         // the piece's material and velocities; a new thickness redraws the piece.
         [Fact]
         public void PieceEditorMaterialsAndThicknessRedraw()

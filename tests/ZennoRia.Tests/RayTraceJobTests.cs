@@ -24,7 +24,7 @@ namespace ZennoRia.Tests
             return _app.View.CadSurface.Layers.SystemLayer.OfType<BeamTree>().ToArray();
         }
 
-        // Jobs 15 and 21: a Dual PA probe takes a Single beamset (whose code received on the
+        // A Dual PA probe takes a Single beamset (whose code received on the
         // transmit elements) and a Linear one, whose form opens (its readout threw for beams
         // without a 3-D trace) and whose beams are drawn; a UT probe on an axial pipe draws its
         // beam entering the pipe at the outer surface.
@@ -49,7 +49,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Jobs 21 and 58: a sectorial beamset of a probe pinned on an axial pipe traces each beam
+        // A sectorial beamset of a probe pinned on an axial pipe traces each beam
         // at its refracted angle; "ZennoRia.exe <workspace> -GenerateTestingOutput <json>" writes
         // values that read back equal to the window's own (points read back as 0,0), and the
         // refracted angle is the beam's (the side view gave 0 for 2-D beam trees).
@@ -90,7 +90,7 @@ namespace ZennoRia.Tests
             Assert.Equal(sectorial.Beams[0].RefractedAngle, refracted.vals["single"][0], 3);
         }
 
-        // Job 35 "OnScale": Check on the default plate with a beamset finds nothing to ignore (the
+        // OnScale: Check on the default plate with a beamset finds nothing to ignore (the
         // plate's end lines counted as open objects); Build writes the model and the variables CSV
         // with its focal-law delays.
         [Fact]

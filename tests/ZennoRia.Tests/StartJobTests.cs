@@ -16,7 +16,7 @@ namespace ZennoRia.Tests
         private readonly MainWindowFixture _app;
         public StartJobTests(MainWindowFixture app) { _app = app; }
 
-        // Job 40 with a bad template: the exception leaving the template list's handler, handed on
+        // With a bad report template, the exception leaving the template list's handler, handed on
         // as the message loop does, shows the program's error dialog (Mono's showed).
         [Fact]
         public void AHandlersExceptionShowsTheProgramsErrorDialog()
@@ -39,7 +39,7 @@ namespace ZennoRia.Tests
             finally { File.Delete(bad); }
         }
 
-        // Job 52: the update check started with the window ran once (its timer stops itself); run
+        // The update check started with the window ran once (its timer stops itself); run
         // again, a local feed of a newer version named by the UpdateURL setting offers the update
         // (the version carried "+<commit>" and did not parse); taken, a setup URL that cannot be
         // downloaded shows the error and closes the dialog (it stayed open with every button hidden
@@ -80,7 +80,7 @@ namespace ZennoRia.Tests
             }
         }
 
-        // Job 56 "About": the version is the plain product version (the build added "+<commit>").
+        // About: the version is the plain product version (the build added "+<commit>").
         [Fact]
         public void AboutShowsAPlainVersion()
         {
@@ -92,7 +92,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 51: Help > Application Tips shows a tip and Next another one; the check box stores
+        // Help > Application Tips shows a tip and Next another one; the check box stores
         // whether tips show at start.
         [Fact]
         public void ApplicationTipsStepAndStoreTheStartupChoice()
@@ -120,7 +120,7 @@ namespace ZennoRia.Tests
             finally { sytarexRegistry.AppSetting.SaveBool("ShowTipsOnStartup", showAtStart); }
         }
 
-        // Job 55: Help > Localization starts the string-table editor beside the exe (a stand-in
+        // Help > Localization starts the string-table editor beside the exe (a stand-in
         // here; it was missing and the start failed).
         [Fact]
         public void LocalizationStartsTheStringTableEditor()

@@ -26,7 +26,7 @@ namespace ZennoRia.Tests
             return Ui.Colours((Bitmap)Controller.View.CadSurface.Layers.OverlayLayer.OfType<InterpolationGridGraphic>().Single().Image.Image);
         }
 
-        // Job 27: the Pressure Map buttons of the Single beamset form and of the UT probe form
+        // The Pressure Map buttons of the Single beamset form and of the UT probe form
         // draw a coloured field over the piece (the computed values were not the ones drawn, and
         // the map was one black rectangle); the second map takes the place of the first.
         [Fact]
@@ -54,7 +54,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 28: the Single beamset's wave visualization (as its button does once the A-scan
+        // The Single beamset's wave visualization (as its button does once the A-scan
         // module is there) goes to the toolbar's animation control; Play moves the wave through
         // its frames in a few seconds (it played one frame a second) and Pause stops it.
         [Fact]

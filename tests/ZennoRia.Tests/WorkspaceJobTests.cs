@@ -38,7 +38,7 @@ namespace ZennoRia.Tests
 
         static double MinX(IEnumerable<esgGraphic> graphics) => graphics.Select(g => g.BoundingPoints()).Where(b => b != null).SelectMany(b => b).Min(p => p.X);
 
-        // Job 1: an edited workspace asks first; Cancel keeps it, No replaces it by an empty Plate
+        // New: an edited workspace asks first; Cancel keeps it, No replaces it by an empty Plate
         // workspace with the default author, unchanged and with a fresh history.
         [Fact]
         public void NewWorkspaceAsksForEditsAndStartsEmpty()
@@ -72,7 +72,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Jobs 2 and 3: a saved .ebwk carries a preview picture for the open dialog and opens
+        // A saved .ebwk carries a preview picture for the open dialog and opens
         // again with its piece, its probes in order and kind, and its document information.
         [Fact]
         public void SavedWorkspaceOpensAgainWithPieceProbesAndPreview()
@@ -111,7 +111,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 59: a host makes the view, loads it as a control from the program's folder, opens a
+        // A host makes the view, loads it as a control from the program's folder, opens a
         // saved workspace through the API and reads its piece and probes through it. (The hosted
         // view takes over Controller, as it would in the host; the main window's is put back.)
         [Fact]
@@ -156,7 +156,7 @@ namespace ZennoRia.Tests
             }
         }
 
-        // Job 4: undo steps back through the snapshots, never past the first, redo steps forward
+        // Undo steps back through the snapshots, never past the first, redo steps forward
         // again, a new edit after an undo drops what could have been redone; ten states are kept.
         [Fact]
         public void UndoAndRedoWalkTheSnapshots()
@@ -189,7 +189,8 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 5: the form edits a copy; only OK writes it to the workspace, whose file keeps it.
+        // The document information form edits a copy; only OK writes it to the workspace, whose
+        // file keeps it.
         [Fact]
         public void DocumentInfoIsWrittenOnlyOnOK()
         {
@@ -207,7 +208,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 7: an edited workspace asks, and Cancel keeps the window open; an unchanged one
+        // Exit: an edited workspace asks, and Cancel keeps the window open; an unchanged one
         // closes without asking and stores the display settings read at start.
         [Fact]
         public void ExitAsksForEditsAndStoresSettings()
@@ -231,7 +232,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 8: a known piece type is set and is an undo step; T hides the weld editor; an
+        // A known piece type is set and is an undo step; T hides the weld editor; an
         // unknown key changes nothing.
         [Fact]
         public void PieceGallerySetsTheTypeAndClosesTheWeldEditorForT()
@@ -251,7 +252,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 8: a circumferential piece's top view unrolls its sweep on the OD, so its seam
+        // A circumferential piece's top view unrolls its sweep on the OD, so its seam
         // lines are OD / 2 × sweep (in radians) long.
         [Fact]
         public void CircumferentialTopViewUnrollsTheSweep()
@@ -267,7 +268,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 10: a piece exported to .ebp imports back with its type and dimensions.
+        // A piece exported to .ebp imports back with its type and dimensions.
         [Fact]
         public void PieceFileImportsBackTheExportedPiece()
         {
@@ -299,7 +300,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 11: choosing a bevel type replaces the weld, is saved with the workspace and can be
+        // Choosing a bevel type replaces the weld, is saved with the workspace and can be
         // undone.
         [Fact]
         public void WeldBevelTypeReplacesTheWeldAndIsAnUndoStep()
@@ -325,8 +326,8 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 13: converting asks first; on OK the simple piece becomes editable geometry of a
-        // Custom piece, replacing what was drawn before.
+        // Converting asks first; on OK the simple piece becomes editable geometry of a Custom
+        // piece, replacing what was drawn before.
         [Fact]
         public void ConvertToCustomTurnsThePieceIntoEditableGeometry()
         {
@@ -348,7 +349,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 14: duplicate geometries are deleted; Construct Top View draws the top view from
+        // Duplicate geometries are deleted; Construct Top View draws the top view from
         // the reflective side-view extents, replacing what it drew before.
         [Fact]
         public void GeometryCleanUpDeletesDuplicatesAndConstructsTheTopView()
@@ -371,7 +372,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 15: each kind of the Add Probe gallery gets its probe, its panel and an undo step;
+        // Each kind of the Add Probe gallery gets its probe, its panel and an undo step;
         // an unknown key adds nothing.
         [Fact]
         public void AddProbeGalleryAddsEachKindWithItsPanel()
@@ -395,7 +396,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 16: a new front position moves the drawn probe by as much; mirroring flips the front
+        // A new front position moves the drawn probe by as much; mirroring flips the front
         // position; an ID-pinned probe on an axial piece turns its wedge over.
         [Fact]
         public void ProbePanelPlacesAndMirrorsTheProbe()
@@ -430,7 +431,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 18: a clone is a separate probe with its own wedge; reorder keeps the ends in place;
+        // A clone is a separate probe with its own wedge; reorder keeps the ends in place;
         // rename takes the typed name on Return only; delete asks first.
         [Fact]
         public void ProbeToolsCloneReorderRenameAndDelete()
@@ -472,7 +473,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Job 19: a probe exported to .btps imports into another probe with its placement and
+        // A probe exported to .btps imports into another probe with its placement and
         // wedge.
         [Fact]
         public void ProbeSetFileImportsIntoAnotherProbe()
@@ -494,7 +495,7 @@ namespace ZennoRia.Tests
             });
         }
 
-        // Jobs 16 and 20: Full shows the compact read-out bar along the top, Side the edit panels
+        // Full shows the compact read-out bar along the top, Side the edit panels
         // down the side; Hide All Probes hides every probe and takes their beams off the side view
         // and all but the piece off the top view (hidden probes drew their beams); Show All shows them.
         [Fact]

@@ -13,7 +13,7 @@ namespace ZennoRia.Tests
     {
         // The program starts as Main starts it and, with no hardware key, comes up locked: menu,
         // toolbar and status bar disabled, the lock panel in place of the drawing; the update
-        // check is started (job 52); an unchanged new workspace closes without asking.
+        // check is started; an unchanged new workspace closes without asking.
         [Fact]
         public void MainWindowStartsLockedWithoutKeyAndCloses()
         {
