@@ -150,7 +150,7 @@ namespace ZennoRia.Tests
         public static void TypeFileName(Form dialog, string file)
         {
             dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-            ((IButtonControl)dialog.AcceptButton).PerformClick();
+            dialog.AcceptButton.PerformClick();
         }
 
         /// <summary>File > New with the edits dropped; new beamsets open no parameter form.</summary>

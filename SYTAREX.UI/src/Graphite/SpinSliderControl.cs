@@ -160,7 +160,7 @@ namespace SYTAREX.UI.Graphite
         object IObjectBinderColumn.Value
         {
             get { return Value; }
-            set { Value = (float)SafeDataCaster.ToFloat(value, 0); }
+            set { Value = SafeDataCaster.ToFloat(value, 0); }
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

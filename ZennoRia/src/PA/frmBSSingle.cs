@@ -242,9 +242,9 @@ namespace ZennoRia.PA
             Beamset.ApertureElements = (int)valApertureElements.ValueInt;
 
             Beamset.RefractedAngle = (double)valRefractedAngle.Value;
-            Beamset.FocusLength = (float)valFocusLength.Value;
-            Beamset.GateStart = (float)valGateStart.Value;
-            Beamset.GateLength = (float)valGateLength.Value;
+            Beamset.FocusLength = valFocusLength.Value;
+            Beamset.GateStart = valGateStart.Value;
+            Beamset.GateLength = valGateLength.Value;
             Beamset.Gate2Length = valGate2Length.Value;
             // The dB drop menu items are written with n.ToString() in the current culture, so this
             // parse must use the same culture to read them back.

@@ -819,7 +819,7 @@ namespace ZennoRia.PA
             beam.TxInspectionAngle = (double)valTxInspectionAngle.Value;
 
             beam.GateOffset = (double)valGateOffset.Value;
-            beam.GateLength = (float)valGateLength.Value;
+            beam.GateLength = valGateLength.Value;
             // DBDrop round-trips through text. float.Parse throws FormatException if the combo
             // text is not a number, and it uses the current culture.
             beam.DBDrop = float.Parse(valTxDBDrop.Value);
