@@ -22,8 +22,7 @@ namespace SYTAREX
         {
             get
             {
-                object e = Enum.ToObject(_enumType, GetCurrentValue());
-                return (Enum)e;
+                return (Enum)Enum.ToObject(_enumType, GetCurrentValue());
             }
             set
             {
