@@ -1069,7 +1069,7 @@ namespace MiraRa
 					// Curves can give two candidates. If the first coincides with Start, the
 					// second is used.
 					point1 = this.BestArcPoint(this, point1, point2);
-					if (point1.IsValid && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < 0.0009765625))
+					if (point1.IsValid && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < BUFFER))
 					{
 						IntersectLine = arc.AngleCord(point1);
 						IntersectPoint = point1;
@@ -1083,7 +1083,7 @@ namespace MiraRa
 				if (arcCenter.Intersect(this, ref point1, ref point2))
 				{
 					point1 = this.BestArcPoint(this, point1, point2);
-					if (point1.IsValid && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < 0.0009765625))
+					if (point1.IsValid && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < BUFFER))
 					{
 						IntersectLine = arcCenter.AngleCord(point1);
 						IntersectPoint = point1;
@@ -1097,7 +1097,7 @@ namespace MiraRa
 				if (ellipse.Intersect(this, ref point1, ref point2))
 				{
 					point1 = this.BestArcPoint(this, point1, point2);
-					if (esgMath.Distance(point1, this.Start) > 0.0009765625 && esgMath.Distance(point1, this.End) < this.Length && ellipse.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
+					if (esgMath.Distance(point1, this.Start) > BUFFER && esgMath.Distance(point1, this.End) < this.Length && ellipse.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
 					{
 						IntersectLine = ellipse.AngleCord(point1);
 						IntersectPoint = point1;
@@ -1116,7 +1116,7 @@ namespace MiraRa
 				double distance = 0.0;
 				foreach (esgLine side in rectangle.Lines())
 				{
-					if (side.Intersect(this, out point1, false) && esgMath.Distance(point1, this.Start) > 0.0009765625 && esgMath.Distance(point1, this.End) < this.Length && side.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
+					if (side.Intersect(this, out point1, false) && esgMath.Distance(point1, this.Start) > BUFFER && esgMath.Distance(point1, this.End) < this.Length && side.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
 					{
 						distance = esgMath.Distance(this.Start, point1);
 						if (distance < closest)
@@ -1132,7 +1132,7 @@ namespace MiraRa
 			else if (Geometry is esgLine)
 			{
 				esgLine line = (esgLine)Geometry;
-				if (line.Intersect(this, out point1, false) && esgMath.Distance(point1, this.Start) > 0.0009765625 && esgMath.Distance(point1, this.End) < this.Length && line.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
+				if (line.Intersect(this, out point1, false) && esgMath.Distance(point1, this.Start) > BUFFER && esgMath.Distance(point1, this.End) < this.Length && line.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
 				{
 					IntersectLine = line;
 					IntersectPoint = point1;
@@ -1145,7 +1145,7 @@ namespace MiraRa
 				if (circle.Intersect(this, ref point1, ref point2))
 				{
 					point1 = this.BestArcPoint(this, point1, point2);
-					if (point1.IsValid && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < 0.0009765625))
+					if (point1.IsValid && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < BUFFER))
 					{
 						IntersectLine = circle.AngleCord(point1);
 						IntersectPoint = point1;
@@ -1170,7 +1170,7 @@ namespace MiraRa
 							if (point1.IsValid)
 							{
 								double arcDistance = esgMath.Distance(this.Start, point1);
-								if (arcDistance < closest && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < 0.0009765625))
+								if (arcDistance < closest && esgMath.Distance(point1, this.End) < this.Length && !(esgMath.Distance(point1, this.Start) < BUFFER))
 								{
 									distance = arcDistance;
 									closest = distance;
@@ -1180,7 +1180,7 @@ namespace MiraRa
 							}
 						}
 					}
-					else if (segment.Intersect(this, out point1, false) && esgMath.Distance(point1, this.Start) > 0.0009765625 && esgMath.Distance(point1, this.End) < this.Length && segment.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
+					else if (segment.Intersect(this, out point1, false) && esgMath.Distance(point1, this.Start) > BUFFER && esgMath.Distance(point1, this.End) < this.Length && segment.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
 					{
 						distance = esgMath.Distance(this.Start, point1);
 						if (distance < closest)
@@ -1200,7 +1200,7 @@ namespace MiraRa
 				double distance = 0.0;
 				foreach (esgLine segment in polyline.Lines())
 				{
-					if (segment.Intersect(this, out point1, false) && esgMath.Distance(point1, this.Start) > 0.0009765625 && esgMath.Distance(point1, this.End) < this.Length && segment.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
+					if (segment.Intersect(this, out point1, false) && esgMath.Distance(point1, this.Start) > BUFFER && esgMath.Distance(point1, this.End) < this.Length && segment.OnSegment(ref point1, (double)0.1f) && this.OnSegment(ref point1, (double)0.1f))
 					{
 						distance = esgMath.Distance(this.Start, point1);
 						// Distances are compared at 5 decimals with <=, so when two segments are
@@ -1307,7 +1307,7 @@ namespace MiraRa
 		private esgPoint BestArcPoint(esgLine Beam, esgPoint Candidate1, esgPoint Candidate2)
 		{
 			esgPoint result = Candidate1;
-			if (esgMath.Distance(Beam.Start, result) < 0.0009765625)
+			if (esgMath.Distance(Beam.Start, result) < BUFFER)
 			{
 				result = Candidate2;
 			}
