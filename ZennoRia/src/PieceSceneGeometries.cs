@@ -15,9 +15,9 @@ namespace ZennoRia
     /// <summary>
     /// Splits a piece's graphics into three drawing layers, in back-to-front order.
     /// </summary>
-    public class PieclandaNo
+    public class PieceGraphics
     {
-        public PieclandaNo(
+        public PieceGraphics(
             ImmutableList<esgGraphic> Background,
             ImmutableList<esgGraphic> Middle,
             ImmutableList<esgGraphic>Foreground
@@ -27,7 +27,7 @@ namespace ZennoRia
             this.Middle = Middle;
             this.Foreground = Foreground;
         }
-        public static readonly PieclandaNo Empty = new PieclandaNo(
+        public static readonly PieceGraphics Empty = new PieceGraphics(
             ImmutableList<esgGraphic>.Empty,
             ImmutableList<esgGraphic>.Empty,
             ImmutableList<esgGraphic>.Empty
@@ -40,12 +40,12 @@ namespace ZennoRia
         /// A null argument keeps the current list, so this method cannot clear a list to null. Pass
         /// ImmutableList.Empty to empty it.
         /// </summary>
-        public PieclandaNo With(
+        public PieceGraphics With(
             ImmutableList<esgGraphic> Background = null,
             ImmutableList<esgGraphic> Middle = null,
             ImmutableList<esgGraphic> Foreground = null
             )
-            => new PieclandaNo(
+            => new PieceGraphics(
             Background ?? this.Background,
             Middle ?? this.Middle,
             Foreground ?? this.Foreground
@@ -84,8 +84,8 @@ namespace ZennoRia
     {
         public PieceSceneGeometries(
             PieceGeometry2D PieceGeometry,
-            PieclandaNo MainGraphics2D,
-            PieclandaNo Details2D,
+            PieceGraphics MainGraphics2D,
+            PieceGraphics Details2D,
             ImmutableList<esgGraphic> MainGraphics3D,
             RayTraceScene2D RayTraceScene2D,
             RayTraceScene3D RayTraceScene3D,
@@ -105,8 +105,8 @@ namespace ZennoRia
 
         public PieceGeometry2D BasicPieceMaterialGeometry { get; }
         public SceneBuilder3D Builder { get; }
-        public PieclandaNo MainGraphics2D { get; }
-        public PieclandaNo Details2D { get; }
+        public PieceGraphics MainGraphics2D { get; }
+        public PieceGraphics Details2D { get; }
         public ImmutableList<esgGraphic> MainGraphics3D { get; }
         public RayTraceScene2D RayTraceScene2D { get; }
         public RayTraceScene3D RayTraceScene3D { get; }

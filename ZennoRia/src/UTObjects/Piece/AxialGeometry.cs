@@ -461,8 +461,8 @@ namespace ZennoRia.UTObjects.Piece
             OverlayLayer = piece.RenderSideViewDimensions();
 
 
-            var pieclandaNo = new PieclandaNo(this.backgroundLayer.ToImmutableList(), DrawGraphics.ToImmutableList(), ForegroundLayer.ToImmutableList());
-            var overlayLayer = PieclandaNo.Empty.With(null, null, OverlayLayer.ToImmutableList());
+            var pieceGraphics = new PieceGraphics(this.backgroundLayer.ToImmutableList(), DrawGraphics.ToImmutableList(), ForegroundLayer.ToImmutableList());
+            var overlayLayer = PieceGraphics.Empty.With(null, null, OverlayLayer.ToImmutableList());
 
             IOpenCurve2D pathArc = drawProps.IsFullCircle ? null : new ArcSegment2D(MiraRa.Utilities.Helpers.ToVPoint2D(Arc.arcODLeft_rl.End), new VPoint2D(0d, 0d), MiraRa.Utilities.Helpers.ToVPoint2D(Arc.arcODRight_rl.Start));
             var pathPoly = drawProps.IsFullCircle ? null : Arc.PiecePolygonNoCaps;
@@ -483,7 +483,7 @@ namespace ZennoRia.UTObjects.Piece
 
 
             
-            Scene = new PieceSceneGeometries(geo, pieclandaNo, 
+            Scene = new PieceSceneGeometries(geo, pieceGraphics, 
                 overlayLayer, DrawGraphics.ToImmutableList(), RayTraceScene2D, RayTraceScene3D, Builder);
         }
 

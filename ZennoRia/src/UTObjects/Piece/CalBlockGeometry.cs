@@ -48,7 +48,7 @@ namespace ZennoRia.UTObjects.Piece
             // immutable lists further down; anything added after that copy is not in Scene.
             piece.RenderSideView(drawGraphics, false);
             PieceGeometry2D pieceMatGeometry;
-            PieclandaNo g2dLines, details;
+            PieceGraphics g2dLines, details;
             if (piece.CalBlockShape == CalBlockShapes.Regular)
             {
                 var region = piece.BlockSideRegion;
@@ -71,10 +71,10 @@ namespace ZennoRia.UTObjects.Piece
                 var poly = new CompositePolygon2D(top.Points.Concat(bot.Points).ToImmutableArray(), top.PointsIsArc.Concat(bot.PointsIsArc).ToImmutableArray());
                 pieceMatGeometry = new PieceGeometry2D(piece.Material, top, bot, poly);
             }
-            g2dLines = new PieclandaNo(this.BackgroundLayer.ToImmutableList(), this.DrawGraphics.ToImmutableList(), this.ForegroundLayer.ToImmutableList());
+            g2dLines = new PieceGraphics(this.BackgroundLayer.ToImmutableList(), this.DrawGraphics.ToImmutableList(), this.ForegroundLayer.ToImmutableList());
             // Only the overlay slot is filled in the details graphics; the other two are passed as
             // null.
-            details = PieclandaNo.Empty.With(null, null, this.OverlayLayer.ToImmutableList());
+            details = PieceGraphics.Empty.With(null, null, this.OverlayLayer.ToImmutableList());
             this.Scene = new PieceSceneGeometries(pieceMatGeometry, g2dLines, details, this.DrawGraphics.ToImmutableList(), RayTraceScene2D, RayTraceScene3D, this.Builder);
         }
     }

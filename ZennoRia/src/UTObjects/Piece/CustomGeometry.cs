@@ -40,7 +40,7 @@ namespace ZennoRia.UTObjects.Piece
             this.Builder = piece.GetSceneBuilder(true);
             // The material geometry is given null lines and a null polygon, so code reading it
             // must handle null.
-            this.Scene = new PieceSceneGeometries(new PieceGeometry2D(piece.Material, null, null, null), PieclandaNo.Empty, PieclandaNo.Empty, ImmutableList<esgGraphic>.Empty, this.RayTraceScene2D, this.RayTraceScene3D, this.Builder);
+            this.Scene = new PieceSceneGeometries(new PieceGeometry2D(piece.Material, null, null, null), PieceGraphics.Empty, PieceGraphics.Empty, ImmutableList<esgGraphic>.Empty, this.RayTraceScene2D, this.RayTraceScene3D, this.Builder);
         }
 
         public PieceSceneGeometries Scene { get; }

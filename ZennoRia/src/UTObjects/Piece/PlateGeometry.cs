@@ -1175,8 +1175,8 @@ namespace ZennoRia.UTObjects.Piece
             // and RayTraceScene3D.
             var path3D = BuildScenes(Builder);
 
-            var pgs = new PieclandaNo(backgroundLayer.ToImmutableList(), DrawGraphics.ToImmutableList(), ForegroundLayer.ToImmutableList());
-            var ved = PieclandaNo.Empty.With(null, null, OverlayLayer.ToImmutableList());
+            var pgs = new PieceGraphics(backgroundLayer.ToImmutableList(), DrawGraphics.ToImmutableList(), ForegroundLayer.ToImmutableList());
+            var ved = PieceGraphics.Empty.With(null, null, OverlayLayer.ToImmutableList());
 
             // The velocity polygon is built here, after BuildScenes and before PieceGeometry2D,
             // which reads it.

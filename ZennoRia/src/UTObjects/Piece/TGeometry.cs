@@ -351,12 +351,12 @@ namespace ZennoRia.UTObjects.Piece
 
 			OverlayLayer = piece.RenderSideViewDimensions();
 
-			PieclandaNo pieclandaNo = new PieclandaNo(
+			PieceGraphics pieceGraphics = new PieceGraphics(
 				BackgroundLayer.ToImmutableList(),
 				DrawGraphics.ToImmutableList(),
 				ForegroundLayer.ToImmutableList());
 			
-			PieclandaNo overlayGraphics = PieclandaNo.Empty.With(Foreground: OverlayLayer.ToImmutableList());
+			PieceGraphics overlayGraphics = PieceGraphics.Empty.With(Foreground: OverlayLayer.ToImmutableList());
 
 			PieceGeometry2D pieceGeometry2D = new PieceGeometry2D(
 				piece.Material, 
@@ -366,7 +366,7 @@ namespace ZennoRia.UTObjects.Piece
 				backgroundPolygon
 				);
 			
-			Scene = new PieceSceneGeometries(pieceGeometry2D, pieclandaNo, overlayGraphics, DrawGraphics.ToImmutableList(), RayTraceScene2D, RayTraceScene3D, builder);
+			Scene = new PieceSceneGeometries(pieceGeometry2D, pieceGraphics, overlayGraphics, DrawGraphics.ToImmutableList(), RayTraceScene2D, RayTraceScene3D, builder);
 		}
 
 		/// <summary>
