@@ -239,7 +239,7 @@ namespace ZennoRia
         SceneGeometryWorkspace _sceneCache = null;
         private long RenderID = 0;
 
-        public Dictionary<esgGraphic, Action<esgGraphic>> editabllandaNo = new Dictionary<esgGraphic, Action<esgGraphic>>();
+        public Dictionary<esgGraphic, Action<esgGraphic>> editableGraphics = new Dictionary<esgGraphic, Action<esgGraphic>>();
 
         private IContainer components = null;
 
@@ -352,11 +352,11 @@ namespace ZennoRia
                 Controller.DefectEditor.UpdateAll();
                 Controller.RequestRender();
             }
-            // Any changed graphic that has a callback in editabllandaNo gets it, whether or not
+            // Any changed graphic that has a callback in editableGraphics gets it, whether or not
             // it is a defect.
             foreach (var grf in graphics)
-                if (editabllandaNo.ContainsKey(grf))
-                    editabllandaNo[grf](grf);
+                if (editableGraphics.ContainsKey(grf))
+                    editableGraphics[grf](grf);
         }
 
         private void _VisualizationManager_ProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -49,10 +49,10 @@ namespace ZennoRia
     /// </summary>
     public class BeamsetRenderResult
     {
-        public BeamsetRenderResult(ImmutableList<esgGraphic> LockedGraphics, ImmutableDictionary<esgGraphic, Action<esgGraphic>> EditabllandaNo, ImmutableDictionary<Task<esgGraphic>, GraphicInsertionRule> DelayedGraphics)
+        public BeamsetRenderResult(ImmutableList<esgGraphic> LockedGraphics, ImmutableDictionary<esgGraphic, Action<esgGraphic>> EditableGraphics, ImmutableDictionary<Task<esgGraphic>, GraphicInsertionRule> DelayedGraphics)
         {
             this.LockedGraphics = LockedGraphics;
-            this.EditabllandaNo = EditabllandaNo;
+            this.EditableGraphics = EditableGraphics;
             this.DelayedGraphics = DelayedGraphics;
         }
 
@@ -61,7 +61,7 @@ namespace ZennoRia
         static ImmutableDictionary<Task<esgGraphic>, GraphicInsertionRule> EmptyDelayedList = ImmutableDictionary<Task<esgGraphic>, GraphicInsertionRule>.Empty;
 
         public ImmutableList<esgGraphic> LockedGraphics { get; }
-        public ImmutableDictionary<esgGraphic, Action<esgGraphic>> EditabllandaNo { get; }
+        public ImmutableDictionary<esgGraphic, Action<esgGraphic>> EditableGraphics { get; }
         public ImmutableDictionary<Task<esgGraphic>, GraphicInsertionRule> DelayedGraphics { get; }
 
 
@@ -69,17 +69,17 @@ namespace ZennoRia
         /// <summary>
         /// Leaves out delayed graphics, since their tasks may not have finished yet.
         /// </summary>
-        public IEnumerable<esgGraphic> AllGraphics => LockedGraphics.Concat(EditabllandaNo.Keys);
+        public IEnumerable<esgGraphic> AllGraphics => LockedGraphics.Concat(EditableGraphics.Keys);
 
         public BeamsetRenderResult WithLockedGraphics(IEnumerable<esgGraphic> graphics)
-            => new BeamsetRenderResult(LockedGraphics.AddRange(graphics), EditabllandaNo, DelayedGraphics);
+            => new BeamsetRenderResult(LockedGraphics.AddRange(graphics), EditableGraphics, DelayedGraphics);
         /// <summary>
         /// The dictionary AddRange throws if both results hold the same editable graphic or the
         /// same delayed task, so merged results must not share keys. Locked graphics are simply
         /// appended, and duplicates are kept.
         /// </summary>
         public BeamsetRenderResult MergeWith(BeamsetRenderResult other)
-            => new BeamsetRenderResult(LockedGraphics.AddRange(other.LockedGraphics), EditabllandaNo.AddRange(other.EditabllandaNo), DelayedGraphics.AddRange(other.DelayedGraphics));
+            => new BeamsetRenderResult(LockedGraphics.AddRange(other.LockedGraphics), EditableGraphics.AddRange(other.EditableGraphics), DelayedGraphics.AddRange(other.DelayedGraphics));
 
         /// <summary>
         /// Copies the given collections, so later changes to the arguments do not reach the result.

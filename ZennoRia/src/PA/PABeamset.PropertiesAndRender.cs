@@ -755,7 +755,7 @@ namespace ZennoRia.PA
                     BeamsetRenderResult renderResult = RenderToLayer2(finderSettings.FromTransducerBeamCorrection, finderSettings, 255);
 
                     return renderResult.WithLockedGraphics(
-                        toTransducerResult.LockedGraphics.Concat(toTransducerResult.EditabllandaNo.Keys)
+                        toTransducerResult.LockedGraphics.Concat(toTransducerResult.EditableGraphics.Keys)
                         .Concat(localLayer));
                 }
                 else
