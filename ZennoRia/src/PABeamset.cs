@@ -461,14 +461,14 @@ namespace ZennoRia
                 }
             }
 
-            public IEnumerable<esgGraphic> PrepareTransformabllandaNo(IEnumerable<esgGraphic> graphics)
+            public IEnumerable<esgGraphic> PrepareTransformableGraphics(IEnumerable<esgGraphic> graphics)
             {
                 var fn = Probe.GetTransformForSideViewTransverse();
                 var fn2 = Probe.GetTransformGraphicFor3DViewTransverse();
                 // Graphics that survive the 2D transform are yielded at once for the 2D view;
                 // those not hidden in 3D are gathered into one group yielded last. Being an
                 // iterator, nothing runs until the result is enumerated.
-                var gp = esgGroup.MakeHide2D("transformabllandano");
+                var gp = esgGroup.MakeHide2D("transformablegraphics");
                 var graphics3d = new List<esgGraphic>();
                 foreach (var grf in graphics)
                 {

@@ -171,7 +171,7 @@ namespace ZennoRia.PA
 
             // This runs after RenderElementsForMultiBeamBeamset has filled rayPointLayer, and it
             // runs on translucent passes too, where rayPointLayer is still empty.
-            Layer.AddRange(PrepareTransformabllandaNo(rayPointLayer));
+            Layer.AddRange(PrepareTransformableGraphics(rayPointLayer));
 
 
             return rayTraceBeamResults;

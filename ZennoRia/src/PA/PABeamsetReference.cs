@@ -379,7 +379,7 @@ namespace ZennoRia.PA
 
                 // Element graphics go on a separate layer so that only they are transformed before
                 // being merged into the result.
-                layer1.AddRange(PrepareTransformabllandaNo(layer2));
+                layer1.AddRange(PrepareTransformableGraphics(layer2));
 
                 return BeamsetRenderResult.From(layer1);
             }

@@ -307,7 +307,7 @@ namespace ZennoRia.PA
                 RenderAScanCharts(layer);
             }
 
-            layer.AddRange(PrepareTransformabllandaNo(elementLayer));
+            layer.AddRange(PrepareTransformableGraphics(elementLayer));
             OnCalculatedValuesChanged();
             return BeamsetRenderResult.From(layer);
         }
