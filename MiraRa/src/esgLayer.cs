@@ -408,7 +408,7 @@ namespace MiraRa
         /// Clones graphics from this layer and adds them to the destination layer.
         /// </summary>
         /// <param name="DestinationLayer"></param>
-        public void ClonlandaNoToLayer(esgLayer DestinationLayer)
+        public void CloneGraphicsToLayer(esgLayer DestinationLayer)
         {
             foreach (esgGraphic Graphic in this)
                 if (Graphic != null)

@@ -537,7 +537,7 @@ public partial class LayerList : UserControl {
         // The copy is appended at the end and becomes the current layer.
         esgLayer newLayer = new esgLayer("New " + layer.Name);
         _Layers.Add(newLayer);
-        layer.ClonlandaNoToLayer(newLayer);
+        layer.CloneGraphicsToLayer(newLayer);
         _Layers.CurrentLayer = newLayer;
 
         RequestHeightResize();
