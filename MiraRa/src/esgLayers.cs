@@ -161,7 +161,7 @@ namespace MiraRa
                 XmlDocument doc = new XmlDocument();
                 XmlElement node = doc.CreateElement("ZennoRia.Selection.XML");
                 
-                this.XMLSaevneRen(node, this.Selection);
+                this.XMLSaveGraphics(node, this.Selection);
                 
                 doc.AppendChild(node);
                 return doc.OuterXml;
@@ -1141,7 +1141,7 @@ namespace MiraRa
             ParentNode.AppendChild(node2);
         }
 
-        public void XMLSaevneRen(XmlNode ParentNode, System.Collections.IEnumerable Graphics)
+        public void XMLSaveGraphics(XmlNode ParentNode, System.Collections.IEnumerable Graphics)
         {
             foreach (esgGraphic item in Graphics)
             {

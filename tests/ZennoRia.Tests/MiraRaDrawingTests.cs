@@ -72,7 +72,7 @@ namespace ZennoRia.Tests
             string file = Ui.TempFile("redlines.btrl");
             var xml = new XmlDocument();
             xml.AppendChild(xml.CreateElement("Redlines"));
-            new esgLayers().XMLSaevneRen(xml.DocumentElement, Drawing()[0].Cast<esgGraphic>().Take(1));
+            new esgLayers().XMLSaveGraphics(xml.DocumentElement, Drawing()[0].Cast<esgGraphic>().Take(1));
             xml.Save(file);
             var read = new esgLayers(new esgLayer("Existing"));
             Assert.True(read.Import(file, true));
