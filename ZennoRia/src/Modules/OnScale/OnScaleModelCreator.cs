@@ -158,7 +158,7 @@ namespace ZennoRia.Modules.OnScale
         /// probe wedge, an optional damper, and weld bevels only when MaybeWeldBevelFlaw allows
         /// them.
         /// </summary>
-        public static IEnumerable<esgGraphic> GetAllInteractievneRen(OnScaleSettings settings, PABeamset beamset, PieceBase piece)
+        public static IEnumerable<esgGraphic> GetAllInteractiveGraphics(OnScaleSettings settings, PABeamset beamset, PieceBase piece)
         {
             IEnumerable<esgGraphic> graphics = Controller.AllGeometry.RayTraceScene2D.AllGraphics(true);
 
@@ -236,8 +236,8 @@ namespace ZennoRia.Modules.OnScale
             }
 
             // The sequence is deferred, so the three filters below each re-run
-            // GetAllInteractievneRen and build a new damper each time.
-            var materialGraphicsOrdered = GetAllInteractievneRen(settings, beamset, piece)
+            // GetAllInteractiveGraphics and build a new damper each time.
+            var materialGraphicsOrdered = GetAllInteractiveGraphics(settings, beamset, piece)
                                           .OrderBy(g => g.RayTracePriority)
                                           .Select(g =>
                                            {
@@ -793,7 +793,7 @@ namespace ZennoRia.Modules.OnScale
             }
 
 
-            objects.graphics = GetAllInteractievneRen(settings, beamset, piece).ToList(); 
+            objects.graphics = GetAllInteractiveGraphics(settings, beamset, piece).ToList(); 
 
             objects.outerPolygon = Controller.AllGeometry.PieceScene.BasicPieceMaterialGeometry.BoundaryEsg;
 
