@@ -559,14 +559,14 @@ namespace MiraRa
             var min = results.MinBy(x => x.dst).First();
             // All hits within THRESHOLD_INTERSECT of the nearest one are gathered. More than one
             // such hit marks a shared intersection, which ModifyStack handles as a swap.
-            var asdf = results.Where(x => x.dst - min.dst < THRESHOLD_INTERSECT).ToArray();
+            var nearHits = results.Where(x => x.dst - min.dst < THRESHOLD_INTERSECT).ToArray();
 
             IntersectGeometry = min.isect.IntersectGeometry;
 
             IntersectLine = min.isect.IntersectLine;
             IntersectPoint = min.isect.IntersectPoint;
             solidObject = min.isect.SolidObject;
-            sharedIntersect = asdf.Length > 1;
+            sharedIntersect = nearHits.Length > 1;
 
             return true;
         }
