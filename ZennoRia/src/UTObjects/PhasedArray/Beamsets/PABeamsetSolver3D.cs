@@ -233,10 +233,10 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
                 // rather than as two angles.
                 if (xyBad)
                 {
-                    var vvvv = ToXY(thet, phi);
-                    thet = vvvv.X;
-                    phi = vvvv.Y;
-                    ro = vvvv.Z;
+                    var direction = ToXY(thet, phi);
+                    thet = direction.X;
+                    phi = direction.Y;
+                    ro = direction.Z;
                 }
 
 
@@ -281,12 +281,12 @@ namespace ZennoRia.UTObjects.PhasedArray.Beamsets
                 }
                 else if (xyBad)
                 {
-                    var vvvv = ToXY(solution[0], solution[1]);
-                    vvvv.X -= scale * ndelta[0];
-                    vvvv.Y -= scale * ndelta[1];
-                    vvvv.Normalize();
+                    var direction = ToXY(solution[0], solution[1]);
+                    direction.X -= scale * ndelta[0];
+                    direction.Y -= scale * ndelta[1];
+                    direction.Normalize();
 
-                    ToSpherical(vvvv, out double th, out double ph);
+                    ToSpherical(direction, out double th, out double ph);
                     nx = new DenseVector(2)
                     {
                         [0] = th,
