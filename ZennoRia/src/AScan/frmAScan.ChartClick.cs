@@ -29,14 +29,14 @@ namespace ZennoRia.AScan
 
 
             if (buildScanResult.Unfolded.Task.Status != System.Threading.Tasks.TaskStatus.RanToCompletion) return;
-            var awaition = buildScanResult.Unfolded.Task.Result;
+            var unfolded = buildScanResult.Unfolded.Task.Result;
 
 
             // Earlier debug lines are cleared even when no hit matches this click.
             Controller.TEMPDebugDrawGraphics.Clear();
 
-            var pa1 = awaition.ByDepth[0].Item2;
-            var pa = awaition.ByDepth[0].Item1;
+            var pa1 = unfolded.ByDepth[0].Item2;
+            var pa = unfolded.ByDepth[0].Item1;
 
 
             var renderResults1 = buildScanResult1.renderResult.ProbeRenderResult.DefaultFrontCenterCoordinateFrame
