@@ -412,11 +412,11 @@ namespace MiraRa
                     }
                     else
                     {
-                        esgPoint ralrovoPoint2 = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
-                        if (!ralrovoPoint2.IsEmpty)
+                        esgPoint esgPoint2 = base.CLIProcessPointComand(Command, PointPlacementTypes.Relative);
+                        if (!esgPoint2.IsEmpty)
                         {
-                            this.theLine.Points[this.theLine.Points.Count - 1] = ralrovoPoint2;
-                            this.theLine.Points.Add(ralrovoPoint2);
+                            this.theLine.Points[this.theLine.Points.Count - 1] = esgPoint2;
+                            this.theLine.Points.Add(esgPoint2);
                             this.Surface.RefreshDrawing();
                         }
                     }
