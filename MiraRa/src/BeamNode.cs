@@ -271,16 +271,16 @@ namespace MiraRa
 
         public double LengthAtClosestPointTo(esgPoint p)
         {
-            var mydumbline = new esgLine(StartPoint, Point);
-            var intersect = mydumbline.ClosestPointToSegment(p);
-            var _ = mydumbline.ClosestPointToLine(p);
-            return intersect.Distance(mydumbline.Start);
+            var line = new esgLine(StartPoint, Point);
+            var intersect = line.ClosestPointToSegment(p);
+            var _ = line.ClosestPointToLine(p);
+            return intersect.Distance(line.Start);
         }
 
         public esgPoint PointAtLength(double length)
         {
-            var mydumbline = new esgLine(StartPoint, Point);
-            return mydumbline.PointAlongLine(length);
+            var line = new esgLine(StartPoint, Point);
+            return line.PointAlongLine(length);
         }
 
         #endregion

@@ -39,7 +39,7 @@ namespace AssistedAnalysis
         if (ValidBeamsIndices.Length == 1)
           DoSingleBeam( Grid,maxSampleLength );
         else
-          dostuff1(Grid,maxSampleLength);
+          DoSeveralBeams(Grid,maxSampleLength);
 
       }
       
@@ -114,7 +114,7 @@ namespace AssistedAnalysis
           }
         }
     }
-    private void dostuff2(GridVolume grid, int maxSampleLength)
+    private void DoSeveralBeamsByMidlines(GridVolume grid, int maxSampleLength)
     {
 
       DateTime t0 = DateTime.Now;
@@ -225,7 +225,7 @@ namespace AssistedAnalysis
 
 
 
-    private void dostuff1( GridVolume Grid,int maxSampleLength )
+    private void DoSeveralBeams( GridVolume Grid,int maxSampleLength )
     {
       // Two beams that are consecutive in valid order are neighbours when their angles differ by
       // less than 3 degrees after wrapping to plus or minus 180. Each pair is stored in both

@@ -25,7 +25,7 @@ namespace SYTAREX.UI.Misc
         /// Both sequences are read once into arrays. Min and Max throw on an empty sequence, and ys
         /// needs at least as many values as xs.
         /// </summary>
-        public void loadstuff(IEnumerable<double> xs, IEnumerable<double> ys)
+        public void LoadValues(IEnumerable<double> xs, IEnumerable<double> ys)
         {
             var chart = chart1;
             var xvals = xs.ToArray();
@@ -92,7 +92,7 @@ namespace SYTAREX.UI.Misc
             Form form = new Form();
             GraphPlot plot = new GraphPlot();
             plot.Dock = DockStyle.Fill;
-            plot.loadstuff(xs, ys);
+            plot.LoadValues(xs, ys);
             form.Controls.Add(plot);
             form.Show();
         }

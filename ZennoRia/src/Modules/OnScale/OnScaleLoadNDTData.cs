@@ -23,11 +23,11 @@ namespace ZennoRia.Modules.OnScale
 			using (var za = ZipFile.OpenRead(fileName)) {
 			// Only .mat files inside a subfolder are taken. The parent folder name is the beam
 			// index.
-			var zipdats1 = za.Entries.Where(x => x.Name.ToLower().EndsWith(".mat") && x.FullName.Contains('/'));
-			var zipdats2 = za.Entries.Where(x => x.Name.ToLower().EndsWith(".ebwk")).ToList();
-			if(zipdats2.Count == 0) throw new ApplicationException("No beamtool file found");
-			if(zipdats2.Count > 1) throw new ApplicationException("Multiple beamtool file found");
-			var simFiles = zipdats1.Select(x => {
+			var matEntries = za.Entries.Where(x => x.Name.ToLower().EndsWith(".mat") && x.FullName.Contains('/'));
+			var workspaceFiles = za.Entries.Where(x => x.Name.ToLower().EndsWith(".ebwk")).ToList();
+			if(workspaceFiles.Count == 0) throw new ApplicationException("No beamtool file found");
+			if(workspaceFiles.Count > 1) throw new ApplicationException("Multiple beamtool file found");
+			var simFiles = matEntries.Select(x => {
                 var parts = x.FullName.Split(new []{'/'});
                 var folderName = parts[parts.Length - 2];
                 int zipSimIndex;
@@ -50,9 +50,9 @@ namespace ZennoRia.Modules.OnScale
 		}
 
 		public static BasicPAScanData LoadFolder(string rootFolder, PABeamsetRenderResult beamsetRR) {
-			var zipdats2 = Directory.EnumerateFiles(rootFolder).Where(x => x.ToLower().EndsWith(".ebwk")).ToList();
-			if(zipdats2.Count == 0) throw new ApplicationException("No beamtool file found");
-			if(zipdats2.Count > 1) throw new ApplicationException("Multiple beamtool file found");
+			var workspaceFiles = Directory.EnumerateFiles(rootFolder).Where(x => x.ToLower().EndsWith(".ebwk")).ToList();
+			if(workspaceFiles.Count == 0) throw new ApplicationException("No beamtool file found");
+			if(workspaceFiles.Count > 1) throw new ApplicationException("Multiple beamtool file found");
 			var simFiles = Directory.EnumerateDirectories(rootFolder).Select(path => {
 				var folder = Path.GetFileName(path);
 				int zipSimIndex;
