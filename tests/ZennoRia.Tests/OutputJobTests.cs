@@ -298,6 +298,32 @@ namespace ZennoRia.Tests
             });
         }
 
+        // The block follows a thickness set in the piece editor: its centre notch was built
+        // through the old thickness.
+        [Fact]
+        public void ZonalCalBlockFollowsThePieceThickness()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspace();
+                Ui.WeldBevel(0);
+                using (var designer = new frmZonalCalBlockDesigner())
+                {
+                    designer.Show(_app.View);
+                    designer.Reset();
+                    _app.View.ShowPieceEditor();
+                    Ui.Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.PieceEditor, "valPlateThickness").Value = 40;
+                    Ui.Call(Controller.PieceEditor, "valPlateThickness_Changed");
+                    Controller.PieceEditor.Hide();
+                    Ui.Call(designer, "cmdSide_Click");
+                    var center = Controller.Document.ZonalCalBlock.AutoZoneTargets.Single(t => t.Type == CalBlockTargetTypes.Center);
+                    Assert.Equal(40, center.Depth, 3);
+                    Assert.Equal(-40, ((esgTargetNotch)center.SideTarget).Start.Y, 3);
+                    designer.Close();
+                }
+            });
+        }
+
         // Import CAD: a KXL arc about (0,-20), radius 8, from 0° to 90° comes in
         // counterclockwise (it came mirrored): its midpoint is at 45°.
         [Fact]

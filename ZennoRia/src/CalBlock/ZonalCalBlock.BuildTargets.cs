@@ -87,6 +87,7 @@ namespace ZennoRia.CalBlock
         {
             if (!Controller.Document.SubjectPiece.HasAdvancedWeld)
                 return;
+            Thickness = Controller.Document.SubjectPiece.Thickness;
             // With manual positioning, capture current positions by name before targets are
             // regenerated or cloned, so they can be restored below. Manual targets are skipped
             // because they keep their own position.
@@ -118,8 +119,7 @@ namespace ZennoRia.CalBlock
 
                 if (_centerNotchBuilder.Enabled)
                 {
-                    // Depth is set after BuildCenter, so the notch built here may use the
-                    // builder's previous depth; only later builds see the new thickness.
+                    // The notch takes its depth from Thickness, set from the piece above.
                     _centerNotch = _centerNotchBuilder.BuildCenter(this);
                     _centerNotchBuilder.Depth = Controller.Document.SubjectPiece.Thickness;
                     _autoZoneTargets.Add(_centerNotch);

@@ -192,8 +192,8 @@ namespace ZennoRia.CalBlock
             _sdhODBuilder = new ZoneTargetBuilder(false, "SDH US", 2.0, 10.0, 30, 0.0, 20.0, 0.0);
             _sdhIDBuilder = new ZoneTargetBuilder(false, "SDH DS", 2.0, 10.0, 30, 0.0, 20.0, 0.0);
 
-            // The thickness is copied from the subject piece once, at construction. Later changes
-            // to the subject piece are not followed here.
+            // The thickness is copied from the subject piece at construction; BuildTargets copies
+            // it again, so later changes to the subject piece are followed there.
             _thickness = Controller.Document.SubjectPiece.Thickness;
             _width = 300.0;
             _overlapWidth = 15.0;
