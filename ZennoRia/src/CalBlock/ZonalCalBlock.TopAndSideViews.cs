@@ -446,6 +446,8 @@ namespace ZennoRia.CalBlock
                             continue;
                         }
                     }         
+                    else
+                        continue;
                 }
 
                 if (ZoneTargetBuilder.IsTargetSlot(_target.Type))
