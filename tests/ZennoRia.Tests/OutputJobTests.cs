@@ -324,6 +324,32 @@ namespace ZennoRia.Tests
             });
         }
 
+        // Side view of a side-drilled hole left of the centre line: its centre-line dimension
+        // bar sits above the block with the others (it was drawn below); with the misc Dims
+        // button off the hole gets no dimensions (it kept them).
+        [Fact]
+        public void ZonalCalBlockSideViewDimensionsASideDrilledHole()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspace();
+                Ui.WeldBevel(0);
+                using (var designer = new frmZonalCalBlockDesigner())
+                {
+                    designer.Show(_app.View);
+                    designer.Reset();
+                    Controller.Document.ZonalCalBlock.ManualZoneTargets.Add(ZoneTargetBuilder.BuildTarget(CalBlockTargetTypes.SideDrilledHole, CalBlockSides.Upstream, "L", -20, -10, 2, 30, 10, 0, 0, false));
+                    Ui.Call(designer, "cmdSide_Click");
+                    Func<esgDimension[]> holeDims = () => Ui.Field<RenderSurface>(designer, "surface").CurrentLayer.OfType<esgDimension>()
+                        .Where(d => d.Start.X == -20 && d.Start.Y == -10 || d.End.X == -20 && d.End.Y == -10).ToArray();
+                    Assert.Contains(holeDims(), d => d.Start.Y == d.End.Y && d.HandleLine().Start.Y > 0);
+                    Ui.Field<ToolStripButton>(designer, "cmdMiscDimsVisible").Checked = false;
+                    Assert.Empty(holeDims());
+                    designer.Close();
+                }
+            });
+        }
+
         // Import CAD: a KXL arc about (0,-20), radius 8, from 0° to 90° comes in
         // counterclockwise (it came mirrored): its midpoint is at 45°.
         [Fact]

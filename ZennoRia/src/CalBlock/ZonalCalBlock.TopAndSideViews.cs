@@ -791,8 +791,8 @@ namespace ZennoRia.CalBlock
                         if (clToStartDims)
                         {
                             esgDimension ctod = new esgDimension();
-                            ctod.Start = new esgPoint(0, startY, PointTypes.Global);
-                            ctod.End = new esgPoint(endX, startY, PointTypes.Global);
+                            ctod.Start = new esgPoint(endX, startY, PointTypes.Global);
+                            ctod.End = new esgPoint(0, startY, PointTypes.Global);
                             ctopDims[endX] = ctod;
                         }
 
