@@ -1408,9 +1408,9 @@ namespace MiraRa
         public static IEnumerable<esgPoint> IntersectArcsMax2Intersects(esgArc3pt a, esgArc3pt b)
         {
             // parallel case and disjoint circle case produce no intersections
-            if (a.Center == b.Center)
+            if (a.CenterCircle == b.CenterCircle)
             {
-                if (a.Radius == b.Radius)
+                if (a.Radius == b.Radius && a.Center == b.Center)
                 {
                     throw new ArgumentException(); // identical arcs - best to check for this before calling
                 }

@@ -31,6 +31,18 @@ namespace ZennoRia.Tests
             }
         }
 
+        // Two arcs on one chord with different heights meet at the chord's ends (the
+        // intersection compared the chord midpoints, not the circle centres, and found none).
+        [Fact]
+        public void ArcsOnOneChordMeetAtItsEnds()
+        {
+            var low = new esgArc3pt(new esgPoint(0, 0), new esgPoint(10, 0), 2.0);
+            var high = new esgArc3pt(new esgPoint(0, 0), new esgPoint(10, 0), 4.0);
+            esgPoint[] hits = esgArc3pt.IntersectArcsMax2Intersects(low, high).OrderBy(p => p.X).ToArray();
+            Assert.Equal(2, hits.Length);
+            Assert.True(hits[0].Distance(low.Start) < 1e-9 && hits[1].Distance(low.End) < 1e-9);
+        }
+
         private static esgLayers Drawing()
         {
             var piece = new esgLayer("Piece");
