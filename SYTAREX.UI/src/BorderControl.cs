@@ -40,13 +40,13 @@ namespace SYTAREX.UI
             set
             {
                 // Assigning the same width again changes nothing. A new width reaches the wrapped
-                // control only when OnResize next runs.
+                // control at once, through OnResize.
                 if (_borderWidth != value)
                 {
                     _borderWidth = value;
                     _borderDoubleWidth = _borderWidth + _borderWidth;
 
-                    Size = Size;                  // <------ This fires OnResize for whatever derived class of Control is being resized. 
+                    OnResize(EventArgs.Empty);    // <------ This fires OnResize for whatever derived class of Control is being resized (assigning the unchanged Size raises none). 
                 }
             }
         }

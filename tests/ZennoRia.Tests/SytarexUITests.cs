@@ -41,5 +41,18 @@ namespace ZennoRia.Tests
                 StaticLocalization.UnitSystem = saved;
             }
         }
+
+        // A BorderControl (internal) that is already sized takes a new border width at once:
+        // the wrapped control moves in to the new band (assigning the unchanged Size raised no
+        // resize, so it kept the old bounds).
+        [Fact]
+        public void BorderControlTakesANewBorderWidthAtOnce()
+        {
+            var child = new System.Windows.Forms.Panel();
+            var border = (System.Windows.Forms.Control)System.Activator.CreateInstance(typeof(SpinSlider).Assembly.GetType("SYTAREX.UI.BorderControl"), child);
+            border.Size = new System.Drawing.Size(200, 100);
+            border.GetType().GetProperty("BorderWidth").SetValue(border, 10);
+            Assert.Equal(new System.Drawing.Rectangle(10, 10, 180, 80), child.Bounds);
+        }
     }
 }
