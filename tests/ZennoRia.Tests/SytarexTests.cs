@@ -46,5 +46,19 @@ namespace ZennoRia.Tests
                 sytarexRegistry.ProductName = null;
             }
         }
+
+        public class Entry { public DayOfWeek Day { get; set; } public DateTime When { get; set; } public string Name { get; set; } }
+
+        // An object written by SerializeObject reads back with its enum and DateTime properties
+        // (setting their string threw and aborted the read).
+        [Fact]
+        public void XmlSerializedObjectReadsBackWithEnumAndDate()
+        {
+            var node = new System.Xml.XmlDocument().CreateElement("Entry");
+            node.SerializeObject(new Entry { Day = DayOfWeek.Friday, When = new DateTime(2020, 5, 6, 7, 8, 9), Name = "weld" });
+            var read = new Entry();
+            node.DeSerializeObject(read);
+            Assert.Equal((DayOfWeek.Friday, new DateTime(2020, 5, 6, 7, 8, 9), "weld"), (read.Day, read.When, read.Name));
+        }
     }
 }

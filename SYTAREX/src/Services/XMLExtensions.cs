@@ -416,8 +416,8 @@ namespace SYTAREX.Services
 							Name = SerializeName.Name;
 						}
 
-						// Picks the reader by the property type; every other type, enums included,
-						// is set from the string value.
+						// Picks the reader by the property type; every other type (an enum, a DateTime)
+						// is read from the string by its type converter, and a string is set as it is.
 						if (property.PropertyType.IsInt()) {
 							property.SetValue(destObject, sytarexXML.GetInt(node, Name));
 						} else if (property.PropertyType.IsFloat()) {
@@ -432,6 +432,8 @@ namespace SYTAREX.Services
 							property.SetValue(destObject, sytarexXML.GetLong(node, Name));
 						} else if (property.PropertyType.IsBool()) {
 							property.SetValue(destObject, sytarexXML.GetBool(node, Name));
+						} else if (!property.PropertyType.IsAssignableFrom(typeof(string))) {
+							property.SetValue(destObject, System.ComponentModel.TypeDescriptor.GetConverter(property.PropertyType).ConvertFromString(sytarexXML.GetString(node, Name)));
 						} else {
 							property.SetValue(destObject, sytarexXML.GetString(node, Name));
 						}
