@@ -161,6 +161,18 @@ namespace ZennoRia.Tests
                 }
         }
 
+        // Two indications of slice 0 that one pixel of the last slice joins are labelled once
+        // (the component merged away in the last slice was returned too and labelled again).
+        [Fact]
+        public void SliceSweepLabelsMergedIndicationsOnce()
+        {
+            var thresholds = new AssistedAnalysis.ComponentLabelling.LabelThresholds { GlobalMinValue = 1, SeedThreshold = 1, DbDrop = -6 };
+            var s0 = new float[3, 1]; s0[0, 0] = s0[2, 0] = 10;
+            var s1 = new float[3, 1]; s1[1, 0] = 10;
+            var merged = AssistedAnalysis.ComponentLabelling.LabelX(2, z => z == 0 ? s0 : s1, new AssistedAnalysis.IndexBoundingBox3((0, 2), (0, 0), (0, 1)), thresholds);
+            Assert.Equal(3, merged.Single().Pixels.Length);
+        }
+
         class DoubleTolerance : IEqualityComparer<double>
         {
             readonly double tol;

@@ -280,7 +280,7 @@ namespace AssistedAnalysis
                 }
             }
 
-            return currComps.Values;
+            return currComps.Values.Where(c => !c.Removed);
 
             void addNextSliceNeighbours(VPoint2I px, HashSet<VPoint2I> lst)
             {
