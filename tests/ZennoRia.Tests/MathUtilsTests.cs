@@ -171,6 +171,13 @@ namespace ZennoRia.Tests
             var s1 = new float[3, 1]; s1[1, 0] = 10;
             var merged = AssistedAnalysis.ComponentLabelling.LabelX(2, z => z == 0 ? s0 : s1, new AssistedAnalysis.IndexBoundingBox3((0, 2), (0, 0), (0, 1)), thresholds);
             Assert.Equal(3, merged.Single().Pixels.Length);
+
+            // A pixel that touches only the absorbed indication, later in the same slice, joins
+            // the merged one (it started a component of its own).
+            var v0 = new float[5, 3]; v0[0, 0] = v0[4, 1] = 10;
+            var v1 = new float[5, 3]; v1[0, 0] = v1[1, 0] = v1[2, 0] = v1[3, 0] = v1[4, 0] = v1[4, 2] = 10;
+            var v = AssistedAnalysis.ComponentLabelling.LabelX(2, z => z == 0 ? v0 : v1, new AssistedAnalysis.IndexBoundingBox3((0, 4), (0, 2), (0, 1)), thresholds);
+            Assert.Equal(8, v.Single().Pixels.Length);
         }
 
         class DoubleTolerance : IEqualityComparer<double>

@@ -243,11 +243,13 @@ namespace AssistedAnalysis
                             else if (currPassablePixels[kvp.Key].Contains(px))
                             {
                                 // The pixel bridges two components. The later one is absorbed into
-                                // the first and flagged, and it stays in the dictionary until the
-                                // next slice.
+                                // the first (with the cells through which later pixels of this
+                                // slice join it) and flagged, and it stays in the dictionary until
+                                // the next slice.
                                 if (currKey >= 0)
                                 {
                                     currComps[currKey].AddCompBuilder(kvp.Value);
+                                    currPassablePixels[currKey].UnionWith(currPassablePixels[kvp.Key]);
                                     kvp.Value.Removed = true;
                                 }
                                 else
