@@ -152,6 +152,8 @@ namespace ZennoRia.Tests
             Assert.Equal(0.0, energy.ReflectShear, 6);
             Assert.Equal(0.0, energy.TransmitShear, 6);
             Assert.Equal(1.0, energy.ReflectCompress + energy.TransmitCompress, 5);
+            // The result's names say which is which (powerCoeffs held the amplitudes).
+            Assert.Equal(energy.ReflectCompress, TRCalculator.Calculate(true, 0, m1, m2).powerCoeffs.ReflectCompress, 9);
 
             foreach (var incidentCompression in new[] { true, false })
                 foreach (var degrees in new[] { 10.0, 20.0, 40.0 })

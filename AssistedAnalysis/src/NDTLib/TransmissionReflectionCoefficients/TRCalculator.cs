@@ -43,7 +43,7 @@ namespace NDTLib.TransmissionReflectionCoefficients
 		//=================
 
 		//==================================================================================
-		public static (TRCoefficients powerCoeffs, TRCoefficients vectorCoeffs) Calculate
+		public static (TRCoefficients vectorCoeffs, TRCoefficients powerCoeffs) Calculate
 			(bool incidentLongitudinal, double degrees, NDTMaterial material1, NDTMaterial material2, double imaginaryTolerance = 1E-12) {
 
 			// Clamping keeps the D ratios finite for a liquid or gas whose shear velocity is 0.
