@@ -125,6 +125,8 @@ namespace SYTAREX.UI.Plastic.Gallery
 					else
 						s2 = g.MeasureString(_strDesciption, fDescription, Client.Width);
 					H1 = (int)(s1.Height + s2.Height) + 6;
+					g.Dispose();
+					l.Dispose();
 				}
 			}
 			
