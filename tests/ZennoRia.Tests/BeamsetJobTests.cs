@@ -352,7 +352,8 @@ namespace ZennoRia.Tests
         // Controller.AttachHighTempWedge makes it once the gate passes): the wedge picked in the
         // probe form gets its catalog temperature map; Calculate Correction's corrected beams of
         // the beamset leave the wedge away from the normal straight ones, much farther with the
-        // piece at 300 °C than at the start's 50 °C.
+        // piece at 300 °C than at the start's 50 °C; a catalog row is found for any air and piece
+        // temperature.
         [Fact]
         public void HighTempWedgeCorrectsTheBeamsForAHotPiece()
         {
@@ -381,6 +382,23 @@ namespace ZennoRia.Tests
                     double[] hot = exitShifts();
                     Assert.Equal(2, hot.Length);
                     Assert.All(hot.Zip(warm, (h, w) => (h, w)), shift => Assert.True(shift.w > 0 && shift.h > 2 * shift.w));
+
+                    // A catalog whose nearest air (50) and nearest piece (100) temperatures sit in
+                    // different rows still loads a map (nothing was loaded).
+                    Action<string> catalog = sql =>
+                    {
+                        GC.Collect(); GC.WaitForPendingFinalizers(); // the lookups' undisposed readers let go of the file
+                        using (var con = Controller.GetHighTempCatalogConnection())
+                            new System.Data.SQLite.SQLiteCommand(sql, con).ExecuteNonQuery();
+                    };
+                    catalog("insert into HighTempCells select PartNo, 50, TempPiece, CellData from HighTempCells where TempPiece=300");
+                    try
+                    {
+                        Ui.Slide(form, "valTempPiece", 110);
+                        Ui.Slide(form, "valTempAir", 45);
+                        Assert.Equal(45, probe.Wedge.HighTempWedgeObject.HighTempProperties.AirTemperature);
+                    }
+                    finally { catalog("delete from HighTempCells where TempAir=50"); }
                 }
             });
         }

@@ -92,22 +92,17 @@ namespace ZennoRia.Modules.HighTemp
 			DataView dv = new DataView(highTempTable);
 			dv.RowFilter = string.Format("PartNo='{0}'", WedgePartNo);
 
-			// Air and piece temperatures are chosen separately over all rows for the part, and on
-			// a tie the earlier row is kept. For example, rows (20,100) and (50,200) with a
-			// request of (45,110) give air 50 and piece 100.
+			// Both temperatures are taken from the one row for the part nearest to the request (sum
+			// of the air and piece differences), and on a tie the earlier row is kept. For example,
+			// rows (20,100) and (50,200) with a request of (45,110) give the row (20,100).
 			foreach (DataRowView rowView in dv)
 			{
-				// If it is the first match on this data, just take it
-				if (float.IsNaN(bestMatchAirTemp))
+				// If it is the first match on this data, or the current row is closer to target temps, use the current row's air/piece temps
+				if (float.IsNaN(bestMatchAirTemp) || Math.Abs(rowView.GetFloat("TempAir") - AirTemp) + Math.Abs(rowView.GetFloat("TempPiece") - PieceTemp) < Math.Abs(bestMatchAirTemp - AirTemp) + Math.Abs(bestMatchPieceTemp - PieceTemp))
+				{
 					bestMatchAirTemp = rowView.GetFloat("TempAir");
-				// else If the current row is closer to target temps, use the current row's air/temp
-				else if (Math.Abs(rowView.GetFloat("TempAir") - AirTemp) < Math.Abs(bestMatchAirTemp - AirTemp))
-					bestMatchAirTemp = rowView.GetFloat("TempAir");
-
-				if (float.IsNaN(bestMatchPieceTemp))
 					bestMatchPieceTemp = rowView.GetFloat("TempPiece");
-				else if (Math.Abs(rowView.GetFloat("TempPiece") - PieceTemp) < Math.Abs(bestMatchPieceTemp - PieceTemp))
-					bestMatchPieceTemp = rowView.GetFloat("TempPiece");
+				}
 			}
 
 			//Now that we have the 'best' searching data, load the HighTemp data from the sqlite catalog
