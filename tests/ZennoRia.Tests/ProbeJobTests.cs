@@ -56,7 +56,8 @@ namespace ZennoRia.Tests
         }
 
         // The Advanced Wedge Designer: Ctrl+A in its drawing selects the wedge outline (the
-        // key reached for a CAD surface's toolbar, which the designer's drawing has none of).
+        // key reached for a CAD surface's toolbar, which the designer's drawing has none of);
+        // its shape combo shows the wedge's bottom face shape and a pick sets it (it did neither).
         [Fact]
         public void WedgeDesignerDrawingSelectsAllWithCtrlA()
         {
@@ -65,18 +66,25 @@ namespace ZennoRia.Tests
                 PAProbe pa = Ui.NewWorkspaceWithPAProbe(_app.View);
                 pa.ShowProbeProperties(Point.Empty);
                 var paForm = Ui.Field<PAProbePropertiesForm>(pa, "_propertiesForm");
+                pa.Wedge.BottomFaceShape = "AOD";
                 Exception error = null;
                 int selected = 0;
+                string shown = null;
                 Assert.Contains(Ui.Dialogs(() => Ui.Call(paForm, "cmdAdvancedWedgeDesigner_Click"), f =>
                 {
                     var drawing = Ui.Field<RenderSurface>(f, "drawing");
                     try { Ui.Call(drawing, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.A)); }
                     catch (Exception ex) { error = ex; }
                     selected = drawing.Layers.CountSelected;
+                    var shape = Ui.Field<SpinCombo>(f, "valBottomFaceShape");
+                    shown = shape.Value;
+                    Ui.Call(shape, "MenuItemClicked", shape.AddMenuItem("COD"), EventArgs.Empty);
                     f.DialogResult = DialogResult.Cancel;
                 }), f => f is Modules.WedgeDesigner.frmWedgeDesigner);
                 Assert.Null(error);
                 Assert.True(selected > 0);
+                Assert.Equal("AOD", shown);
+                Assert.Equal("COD", pa.Wedge.BottomFaceShape);
                 paForm.Hide();
             });
         }

@@ -1148,6 +1148,7 @@ namespace ZennoRia.Modules.WedgeDesigner
             this.valBottomFaceShape.MinimumSize = new System.Drawing.Size(100, 15);
             this.valBottomFaceShape.Name = "valBottomFaceShape";
             this.valBottomFaceShape.Padding = new System.Windows.Forms.Padding(0, 0, 47, 0);
+            this.binder.SetProperty(this.valBottomFaceShape, "BottomFaceShape");
             this.valBottomFaceShape.ShowUnits = true;
             this.valBottomFaceShape.Size = new System.Drawing.Size(479, 15);
             this.valBottomFaceShape.CaptionWidth = 61;
