@@ -90,6 +90,31 @@ namespace ZennoRia.Tests
             Assert.Equal(sectorial.Beams[0].RefractedAngle, refracted.vals["single"][0], 3);
         }
 
+        // A targetted (zonal) pitch-catch beam on a J weld, received by hand at 45 degrees: its
+        // transmit and receive paths end on the target face (the face added to their traces was
+        // not reflective, so they ran past it).
+        [Fact]
+        public void PitchCatchTargettedBeamEndsAtTheTarget()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View);
+                Ui.WeldBevel(2);
+                var zonal = new PABeamsetZonal(Controller.Document.SubjectPiece, probe);
+                probe.Beamsets.Add(zonal);
+                zonal.Solve();
+                PABeamZonal beam = zonal.Beams.First(b => b.ReceiveMode == PAReceiveModes.PitchCatchAuto);
+                beam.ReceiveMode = PAReceiveModes.PitchCatchManual;
+                beam.IgnoreWeld = false;
+                beam.RxInspectionAngle = 45;
+                beam.RenderToLayer();
+                Assert.True(beam.Valid);
+                Assert.Equal(0, beam.BeamPath.LastPoint.Distance(beam.TxTargetIntersection), 2);
+                Assert.Equal(0, Ui.Field<esgPolyline>(beam, "_rxBeamPath").LastPoint.Distance(beam.RxTargetIntersection), 2);
+                zonal.Dispose();
+            });
+        }
+
         // OnScale: Check on the default plate with a beamset finds nothing to ignore (the
         // plate's end lines counted as open objects); Build writes the model and the variables CSV
         // with its focal-law delays.

@@ -508,7 +508,7 @@ namespace ZennoRia.PA {
 
 
                         esgRayTrace lrt2 = lRT.CloneForParallelRayTrace();
-                        lrt2._layerScene = lrt2._layerScene.With(TargetFace);
+                        lrt2._layerScene = lrt2._layerScene.With(lLine);
                         // The beam is recalculated forward from the probe with the target face
                         // added to the scene, so the forward path ends on the face instead of
                         // running past the target.
@@ -730,7 +730,7 @@ namespace ZennoRia.PA {
                             // Ghosted getter would also take RX's current state into account.
                             _rx.Ghosted = base.Ghosted;
                             esgRayTrace lrt2 = lRT.CloneForParallelRayTrace();
-                            lrt2._layerScene = lrt2._layerScene.With(TargetFace);
+                            lrt2._layerScene = lrt2._layerScene.With(lLine);
                             lBT_RX = _rx.CalculateBeam(_rx.BeamCenter, _rx.NumSkips, _rx.RefractedAngle, _rx.Probe.SidePosition, Correction: null, rayTrace: lrt2);
 
                             if (lBT_RX == null)
