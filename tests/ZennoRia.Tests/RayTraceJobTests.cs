@@ -4,8 +4,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml;
 using MiraRa;
 using Newtonsoft.Json;
+using SYTAREX.Services;
 using Xunit;
 using ZennoRia.PA;
 using ZennoRia.RegressionTesting;
@@ -92,9 +94,10 @@ namespace ZennoRia.Tests
 
         // A targetted (zonal) pitch-catch beam on a J weld, received by hand at 45 degrees: its
         // transmit and receive paths end on the target face (the face added to their traces was
-        // not reflective, so they ran past it).
+        // not reflective, so they ran past it), and the node saved holds the receive beam's catch
+        // angle and start element (it was written before they were copied from the receive beam).
         [Fact]
-        public void PitchCatchTargettedBeamEndsAtTheTarget()
+        public void PitchCatchTargettedBeamEndsAtTheTargetAndSavesItsCatch()
         {
             _app.Run(() =>
             {
@@ -111,6 +114,9 @@ namespace ZennoRia.Tests
                 Assert.True(beam.Valid);
                 Assert.Equal(0, beam.BeamPath.LastPoint.Distance(beam.TxTargetIntersection), 2);
                 Assert.Equal(0, Ui.Field<esgPolyline>(beam, "_rxBeamPath").LastPoint.Distance(beam.RxTargetIntersection), 2);
+                XmlElement node = beam.BuildXMLNode(new XmlDocument());
+                Assert.Equal(beam.Rx.RefractedAngle, node.GetAttributeDouble("CatchAngle"), 3);
+                Assert.Equal((int)beam.Rx.StartElement, node.GetAttributeInt("CatchElementStart"));
                 zonal.Dispose();
             });
         }

@@ -919,8 +919,6 @@ namespace ZennoRia.PA {
             ShowCatch = (_receiveMode != PAReceiveModes.PulseEcho);
 
 
-            XmlElement lNode = base.BuildXMLNode(doc);
-
             CatchAngle = _rx.RefractedAngle;
             CatchElementStart = (int)_rx.StartElement;
             CatchApertureElements = _rx.ApertureElements;
@@ -929,6 +927,8 @@ namespace ZennoRia.PA {
             CatchElementEnd = (int)_rx.StartElement + _rx.ApertureElements - 1;
             CatchProbeID = _rx.CatchProbeID;
             CatchVelocityMode = _rx.VelocityMode;
+
+            XmlElement lNode = base.BuildXMLNode(doc);
 
             // Saved as a dual beamset so the receive child node is parsed back.
             lNode.Attributes["BeamsetType"].Value = "utBeamsetDual";
