@@ -121,6 +121,25 @@ namespace ZennoRia.Tests
             });
         }
 
+        // A conventional probe at 10 skips (cropped by skips) with its parallel spread: the fill
+        // traces as deep with the beam spread hidden as shown (hidden, it missed the step the
+        // wedge adds).
+        [Fact]
+        public void UTParallelSpreadTracesAsDeepWithOrWithoutTheBeamSpread()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspace();
+                var probe = (UTObjects.Traditional.UTProbe)_app.View.AddProbe(ProbeTypes.UT);
+                probe.Skips = 10;
+                probe.ShowParallelBeamSpread = true;
+                int[] Depths() => DrawnBeams().Select(t => t.GetBeamPath(probe.VelocityMode).NumSegments).Distinct().OrderBy(n => n).ToArray();
+                int[] shown = Depths();
+                probe.ShowBeamSpread = false;
+                Assert.Equal(shown, Depths());
+            });
+        }
+
         // OnScale: Check on the default plate with a beamset finds nothing to ignore (the
         // plate's end lines counted as open objects); Build writes the model and the variables CSV
         // with its focal-law delays.

@@ -937,6 +937,7 @@ namespace ZennoRia.UTObjects.Base
          _numberSkips = Skips;
          if (cropType != BeamCropTypes.None)
             _numberSkips = 8;
+         int skips = _numberSkips;
          double d_reflectionAngle = startBoundary1.Angle(startRefracted1);
          double d_reflectionAngle2 = startBoundary2.Angle(startRefracted2);
 
@@ -980,7 +981,7 @@ namespace ZennoRia.UTObjects.Base
                _incrementRefractionShear = diff / intBeams;
                // As in the offset methods, the extra step is added once whether compression, shear
                // or both exist.
-               if (_numberSkips == Skips)
+               if (_numberSkips == skips)
                   _numberSkips++;
             }
          }
