@@ -123,7 +123,8 @@ namespace ZennoRia.Tests
 
         // A conventional probe at 10 skips (cropped by skips) with its parallel spread: the fill
         // traces as deep with the beam spread hidden as shown (hidden, it missed the step the
-        // wedge adds).
+        // wedge adds), and drawing the beam spread leaves the shared beam service's skip count at
+        // the probe's (it was set to 8 for every later trace).
         [Fact]
         public void UTParallelSpreadTracesAsDeepWithOrWithoutTheBeamSpread()
         {
@@ -135,6 +136,7 @@ namespace ZennoRia.Tests
                 probe.ShowParallelBeamSpread = true;
                 int[] Depths() => DrawnBeams().Select(t => t.GetBeamPath(probe.VelocityMode).NumSegments).Distinct().OrderBy(n => n).ToArray();
                 int[] shown = Depths();
+                Assert.Equal(10, Controller.srvBeam.Skips);
                 probe.ShowBeamSpread = false;
                 Assert.Equal(shown, Depths());
             });

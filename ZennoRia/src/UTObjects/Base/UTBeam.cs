@@ -781,11 +781,12 @@ namespace ZennoRia.UTObjects.Base
          esgPoint ptBeamTreeStart = beamTree.RootNode.Point;
          esgPoint ptRefractionStart = beamTree.RootNode.RefractCompressNode.Point;
 
-         // Cropped beams trace with 8 skips. This assigns the Skips field of this instance.
+         // Cropped beams trace with 8 skips; the Skips field of this instance is left as it is.
+         int skips = Skips;
          if (cropType != BeamCropTypes.None)
-            Skips = 8;
+            skips = 8;
 
-         int n = Skips;
+         int n = skips;
          double d_angleBeamTree = ptBeamTreeStart.Angle(ptRefractionStart);
 
          double refractionAngleShear = 0;
@@ -807,7 +808,7 @@ namespace ZennoRia.UTObjects.Base
             srvRayTrace.options.ForceRefraction = true;
             refractionAngleShear = ptRefractionStart.Angle(ptRefraction2ndStart) +
                                                                                  PieceSpreadShear;
-            if (n == Skips)
+            if (n == skips)
             {
                d_angleBeamTree += ProbeSpread; // only do by itself, if no compression node is there
                n++;                                        // with both active nothing changes
