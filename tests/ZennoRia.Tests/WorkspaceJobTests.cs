@@ -268,6 +268,22 @@ namespace ZennoRia.Tests
             });
         }
 
+        // A full-circle axial piece whose weld is hidden (ShowWeld="0" in its file) is drawn
+        // (its capped outline read the top cap, which is built only for a shown weld, and threw).
+        [Fact]
+        public void FullCircleAxialPieceIsDrawn()
+        {
+            _app.Run(() =>
+            {
+                _view.SetPieceMode(PieceTypeEnum.Axial);
+                SubjectPiece piece = Doc.SubjectPiece;
+                piece.Sweep = 360;
+                piece.ShowWeld = false;
+                Controller.BroadcastPieceParameterChanged();
+                Assert.Contains(_view.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgCircle>(), c => c.Name == "OD");
+            });
+        }
+
         // A piece exported to .ebp imports back with its type and dimensions.
         [Fact]
         public void PieceFileImportsBackTheExportedPiece()

@@ -736,7 +736,7 @@ namespace ZennoRia.UTObjects.Piece
             // needed for drawing and styling.
             if (drawProps.IsFullCircle)
             {
-                if (drawProps.UseTopCap)
+                if (Piece.ShowWeld && drawProps.UseTopCap)
                 {
                     Circle.PiecePolygonOuterWithCaps = new esgCompositPolygon();
                     // The OD is traced clockwise from the bottom (180) to the weld's left edge,
