@@ -269,9 +269,10 @@ namespace ZennoRia.Tests
         }
 
         // A full-circle axial piece whose weld is hidden (ShowWeld="0" in its file) is drawn
-        // (its capped outline read the top cap, which is built only for a shown weld, and threw).
+        // (its capped outline read the top cap, which is built only for a shown weld, and threw);
+        // its clad circle lies at the ID plus the clad thickness (it lay on the OD).
         [Fact]
-        public void FullCircleAxialPieceIsDrawn()
+        public void FullCircleAxialPieceIsDrawnWithItsClad()
         {
             _app.Run(() =>
             {
@@ -280,7 +281,13 @@ namespace ZennoRia.Tests
                 piece.Sweep = 360;
                 piece.ShowWeld = false;
                 Controller.BroadcastPieceParameterChanged();
-                Assert.Contains(_view.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgCircle>(), c => c.Name == "OD");
+                Func<IEnumerable<esgCircle>> circles = () => _view.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgCircle>();
+                Assert.Contains(circles(), c => c.Name == "OD");
+
+                piece.CladShow = true;
+                piece.ThicknessClad = 5;
+                Controller.BroadcastPieceParameterChanged();
+                Assert.Equal(piece.ID / 2 + 5, circles().Single(c => c.Name == "circleClad").Radius, 3);
             });
         }
 

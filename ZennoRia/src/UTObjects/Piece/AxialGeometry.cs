@@ -376,7 +376,7 @@ namespace ZennoRia.UTObjects.Piece
 
                 if (drawProps.IsFullCircle)
                 {
-                    Circle.circleClad = BuildCircle("circleClad", angles.ODRadius);
+                    Circle.circleClad = BuildCircle("circleClad", angles.CladRadius);
                     // The full-circle clad outline is used only when both sides split. Otherwise
                     // the plain clad circle stands in for the clad.
                     if (leftPolyLine != null && rightPolyLine != null)
