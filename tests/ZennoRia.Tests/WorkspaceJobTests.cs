@@ -270,7 +270,8 @@ namespace ZennoRia.Tests
 
         // A full-circle axial piece whose weld is hidden (ShowWeld="0" in its file) is drawn
         // (its capped outline read the top cap, which is built only for a shown weld, and threw);
-        // its clad circle lies at the ID plus the clad thickness (it lay on the OD).
+        // its clad circle lies at the ID plus the clad thickness (it lay on the OD); with the weld
+        // shown a UT beam crosses the clad to the ID (a repeated point of the clad outline threw).
         [Fact]
         public void FullCircleAxialPieceIsDrawnWithItsClad()
         {
@@ -288,6 +289,17 @@ namespace ZennoRia.Tests
                 piece.ThicknessClad = 5;
                 Controller.BroadcastPieceParameterChanged();
                 Assert.Equal(piece.ID / 2 + 5, circles().Single(c => c.Name == "circleClad").Radius, 3);
+
+                piece.VelocityLongClad = 5.7f;
+                piece.VelocityShearClad = 3.1f;
+                ((UTProbe)_view.AddProbe(ProbeTypes.UT)).Wedge.Angle = 20;
+                foreach (bool weld in new[] { true })
+                {
+                    piece.ShowWeld = weld;
+                    Controller.BroadcastPieceParameterChanged();
+                    BeamTree beam = _view.CadSurface.RenderSurface.Layers.SystemLayer.OfType<BeamTree>().First();
+                    Assert.Contains(beam.AllNodes(), n => Math.Abs(n.Point.Distance(piece.IDODCenter) - piece.ID / 2) < 1e-3 && n.Velocity == 3.1f);
+                }
             });
         }
 

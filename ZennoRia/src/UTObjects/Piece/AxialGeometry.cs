@@ -383,7 +383,9 @@ namespace ZennoRia.UTObjects.Piece
                     {
                         Circle.CladPolygonWithoutWeld = new esgCompositPolygon { Name = "CladPolygonWithoutWeld" };
                         ((esgPolyline)Circle.CladPolygonWithoutWeld).Points.AddRange(leftPolyLine.Points);
-                        ((esgPolyline)Circle.CladPolygonWithoutWeld).Points.AddRange(rightPolyLine.Points);
+                        // The left outline ends at the bottom of the ID where the right one begins, so
+                        // that point is taken once; twice it made a side of zero length.
+                        ((esgPolyline)Circle.CladPolygonWithoutWeld).Points.AddRange(rightPolyLine.Points.Skip(1));
 
                         ((esgCompositPolyline)Circle.CladPolygonWithoutWeld).ClosePolygon();
                     }
