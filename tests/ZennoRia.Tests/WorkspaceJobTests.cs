@@ -271,7 +271,8 @@ namespace ZennoRia.Tests
         // A full-circle axial piece whose weld is hidden (ShowWeld="0" in its file) is drawn
         // (its capped outline read the top cap, which is built only for a shown weld, and threw);
         // its clad circle lies at the ID plus the clad thickness (it lay on the OD); with the weld
-        // shown a UT beam crosses the clad to the ID (a repeated point of the clad outline threw).
+        // shown a UT beam crosses the clad to the ID (a repeated point of the clad outline threw),
+        // and so it does with the weld hidden (the clad was a disk of base metal over the bore).
         [Fact]
         public void FullCircleAxialPieceIsDrawnWithItsClad()
         {
@@ -293,7 +294,7 @@ namespace ZennoRia.Tests
                 piece.VelocityLongClad = 5.7f;
                 piece.VelocityShearClad = 3.1f;
                 ((UTProbe)_view.AddProbe(ProbeTypes.UT)).Wedge.Angle = 20;
-                foreach (bool weld in new[] { true })
+                foreach (bool weld in new[] { true, false })
                 {
                     piece.ShowWeld = weld;
                     Controller.BroadcastPieceParameterChanged();

@@ -449,7 +449,7 @@ namespace ZennoRia.UTObjects.Piece
                 piece.SetPieceAttributes(Circle.circleOD);
                 piece.SetPieceAttributes(Circle.circleID);
                 if (drawProps.UseClad)
-                    piece.SetPieceAttributes(Circle.circleClad);
+                    piece.SetPieceAttributesClad(Circle.circleClad);
             }
             else
             {
@@ -534,7 +534,10 @@ namespace ZennoRia.UTObjects.Piece
                     else
                     {
                         Circle.circleClad.RayTracePriority = -50;
-                        _2dSolidObjects.Add(SceneSolidObject2D.FromCircle(Circle.circleClad));
+                        // Like the piece, the clad is a shell round the bore: from the clad circle to
+                        // the ID, with the inner face nearer the ID than the clad radius.
+                        _2dSolidObjects.Add(new TwoFaceShell2D(SceneSolidObject2D.FromCircle(Circle.circleClad), SceneSolidObject2D.FromCircle(Circle.circleID),
+                            Circle.circleClad, p => p.Distance(Piece.IDODCenter) <= (drawProps.IDRadius + drawProps.CladRadius) / 2d));
                     }
                 }
             }
