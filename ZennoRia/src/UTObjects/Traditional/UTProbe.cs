@@ -800,14 +800,14 @@ namespace ZennoRia.UTObjects.Traditional
                     BeamTree Inner = null;
                     BeamTree Outer = null;
                     srvBeam.BeamSpreadBoundaries(x, ref beamTree, BeamSpreadProbe, BeamSpreadPieceShear, BeamSpreadPieceCompress, out Inner, out Outer, BeamCropType, BeamCropValue);
-                    CropBeam(Inner);
-                    CropBeam(Outer);
-                    Inner.ExtrudeZ = SidePosition;
-                    Outer.ExtrudeZ = SidePosition;
                     // The fill and boundary lines are added only when both boundaries exist. Each
                     // boundary is also checked separately before it is added.
                     if ((Inner != null) && (Outer != null))
                     {
+                        CropBeam(Inner);
+                        CropBeam(Outer);
+                        Inner.ExtrudeZ = SidePosition;
+                        Outer.ExtrudeZ = SidePosition;
                         srvBeam.FillBeamBoundary(x, this, Layer, Inner, Outer, BeamFillColor, SidePosition, BeamCropType, BeamCropValue);
                         if (UTBeam.IsBeamSpreadBeamTreeOk(Inner))
                             Layer.Add(Inner);
