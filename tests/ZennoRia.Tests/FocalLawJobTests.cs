@@ -80,7 +80,17 @@ namespace ZennoRia.Tests
                     form.Close();
                 }
 
+                // A listed band pass filter is written as its code (2-10 MHz is 2), beside the
+                // piece velocity of the beamset's wave type.
                 PABeamset linear = probe.Beamsets[0];
+                linear.FilterType = "Band Pass"; linear.FilterLow = 2; linear.FilterHigh = 10;
+                linear.VelocityMode = MiraRa.VelocityModes.Compression;
+                string fxml = Ui.TempFile("bandpass.fxml");
+                Assert.Single(Ui.Dialogs(() => linear.SaveFocalLaw(), f => SaveAs(f, fxml, 3)));
+                var export = new XmlDocument();
+                export.Load(fxml);
+                Assert.Equal(Enumerable.Repeat("2 5890", linear.Beams.Count), export.SelectNodes("//FocalLaw").Cast<XmlElement>().Select(l => l.GetAttribute("Filter") + " " + l.GetAttribute("Velocity")));
+
                 linear.FocusType = FocusTypes.HalfPath;
                 linear.FocusLength = 100000;
                 string none = Ui.TempFile("none.law");

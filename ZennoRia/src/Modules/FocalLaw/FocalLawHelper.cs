@@ -100,7 +100,7 @@ namespace ZennoRia.Modules.FocalLaw
             }
             else
             {
-                if (beamset.FilterType != "Band Pass")
+                if (beamset.FilterType == "Band Pass")
                 {
                     // Low and high limits are matched within 0.01 MHz. Any combination not listed
                     // shows a warning and falls back to no filter.
