@@ -56,7 +56,8 @@ namespace ZennoRia.Tests
         // The UT probe form's A-scan button hands the window to the probe; the next drawing
         // simulates the probe's beam. A straight compression probe (no wedge angle) gets the
         // back-wall echo, which the window shows after the wedge both ways and the plate's
-        // thickness both ways at its compression velocity (one sample per ns).
+        // thickness both ways at its compression velocity (one sample per ns), also when the time
+        // base ends a fraction of a microsecond after it.
         [Fact]
         public void AScanWindowShowsAUTProbesEcho()
         {
@@ -75,6 +76,13 @@ namespace ZennoRia.Tests
                     var samples = Ui.Field<Dictionary<AScanData, Color>>(Ui.Field<AScanVisualizer>(form, "chart"), "_traces").Keys.Single().Samples;
                     var piece = Controller.Document.SubjectPiece;
                     double echo_us = 2 * probe.GetAScanSimulationContext().OneWayTimeInWedge_us + 2.0 * piece.Thickness / piece.VelocityLong;
+                    Assert.Equal(echo_us, Array.IndexOf(samples, samples.Max()) / 1000.0, 1);
+
+                    // A time base just past the echo (a fractional one) keeps the echo on the trace.
+                    Ui.Slide(form, "spinTimeBase", (float)Math.Ceiling(echo_us * 10 + 1) / 10);
+                    Controller.RequestRender();
+                    Ui.WaitFor(() => Ui.Field<Dictionary<AScanData, Color>>(Ui.Field<AScanVisualizer>(form, "chart"), "_traces").Keys.Single().Samples != samples);
+                    samples = Ui.Field<Dictionary<AScanData, Color>>(Ui.Field<AScanVisualizer>(form, "chart"), "_traces").Keys.Single().Samples;
                     Assert.Equal(echo_us, Array.IndexOf(samples, samples.Max()) / 1000.0, 1);
                 }
             });

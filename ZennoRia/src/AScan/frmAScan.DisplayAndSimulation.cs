@@ -34,10 +34,10 @@ namespace ZennoRia.AScan
 
         /// <summary>
         /// The time base in microseconds is turned into a sample count at 1000 samples per
-        /// microsecond. The decimal part is dropped before scaling, so 2.7 gives 2000 samples.
+        /// microsecond, rounded to the nearest sample, so 2.7 gives 2700 samples.
         /// </summary>
         private void spinTimeBase_Changed(object sender, EventArgs e) =>
-            NewBuildSetting(s => s.With(TwoWayTimebaseMax_ns: (int)spinTimeBase.Value * 1000));
+            NewBuildSetting(s => s.With(TwoWayTimebaseMax_ns: Convert.ToInt32(spinTimeBase.Value * 1000)));
         /// <summary>
         /// Range is the one-way distance in mm, so it is doubled for the round trip and divided by
         /// velocity in mm/us to give microseconds. The factor 1000 assumes 1000 samples per
