@@ -299,9 +299,11 @@ namespace ZennoRia.Tests
         }
 
         // The block follows a thickness set in the piece editor: its centre notch was built
-        // through the old thickness.
+        // through the old thickness. Side view of a side-drilled hole left of the centre line:
+        // its centre-line dimension bar sits above the block with the others (it was drawn
+        // below); with the misc Dims button off the hole gets no dimensions (it kept them).
         [Fact]
-        public void ZonalCalBlockFollowsThePieceThickness()
+        public void ZonalCalBlockFollowsThePieceAndDimensionsASideDrilledHole()
         {
             _app.Run(() =>
             {
@@ -315,31 +317,12 @@ namespace ZennoRia.Tests
                     Ui.Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.PieceEditor, "valPlateThickness").Value = 40;
                     Ui.Call(Controller.PieceEditor, "valPlateThickness_Changed");
                     Controller.PieceEditor.Hide();
+                    Controller.Document.ZonalCalBlock.ManualZoneTargets.Add(ZoneTargetBuilder.BuildTarget(CalBlockTargetTypes.SideDrilledHole, CalBlockSides.Upstream, "L", -20, -10, 2, 30, 10, 0, 0, false));
                     Ui.Call(designer, "cmdSide_Click");
                     var center = Controller.Document.ZonalCalBlock.AutoZoneTargets.Single(t => t.Type == CalBlockTargetTypes.Center);
                     Assert.Equal(40, center.Depth, 3);
                     Assert.Equal(-40, ((esgTargetNotch)center.SideTarget).Start.Y, 3);
-                    designer.Close();
-                }
-            });
-        }
 
-        // Side view of a side-drilled hole left of the centre line: its centre-line dimension
-        // bar sits above the block with the others (it was drawn below); with the misc Dims
-        // button off the hole gets no dimensions (it kept them).
-        [Fact]
-        public void ZonalCalBlockSideViewDimensionsASideDrilledHole()
-        {
-            _app.Run(() =>
-            {
-                Ui.NewWorkspace();
-                Ui.WeldBevel(0);
-                using (var designer = new frmZonalCalBlockDesigner())
-                {
-                    designer.Show(_app.View);
-                    designer.Reset();
-                    Controller.Document.ZonalCalBlock.ManualZoneTargets.Add(ZoneTargetBuilder.BuildTarget(CalBlockTargetTypes.SideDrilledHole, CalBlockSides.Upstream, "L", -20, -10, 2, 30, 10, 0, 0, false));
-                    Ui.Call(designer, "cmdSide_Click");
                     Func<esgDimension[]> holeDims = () => Ui.Field<RenderSurface>(designer, "surface").CurrentLayer.OfType<esgDimension>()
                         .Where(d => d.Start.X == -20 && d.Start.Y == -10 || d.End.X == -20 && d.End.Y == -10).ToArray();
                     Assert.Contains(holeDims(), d => d.Start.Y == d.End.Y && d.HandleLine().Start.Y > 0);
