@@ -164,7 +164,8 @@ namespace ZennoRia.Tests
         }
 
         // Two indications of slice 0 that one pixel of the last slice joins are labelled once
-        // (the component merged away in the last slice was returned too and labelled again).
+        // (the component merged away in the last slice was returned too and labelled again), and
+        // each separate indication is labelled on its own, whatever the strength of the others.
         [Fact]
         public void SliceSweepLabelsMergedIndicationsOnce()
         {
@@ -180,6 +181,12 @@ namespace ZennoRia.Tests
             var v1 = new float[5, 3]; v1[0, 0] = v1[1, 0] = v1[2, 0] = v1[3, 0] = v1[4, 0] = v1[4, 2] = 10;
             var v = AssistedAnalysis.ComponentLabelling.LabelX(2, z => z == 0 ? v0 : v1, new AssistedAnalysis.IndexBoundingBox3((0, 4), (0, 2), (0, 1)), thresholds);
             Assert.Equal(8, v.Single().Pixels.Length);
+
+            // A weaker indication swept after a stronger one is labelled too (the stronger one's
+            // drop value, 5.01, was kept as the weaker one's limit, so its seed of 4 gave none).
+            var w = new float[5, 1]; w[0, 0] = 10; w[4, 0] = 4;
+            var both = AssistedAnalysis.ComponentLabelling.LabelX(1, z => w, new AssistedAnalysis.IndexBoundingBox3((0, 4), (0, 0), (0, 0)), thresholds);
+            Assert.Equal(new[] { 0, 4 }, both.Select(c => c.Seed[0]));
         }
 
         class DoubleTolerance : IEqualityComparer<double>

@@ -361,8 +361,6 @@ namespace AssistedAnalysis
 
             var usedSeed = new bool[Nx, Ny, Nz];
 
-            var maxVal = 0d;
-
             foreach (var comp in res)
             {
                 var all = comp.pixelsBySlice.Keys.SelectMany(z => comp.pixelsBySlice[z], (z, px) => new { pt = new Point3I(px.Key.X, px.Key.Y, z), val = px.Value }).ToArray();
@@ -385,6 +383,7 @@ namespace AssistedAnalysis
 
                 // Seeds are taken strongest first until none remains or the best falls below
                 // SeedThreshold.
+                var maxVal = 0d;
                 bool isFirst = true;
                 while (true)
                 {
@@ -397,9 +396,8 @@ namespace AssistedAnalysis
 
 
                     // Without exhaustive, a seed is grown only if it reaches the drop value of the
-                    // component's first seed. maxVal also carries over from the previous
-                    // component, so a first seed must reach that value too. With DbDrop -6 and a
-                    // first seed of 10, the limit is 5.01, so a seed of 4 ends the loop.
+                    // component's first seed. With DbDrop -6 and a first seed of 10, the limit is
+                    // 5.01, so a seed of 4 ends the loop.
                     if (exhaustive || all[startInd].val >= maxVal)
                     {
                         var minVal = 0d;
