@@ -163,6 +163,17 @@ namespace ZennoRia.Tests
                 }
         }
 
+        // A data region with polygons but no box takes its XY extent from the polygons and has no
+        // Z limit (it threw).
+        [Fact]
+        public void RegionAndGridAreaBoundingBoxes()
+        {
+            var triangle = new Polygon2D(new[] { new VPoint2D(0, 0), new VPoint2D(4, 0), new VPoint2D(4, 3) }.ToImmutableArray());
+            var region = new AssistedAnalysis.DataRegion(null, ImmutableHashSet.Create(triangle), null).GetBoundingBox3D();
+            Assert.Equal(new VPoint2D(4, 3), new VPoint2D(region.MaxCorner.X, region.MaxCorner.Y));
+            Assert.Equal((double.NegativeInfinity, double.PositiveInfinity), region.RangeZ);
+        }
+
         // Two indications of slice 0 that one pixel of the last slice joins are labelled once
         // (the component merged away in the last slice was returned too and labelled again), and
         // each separate indication is labelled on its own, whatever the strength of the others.

@@ -206,10 +206,10 @@ namespace AssistedAnalysis
             }
             else
             {
-                // XY comes from the polygon vertices while Z comes from Box. This throws if Box is
-                // null while polygons exist.
+                // XY comes from the polygon vertices while Z comes from Box; a null Box puts no
+                // limit on Z.
                 BoundingBox2D bbox2d = new BoundingBox2D(XYPolygons.SelectMany(x => x.Points));
-                return new MathUtils.BoundingBox3D(bbox2d.X1, bbox2d.Y1, Box.MinCorner.Z, bbox2d.X2, bbox2d.Y2, Box.MaxCorner.Z);
+                return new MathUtils.BoundingBox3D(bbox2d.X1, bbox2d.Y1, Box?.MinCorner.Z ?? double.NegativeInfinity, bbox2d.X2, bbox2d.Y2, Box?.MaxCorner.Z ?? double.PositiveInfinity);
             }
         }
     }
