@@ -164,7 +164,8 @@ namespace ZennoRia.Tests
         }
 
         // A data region with polygons but no box takes its XY extent from the polygons and has no
-        // Z limit (it threw).
+        // Z limit (it threw); a grid area moved into world space has the moved grid box as its
+        // bounding box (it had none).
         [Fact]
         public void RegionAndGridAreaBoundingBoxes()
         {
@@ -172,6 +173,12 @@ namespace ZennoRia.Tests
             var region = new AssistedAnalysis.DataRegion(null, ImmutableHashSet.Create(triangle), null).GetBoundingBox3D();
             Assert.Equal(new VPoint2D(4, 3), new VPoint2D(region.MaxCorner.X, region.MaxCorner.Y));
             Assert.Equal((double.NegativeInfinity, double.PositiveInfinity), region.RangeZ);
+
+            var grid = new TransformedGridArea(new GridArea(new BoundingBox2D(0, 0, 10, 4), 1, 1), Transformation2D.Translation(100, 0) * Transformation2D.Rotation_deg(90));
+            Assert.Equal(96.0, grid.BoundingBox.X1, 9);
+            Assert.Equal(0.0, grid.BoundingBox.Y1, 9);
+            Assert.Equal(100.0, grid.BoundingBox.X2, 9);
+            Assert.Equal(10.0, grid.BoundingBox.Y2, 9);
         }
 
         // Two indications of slice 0 that one pixel of the last slice joins are labelled once

@@ -49,6 +49,9 @@ public class TransformedGridArea {
                 .Transformed(Transform2D);
             NX = GridArea.XIndices.Length;
             NY = GridArea.YIndices.Length;
+            // The world extent of the grid's box, over which its image is drawn.
+            var box = GridArea.BoundingBox;
+            BoundingBox = new BoundingBox2D(new[] { box.MinCorner, new VPoint2D(box.X2, box.Y1), new VPoint2D(box.X1, box.Y2), box.MaxCorner }.Select(p => p.Transformed(Transform2D)));
         }
 
         public VPoint2D PixelToWorld(int ix, int iy) => 
