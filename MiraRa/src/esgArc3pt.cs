@@ -493,8 +493,8 @@ namespace MiraRa
 
 		}
 		/// <summary>
-		/// Throws when the point is not on the arc within 0.0001. The angle difference is taken
-		/// without wrapping.
+		/// Throws when the point is not on the arc within 0.0001. The angle is taken from Start in
+		/// the arc's direction, wrapped into 0..360.
 		/// </summary>
 		public double Distance(esgPoint RefPoint)
 		{
@@ -504,8 +504,8 @@ namespace MiraRa
 				throw new Exception("Attemping to get distance to point not on arc");
 			}
 
-			double Angle = this.StartAngle - this.CenterCircle.Angle(RefPoint);
-			return Math.Abs(this.Radius * Radians(Angle));
+			double Angle = this.ArcDirection == ArcDirections.Clockwise ? this.CenterCircle.Angle(RefPoint) - this.StartAngle : this.StartAngle - this.CenterCircle.Angle(RefPoint);
+			return Math.Abs(this.Radius * Radians(FixAngle(Angle)));
 		}
 		public esgPoint PointAlongArc(double Distance)
 		{
@@ -517,9 +517,9 @@ namespace MiraRa
 			// degrees.
 			Buffer = Degrees(Distance / this.Radius);
 
-			// This steps from Start toward End. It uses the sign of the raw angle difference to
-			// choose the direction, not ArcDirection.
-			if (this.StartAngle < this.EndAngle)
+			// This steps from Start toward End: a clockwise arc's angles rise from Start, a
+			// counterclockwise arc's fall, also when the sweep crosses 0 degrees.
+			if (this.ArcDirection == ArcDirections.Clockwise)
 			{
 				PointReturn = this.CenterCircle.Project(this.Radius, this.StartAngle + Buffer, PointTypes.Vertex);
 

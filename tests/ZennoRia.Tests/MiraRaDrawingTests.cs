@@ -43,6 +43,22 @@ namespace ZennoRia.Tests
             Assert.True(hits[0].Distance(low.Start) < 1e-9 && hits[1].Distance(low.End) < 1e-9);
         }
 
+        // An arc whose sweep crosses 0 degrees, either way round, is walked from its start in its
+        // own direction (the raw start and end angles sent the step the other way, off the arc):
+        // its middle, its split parts and the distance to its break point lie on it.
+        [Fact]
+        public void ArcAcrossZeroDegreesIsWalkedAlongItself()
+        {
+            var c = new esgPoint(0, 0);
+            foreach (var arc in new[] { new esgArc3pt(c.Project(10, 30), c.Project(10, 300), c.Project(10, 345)), new esgArc3pt(c.Project(10, 300), c.Project(10, 30), c.Project(10, 345)) })
+            {
+                Assert.True(arc.PointAlongArc(arc.ArcLength / 2).Distance(c.Project(10, 345)) < 1e-9);
+                arc.BreakAtDistance(arc.ArcLength / 3, out esgArc3pt first, out esgArc3pt second);
+                Assert.True(arc.OnArc(first.End, 1e-9) && arc.OnArc(first.CenterArc, 1e-9) && arc.OnArc(second.CenterArc, 1e-9));
+                Assert.Equal(arc.ArcLength / 3, arc.Distance(first.End), 9);
+            }
+        }
+
         private static esgLayers Drawing()
         {
             var piece = new esgLayer("Piece");
