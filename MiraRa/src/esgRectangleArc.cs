@@ -272,7 +272,10 @@ namespace MiraRa
         public esgPolygon GetPolygon(float StrokeStep = 1)
         {
             esgPoint[] Points = GetStrokePoints(StrokeStep);
-            return new esgPolygon(Points);
+            esgPolygon polygon = new esgPolygon(Points);
+            // Turned by Angle about the ellipse centre, as the polyline is.
+            polygon.Rotate(Ellipse.Center, this.Angle);
+            return polygon;
         }
         #region private method
 

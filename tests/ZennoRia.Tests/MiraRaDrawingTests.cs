@@ -59,6 +59,15 @@ namespace ZennoRia.Tests
             }
         }
 
+        // A turned rectangle arc gives its polygon turned like its polyline (the polygon was left
+        // unturned).
+        [Fact]
+        public void TurnedRectangleArcGivesItsPolygonTurned()
+        {
+            var arc = new esgRectangleArc(System.Drawing.Color.Black, 1, new esgRectangle(0, 10, 20, 0), 0, 90, 90);
+            Assert.Equal(arc.GetPolyline().Points, arc.GetPolygon().Points);
+        }
+
         private static esgLayers Drawing()
         {
             var piece = new esgLayer("Piece");
