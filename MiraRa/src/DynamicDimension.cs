@@ -4,7 +4,7 @@ namespace MiraRa
 {
     /// <summary>
     /// Dimension ends marked WorldCoordinates take Start and End on each draw; other ends keep
-    /// whatever the shared dimension already holds.
+    /// whatever this instance's own dimension already holds.
     /// </summary>
     public class DynamicDimension
     {
@@ -24,9 +24,8 @@ namespace MiraRa
         public esgPoint End = esgPoint.EmptyPoint;
 
         /// <summary>
-        /// Static, so every DynamicDimension draws through one shared dimension and they overwrite
-        /// each other's ends.
+        /// Each DynamicDimension draws through its own dimension, so no draw changes another's ends.
         /// </summary>
-        public static esgDimension _dimLinear = new esgDimension();
+        public esgDimension _dimLinear = new esgDimension();
     }
 }

@@ -68,6 +68,37 @@ namespace ZennoRia.Tests
             Assert.Equal(arc.GetPolyline().Points, arc.GetPolygon().Points);
         }
 
+        // A dynamic dimension whose end is not in world coordinates draws the same whether or not
+        // another one was drawn before it (all drew through one shared dimension, so it took the
+        // other's end).
+        [Fact]
+        public void DynamicDimensionDrawsOnlyItsOwnEnds()
+        {
+            using (var surface = new RenderSurface { Width = 200, Height = 200 })
+            using (var scrap = new System.Drawing.Bitmap(200, 200))
+            using (var scrapDc = System.Drawing.Graphics.FromImage(scrap))
+            {
+                surface.Zoom(new esgRegion(new[] { new esgPoint(-20, -20), new esgPoint(120, 120) }));
+                Func<System.Drawing.Bitmap> picture = () =>
+                {
+                    var dim = new DynamicDimension { StartProjection = DymanicDimensionPointProjections.WorldCoordinates, Start = new esgPoint(0, 50) };
+                    var bitmap = new System.Drawing.Bitmap(200, 200);
+                    using (var dc = System.Drawing.Graphics.FromImage(bitmap)) { dim.Draw(surface, dc); }
+                    return bitmap;
+                };
+                var other = new DynamicDimension { StartProjection = DymanicDimensionPointProjections.WorldCoordinates, EndProjection = DymanicDimensionPointProjections.WorldCoordinates, Start = new esgPoint(0, 0), End = new esgPoint(100, 0) };
+                using (System.Drawing.Bitmap alone = picture())
+                {
+                    other.Draw(surface, scrapDc);
+                    using (System.Drawing.Bitmap after = picture())
+                    {
+                        Assert.True(Ui.Colours(alone) > 1);
+                        Assert.True(Enumerable.Range(0, 200 * 200).All(i => alone.GetPixel(i % 200, i / 200) == after.GetPixel(i % 200, i / 200)));
+                    }
+                }
+            }
+        }
+
         private static esgLayers Drawing()
         {
             var piece = new esgLayer("Piece");
