@@ -109,8 +109,8 @@ namespace MiraRa
 			base.AreaPath = new GraphicsPath();
 
 
-			// The hit region uses the last built rectangle without rotation or flips, so it can
-			// differ from what is drawn once those are set.
+			// The hit region uses the last built rectangle, which each draw rotates and flips in
+			// place, so it follows the drawn shape.
 			base.AreaPath.AddRectangle(_rect.ViewRectangle(Surface));
 			base.AreaRegion = new Region(base.AreaPath);
 		}
