@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Xml;
 using MiraRa;
+using MiraRa.Utilities;
 using Xunit;
 
 namespace ZennoRia.Tests
@@ -97,6 +98,27 @@ namespace ZennoRia.Tests
                     }
                 }
             }
+        }
+
+        // A run whose factory is reset (its token cancelled) answers false to a caller waiting
+        // on it, instead of throwing: while it still works (Wait threw an
+        // OperationCanceledException) and before it started (the cancelled task's Result threw).
+        [Fact]
+        public void TaskWrapperOfAResetRunAnswersFalseToItsWaiter()
+        {
+            var started = new ManualResetEventSlim();
+            var release = new ManualResetEventSlim();
+            var factory = new TaskWrapperFactory<string, int>("calc", () => (ITaskWrapper w) => { started.Set(); release.Wait(); return "done"; }, () => 1, (a, b) => a == b);
+            ITaskWrapper<string> running = factory.RunAsync();
+            started.Wait();
+            factory.OnExternalStateChange(true);
+            Assert.False(running.Wait());
+            Assert.False(running.WaitAndCheckNull());
+            release.Set();
+
+            ITaskWrapper<string> notStarted = factory.CreateTask();
+            factory.OnExternalStateChange(true);
+            Assert.False(notStarted.WaitAndCheckNull());
         }
 
         private static esgLayers Drawing()

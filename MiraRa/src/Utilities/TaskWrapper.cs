@@ -259,13 +259,16 @@ namespace MiraRa.Utilities
 
         public bool Wait()
         {
-            // An AggregateException from a faulted task is swallowed. The result tells only
-            // whether the task finished.
+            // An AggregateException from a faulted task, and the cancel of the token while
+            // waiting, are swallowed. The result tells only whether the task finished.
             try
             {
                 (GenericTask as Task).Wait(CancelToken);
             }
             catch (AggregateException)
+            {
+            }
+            catch (OperationCanceledException)
             {
             }
             return GenericTask.IsCompleted;
@@ -280,8 +283,12 @@ namespace MiraRa.Utilities
             catch (AggregateException)
             {
             }
-            // Reading Result is reached only after IsCompleted is true, so it does not block.
-            return (GenericTask.IsCompleted && Task.Result != null);
+            catch (OperationCanceledException)
+            {
+            }
+            // Reading Result is reached only after the task ran to completion, so it neither
+            // blocks nor throws for a cancelled or faulted task.
+            return (GenericTask.Status == TaskStatus.RanToCompletion && Task.Result != null);
         }
 
         public ITaskWrapper MakeDummy()
