@@ -39,6 +39,7 @@ namespace MiraRa
             this._lnSide1 = Source.Side1Line;
             this._lnSide2 = Source.Side2Line;
             this._boundaryIncomplete = Source._boundaryIncomplete;
+            this._snapshotLayer = Source._snapshotLayer;
             base.Copy(Source);
         }
 

@@ -42,6 +42,7 @@ namespace MiraRa
 			this._blnShowDims = Source.ShowDims;
 			this._selectable = Source.Selectable;
             this._primaryRenderLayer = Source._primaryRenderLayer;
+			this._snapshotLayer = Source._snapshotLayer;
 			base.Copy(Source);
 		}
 

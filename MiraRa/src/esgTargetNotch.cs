@@ -64,6 +64,7 @@ namespace MiraRa
             this._radiused = Source.Radiused;
             this._orientationLock = Source.OrientationLock;
             this._boundaryIncomplete = Source._boundaryIncomplete;
+            this._snapshotLayer = Source._snapshotLayer;
             base.Copy(Source);
         }
 

@@ -51,6 +51,33 @@ namespace ZennoRia.Tests
             });
         }
 
+        // A notch or flat-hole target cloned with the clone command stops on a line drawn after
+        // it, as the original does (the clone kept tracing against the original's old snapshot
+        // of the surface and ran on to the piece's bottom).
+        [Fact]
+        public void ClonedTargetStopsOnALineDrawnAfterIt()
+        {
+            _app.Run(() =>
+            {
+                foreach (esgTargetLine target in new esgTargetLine[] { new esgTargetNotch(), new esgTargetFlatHole() })
+                {
+                    Ui.NewWorkspace();
+                    CADSurface cad = _app.View.CadSurface;
+                    esgLayer layer = cad.GeometryLayers.CurrentLayer;
+                    target.Start = new esgPoint(0, 0);
+                    layer.Add(target);
+                    target.MoveHandleTo(cad.RenderSurface, new esgPoint(0, -5), 2);
+                    Assert.Equal(new esgPoint(0, -20), target.End);
+                    target.Selected = true;
+                    Type(cad, "clone 40,0");
+                    esgTargetLine clone = layer.OfType<esgTargetLine>().Single(g => g != target);
+                    Type(cad, "line -100,-10 200,0");
+                    clone.MoveHandleTo(cad.RenderSurface, new esgPoint(40, -5), 2);
+                    Assert.Equal(new esgPoint(40, -10), clone.End);
+                }
+            });
+        }
+
         // The geometry menu's Close Polyline turns the selected polyline into a polygon as an
         // undo step of a changed workspace (it returned before the change was raised).
         [Fact]
