@@ -290,8 +290,9 @@ namespace MiraRa
 		public override void FlipH(esgPoint Center)
 		{
 			base.FlipH(Center);
-			// Throws if UpdateDynamics has not yet built the boundary.
-			this._plBoundary.FlipH(Center);
+			// A boundary that UpdateDynamics has not yet built (a target loaded from a file) is
+			// left to the next trace.
+			this._plBoundary?.FlipH(Center);
 			this.Invalidate();
 		}
 

@@ -78,6 +78,28 @@ namespace ZennoRia.Tests
             });
         }
 
+        // A notch target brought in by File > Import Geometries, not traced since, flips
+        // horizontally (the flip of its missing boundary threw a NullReferenceException).
+        [Fact]
+        public void ImportedTargetFlipsHorizontally()
+        {
+            string file = Ui.TempFile("target.btrl");
+            _app.Run(() =>
+            {
+                Ui.NewWorkspace();
+                var layer = new esgLayer("Targets");
+                layer.Add(new esgTargetNotch { Start = new esgPoint(10, 0), End = new esgPoint(0, -10) });
+                new esgLayers(layer).Export(file);
+                Ui.Dialogs(() => Ui.Call(_app.View, "mnuFileImportGeometries_Click", null, EventArgs.Empty), f => Ui.TypeFileName(f, file));
+                CADSurface cad = _app.View.CadSurface;
+                esgTargetNotch notch = cad.GeometryLayers.Graphics.OfType<esgTargetNotch>().Single();
+                notch.Selected = true;
+                Ui.Call(cad, "cmdGeometriesFlipHorizontally_Click", null, EventArgs.Empty);
+                Assert.Equal(new esgPoint(0, 0), notch.Start);
+                Assert.Equal(new esgPoint(10, -10), notch.End);
+            });
+        }
+
         // The geometry menu's Close Polyline turns the selected polyline into a polygon as an
         // undo step of a changed workspace (it returned before the change was raised).
         [Fact]
