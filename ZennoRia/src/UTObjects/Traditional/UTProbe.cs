@@ -876,12 +876,12 @@ namespace ZennoRia.UTObjects.Traditional
                     BeamTree Outer = null;
                     var x = Transducer.TransducerBaseline().TangentAngle;
                     srvBeam.BeamParallelBoundariesAsNaturalTrace(x, beamTree, out Inner, out Outer, bs);
-                    CropBeam(Inner);
-                    CropBeam(Outer);
-                    Inner.ExtrudeZ = SidePosition;
-                    Outer.ExtrudeZ = SidePosition;
                     if ((Inner != null) && (Outer != null))
                     {
+                        CropBeam(Inner);
+                        CropBeam(Outer);
+                        Inner.ExtrudeZ = SidePosition;
+                        Outer.ExtrudeZ = SidePosition;
                         // Only the fill is drawn for the parallel band; the boundary trees
                         // themselves are not added to the layer.
                         srvBeam.FillBeamBoundary(x, this, Layer, Inner, Outer, Pen.Color, SidePosition, BeamCropType, BeamCropValue);
