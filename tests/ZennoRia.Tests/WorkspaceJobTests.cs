@@ -304,6 +304,29 @@ namespace ZennoRia.Tests
             });
         }
 
+        // An axial piece from a file whose weld is a plain bevel (no "Advanced" type) draws its
+        // cap line over the weld's top, between the two OD arcs (it ran the whole sweep, from one
+        // end of the OD to the other).
+        [Fact]
+        public void AxialPieceWithAPlainWeldDrawsItsCapOverTheWeldTop()
+        {
+            _app.Run(() =>
+            {
+                _view.SetPieceMode(PieceTypeEnum.Axial);
+                SubjectPiece piece = Doc.SubjectPiece;
+                string file = Ui.TempFile("plainweld.ebp");
+                piece.SaveEBPFile(file);
+                File.WriteAllText(file, File.ReadAllText(file).Replace("Type=\"Advanced\"", ""));
+                piece.LoadEBPFile(file);
+                Controller.BroadcastPieceParameterChanged();
+                Assert.False(piece.HasAdvancedWeld);
+                var arcs = _view.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgArc3pt>().ToList();
+                esgArc3pt cap = arcs.Single(a => a.Name == "" && a.Length > 0);
+                Assert.Equal(0, cap.Start.Distance(arcs.Single(a => a.Name == "ODLeft").Start), 3);
+                Assert.Equal(0, cap.End.Distance(arcs.Single(a => a.Name == "ODRight").End), 3);
+            });
+        }
+
         // A piece exported to .ebp imports back with its type and dimensions.
         [Fact]
         public void PieceFileImportsBackTheExportedPiece()

@@ -300,7 +300,7 @@ namespace ZennoRia.UTObjects.Piece
             {
                 // Without an advanced bevel, the top cap line spans the gap between the two OD
                 // arcs. The bottom line is empty so its angle reads 0.
-                Weld.TopCapLine = new esgArc3pt(piece.IDODCenter, piece.OD / 2f, piece.IDODCenter.Angle(Arc.arcODRight_rl.Start), piece.IDODCenter.Angle(Arc.arcODLeft_rl.End));
+                Weld.TopCapLine = new esgArc3pt(piece.IDODCenter, piece.OD / 2f, piece.IDODCenter.Angle(Arc.arcODRight_rl.End), piece.IDODCenter.Angle(Arc.arcODLeft_rl.Start));
                 Weld.BottomCapLine = new esgArc3pt();
             }
 
