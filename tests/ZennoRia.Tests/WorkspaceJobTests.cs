@@ -327,6 +327,26 @@ namespace ZennoRia.Tests
             });
         }
 
+        // Slope dimensions (shown while a slope slider is pressed) are drawn only for slopes
+        // that are drawn: with the slopes hidden only the end thicknesses are dimensioned (three
+        // corners put bogus dimensions at the weld from their unset slope points).
+        [Fact]
+        public void HiddenSlopesGetNoSlopeDimensions()
+        {
+            _app.Run(() =>
+            {
+                SubjectPiece piece = Doc.SubjectPiece;
+                piece.SlopeTopLeftHeight = piece.SlopeTopRightHeight = piece.SlopeBottomLeftHeight = piece.SlopeBottomRightHeight = 3;
+                piece.SlopesShow = false;
+                _view.ShowPieceEditor();
+                Ui.Call(Controller.PieceEditor, "SlopeMouseDown", null, null);
+                var dims = _view.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgDimension>().ToList();
+                Ui.Call(Controller.PieceEditor, "SlopeMouseUp", null, null);
+                Controller.PieceEditor.Hide();
+                Assert.Equal(new double[] { -piece.Width / 2, piece.Width / 2 }, dims.Select(d => d.Start.X).OrderBy(x => x));
+            });
+        }
+
         // A piece exported to .ebp imports back with its type and dimensions.
         [Fact]
         public void PieceFileImportsBackTheExportedPiece()

@@ -338,8 +338,8 @@ namespace ZennoRia.UTObjects.Piece
 
                 if (piece.ShowSlopeDims)
                 {
-                    // Only the top-left check tests ShowSlopes; the other three corners draw their
-                    // dimensions whenever their values are positive.
+                    // A corner's dimensions are drawn only for a slope that is drawn, with all
+                    // three of its values positive.
                     if (drawProps.ShowSlopes && piece.SlopeTopLeftHeight > 0 && piece.SlopeTopLeftWidth > 0 && piece.SlopeTopLeftOffset > 0)
                     {
                         // vertical slope lines
@@ -364,7 +364,7 @@ namespace ZennoRia.UTObjects.Piece
                         Common.AddStandardDimension(aux, startX, topLeftInner.Y, startX, topLeftSlope.Y, 3, "");
                     }
 
-                    if (piece.SlopeTopRightHeight > 0 && piece.SlopeTopRightWidth > 0 && piece.SlopeTopRightOffset > 0)
+                    if (drawProps.ShowSlopes && piece.SlopeTopRightHeight > 0 && piece.SlopeTopRightWidth > 0 && piece.SlopeTopRightOffset > 0)
                     {
                         // vertical slope lines
 
@@ -386,7 +386,7 @@ namespace ZennoRia.UTObjects.Piece
                         Common.AddStandardDimension(aux, startX, topRightSlope.Y, startX, topRightInner.Y, 3, "");
                     }
 
-                    if (piece.SlopeBottomLeftHeight > 0 && piece.SlopeBottomLeftWidth > 0 && piece.SlopeBottomLeftOffset > 0)
+                    if (drawProps.ShowSlopes && piece.SlopeBottomLeftHeight > 0 && piece.SlopeBottomLeftWidth > 0 && piece.SlopeBottomLeftOffset > 0)
                     {
                         // vertical slope lines
 
@@ -408,7 +408,7 @@ namespace ZennoRia.UTObjects.Piece
                         Common.AddStandardDimension(aux, startX, bottomLeftSlope.Y, startX, bottomLeftInner.Y, 3, "");
                     }
 
-                    if (piece.SlopeBottomRightHeight > 0 && piece.SlopeBottomRightWidth > 0 && piece.SlopeBottomRightOffset > 0)
+                    if (drawProps.ShowSlopes && piece.SlopeBottomRightHeight > 0 && piece.SlopeBottomRightWidth > 0 && piece.SlopeBottomRightOffset > 0)
                     {
                         // vertical slope lines
 
