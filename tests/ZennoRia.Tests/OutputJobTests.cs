@@ -49,6 +49,38 @@ namespace ZennoRia.Tests
             });
         }
 
+        // A circumferential block's targets are dimensioned along the face from their corner
+        // toward the centre, for a left and a right corner: the base arc reads the target's offset
+        // (it went the long way round the circle and read the circumference less the offset).
+        [Fact]
+        public void CircumferentialBlockDimensionsRunFromTheCornerToTheTarget()
+        {
+            _app.Run(() =>
+            {
+                Ui.NewWorkspace();
+                _app.View.ActivateDrawing("BLOCK");
+                Controller.ShowStandardCalBlockDesigner(Point.Empty);
+                Controller.Document.CalBlock.AutoThickness = false;
+                Controller.Document.CalBlock.Thickness = 51;
+                Ui.Call(Controller.StandardCalBlockEditor, "cmdAutoBlock_Click");
+                CalBlockPiece block = Controller.Document.CalBlock;
+                block.CalBlockShape = CalBlockShapes.Circumferential;
+                block.OD = 600;
+                block.ShowDimensions = true;
+                foreach (var corner in new[] { Controls.Misc_IU.TargetAnchorCorners.BL, Controls.Misc_IU.TargetAnchorCorners.TR })
+                {
+                    foreach (StandardTarget t in block._targets)
+                        t.Anchor = corner;
+                    Controller.RequestRender();
+                    var arcs = _app.View.CadSurface.RenderSurface.Layers.SystemLayer.OfType<esgArcDimension>().ToList();
+                    foreach (StandardTargetSDH t in block._targets)
+                        Assert.Contains(arcs, d => Math.Abs(d.Length - t.X) < 0.01);
+                }
+                Controller.CloseParameterForms();
+                _app.View.ActivateDrawing("PIECE");
+            });
+        }
+
         // Add puts an indication in the table, and the table exported to .ebi imports back
         // with its indications, flags and columns.
         [Fact]

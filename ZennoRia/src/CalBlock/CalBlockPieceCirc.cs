@@ -198,19 +198,19 @@ namespace ZennoRia.CalBlock
 
         /// <summary>
         /// The arc runs from the block edge to the target's angle at radius DY inside the anchored
-        /// face. Left corners use CCW and right corners use CW, so the arc always runs toward the
+        /// face. Left corners use CW and right corners use CCW, so the arc always runs toward the
         /// centre. Bottom handles point one way (10) and top handles the other (-10).
         /// </summary>
         public esgArcDimension BuildLeftRightDimension(TargetAnchorCorners corner, double xoffset, double DY)
         {
             if (corner == TargetAnchorCorners.BL)
-                return new esgArcDimension(CircleCenter, InnerRadius + DY, SweepAngleLeft, SweepAngleLeft - Angles.Degrees(xoffset / InnerRadius), ArcDirections.CounterClockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = 10 };
+                return new esgArcDimension(CircleCenter, InnerRadius + DY, SweepAngleLeft, SweepAngleLeft - Angles.Degrees(xoffset / InnerRadius), ArcDirections.Clockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = 10 };
             else if (corner == TargetAnchorCorners.BR)
-                return new esgArcDimension(CircleCenter, InnerRadius + DY, SweepAngleRight, SweepAngleRight + Angles.Degrees(xoffset / InnerRadius), ArcDirections.Clockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = 10 };
+                return new esgArcDimension(CircleCenter, InnerRadius + DY, SweepAngleRight, SweepAngleRight + Angles.Degrees(xoffset / InnerRadius), ArcDirections.CounterClockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = 10 };
             else if (corner == TargetAnchorCorners.TL)
-                return new esgArcDimension(CircleCenter, OuterRadius - DY, SweepAngleLeft, SweepAngleLeft - Angles.Degrees(xoffset / OuterRadius), ArcDirections.CounterClockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = -10 };
+                return new esgArcDimension(CircleCenter, OuterRadius - DY, SweepAngleLeft, SweepAngleLeft - Angles.Degrees(xoffset / OuterRadius), ArcDirections.Clockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = -10 };
             else if (corner == TargetAnchorCorners.TR)
-                return new esgArcDimension(CircleCenter, OuterRadius - DY, SweepAngleRight, SweepAngleRight + Angles.Degrees(xoffset / OuterRadius), ArcDirections.Clockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = -10 };
+                return new esgArcDimension(CircleCenter, OuterRadius - DY, SweepAngleRight, SweepAngleRight + Angles.Degrees(xoffset / OuterRadius), ArcDirections.CounterClockwise) { LineColor = Controller.Options.DimensionLineColor, HandleHeight = -10 };
             else
                 throw new NotImplementedException();
         }
