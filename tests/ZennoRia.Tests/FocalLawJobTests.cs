@@ -5,8 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using TelmeTra;
 using Xunit;
+using ZennoRia.Modules.FocalLaw;
 using ZennoRia.PA;
+using ZennoRia.UTObjects.PhasedArray3D;
 
 namespace ZennoRia.Tests
 {
@@ -117,6 +120,27 @@ namespace ZennoRia.Tests
             string[][] laws = Laws(doc, "//Probe/Beamset/Beams/Beam");
             Assert.Equal(4 + 31, laws.Length);
             Assert.All(laws, l => Assert.True(l.Distinct().Count() > 1));
+        }
+
+        // A dual PA probe's unfocused sectorial laws: a receive face whose channels are mapped
+        // another way (as a workspace may map them) gets the same global delays, since the
+        // mapping only numbers the channels (the receive centre was looked up with the transmit
+        // mapping, so the receive wedge time came from other elements: 9206 ns, not 9189).
+        [Fact]
+        public void DualProbeLawsKeepTheirDelaysWhateverTheReceiveMapping()
+        {
+            _app.Run(() =>
+            {
+                PAProbe probe = Ui.NewWorkspaceWithPAProbe(_app.View, ProbeTypes.DUALPA);
+                PABeamset bs = Ui.AddBeamset(probe, BeamsetTypes.Sectorial);
+                bs.FocusType = FocusTypes.None;
+                bs.ApertureElements = 8;
+                Func<int[]> delays = () => FocalLawHelper.MakeFocalLaws(bs, bs.RenderedBeams, new frmSaveFocalLaw.Options(new frmSaveFocalLaw()), LawFileVersion.V5_2).Select(l => l.GlobalDelay).ToArray();
+                int[] laws = delays();
+                var rx = probe.Probe3D.AllFaces.OfType<IPATransducerFace3D>().Single(f => f.TransducerFaceIdentifier == "Right");
+                probe.Transducer.ChannelMappings = probe.Transducer.ChannelMappings.With(rx, TransducerMappingValues.DefaultValues.With(MappingType: "Type2"));
+                Assert.Equal(laws, delays());
+            });
         }
 
         // The zonal beamset (behind the Zonal gate: made as the gate's code makes it): on the

@@ -405,7 +405,7 @@ namespace ZennoRia.Modules.FocalLaw
 
                     if (rxDelays != null)
                     {
-                        (rxCenterChannels, rxCenterVal, rxAxis2Center) = GetCenterChannels(prop3d.CatchApertureElementIndices3D, zeroedElementMapping);
+                        (rxCenterChannels, rxCenterVal, rxAxis2Center) = GetCenterChannels(prop3d.CatchApertureElementIndices3D, catchZeroedElementMapping);
                     }
                     // Only segment 0 is timed. Its end node is also taken as the exit point below.
                     travelTime = getNanoSeconds(bnp3D.CalcTravelTime(new[] { 0 }));
@@ -693,7 +693,7 @@ namespace ZennoRia.Modules.FocalLaw
                     double cval = 0;                    
 
                     // hack in the bS2 version - 3490
-                    cval = rxCenterChannels.Select(x => {
+                    cval = centerChannels.Select(x => {
                         if (res.ContainsKey(x)) return res[x];
                         else return extraZeroedDelays[x]; } ).Average();
 
