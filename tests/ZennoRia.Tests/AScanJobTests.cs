@@ -53,6 +53,23 @@ namespace ZennoRia.Tests
             });
         }
 
+        // A wedge's reflection and transmission factors into steel at normal incidence, shear and
+        // compression, are those of an angle just off it (the cotangents of 0 made all four NaN).
+        [Fact]
+        public void WedgeFactorsAtNormalIncidenceAreThoseJustOffIt()
+        {
+            foreach (bool compression in new[] { false, true })
+            {
+                Func<double, double[]> factors = a =>
+                {
+                    var r = ZennoRia.Modules.AScan.Helpers.CalculateReflectionCoefficient("Wedge", compression, a, 1.16f, 2.33f, 1.18f, 3.24f, 5.89f, 7.85f);
+                    return new[] { r.ReflectedLongitudinalFactor, r.ReflectedTransverseFactor, r.TransmittedLongitudinalFactor, r.TransmittedTransverseFactor };
+                };
+                double[] atZero = factors(0), nearZero = factors(1e-4);
+                for (int i = 0; i < 4; i++) Assert.Equal(nearZero[i], atZero[i], 5);
+            }
+        }
+
         // The UT probe form's A-scan button hands the window to the probe; the next drawing
         // simulates the probe's beam. A straight compression probe (no wedge angle) gets the
         // back-wall echo, which the window shows after the wedge both ways and the plate's

@@ -737,10 +737,10 @@ namespace ZennoRia.Modules.AScan
                 double Vt_s = 3.24;
 
                 var incident = angleIntersect / 180 * Math.PI;
-                // Negative angles are clamped to 0. That makes incidentImag and every imaginary
-                // part of the incident terms zero.
-                if (incident < 0)
-                    incident = 0.0;
+                // Negative angles are clamped to normal incidence, taken as a tiny angle: the
+                // cotangents below have no finite value at 0, while the factors do.
+                if (incident <= 0)
+                    incident = 1E-9;
                 double incidentImag = 0.0;
 
                 double angleA = 0.0, angleAImag = 0.0;
@@ -915,9 +915,12 @@ namespace ZennoRia.Modules.AScan
 
                 var incident = angleIntersect / 180 * Math.PI;
                 // Radian angles below -5 are clamped to -5. Angles between -5 and 0 pass through
-                // unchanged.
+                // unchanged. Normal incidence is taken as a tiny angle: the cotangents below have
+                // no finite value at 0, while the factors do.
                 if (incident < -5)
                     incident = -5;
+                if (incident == 0)
+                    incident = 1E-9;
                 double incidentImag = 0.0;
 
                 double angleA, angleAImag;
@@ -955,8 +958,7 @@ namespace ZennoRia.Modules.AScan
                 var sinIImag = Math.Cos(incident) * Math.Sinh(incidentImag);
                 var cosIReal = Math.Cos(incident) * Math.Cosh(incidentImag);
                 var cosIImag = -Math.Sin(incident) * Math.Sinh(incidentImag);
-                // sin of the incident angle is zero at normal incidence, and the cotangent then
-                // has no finite value.
+                // sin of the incident angle is not zero, as normal incidence was moved off 0 above.
                 var sinIMagnitude = sinIReal * sinIReal + sinIImag * sinIImag;
                 var cotIReal = (cosIReal * sinIReal - cosIImag * sinIImag) / sinIMagnitude;
                 var cotIImag = (cosIImag * sinIReal - cosIReal * sinIImag) / sinIMagnitude;
