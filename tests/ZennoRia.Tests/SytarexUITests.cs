@@ -42,6 +42,24 @@ namespace ZennoRia.Tests
             }
         }
 
+        // A click on a read-only picker inside a popup opens nothing and leaves the popup free
+        // to close (the hold on the parent popup was taken before the read-only return and never
+        // released, so that popup stayed open for good).
+        [Fact]
+        public void ReadOnlyPickerInAPopupLetsThePopupClose()
+        {
+            var content = new System.Windows.Forms.Panel();
+            var picker = new SYTAREX.UI.Misc.NullableCalendar.NullableDatePicker { ReadOnly = true };
+            content.Controls.Add(picker);
+            using (var popup = new SYTAREX.UI.Popups.Popup(content))
+            {
+                popup.Show(new System.Drawing.Point(0, 0));
+                Ui.Call(picker, "OnClick", System.EventArgs.Empty);
+                popup.Close();
+                Assert.False(popup.Visible);
+            }
+        }
+
         // A BorderControl (internal) that is already sized takes a new border width at once:
         // the wrapped control moves in to the new band (assigning the unchanged Size raised no
         // resize, so it kept the old bounds).

@@ -179,8 +179,8 @@ namespace SYTAREX.UI.Misc
 
         protected virtual void ShowDropDown()
         {
-            this.KeepParentPopupOpen(true);
             if (_isReadOnly) return;
+            this.KeepParentPopupOpen(true);
             BeforeDropDown?.Invoke(this);
             // DropdownContentType must derive from Control and have a public parameterless
             // constructor. The content gets InitDropDown, then InitDropDownContent, then is
