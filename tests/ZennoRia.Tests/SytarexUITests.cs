@@ -42,6 +42,22 @@ namespace ZennoRia.Tests
             }
         }
 
+        // An ImageBox's toolbar has a (white) background while ShowToolbarBackground is set and
+        // is transparent while it is cleared (the setter had them the other way round, so setting
+        // it read back false).
+        [Fact]
+        public void ImageBoxToolbarBackgroundFollowsItsSetting()
+        {
+            using (var box = new SYTAREX.UI.Misc.ImageBox())
+            {
+                var toolbar = Ui.Field<System.Windows.Forms.ToolStrip>(box, "Toolbar");
+                box.ShowToolbarBackground = true;
+                Assert.Equal((true, System.Drawing.Color.White), (box.ShowToolbarBackground, toolbar.BackColor));
+                box.ShowToolbarBackground = false;
+                Assert.Equal((false, System.Drawing.Color.Transparent), (box.ShowToolbarBackground, toolbar.BackColor));
+            }
+        }
+
         // A click on a read-only picker inside a popup opens nothing and leaves the popup free
         // to close (the hold on the parent popup was taken before the read-only return and never
         // released, so that popup stayed open for good).

@@ -525,11 +525,11 @@ namespace SYTAREX.UI.Misc
 			{
 				if (value)
 				{
-					Toolbar.BackColor = Color.Transparent;
+					Toolbar.BackColor = Color.White;
 				}
 				else
 				{
-					Toolbar.BackColor = Color.White;
+					Toolbar.BackColor = Color.Transparent;
 				}
 			}
 			get
