@@ -55,13 +55,13 @@ namespace SYTAREX
         /// Characters 1 to 17 hold the time stamp after the "U" prefix. A string in any other form
         /// throws.
         /// </summary>
-        public DateTime CreatedDate => DateTime.ParseExact(_UUID.Substring(1, 17), "yyyyMMddHHmmfffff", CultureInfo.InvariantCulture);
+        public DateTime CreatedDate => DateTime.ParseExact(_UUID.Substring(1, 17), "yyyyMMddHHmmssfff", CultureInfo.InvariantCulture);
 
         public static UUID New()
         {
-            // The local time with five fraction digits comes first, so ordinal sorting follows
+            // The local time down to the millisecond comes first, so ordinal sorting follows
             // creation time. The uppercase GUID hex makes values unique within the same tick.
-            return "U" + DateTime.Now.ToString("yyyyMMddHHmmfffff") + Guid.NewGuid().ToString().ToUpper().Replace("-", "");
+            return "U" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + Guid.NewGuid().ToString().ToUpper().Replace("-", "");
         }
         
         /// <summary>

@@ -47,6 +47,17 @@ namespace ZennoRia.Tests
             }
         }
 
+        // A UUID's stamp keeps the seconds: it reads back as the time the UUID was made, so UUIDs
+        // made in the same minute sort by the second too (without them, one made at 12:30:45.123
+        // read back as 12:30:00.123). Utility.NewUUID writes the same stamp.
+        [Fact]
+        public void UUIDStampReadsBackItsCreationTime()
+        {
+            DateTime start = DateTime.Now.AddMilliseconds(-1);
+            foreach (SYTAREX.UUID id in new SYTAREX.UUID[] { SYTAREX.UUID.New(), Utility.NewUUID() })
+                Assert.InRange(id.CreatedDate, start, DateTime.Now);
+        }
+
         public class Entry { public DayOfWeek Day { get; set; } public DateTime When { get; set; } public string Name { get; set; } }
 
         // An object written by SerializeObject reads back with its enum and DateTime properties

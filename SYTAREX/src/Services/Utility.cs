@@ -111,7 +111,7 @@ namespace SYTAREX.Services
 
         public static string NewUUID()
         {
-            return String.Format("U{0}{1}", DateTime.Now.ToString("yyyyMMddHHmmfffff"), Guid.NewGuid().ToString().ToUpper().Replace("-", ""));
+            return String.Format("U{0}{1}", DateTime.Now.ToString("yyyyMMddHHmmssfff"), Guid.NewGuid().ToString().ToUpper().Replace("-", ""));
         }
 
         public static string ApplicationPath
