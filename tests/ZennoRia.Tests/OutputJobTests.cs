@@ -44,26 +44,10 @@ namespace ZennoRia.Tests
                 Assert.Equal("38mmT", block.BlockID);
                 Ui.Dialogs(() => Ui.Call(designer, "cmdAutoBlock_Click"), f => f.DialogResult = DialogResult.OK);
                 Assert.Equal("125mmT", block.BlockID);
-                Controller.CloseParameterForms();
-                _app.View.ActivateDrawing("PIECE");
-            });
-        }
 
-        // A circumferential block's targets are dimensioned along the face from their corner
-        // toward the centre, for a left and a right corner: the base arc reads the target's offset
-        // (it went the long way round the circle and read the circumference less the offset).
-        [Fact]
-        public void CircumferentialBlockDimensionsRunFromTheCornerToTheTarget()
-        {
-            _app.Run(() =>
-            {
-                Ui.NewWorkspace();
-                _app.View.ActivateDrawing("BLOCK");
-                Controller.ShowStandardCalBlockDesigner(Point.Empty);
-                Controller.Document.CalBlock.AutoThickness = false;
-                Controller.Document.CalBlock.Thickness = 51;
-                Ui.Call(Controller.StandardCalBlockEditor, "cmdAutoBlock_Click");
-                CalBlockPiece block = Controller.Document.CalBlock;
+                // Made circumferential, its targets are dimensioned along the face from their
+                // corner toward the centre, for a left and a right corner: the base arc reads the
+                // target's offset (it went the long way round and read the circumference less it).
                 block.CalBlockShape = CalBlockShapes.Circumferential;
                 block.OD = 600;
                 block.ShowDimensions = true;
@@ -325,26 +309,12 @@ namespace ZennoRia.Tests
                     Ui.Dialogs(() => Ui.Call(designer, "cmdSaveCalBlock_Click"), f => Ui.TypeFileName(f, file));
                     Ui.Dialogs(() => Ui.Call(designer, "cmdOpenCalBlock_Click"), f => Ui.TypeFileName(f, file));
                     Assert.Equal(saved, Controller.Document.ZonalCalBlock.AutoZoneTargets.Count);
-                    designer.Close();
-                }
-            });
-        }
 
-        // The block follows a thickness set in the piece editor: its centre notch was built
-        // through the old thickness. Side view of a side-drilled hole left of the centre line:
-        // its centre-line dimension bar sits above the block with the others (it was drawn
-        // below); with the misc Dims button off the hole gets no dimensions (it kept them).
-        [Fact]
-        public void ZonalCalBlockFollowsThePieceAndDimensionsASideDrilledHole()
-        {
-            _app.Run(() =>
-            {
-                Ui.NewWorkspace();
-                Ui.WeldBevel(0);
-                using (var designer = new frmZonalCalBlockDesigner())
-                {
-                    designer.Show(_app.View);
-                    designer.Reset();
+                    // The block follows a thickness set in the piece editor: its centre notch was
+                    // built through the old thickness. Side view of a side-drilled hole left of
+                    // the centre line: its centre-line dimension bar sits above the block with the
+                    // others (it was drawn below); with the misc Dims button off the hole gets no
+                    // dimensions (it kept them).
                     _app.View.ShowPieceEditor();
                     Ui.Field<SYTAREX.UI.Graphite.SpinSlider>(Controller.PieceEditor, "valPlateThickness").Value = 40;
                     Ui.Call(Controller.PieceEditor, "valPlateThickness_Changed");
